@@ -84,10 +84,10 @@ namespace CysaNix
         /// </summary>
         public T getControlValue<T>(string control_name)
         {
-            // Key format: type, then the custom ID only for OtherInd, then "_", the index, "___"
-            // and the control name. For example, OtherInd with ID 5, index 2 and control "X" gives
-            // "OtherInd5_2___X". A built-in type with index 2 gives "<type>_2___X".
-            return Data.getControlValue<T>($"{IType}{(IType == IndicatorType.OtherInd ? CustomIndicatorID.ToString() : string.Empty)}_{Index}___{control_name}");
+            // Key format: type, then the custom ID only for CustomIndicator, then "_", the index, "___"
+            // and the control name. For example, CustomIndicator with ID 5, index 2 and control "X" gives
+            // "CustomIndicator5_2___X". A built-in type with index 2 gives "<type>_2___X".
+            return Data.getControlValue<T>($"{IType}{(IType == IndicatorType.CustomIndicator ? CustomIndicatorID.ToString() : string.Empty)}_{Index}___{control_name}");
         }
     }
 }

@@ -190,12 +190,12 @@ namespace CysaNix
         }
 
         /// <summary>
-        /// Used for a custom indicator. The type is fixed to OtherInd, and the curve count and
+        /// Used for a custom indicator. The type is fixed to CustomIndicator, and the curve count and
         /// price flag come from the caller.
         /// </summary>
         public ConditionOfindicatorBase(int CustomIndicatorID, int CurvesCount, bool IsPriceIndicator)
         {
-            this.IndType = IndicatorType.OtherInd;
+            this.IndType = IndicatorType.CustomIndicator;
             this.CustomIndicatorID = CustomIndicatorID;
             this.CurvesCount = CurvesCount;
             this.IsPriceIndicator = IsPriceIndicator;

@@ -95,7 +95,7 @@ namespace CysaNix
             string reason = "Некорректные значения индикатора";
             string suffix = "Проверьте параметры (идентификаторы) в МТС и на графиках в QUIK.";
 
-            if (Indicator == IndicatorType.NotSelected)
+            if (Indicator == IndicatorType.None)
             {
                 Error = "Неизвестный тип индикатора";
                 return false;
@@ -113,7 +113,7 @@ namespace CysaNix
 
             // For built-in indicators every value must have exactly CurvesCount curves. For a
             // custom indicator, one value long enough for CurveIndex is enough.
-            if (Indicator != IndicatorType.OtherInd)
+            if (Indicator != IndicatorType.CustomIndicator)
             {
                 // Проверим индикатор на количество линий
                 if (P.IND.Any(a => a.Length != CurvesCount))

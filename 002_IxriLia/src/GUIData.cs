@@ -120,7 +120,7 @@ namespace IxriLia
                 {
                     return Settings.SecCode;
                 }
-                else if(Settings.Exchange != StrategyInterface.ExchangeType.Futures)
+                else if(Settings.Exchange != StrategyInterface.ExchangeType.FORTS)
                 {
                     return SecurityInfo.ShortName;
                 }
@@ -942,13 +942,13 @@ namespace IxriLia
 
                         // A long signal shows unless the same signal also closes longs, or always
                         // closes and reopens.
-                        if (e.Signal.Open == StrategyInterface.OpenSignal.Long
+                        if (e.Signal.Open == StrategyInterface.OpenSignal.Buy
                            && (e.Signal.Close != StrategyInterface.CloseSignal.Long)
-                           && (e.Signal.Close != StrategyInterface.CloseSignal.AlwaysCloseAndOpenPosition))
+                           && (e.Signal.Close != StrategyInterface.CloseSignal.Both))
                         {
                             // The stop variant marks a long entry that is blocked while the row
                             // holds no position.
-                            if (e.BlockDeal == StrategyInterface.OpenSignal.Long && pos.Quantity == 0)
+                            if (e.BlockDeal == StrategyInterface.OpenSignal.Buy && pos.Quantity == 0)
                             {
                                 DGImg = Resources.up_icon_stop_16;
                             }
@@ -958,13 +958,13 @@ namespace IxriLia
                             }
                             DGToolTip = "Лонг";
                         }
-                        else if (e.Signal.Open == StrategyInterface.OpenSignal.Short
+                        else if (e.Signal.Open == StrategyInterface.OpenSignal.Sell
                            && (e.Signal.Close != StrategyInterface.CloseSignal.Short)
-                           && (e.Signal.Close != StrategyInterface.CloseSignal.AlwaysCloseAndOpenPosition))
+                           && (e.Signal.Close != StrategyInterface.CloseSignal.Both))
                         {
                             // The stop variant marks a short entry that is blocked while the row
                             // holds no position.
-                            if (e.BlockDeal == StrategyInterface.OpenSignal.Short && pos.Quantity == 0)
+                            if (e.BlockDeal == StrategyInterface.OpenSignal.Sell && pos.Quantity == 0)
                             {
                                 DGImg = Resources.down_icon_stop_16;
                             }
@@ -975,8 +975,8 @@ namespace IxriLia
                             DGToolTip = "Шорт";
                         }
                         else if ((e.Signal.Close == StrategyInterface.CloseSignal.Long
-                                || e.Signal.Close == StrategyInterface.CloseSignal.AlwaysCloseAndOpenPosition)
-                                && e.Signal.Open != StrategyInterface.OpenSignal.Long
+                                || e.Signal.Close == StrategyInterface.CloseSignal.Both)
+                                && e.Signal.Open != StrategyInterface.OpenSignal.Buy
                                 && pos.Quantity > 0)
                         {
                             // A close-long icon appears only while the position is long and no new
@@ -985,8 +985,8 @@ namespace IxriLia
                             DGToolTip = "Закрыть лонг";
                         }
                         else if ((e.Signal.Close == StrategyInterface.CloseSignal.Short
-                                || e.Signal.Close == StrategyInterface.CloseSignal.AlwaysCloseAndOpenPosition)
-                                && e.Signal.Open != StrategyInterface.OpenSignal.Short
+                                || e.Signal.Close == StrategyInterface.CloseSignal.Both)
+                                && e.Signal.Open != StrategyInterface.OpenSignal.Sell
                                 && pos.Quantity < 0)
                         {
                             // A close-short icon appears only while the position is short and no
@@ -1067,7 +1067,7 @@ namespace IxriLia
                     case StrategyInterface.SecurityParams.NumContracts:
                         value = ConnectorHelper.Connector.getParam<long>(Settings.ClassCode, Settings.SecCode, param.ParamName);
                         break;
-                    case StrategyInterface.SecurityParams.Openinterest:
+                    case StrategyInterface.SecurityParams.OpenPosition:
                         value = ConnectorHelper.Connector.getParam<long>(Settings.ClassCode, Settings.SecCode, param.ParamName);
                         break;
                     case StrategyInterface.SecurityParams.CurrencyID:
@@ -1111,7 +1111,7 @@ namespace IxriLia
                     // bound grid on it.
                     MainForm.Instance?.Invoke(new Action(() =>
                     {
-                        bool IsFutures = Settings.Exchange == StrategyInterface.ExchangeType.Futures;
+                        bool IsFutures = Settings.Exchange == StrategyInterface.ExchangeType.FORTS;
                         // Each cast unboxes the exact type fetched by the matching case of the
                         // first switch. A case whose getParam type differs from its cast here
                         // throws InvalidCastException, so the two switches must change together.
@@ -1150,7 +1150,7 @@ namespace IxriLia
                             case StrategyInterface.SecurityParams.NumContracts:
                                 DGNumContracts = IsFutures ? (long)value : 0;
                                 break;
-                            case StrategyInterface.SecurityParams.Openinterest:
+                            case StrategyInterface.SecurityParams.OpenPosition:
                                 DGOpenIntr = IsFutures ? (long)value : 0;
                                 break;
                             case StrategyInterface.SecurityParams.CurrencyID:
@@ -1204,7 +1204,7 @@ namespace IxriLia
             {
                 // Futures positions are matched by account alone; other markets must also match
                 // the client code.
-                if (Settings.Exchange == StrategyInterface.ExchangeType.Futures
+                if (Settings.Exchange == StrategyInterface.ExchangeType.FORTS
                     || Settings.ClientCode == pos.ClientCode)
                 {
                     // Quantity is set first; the price and result updates then fetch the position
@@ -1230,7 +1230,7 @@ namespace IxriLia
             {
                 // Orders use the same match as positions: futures by account, other markets also
                 // by client code.
-                if (Settings.Exchange == StrategyInterface.ExchangeType.Futures
+                if (Settings.Exchange == StrategyInterface.ExchangeType.FORTS
                     || Settings.ClientCode == order.ClientCode)
                 {
                     UpdateOrders();
@@ -1247,7 +1247,7 @@ namespace IxriLia
 
             if (Settings.Account == order.Account && Settings.ClassCode == order.ClassCode && Settings.SecCode == order.SecCode)
             {
-                if (Settings.Exchange == StrategyInterface.ExchangeType.Futures
+                if (Settings.Exchange == StrategyInterface.ExchangeType.FORTS
                     || Settings.ClientCode == order.ClientCode)
                 {
                     UpdateStopOrders();
@@ -1385,7 +1385,7 @@ namespace IxriLia
         {
             // Event quotes are used as given; without an event, all three values are read from the
             // connector.
-            decimal LastPrice = (price != null) ? price.LastPrice : ConnectorHelper.Connector.getParam<decimal>(Settings.ClassCode, Settings.SecCode, StrategyInterface.SecurityParams.LastPrice);
+            decimal LastPrice = (price != null) ? price.LastPrice : ConnectorHelper.Connector.getParam<decimal>(Settings.ClassCode, Settings.SecCode, StrategyInterface.SecurityParams.Last);
             decimal Bid_p = (price != null) ? price.Bid : ConnectorHelper.Connector.getParam<decimal>(Settings.ClassCode, Settings.SecCode, StrategyInterface.SecurityParams.Bid);
             decimal Offer_p = (price != null) ? price.Offer : ConnectorHelper.Connector.getParam<decimal>(Settings.ClassCode, Settings.SecCode, StrategyInterface.SecurityParams.Offer);
 
@@ -1575,12 +1575,12 @@ namespace IxriLia
         {
             if (ConnectorHelper.Connector.IsTerminalConnected)
             {
-                bool IsFutures = Settings.Exchange == StrategyInterface.ExchangeType.Futures;
+                bool IsFutures = Settings.Exchange == StrategyInterface.ExchangeType.FORTS;
 
                 decimal Bid_p = ConnectorHelper.Connector.getParam<decimal>(Settings.ClassCode, Settings.SecCode, StrategyInterface.SecurityParams.Bid);
                 decimal Offer_p = ConnectorHelper.Connector.getParam<decimal>(Settings.ClassCode, Settings.SecCode, StrategyInterface.SecurityParams.Offer);
 
-                decimal LastPrice = ConnectorHelper.Connector.getParam<decimal>(Settings.ClassCode, Settings.SecCode, StrategyInterface.SecurityParams.LastPrice);
+                decimal LastPrice = ConnectorHelper.Connector.getParam<decimal>(Settings.ClassCode, Settings.SecCode, StrategyInterface.SecurityParams.Last);
                 if(LastPrice == decimal.Zero)
                 {
                     LastPrice = ConnectorHelper.Connector.getParam<decimal>(Settings.ClassCode, Settings.SecCode, StrategyInterface.SecurityParams.PrevPrice);
@@ -1597,7 +1597,7 @@ namespace IxriLia
                 decimal BuyDepo = IsFutures ? ConnectorHelper.Connector.getParam<decimal>(Settings.ClassCode, Settings.SecCode, StrategyInterface.SecurityParams.BuyDeposit) : decimal.Zero;
                 decimal StepPrice = IsFutures ? ConnectorHelper.Connector.getParam<decimal>(Settings.ClassCode, Settings.SecCode, StrategyInterface.SecurityParams.StepPrice) : decimal.Zero;
                 long NumContracts = IsFutures ? ConnectorHelper.Connector.getParam<long>(Settings.ClassCode, Settings.SecCode, StrategyInterface.SecurityParams.NumContracts) : 0;
-                long OpenIntr = IsFutures ? ConnectorHelper.Connector.getParam<long>(Settings.ClassCode, Settings.SecCode, StrategyInterface.SecurityParams.Openinterest) : 0;
+                long OpenIntr = IsFutures ? ConnectorHelper.Connector.getParam<long>(Settings.ClassCode, Settings.SecCode, StrategyInterface.SecurityParams.OpenPosition) : 0;
                 // Futures read CurrencyID and other markets CurrencyMain. Parameter events for
                 // either key write the same column, so the latest event wins.
                 string CurrencyID = IsFutures ? ConnectorHelper.Connector.getParam<string>(Settings.ClassCode, Settings.SecCode, StrategyInterface.SecurityParams.CurrencyID) : ConnectorHelper.Connector.getParam<string>(Settings.ClassCode, Settings.SecCode, StrategyInterface.SecurityParams.CurrencyMain);
@@ -1636,7 +1636,7 @@ namespace IxriLia
                     // This runs after DGLotSize is assigned above, so the product uses the new lot
                     // size: a last price of 250.5 with lot 10 gives 2505. Markets other than stock
                     // and currency show zero.
-                    DGLastLotPrice = (Settings.Exchange == StrategyInterface.ExchangeType.Stock || Settings.Exchange == StrategyInterface.ExchangeType.Currency) ? Normalize(DGLastPrice * DGLotSize) : decimal.Zero;
+                    DGLastLotPrice = (Settings.Exchange == StrategyInterface.ExchangeType.MICEX || Settings.Exchange == StrategyInterface.ExchangeType.FORTS_CURRENCY) ? Normalize(DGLastPrice * DGLotSize) : decimal.Zero;
 
                     DGCouponValue = CouponValue;
                     DGCouponPeriod = CouponPeriod;

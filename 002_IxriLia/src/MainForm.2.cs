@@ -519,7 +519,7 @@ namespace IxriLia
             Settings_item Si = sender as Settings_item;
 
             // Complex-mode items are not redrawn here.
-            if (Si.Mode == TradeMode.Сomplex) return;
+            if (Si.Mode == TradeMode.Fake) return;
 
             Invoke((Action)delegate
                 {
@@ -550,7 +550,7 @@ namespace IxriLia
             Settings_item si = sender as Settings_item;
 
             // Complex items and items without Data have no grid cells to repaint.
-            if (si.Mode == TradeMode.Сomplex || si.Data == null)  return;
+            if (si.Mode == TradeMode.Fake || si.Data == null)  return;
 
             // Grid properties start with "DG" and map to columns bound to "Data_" plus the same
             // name. Only the matching cells are invalidated, not the whole row.
@@ -641,14 +641,14 @@ namespace IxriLia
 
             bool isConflict = false;
 
-            // The conflict check covers only enabled items in TradeMode.New with the same
+            // The conflict check covers only enabled items in TradeMode.Real with the same
             // security, class, account and client code. A match blocks enabling, and S itself is
             // excluded because it is still disabled.
-            if (!S.Enabled && SettingsHelper.GetSettingsList().Count(a => a.Enabled && a.Mode == TradeMode.New &&
+            if (!S.Enabled && SettingsHelper.GetSettingsList().Count(a => a.Enabled && a.Mode == TradeMode.Real &&
                                                                           a.SecCode == S.SecCode && a.ClassCode == S.ClassCode && a.Account == S.Account && a.ClientCode == S.ClientCode) > 0)
             {
                 MessageBox.Show(this, string.Format("Невозможно начать работу по инструменту,\nт.к. уже активен инструмент с аналогичными параметрами:\n(Реальные торги/{0}/{1}{2})", S.SecCode, S.Account,
-                                                     S.Exchange == ExchangeType.ММВБ |  S.Exchange == ExchangeType.SPBFUT | S.Exchange == ExchangeType.SMART ? "/" + S.ClientCode : string.Empty), 
+                                                     S.Exchange == ExchangeType.MICEX |  S.Exchange == ExchangeType.SPBXM | S.Exchange == ExchangeType.SMART ? "/" + S.ClientCode : string.Empty), 
                                 "Невозможно начать работу по инструменту", MessageBoxButtons.OK, MessageBoxIcon.Warning);
                 isConflict = true;
             }
@@ -676,7 +676,7 @@ namespace IxriLia
             if (message != string.Empty) LogHelper.Add(message, qty > 0 ? LogIcon.Warning : LogIcon.Error);
 
             // Отправка заявки
-            ConnectorHelper.Connector.SendOrder(S, Operation.Buy, PriceLimit.Value, qty, TransOwner.Script);
+            ConnectorHelper.Connector.SendOrder(S, Operation.Buy, PriceLimit.Value, qty, TransOwner.Strategy);
         }
 
         private void SellLimit_Click(object sender, EventArgs e)
@@ -691,7 +691,7 @@ namespace IxriLia
             if (message != string.Empty) LogHelper.Add(message, qty > 0 ? LogIcon.Warning : LogIcon.Error);
 
             // Отправка заявки
-            ConnectorHelper.Connector.SendOrder(S, Operation.Sell, PriceLimit.Value, qty, TransOwner.Script);
+            ConnectorHelper.Connector.SendOrder(S, Operation.Sell, PriceLimit.Value, qty, TransOwner.Strategy);
         }
     }
 }

@@ -535,7 +535,7 @@ namespace IxriLia
 
                 // Lot columns are meaningful only on MOEX and SPBEX. The early return is harmless
                 // because this is the last check.
-                if (Settings.Exchange != ExchangeType.MOEX && Settings.Exchange != ExchangeType.SPBEX)
+                if (Settings.Exchange != ExchangeType.MICEX && Settings.Exchange != ExchangeType.SPBXM)
                 {
                     if (Column == "DGLotSize" || Column == "DGLastLotPrice" || Column == "DGEveningSessionAllowed")
                     {

@@ -568,37 +568,37 @@ namespace IxriLia
                 //базовые параметры
                 paramsList.AddRange(new SecurityParams[]{
                     SecurityParams.Classcode, SecurityParams.SecCode, 
-                    SecurityParams.BestBid, SecurityParams.BestOffer,
-                    SecurityParams.last, SecurityParams.TimeMediumBid,
+                    SecurityParams.Bid, SecurityParams.Offer,
+                    SecurityParams.Last, SecurityParams.TimeMediumBid,
                     SecurityParams.TimeMediumOffer, SecurityParams.Precision, 
-                    SecurityParams.CLeartradE, SecurityParams.SESSION_STATUS, 
+                    SecurityParams.CLeartradE, SecurityParams.TradingStatus, 
                     SecurityParams.sec_class, SecurityParams.QUOTE_TIME });
 
                 //Параметры для гос. облигаций
                 if (ConnectorHelper.MICEX_BOND_CODES.Contains(S.ClassCode))
                 {
                     paramsList.AddRange(new SecurityParams[]{ SecurityParams.SEC_SHORT_NAME, SecurityParams.Limlong, 
-                        SecurityParams.MATDATE, SecurityParams.PrevLegalCloseDate,
-                        SecurityParams.Coupondate, SecurityParams.CouponPeriod,
+                        SecurityParams.MatDate, SecurityParams.PrevLegalCloseDate,
+                        SecurityParams.CoupondDate, SecurityParams.CouponPeriod,
                         SecurityParams.NominalDate, SecurityParams.BSIZE });
                 }
 
                 // Параметры ММВБ
                 if (S.Exchange == ExchangeType.MICEX)
                 { // основной
-                    paramsList.AddRange(new SecurityParams[]{SecurityParams._lot, SecurityParams._lotBid, 
+                    paramsList.AddRange(new SecurityParams[]{SecurityParams.LotSize, SecurityParams._lotBid, 
                         SecurityParams._lotOffer, SecurityParams._hiPosL, 
                         SecurityParams._hiPosS, SecurityParams._hiPosAO, 
-                        SecurityParams._status,
+                        SecurityParams.Status,
                         SecurityParams.PRIMARYDIST});
                 }
-                else if ((S.Exchange == ExchangeType.RTS) ||
-                         (S.Exchange == ExchangeType.RTSST) ||
-                         (S.Exchange == ExchangeType.MICEXST))
+                else if ((S.Exchange == ExchangeType.FORTS) ||
+                         (S.Exchange == ExchangeType.FORTS) ||
+                         (S.Exchange == ExchangeType.FORTS))
                 { // и РТС
                     paramsList.AddRange(new SecurityParams[]{
-                        SecurityParams._open_Positions, SecurityParams._buy_Deposit, 
-                        SecurityParams._sell_Deposit});
+                        SecurityParams.OpenPosition, SecurityParams.BuyDeposit, 
+                        SecurityParams.SellDeposit});
                 }
                 // The parameter set depends on the exchange: bond classes and MICEX, or the RTS
                 // family, add extra fields on top of the base list.

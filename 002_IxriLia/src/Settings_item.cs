@@ -520,13 +520,13 @@ namespace IxriLia
                         str = this.SecCode.Substring(0, 2);
                         break;
 
-                    case ExchangeType.TQBR:
+                    case ExchangeType.MICEX:
                         str = this.SecCode;
                         break;
 
                     // SPBFUT uses the first three characters, so the code must be at least three
                     // characters long.
-                    case ExchangeType.SPBFUT:
+                    case ExchangeType.SPBXM:
                         str = this.SecCode.Substring(0, 3);
                         break;
 
@@ -613,11 +613,11 @@ namespace IxriLia
                         str = this.SecCode.Substring(0, 2);
                         break;
 
-                    case ExchangeType.TQBR:
+                    case ExchangeType.MICEX:
                         str = this.SecCode;
                         break;
 
-                    case ExchangeType.SPBFUT:
+                    case ExchangeType.SPBXM:
                         str = this.SecCode.Substring(0, 3);
                         break;
 
@@ -698,11 +698,11 @@ namespace IxriLia
                         str = this.SecCode.Substring(0, 2);
                         break;
 
-                    case ExchangeType.TQBR:
+                    case ExchangeType.MICEX:
                         str = this.SecCode;
                         break;
 
-                    case ExchangeType.SPBFUT:
+                    case ExchangeType.SPBXM:
                         str = this.SecCode.Substring(0, 3);
                         break;
 
@@ -1005,7 +1005,7 @@ namespace IxriLia
         {
             get
             {
-                return (this.Mode == StrategyInterface.TradeMode.Imitation);
+                return (this.Mode == StrategyInterface.TradeMode.Emulator);
             }
         }
 

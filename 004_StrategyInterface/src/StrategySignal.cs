@@ -11,6 +11,12 @@ namespace StrategyInterface
             this.Close = Close;
         }
 
+        public StrategySignal(OpenSignal Open)
+        {
+            this.Open = Open;
+            this.Close = CloseSignal.None;
+        }
+
         public StrategySignal(OpenSignal Open, bool CloseLong, bool CloseShort)
         {
             this.Open = Open;

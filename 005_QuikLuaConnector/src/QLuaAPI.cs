@@ -1,6 +1,7 @@
 using Connector;
 using Newtonsoft.Json.Linq;
 using QuikLuaConnector.DataStructures;
+using StrategyInterface;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -14,6 +15,10 @@ namespace QuikLuaConnector
     /// </summary>
     public class QLuaAPI : QLuaService
     {
+        public const int DefaultTimeout = 3000;
+        public const int DefaultLongRequestTimeout = 10000;
+        public const int DefaultMaxTimeout = 30000;
+
         public IDepthOfMarket DepthOfMarket { get; private set; }
         public IServiceFunctions ServiceFunctions { get; private set; }
         public ISecuritiesHelper Securities { get; private set; }

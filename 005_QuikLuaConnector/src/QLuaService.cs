@@ -441,7 +441,7 @@ namespace QuikLuaConnector
 
                 // BeginInvoke raises the event asynchronously so that subscribers never run under
                 // State_LockObject.
-                if (OldState != State) { StateChanged?.BeginInvoke(this, new Connector.ConnectorStateChangedEventArgs(OldState, State), null, null); }
+                if (OldState != State && StateChanged != null) { foreach (EventHandler<Connector.ConnectorStateChangedEventArgs> handler in StateChanged.GetInvocationList()) { handler.BeginInvoke(this, new Connector.ConnectorStateChangedEventArgs(OldState, State), null, null); } }
                 if (OldState != State && State == Connector.ConnectorState.Connected)
                 {
                     Worker Worker_Callback = new Worker();

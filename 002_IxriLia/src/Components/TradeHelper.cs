@@ -160,7 +160,7 @@ namespace IxriLia.Components
 
             // A strategy does not send a second closing order when the latest transaction is
             // already a strategy NEW_ORDER in the same direction.
-            if (Owner == TransOwner.Iz_Strategy && ConnectorHelper.Connector.getTransactions (S, 1).Any (t => t.Action == "NEW_ORDER" && t.Owner == TransOwner.Iz_Strategy && t.Operation == oper))
+            if (Owner == TransOwner.Strategy && ConnectorHelper.Connector.getTransactions (S, 1).Any (t => t.Action == "NEW_ORDER" && t.Owner == TransOwner.Strategy && t.Operation == oper))
                 return;
 
             ConnectorHelper.Connector.SendOrder (S, oper, S.ModulesManager.Helper.CalculateMarketPrice (oper), Math.Abs (pos), Owner, Reason, (object)"Is_Close");
@@ -195,7 +195,7 @@ namespace IxriLia.Components
 
             // This duplicate check runs before any cancellation, so a skipped reversal leaves
             // existing orders in place.
-            if (Owner == TransOwner.Iz_Strategy && ConnectorHelper.Connector.getTransactions (S, 1).Any (t => t.Action == "NEW_ORDER" && t.Owner == TransOwner.Iz_Strategy && t.Operation == oper))
+            if (Owner == TransOwner.Strategy && ConnectorHelper.Connector.getTransactions (S, 1).Any (t => t.Action == "NEW_ORDER" && t.Owner == TransOwner.Strategy && t.Operation == oper))
                 return;
 
             AlgoOrdersHelper.KillAllAlgoOrders (Owner, S, Reason);

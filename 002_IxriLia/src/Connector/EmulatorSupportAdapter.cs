@@ -189,8 +189,8 @@ namespace IxriLia.Connector
 
             // The mode is passed on as LIVE explicitly rather than forwarding the argument. This
             // branch is only reached when the two are equal anyway.
-            if (Mode == StrategyInterface.TradeMode.LIVE)
-                return Connector.getClassesList(StrategyInterface.TradeMode.LIVE);
+            if (Mode == StrategyInterface.TradeMode.Real)
+                return Connector.getClassesList(StrategyInterface.TradeMode.Real);
             else
                 return new string[0];
         }
@@ -203,8 +203,8 @@ namespace IxriLia.Connector
         public string[] getClassSecurities(StrategyInterface.TradeMode Mode, string ClassCode)
         {
 
-            if (Mode == StrategyInterface.TradeMode.LIVE)
-                return Connector.getClassSecurities(StrategyInterface.TradeMode.LIVE, ClassCode);
+            if (Mode == StrategyInterface.TradeMode.Real)
+                return Connector.getClassSecurities(StrategyInterface.TradeMode.Real, ClassCode);
             else
                 return new string[0];
         }
@@ -463,8 +463,8 @@ namespace IxriLia.Connector
         {
             // Every mode other than LIVE returns the emulator's accounts. The mode value itself is
             // not passed to TradeEmulator.
-            if (Mode == StrategyInterface.TradeMode.LIVE)
-                return Connector.getTradeAccounts(StrategyInterface.TradeMode.LIVE);
+            if (Mode == StrategyInterface.TradeMode.Real)
+                return Connector.getTradeAccounts(StrategyInterface.TradeMode.Real);
             else
                 return TradeEmulator.getTradeAccounts();
 
@@ -523,7 +523,7 @@ namespace IxriLia.Connector
         {
             // Here the caller's Mode is forwarded unchanged; the other mode checks pass LIVE
             // explicitly. Any non-LIVE value returns every emulator trade, with no account filter.
-            if (Mode == StrategyInterface.TradeMode.LIVE)
+            if (Mode == StrategyInterface.TradeMode.Real)
                 return Connector.getTrades(Mode);
             else
                 return TradeEmulator.getTrades();

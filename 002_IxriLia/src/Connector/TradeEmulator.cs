@@ -178,7 +178,7 @@ namespace IxriLia.Connector
             AddMessage(new EmulatorQueueItem(EmulatorCallbackName.OnOrder,
                 new object[] { order, is_new }));
             var exchange = ConnectorHelper.GetExchange(order.ClassCode);
-            if (exchange == ExchangeType.MMA || exchange == ExchangeType.SPB)
+            if (exchange == ExchangeType.MICEX || exchange == ExchangeType.SPBXM)
             {
                 UpdateDepoLimits(order.ClientCode, order.Account, order.ClassCode, order.SecCode);
             }
@@ -193,7 +193,7 @@ namespace IxriLia.Connector
             // and SPB its quantity is counted again into the depo limit.
             AddMessage(new EmulatorQueueItem(EmulatorCallbackName.OnStopOrder, new object[] { stop_order, is_new }));
             var exchange = ConnectorHelper.GetExchange(stop_order.ClassCode);
-            if (exchange == ExchangeType.MMA || exchange == ExchangeType.SPB)
+            if (exchange == ExchangeType.MICEX || exchange == ExchangeType.SPBXM)
             {
                 UpdateDepoLimits(stop_order.ClientCode, stop_order.Account, stop_order.ClassCode, stop_order.SecCode);
             }    
@@ -382,7 +382,7 @@ namespace IxriLia.Connector
             // On load, every enabled item in emulator mode gets an account and commission entry;
             // AddOrUpdate keys them on the account, so loading again replaces them and adds no
             // duplicates.
-            foreach (Settings_item S in SettingsHelper.GetSettingsList().Where(a => a.Enabled && a.Mode == TradeMode.emulator))
+            foreach (Settings_item S in SettingsHelper.GetSettingsList().Where(a => a.Enabled && a.Mode == TradeMode.Emulator))
             {
                 TradeAccounts.AddOrUpdate(new TradeAccountInfo(S.Account), a => a.TrdAccId == S.Account);
                 Commissions_List.AddOrUpdate(new CommissionsInfo(S), a => a.Account == S.Account);
@@ -395,7 +395,7 @@ namespace IxriLia.Connector
         {
             ISettingsExtended S = sender as ISettingsExtended;
 
-            if (S.Mode == TradeMode.emulator)
+            if (S.Mode == TradeMode.Emulator)
             {
                 if (e.NewStatus == SecurityStatus.Opened)
                 {
@@ -430,7 +430,7 @@ namespace IxriLia.Connector
 
             // Leaving emulator mode drops all emulated state for the item, whichever other mode it
             // moves to.
-            if (e.Mode != TradeMode.emulator)
+            if (e.Mode != TradeMode.Emulator)
             {
                 ClearSecData(S.id);
             }
@@ -443,7 +443,7 @@ namespace IxriLia.Connector
         /// <param name="e"></param>
         private static void SettingsManager_SettingsSaved(object sender, Modules.SettingsSavedEventArgs e)
         {
-            if (e.Settings.Mode == TradeMode.emulator)
+            if (e.Settings.Mode == TradeMode.Emulator)
             {
                 // The account key is EMUACC_ plus the item id, for example id 7 gives EMUACC_7; it
                 // must match the account name CommissionsInfo builds.
@@ -530,7 +530,7 @@ namespace IxriLia.Connector
             {
                 if (IsSessionActive(a.ClassCode, a.SecCode))
                 {
-                    decimal LastPrice = ConnectorHelper.Connector.getParam<decimal>(a.ClassCode, a.SecCode, SecurityParams.LastPrice);
+                    decimal LastPrice = ConnectorHelper.Connector.getParam<decimal>(a.ClassCode, a.SecCode, SecurityParams.Last);
                     decimal Bid = ConnectorHelper.Connector.getParam<decimal>(a.ClassCode, a.SecCode, SecurityParams.Bid);
                     decimal Offer = ConnectorHelper.Connector.getParam<decimal>(a.ClassCode, a.SecCode, SecurityParams.Offer);
 
@@ -567,7 +567,7 @@ namespace IxriLia.Connector
                         // price. Example: price 101, offer 100.5, last 100.8, so 100.5 for a new
                         // order and 101 for a resting one.
                         decimal new_price = (price.Offer <= O.Price) && !O.IsLimitOrder ? price.Offer : O.Price;
-                        O.State = OrderState.Done;
+                        O.State = OrderState.Complete;
                         O.Balance = 0;
 
                         // AddTrade runs before the order notification, so position and trade
@@ -584,7 +584,7 @@ namespace IxriLia.Connector
                             StopOrder stoporder = StopOrders_List.SingleOrDefault(a => a.CoOrderNum == O.OrderNum && a.State == OrderState.Active);
                             if (stoporder != null)
                             {
-                                stoporder.State = OrderState.Done;
+                                stoporder.State = OrderState.Complete;
                                 stoporder.CanceledBecauseLinkedOrderIsExecuted = true;
                                 OnStopOrderCall(stoporder, false);
                             }
@@ -600,7 +600,7 @@ namespace IxriLia.Connector
                         // A new sell fills at the bid when the bid is at or above its price; a
                         // resting limit fills at its own price.
                         decimal new_price = (price.Bid >= O.Price) && !O.IsLimitOrder ? price.Bid : O.Price;
-                        O.State = OrderState.Done;
+                        O.State = OrderState.Complete;
                         O.Balance = 0;
 
                         AddTrade(O, new_price);
@@ -612,7 +612,7 @@ namespace IxriLia.Connector
                             StopOrder stoporder = StopOrders_List.SingleOrDefault(a => a.CoOrderNum == O.OrderNum && a.State == OrderState.Active);
                             if (stoporder != null)
                             {
-                                stoporder.State = OrderState.Done;
+                                stoporder.State = OrderState.Complete;
                                 stoporder.CanceledBecauseLinkedOrderIsExecuted = true;
                                 OnStopOrderCall(stoporder, false);
                             }
@@ -668,13 +668,13 @@ namespace IxriLia.Connector
                         && O.TakePrice != 0 && O.Offset == 0 && price.LastPrice <= O.TakePrice)
                     //если тейк без отступа достиг, то сразу создаем 
                     {
-                        O.State = OrderState.Done;
+                        O.State = OrderState.Complete;
                         // в риск создаем лимитку с запасом вверх 0.5%
                         decimal newprice = Math.Floor(O.TakePrice * 1.005m / sInfo.StepPrice) * sInfo.StepPrice;
 
                         // The new order reuses the stop order's transaction id, so SendOrder adds
                         // no transaction record of its own.
-                        var neworder = SendOrder(O.Account, O.ClientCode, O.ClassCode, O.SecCode, O.Operation, newprice, O.Quantity, Modules.TransOwner.Strategy, string.Empty, O.TransId);
+                        var neworder = SendOrder(O.Account, O.ClientCode, O.ClassCode, O.SecCode, O.Operation, newprice, O.Quantity, TransOwner.Strategy, string.Empty, O.TransId);
                         if (neworder != null)
                         {
                             O.LinkedOrder = neworder.OrderNum;
@@ -697,14 +697,14 @@ namespace IxriLia.Connector
                         // last price of 202 or more.
                         if (O.MinMaxCalculation && RoundToStepPrice(sInfo, O.OffsetIsPercent ? O.MinTakePrice / 100 * O.Offset : O.Offset) <= price.LastPrice - O.MinTakePrice)
                         {
-                            O.State = OrderState.Done;
+                            O.State = OrderState.Complete;
                             // The spread moves the limit price away from the market so the order
                             // can fill. Example: last 202, spread 0.1 % gives 0.202, rounded to
                             // 0.20 at step 0.01, price 202.20.
                             decimal spr = RoundToStepPrice(sInfo, O.SpreadIsPercent ? price.LastPrice / 100 * O.Spread : O.Spread);
                             decimal newprice = price.LastPrice + spr;
 
-                            var neworder = SendOrder(O.Account, O.ClientCode, O.ClassCode, O.SecCode, O.Operation, newprice, O.Quantity, Modules.TransOwner.Strategy, string.Empty, O.TransId);
+                            var neworder = SendOrder(O.Account, O.ClientCode, O.ClassCode, O.SecCode, O.Operation, newprice, O.Quantity, TransOwner.Strategy, string.Empty, O.TransId);
                             if (neworder != null)
                             {
                                 O.LinkedOrder = neworder.OrderNum;
@@ -722,7 +722,7 @@ namespace IxriLia.Connector
                         // branches above are shut off.
                         if (O.StopPrice != 0 && price.LastPrice >= O.StopPrice)
                         {
-                            O.State = OrderState.Done;
+                            O.State = OrderState.Complete;
 
                             if (O.StopOrderType == StopOrderType.WithLinkedLimitOrder)
                             {
@@ -733,7 +733,7 @@ namespace IxriLia.Connector
 
                             //если повторная заявка выставляется, отравляем сохраненное значение цены 
                             //ее размещения, чтоб при срабатывании она фиксировалась
-                            var neworder = SendOrder(O.Account, O.ClientCode, O.ClassCode, O.SecCode, O.Operation, O.Price, O.Quantity, Modules.TransOwner.Strategy, string.Empty, O.TransId);
+                            var neworder = SendOrder(O.Account, O.ClientCode, O.ClassCode, O.SecCode, O.Operation, O.Price, O.Quantity, TransOwner.Strategy, string.Empty, O.TransId);
                             if (neworder != null)
                             {
                                 O.LinkedOrder = neworder.OrderNum;
@@ -751,11 +751,11 @@ namespace IxriLia.Connector
                         && O.TakePrice != 0 && O.Offset == 0 && price.LastPrice >= O.TakePrice)
                     //если тейк без отступа достиг, то сразу создаем 
                     {
-                        O.State = OrderState.Done;
+                        O.State = OrderState.Complete;
                         //в риск создаем лимитку с запасом вниз 0.5%
                         decimal newprice = Math.Floor(O.TakePrice * 0.995m / sInfo.StepPrice) * sInfo.StepPrice;
 
-                        var neworder = SendOrder(O.Account, O.ClientCode, O.ClassCode, O.SecCode, O.Operation, newprice, O.Quantity, Modules.TransOwner.Strategy, string.Empty, O.TransId);
+                        var neworder = SendOrder(O.Account, O.ClientCode, O.ClassCode, O.SecCode, O.Operation, newprice, O.Quantity, TransOwner.Strategy, string.Empty, O.TransId);
                         if (neworder != null)
                         {
                             O.LinkedOrder = neworder.OrderNum;
@@ -778,13 +778,13 @@ namespace IxriLia.Connector
                         // with a percentage offset it is taken of the maximum.
                         if (O.MinMaxCalculation && RoundToStepPrice(sInfo, O.OffsetIsPercent ? O.MaxTakePrice / 100 * O.Offset : O.Offset) <= O.MaxTakePrice - price.LastPrice)
                         {
-                            O.State = OrderState.Done;
+                            O.State = OrderState.Complete;
                             decimal spr = RoundToStepPrice(sInfo, O.SpreadIsPercent ? price.LastPrice / 100 * O.Spread : O.Spread);
                             // The spread is subtracted for a sell, putting the limit below the
                             // market.
                             decimal newprice = price.LastPrice - spr;
 
-                            var neworder = SendOrder(O.Account, O.ClientCode, O.ClassCode, O.SecCode, O.Operation, newprice, O.Quantity, Modules.TransOwner.Strategy, string.Empty, O.TransId);
+                            var neworder = SendOrder(O.Account, O.ClientCode, O.ClassCode, O.SecCode, O.Operation, newprice, O.Quantity, TransOwner.Strategy, string.Empty, O.TransId);
                             if (neworder != null)
                             {
                                 O.LinkedOrder = neworder.OrderNum;
@@ -798,7 +798,7 @@ namespace IxriLia.Connector
                         // A sell stop fires when the last price falls to the stop price.
                         if (O.StopPrice != 0 && price.LastPrice <= O.StopPrice)
                         {
-                            O.State = OrderState.Done;
+                            O.State = OrderState.Complete;
 
                             if (O.StopOrderType == StopOrderType.WithLinkedLimitOrder)
                             {
@@ -807,7 +807,7 @@ namespace IxriLia.Connector
 
                             //если повторная заявка выставляется, отравляем сохраненное значение цены 
                             //ее размещения, чтоб при срабатывании она фиксировалась
-                            var neworder = SendOrder(O.Account, O.ClientCode, O.ClassCode, O.SecCode, O.Operation, O.Price, O.Quantity, Modules.TransOwner.Strategy, string.Empty, O.TransId);
+                            var neworder = SendOrder(O.Account, O.ClientCode, O.ClassCode, O.SecCode, O.Operation, O.Price, O.Quantity, TransOwner.Strategy, string.Empty, O.TransId);
                             if (neworder != null)
                             {
                                 O.LinkedOrder = neworder.OrderNum;
@@ -881,7 +881,7 @@ namespace IxriLia.Connector
             if (ConnectorHelper.GetExchange(O.ClassCode) == ExchangeType.FORTS)
             {
                 //считаем объем
-                decimal StepPrice = ConnectorHelper.Connector.getParam<decimal>(O.ClassCode, O.SecCode, SecurityParams.StepCost);
+                decimal StepPrice = ConnectorHelper.Connector.getParam<decimal>(O.ClassCode, O.SecCode, SecurityParams.StepPriceCurrent);
                 // A zero step or step cost would divide by zero or give zero volume, so no trade
                 // is made and the order stays Done with no trade.
                 if (SInfo.StepPrice == 0)
@@ -2116,7 +2116,7 @@ namespace IxriLia.Connector
 
         public static long SendOrder(ISecInfo sec_info, Operation type, decimal price, int quantity)
         {
-            IOrder O = SendOrder(sec_info.Account, sec_info.ClientCode, sec_info.ClassCode, sec_info.SecCode, type, price, quantity, TransOwner.Manual, string.Empty);
+            IOrder O = SendOrder(sec_info.Account, sec_info.ClientCode, sec_info.ClassCode, sec_info.SecCode, type, price, quantity, TransOwner.User, string.Empty);
             if (O == null)
             {
                 return 0;
@@ -2126,7 +2126,7 @@ namespace IxriLia.Connector
 
         public static long KillOrder(string Account, string ClassCode, string SecCode, long OrderNum)
         {
-            return KillOrder(Account, ClassCode, SecCode, OrderNum, TransOwner.Manual, string.Empty);
+            return KillOrder(Account, ClassCode, SecCode, OrderNum, TransOwner.User, string.Empty);
         }
 
         public static long KillOrder(string Account, string ClassCode, string SecCode, long OrderNum, TransOwner Owner, string Reason, object Tag)
@@ -2271,7 +2271,7 @@ namespace IxriLia.Connector
 
             // Stop loss types need a positive price and stop price; take profit types need a
             // positive take price; the combined and linked types need both.
-            if (StopType == StopOrderType.StopLoss || StopType == StopOrderType.TakeProfitStopLimit || StopType == StopOrderType.WithLinkedLimitOrder)
+            if (StopType == StopOrderType.StopLimit || StopType == StopOrderType.TakeProfitAndStopLimit || StopType == StopOrderType.WithLinkedLimitOrder)
             {
                 if (price <= 0 || stopprice <= 0)
                 {
@@ -2280,7 +2280,7 @@ namespace IxriLia.Connector
                 }
             }
 
-            if (StopType == StopOrderType.TakeProfit || StopType == StopOrderType.TakeProfitStopLimit || StopType == StopOrderType.WithLinkedLimitOrder)
+            if (StopType == StopOrderType.TakeProfit || StopType == StopOrderType.TakeProfitAndStopLimit || StopType == StopOrderType.WithLinkedLimitOrder)
             {
                 if (takeprice <= 0)
                 {
@@ -2313,7 +2313,7 @@ namespace IxriLia.Connector
 
             switch (StopType)
             {
-                case StopOrderType.StopLoss:
+                case StopOrderType.StopLimit:
                     {
                         prams.Add("STOP_ORDER_KIND", "SIMPLE_STOP_ORDER");
                         prams.Add("PRICE", Normalize(price).ToString(provider));
@@ -2330,7 +2330,7 @@ namespace IxriLia.Connector
                         prams.Add("SPREAD_UNITS", spread_is_percent ? "PERCENTS" : "PRICE_UNITS");
                     }
                     break;
-                case StopOrderType.TakeProfitStopLimit:
+                case StopOrderType.TakeProfitAndStopLimit:
                     {
                         prams.Add("STOP_ORDER_KIND", "TAKE_PROFIT_AND_STOP_LIMIT_ORDER");
                         prams.Add("OFFSET", Normalize(offset).ToString(provider));
@@ -2473,7 +2473,7 @@ namespace IxriLia.Connector
 
         public static long KillStopOrder(string Account, string ClassCode, string SecCode, long OrderNum)
         {
-            return KillStopOrder(Account, ClassCode, SecCode, OrderNum, TransOwner.Manual, string.Empty);
+            return KillStopOrder(Account, ClassCode, SecCode, OrderNum, TransOwner.User, string.Empty);
         }
 
         public static long KillStopOrder(ISecInfo sec_info, long OrderNum, TransOwner Owner, string Reason)

@@ -169,7 +169,7 @@ namespace IxriLia.Dialogs
                     Model.OnAlgoOrderChanged(e.Order);
 
                     // A Done or Cancelled order ends the edit, so the dialog closes itself.
-                    if (e.Order.State == OrderState.Done || e.Order.State == OrderState.Cancelled)
+                    if (e.Order.State == OrderState.Complete || e.Order.State == OrderState.Killed)
                         Close();
                 }
             }));

@@ -1447,7 +1447,7 @@ namespace IxriLia.Dialogs
         {
             Settings_item a = sender as Settings_item;
             // Ignored for other securities, in imitation mode, or when the item has no data.
-            if (S != null && S.id == e.Id && a.Mode != StrategyInterface.TradeMode.Imitation && a.Data != null)
+            if (S != null && S.id == e.Id && a.Mode != StrategyInterface.TradeMode.Emulator && a.Data != null)
             {
                 //Обработка изменения цены
                 if (e.PropertyName == "GUI_PriceInput" ||
@@ -1506,7 +1506,7 @@ namespace IxriLia.Dialogs
             ISettingsExtended a = sender as ISettingsExtended;
             // In imitation mode status changes are ignored. Disabling clears the cached orders and
             // the table, and re-enabling reloads them.
-            if (a != null && S != null && a.id == S.id && S.Mode != StrategyInterface.TradeMode.Imitation)
+            if (a != null && S != null && a.id == S.id && S.Mode != StrategyInterface.TradeMode.Emulator)
             {
                 if (e.NewStatus == SecurityStatus.Disabled)
                 {
@@ -1907,7 +1907,7 @@ namespace IxriLia.Dialogs
                         {
                             LogHelper.Add(text2risk, qty > 0 ? LogIcon.Ok : LogIcon.Error);
                         }
-                        Connector.ConnectorHelper.Connector.SendOrder(S, operation, pricesend, qty, StrategyInterface.TransOwner.DOM_ORDER, string.Empty);
+                        Connector.ConnectorHelper.Connector.SendOrder(S, operation, pricesend, qty, StrategyInterface.TransOwner.User, string.Empty);
                     }
                 }
                 else if (MyRow.PRICE > 0 && ((CellProperty == "OWN_VOLUME") || (CellProperty == "OWN_BUY_VOLUME" && MyRow.ROW_TYPE == RowType.Buy) || (CellProperty == "OWN_SELL_VOLUME" && MyRow.ROW_TYPE == RowType.Sell)))
@@ -1928,7 +1928,7 @@ namespace IxriLia.Dialogs
                         {
                             LogHelper.Add(text2risk, qty > 0 ? LogIcon.Ok : LogIcon.Error);
                         }
-                        Connector.ConnectorHelper.Connector.SendOrder(S, operation, pricesend, qty, StrategyInterface.TransOwner.DOM_ORDER, string.Empty);
+                        Connector.ConnectorHelper.Connector.SendOrder(S, operation, pricesend, qty, StrategyInterface.TransOwner.User, string.Empty);
                     }
                     else if (e.Button == MouseButtons.Middle)
                     {
@@ -1946,7 +1946,7 @@ namespace IxriLia.Dialogs
                             {
                                 LogHelper.Add(text2risk, qty > 0 ? LogIcon.Ok : LogIcon.Error);
                             }
-                            Connector.ConnectorHelper.Connector.SendOrder(S, operation, pricesend, qty, StrategyInterface.TransOwner.DOM_ORDER, string.Empty);
+                            Connector.ConnectorHelper.Connector.SendOrder(S, operation, pricesend, qty, StrategyInterface.TransOwner.User, string.Empty);
                         }
                     }
                     else if (e.Button == MouseButtons.Right)
@@ -1958,7 +1958,7 @@ namespace IxriLia.Dialogs
                         {
                             foreach (var item in LastOrders)
                             {
-                                Connector.ConnectorHelper.Connector.KillOrder(S.Account, S.ClassCode, S.SecCode, item.OrderNum, StrategyInterface.TransOwner.DOM_ORDER, "таблица котировок, команда пользователя снять заявку");
+                                Connector.ConnectorHelper.Connector.KillOrder(S.Account, S.ClassCode, S.SecCode, item.OrderNum, StrategyInterface.TransOwner.User, "таблица котировок, команда пользователя снять заявку");
                             }
                         }
                     }
@@ -2001,8 +2001,8 @@ namespace IxriLia.Dialogs
                                     if (min_off > 0 && NewDownStopLimitPrice < min_off && NewStopPrice >= min_off)
                                     {
                                         Connector.ConnectorHelper.Connector.NewStopOrder(S,
-                                            StrategyInterface.StopOrderType.TakeProfitStopLimit,
-                                            StrategyInterface.Operation.Buy, StrategyInterface.TransOwner.DOM_ORDER,
+                                            StrategyInterface.StopOrderType.TakeProfitAndStopLimit,
+                                            StrategyInterface.Operation.Buy, StrategyInterface.TransOwner.User,
                                             string.Empty, NewStopLimitPrice, NewStopPrice, NewDownStopLimitPrice, Quantity, ui: true);
                                     }
                                 }
@@ -2014,8 +2014,8 @@ namespace IxriLia.Dialogs
                                     if (max_bid > 0 && NewDownStopLimitPrice > max_bid && NewStopPrice <= max_bid)
                                     {
                                         Connector.ConnectorHelper.Connector.NewStopOrder(S,
-                                            StrategyInterface.StopOrderType.TakeProfitStopLimit,
-                                            StrategyInterface.Operation.Sell, StrategyInterface.TransOwner.DOM_ORDER,
+                                            StrategyInterface.StopOrderType.TakeProfitAndStopLimit,
+                                            StrategyInterface.Operation.Sell, StrategyInterface.TransOwner.User,
                                             string.Empty, NewStopLimitPrice, NewStopPrice, NewDownStopLimitPrice, Quantity, ui: true);
                                     }
                                 }
@@ -2033,8 +2033,8 @@ namespace IxriLia.Dialogs
                             // limit prices are 0.
                             Operation operation = MyRow.ROW_TYPE == RowType.Buy ? Operation.Sell : Operation.Buy;
                             Connector.ConnectorHelper.Connector.NewStopOrder(S,
-                                StrategyInterface.StopOrderType.Trailing,
-                                operation, StrategyInterface.TransOwner.DOM_ORDER,
+                                StrategyInterface.StopOrderType.TrailingStop,
+                                operation, StrategyInterface.TransOwner.User,
                                 string.Empty, 0, 0, MyRow.PRICE, Quantity, ui: true);
                         }
                         else //stoploss
@@ -2044,7 +2044,7 @@ namespace IxriLia.Dialogs
                             Operation operation = MyRow.ROW_TYPE == RowType.Buy ? Operation.Sell : Operation.Buy;
                             Connector.ConnectorHelper.Connector.NewStopOrder(S,
                                 StrategyInterface.StopOrderType.StopLimit,
-                                operation, StrategyInterface.TransOwner.DOM_ORDER,
+                                operation, StrategyInterface.TransOwner.User,
                                 string.Empty, CalculateSOPrice(operation, MyRow.PRICE), MyRow.PRICE, 0, Quantity, ui: true);
                         }
                     }
@@ -2054,7 +2054,7 @@ namespace IxriLia.Dialogs
                         // price equals this price.
                         foreach (var item in Connector.ConnectorHelper.Connector.getActiveStopOrders(S)?.Where(a => a.StopPrice == MyRow.PRICE || a.TakePrice == MyRow.PRICE) ?? Enumerable.Empty<StrategyInterface.IStopOrder>())
                         {
-                            Connector.ConnectorHelper.Connector.KillStopOrder(S.Account, S.ClassCode, S.SecCode, item.OrderNum, StrategyInterface.TransOwner.DOM_ORDER, "таблица котировок, команда пользователя снять стоп-заявку");
+                            Connector.ConnectorHelper.Connector.KillStopOrder(S.Account, S.ClassCode, S.SecCode, item.OrderNum, StrategyInterface.TransOwner.User, "таблица котировок, команда пользователя снять стоп-заявку");
                         }
                     }
                 }
@@ -2107,7 +2107,7 @@ namespace IxriLia.Dialogs
                 {
                     LogHelper.Add(text2risk, qty > 0 ? LogIcon.Ok : LogIcon.Error);
                 }
-                Connector.ConnectorHelper.Connector.SendOrder(S, Operation.Buy, pricesend, qty, StrategyInterface.TransOwner.DOM_ORDER, string.Empty);
+                Connector.ConnectorHelper.Connector.SendOrder(S, Operation.Buy, pricesend, qty, StrategyInterface.TransOwner.User, string.Empty);
             }
         }
 
@@ -2123,7 +2123,7 @@ namespace IxriLia.Dialogs
                 {
                     LogHelper.Add(text2risk, qty > 0 ? LogIcon.Ok : LogIcon.Error);
                 }
-                Connector.ConnectorHelper.Connector.SendOrder(S, Operation.Sell, pricesend, qty, StrategyInterface.TransOwner.DOM_ORDER, string.Empty);
+                Connector.ConnectorHelper.Connector.SendOrder(S, Operation.Sell, pricesend, qty, StrategyInterface.TransOwner.User, string.Empty);
             }
         }
 
@@ -2139,7 +2139,7 @@ namespace IxriLia.Dialogs
                 {
                     LogHelper.Add(text2risk, qty > 0 ? LogIcon.Ok : LogIcon.Error);
                 }
-                Connector.ConnectorHelper.Connector.SendOrder(S, Operation.Buy, pricesend, qty, StrategyInterface.TransOwner.DOM_ORDER, string.Empty);
+                Connector.ConnectorHelper.Connector.SendOrder(S, Operation.Buy, pricesend, qty, StrategyInterface.TransOwner.User, string.Empty);
             }
         }
 
@@ -2155,7 +2155,7 @@ namespace IxriLia.Dialogs
                 {
                     LogHelper.Add(text2risk, qty > 0 ? LogIcon.Ok : LogIcon.Error);
                 }
-                Connector.ConnectorHelper.Connector.SendOrder(S, Operation.Sell, pricesend, qty, StrategyInterface.TransOwner.DOM_ORDER, string.Empty);
+                Connector.ConnectorHelper.Connector.SendOrder(S, Operation.Sell, pricesend, qty, StrategyInterface.TransOwner.User, string.Empty);
             }
         }
 
@@ -2167,7 +2167,7 @@ namespace IxriLia.Dialogs
                 // own account and codes.
                 Connector.ConnectorHelper.Connector.getActiveOrders(S).Where(a => a.Operation == Operation.Buy).ToList().ForEach(a =>
                 {
-                    Connector.ConnectorHelper.Connector.KillOrder(a.Account, a.ClassCode, a.SecCode, a.OrderNum, StrategyInterface.TransOwner.DOM_ORDER, "таблица котировок, команда пользователя снять все заявки на покупку");
+                    Connector.ConnectorHelper.Connector.KillOrder(a.Account, a.ClassCode, a.SecCode, a.OrderNum, StrategyInterface.TransOwner.User, "таблица котировок, команда пользователя снять все заявки на покупку");
                 });
             }
         }
@@ -2178,7 +2178,7 @@ namespace IxriLia.Dialogs
             {
                 Connector.ConnectorHelper.Connector.getActiveOrders(S).Where(a => a.Operation == Operation.Sell).ToList().ForEach(a =>
                 {
-                    Connector.ConnectorHelper.Connector.KillOrder(a.Account, a.ClassCode, a.SecCode, a.OrderNum, StrategyInterface.TransOwner.DOM_ORDER, "таблица котировок, команда пользователя снять все заявки на продажу");
+                    Connector.ConnectorHelper.Connector.KillOrder(a.Account, a.ClassCode, a.SecCode, a.OrderNum, StrategyInterface.TransOwner.User, "таблица котировок, команда пользователя снять все заявки на продажу");
                 });
             }
         }
@@ -2189,8 +2189,8 @@ namespace IxriLia.Dialogs
             {
                 // Cancels regular orders and algo orders, but not stop orders. KillAllButton also
                 // cancels stop orders.
-                Connector.ConnectorHelper.Connector.KillAllOrders(S, StrategyInterface.TransOwner.DOM_ORDER, "таблица котировок, команда пользователя снять все заявки");
-                IxriLia.Components.AlgoOrders.AlgoOrdersHelper.KillAllAlgoOrders(StrategyInterface.TransOwner.DOM_ORDER, S, "таблица котировок, команда пользователя снять все заявки");
+                Connector.ConnectorHelper.Connector.KillAllOrders(S, StrategyInterface.TransOwner.User, "таблица котировок, команда пользователя снять все заявки");
+                IxriLia.Components.AlgoOrders.AlgoOrdersHelper.KillAllAlgoOrders(StrategyInterface.TransOwner.User, S, "таблица котировок, команда пользователя снять все заявки");
             }
         }
 
@@ -2198,9 +2198,9 @@ namespace IxriLia.Dialogs
         {
             if (S != null)
             {
-                Connector.ConnectorHelper.Connector.KillAllOrders(S, StrategyInterface.TransOwner.DOM_ORDER, "таблица котировок, команда пользователя снять все");
-                Connector.ConnectorHelper.Connector.KillAllStopOrders(S, StrategyInterface.TransOwner.DOM_ORDER, "таблица котировок, команда пользователя снять все");
-                IxriLia.Components.AlgoOrders.AlgoOrdersHelper.KillAllAlgoOrders(StrategyInterface.TransOwner.DOM_ORDER, S, "таблица котировок, команда пользователя снять все");
+                Connector.ConnectorHelper.Connector.KillAllOrders(S, StrategyInterface.TransOwner.User, "таблица котировок, команда пользователя снять все");
+                Connector.ConnectorHelper.Connector.KillAllStopOrders(S, StrategyInterface.TransOwner.User, "таблица котировок, команда пользователя снять все");
+                IxriLia.Components.AlgoOrders.AlgoOrdersHelper.KillAllAlgoOrders(StrategyInterface.TransOwner.User, S, "таблица котировок, команда пользователя снять все");
             }
         }
 
@@ -2208,7 +2208,7 @@ namespace IxriLia.Dialogs
         {
             if (S != null)
             {
-                Connector.ConnectorHelper.Connector.KillAllStopOrders(S, StrategyInterface.TransOwner.DOM_ORDER, "таблица котировок, команда пользователя снять стоп-зявки");
+                Connector.ConnectorHelper.Connector.KillAllStopOrders(S, StrategyInterface.TransOwner.User, "таблица котировок, команда пользователя снять стоп-зявки");
             }
         }
 
@@ -2216,7 +2216,7 @@ namespace IxriLia.Dialogs
         {
             if (S != null)
             {
-                IxriLia.Components.AlgoOrders.AlgoOrdersHelper.KillAllAlgoOrders(StrategyInterface.TransOwner.DOM_ORDER, S, "таблица котировок, команда пользователя снять алго-зявки");
+                IxriLia.Components.AlgoOrders.AlgoOrdersHelper.KillAllAlgoOrders(StrategyInterface.TransOwner.User, S, "таблица котировок, команда пользователя снять алго-зявки");
             }
         }
 
@@ -2224,7 +2224,7 @@ namespace IxriLia.Dialogs
         {
             if (S != null)
             {
-                IxriLia.Components.TradeHelper.ReversePosition(S, (int)QuantityNumericUpDown.Value, StrategyInterface.TransOwner.DOM, "форма, команда реверс позиции");
+                IxriLia.Components.TradeHelper.ReversePosition(S, (int)QuantityNumericUpDown.Value, StrategyInterface.TransOwner.User, "форма, команда реверс позиции");
             }
         }
 
@@ -2232,7 +2232,7 @@ namespace IxriLia.Dialogs
         {
             if (S != null)
             {
-                IxriLia.Components.TradeHelper.ClosePosition(S, StrategyInterface.TransOwner.DOM, "форма, команда закрыть всё");
+                IxriLia.Components.TradeHelper.ClosePosition(S, StrategyInterface.TransOwner.User, "форма, команда закрыть всё");
             }
         }
 
@@ -2240,7 +2240,7 @@ namespace IxriLia.Dialogs
         {
             if (S != null)
             {
-                IxriLia.Components.TradeHelper.TakeSpread(S, (int)QuantityNumericUpDown.Value, StrategyInterface.TransOwner.DOM_ORDER, "TakeSpread");
+                IxriLia.Components.TradeHelper.TakeSpread(S, (int)QuantityNumericUpDown.Value, StrategyInterface.TransOwner.User, "TakeSpread");
             }
         }
 
@@ -2248,7 +2248,7 @@ namespace IxriLia.Dialogs
         {
             if (S != null)
             {
-                IxriLia.Components.TradeHelper.FrontSell(S, (int)QuantityNumericUpDown.Value, StrategyInterface.TransOwner.DOM_ORDER, "FrontSell");
+                IxriLia.Components.TradeHelper.FrontSell(S, (int)QuantityNumericUpDown.Value, StrategyInterface.TransOwner.User, "FrontSell");
             }
         }
 
@@ -2256,7 +2256,7 @@ namespace IxriLia.Dialogs
         {
             if (S != null)
             {
-                IxriLia.Components.TradeHelper.FrontBuy(S, (int)QuantityNumericUpDown.Value, StrategyInterface.TransOwner.DOM_ORDER, "FrontBuy");
+                IxriLia.Components.TradeHelper.FrontBuy(S, (int)QuantityNumericUpDown.Value, StrategyInterface.TransOwner.User, "FrontBuy");
             }
         }
 

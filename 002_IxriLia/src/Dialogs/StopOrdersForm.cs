@@ -176,9 +176,9 @@ namespace IxriLia.Dialogs
                         {
                             if (Filter.Active && a.State == OrderState.Active)
                                 return true;
-                            if (Filter.Canceled && a.State == OrderState.Canceled)
+                            if (Filter.Canceled && a.State == OrderState.Killed)
                                 return true;
-                            if (Filter.Executed && a.State == OrderState.Executed)
+                            if (Filter.Executed && a.State == OrderState.Complete)
                                 return true;
                             return false;
                         }).ToArray();
@@ -212,7 +212,7 @@ namespace IxriLia.Dialogs
                 Settings_item Sett = (Settings_item)BSource.Current;
 
                 if (Sett != null)
-                    if (Sett.Mode == TradeMode.All || Sett.Mode == TradeMode.StopOrders)
+                    if (Sett.Mode == TradeMode.Real || Sett.Mode == TradeMode.Emulator)
                         if (Sett.Account == order.Account && Sett.ClassCode == order.ClassCode && Sett.SecCode == order.SecCode)
                             DataGridViewRefresh();
             }));
@@ -227,7 +227,7 @@ namespace IxriLia.Dialogs
             Settings_item Sett = (Settings_item)BSource.Current;
 
             if (Sett != null && Sett.id == e.Id)
-                if (Sett.Mode != TradeMode.Orders)
+                if (Sett.Mode != TradeMode.Fake)
                     DataGridViewRefresh();
         }
 
@@ -239,7 +239,7 @@ namespace IxriLia.Dialogs
             Settings_item Sett = (Settings_item)BSource.Current;
 
             if (Sett != null && Sett.id == e.Id)
-                if (e.Mode != TradeMode.Orders)
+                if (e.Mode != TradeMode.Fake)
                     DataGridViewRefresh();
         }
 
@@ -269,12 +269,12 @@ namespace IxriLia.Dialogs
                     e.CellStyle.SelectionForeColor = Color.Red;
                     e.CellStyle.SelectionBackColor = Color.LemonChiffon;
                     break;
-                case OrderState.Executed:
+                case OrderState.Complete:
                     e.CellStyle.ForeColor = Color.Blue;
                     e.CellStyle.SelectionForeColor = Color.Blue;
                     e.CellStyle.SelectionBackColor = Color.LemonChiffon;
                     break;
-                case OrderState.Canceled:
+                case OrderState.Killed:
                     e.CellStyle.ForeColor = Color.Black;
                     e.CellStyle.SelectionForeColor = Color.Black;
                     e.CellStyle.SelectionBackColor = Color.LemonChiffon;
@@ -301,10 +301,10 @@ namespace IxriLia.Dialogs
                     case OrderState.Active:
                         e.Value = "Активна";
                         break;
-                    case OrderState.Executed:
+                    case OrderState.Complete:
                         e.Value = "Исполнена";
                         break;
-                    case OrderState.Canceled:
+                    case OrderState.Killed:
                         e.Value = "Снята";
                         break;
                 }
@@ -328,13 +328,13 @@ namespace IxriLia.Dialogs
                     case StopOrderType.ConditionForAnotherTool:
                         e.Value = "Условие по другому инструменту";
                         break;
-                    case StopOrderType.StopLimitWithLinkedOrder:
+                    case StopOrderType.WithLinkedLimitOrder:
                         e.Value = "Стоп-лимит со связанной заявкой";
                         break;
                     case StopOrderType.TakeProfitAndStopLimit:
                         e.Value = "Тейк-профит и стоп-лимит";
                         break;
-                    case StopOrderType.Unknown:
+                    case StopOrderType.None:
                         e.Value = "Неизвестено";
                         break;
                 }
@@ -426,7 +426,7 @@ namespace IxriLia.Dialogs
                         return;
                     }
                 }
-                else if (Order.State == OrderState.Executed)
+                else if (Order.State == OrderState.Complete)
                 {
                     if (Order.Rejected)
                     {
@@ -449,7 +449,7 @@ namespace IxriLia.Dialogs
                     e.Value = "Выставлена заявка в ТС";
                     return;
                 }
-                else if (Order.State == OrderState.Canceled)
+                else if (Order.State == OrderState.Killed)
                 {
                     if (Order.CanceledBecauseLinkedOrderIsCanceled)
                     {

@@ -556,7 +556,7 @@ namespace IxriLia.Dialogs
                         // If conditions use the indicator, RemoveCustomIndicator removes them as
                         // well, after confirmation. All four signal branches are then rebuilt so
                         // that the removed conditions disappear from the tree.
-                        if (CurConfig.UsedIndicators.Exists(a => a.IType == IndicatorType.Custom && a.CustomIndicatorID == CI.ID))
+                        if (CurConfig.UsedIndicators.Exists(a => a.IType == IndicatorType.CustomIndicator && a.CustomIndicatorID == CI.ID))
                         {
                             if (MessageBox.Show(this, "Индикатор используется в условиях, они также будут удалены.\nПродолжить?", "Подтверждение удаления",
                                 MessageBoxButtons.OKCancel, MessageBoxIcon.Exclamation) == DialogResult.OK)

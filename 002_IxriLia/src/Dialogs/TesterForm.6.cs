@@ -138,7 +138,7 @@ namespace IxriLia.Dialogs
                         // entered.
                         if (Data.Settings.Exchange == StrategyInterface.ExchangeType.FORTS)
                         {
-                            var stepCost = ConnectorHelper.Connector.getParam<Decimal>(Data.Settings.ClassCode, Data.Settings.SecCode, StrategyInterface.SecurityParams.stepPrice);
+                            var stepCost = ConnectorHelper.Connector.getParam<Decimal>(Data.Settings.ClassCode, Data.Settings.SecCode, StrategyInterface.SecurityParams.StepPrice);
                             if (stepCost != 0)
                                 Config.FORTS_StepCost = stepCost;
 
@@ -151,9 +151,9 @@ namespace IxriLia.Dialogs
                                 Config.FORTS_InitialMargin = Margin;
 
                         }
-                        else if (Data.Settings.Exchange == StrategyInterface.ExchangeType.MICEX || Data.Settings.Exchange == StrategyInterface.ExchangeType.MICEXFUT || Data.Settings.Exchange == StrategyInterface.ExchangeType.SPB)
+                        else if (Data.Settings.Exchange == StrategyInterface.ExchangeType.MICEX || Data.Settings.Exchange == StrategyInterface.ExchangeType.MICEX || Data.Settings.Exchange == StrategyInterface.ExchangeType.SPBXM)
                         {
-                            var lotSize = ConnectorHelper.Connector.getParam<Int32>(Data.Settings.ClassCode, Data.Settings.SecCode, StrategyInterface.SecurityParams.lotSize);
+                            var lotSize = ConnectorHelper.Connector.getParam<Int32>(Data.Settings.ClassCode, Data.Settings.SecCode, StrategyInterface.SecurityParams.LotSize);
                             if (lotSize != 0)
                                 Config.MICEX_LotSize = lotSize;
                         }

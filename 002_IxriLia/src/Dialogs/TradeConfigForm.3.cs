@@ -79,7 +79,7 @@ namespace IxriLia.Dialogs
         {
             if (ConnectorHelper.Connector.ConnectorState == ConnectorState.Connected)
             {
-                var class_codes = ConnectorHelper.Connector.getClassesList(TradeMode.real);
+                var class_codes = ConnectorHelper.Connector.getClassesList(TradeMode.Real);
 
                 if (class_codes != null && class_codes.Length != 0)
                 {
@@ -90,7 +90,7 @@ namespace IxriLia.Dialogs
 
                     foreach (string cc in class_codes)
                     {
-                        var sln = ConnectorHelper.Connector.getClassSecurities(TradeMode.real, cc);
+                        var sln = ConnectorHelper.Connector.getClassSecurities(TradeMode.Real, cc);
                         // A class that returns null is skipped and the remaining classes are still
                         // read.
                         if (sln != null)
@@ -190,7 +190,7 @@ namespace IxriLia.Dialogs
         /// </summary>
         private void S_StrategyChanged(object sender, EventArgs e)
         {
-            if (((Settings_item)sender).Mode != TradeMode.emulator)
+            if (((Settings_item)sender).Mode != TradeMode.Emulator)
             {
                 Invoke(new Action(() =>
                 {

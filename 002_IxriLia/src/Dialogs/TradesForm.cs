@@ -175,7 +175,7 @@ namespace IxriLia.Dialogs
 				{
 					// Only trades matching this item's account, class and security trigger a
 					// reload, and only in the All or Current modes.
-					if (current_item.Mode == TradeMode.All || current_item.Mode == TradeMode.Current)
+					if (current_item.Mode == TradeMode.Real || current_item.Mode == TradeMode.Emulator)
 					{
 						if (current_item.Account == trd.Account && current_item.ClassCode == trd.ClassCode && current_item.SecCode  == trd.SecCode)
 						{
@@ -191,7 +191,7 @@ namespace IxriLia.Dialogs
 			Settings_item current_item = (Settings_item)BSource.Current;
 					
 			// A status change reloads only the selected item, and not while it is stopped.
-			if ((current_item != null) && (current_item.id == e.Id) && (current_item.Mode != TradeMode.Stop))
+			if ((current_item != null) && (current_item.id == e.Id) && (current_item.Mode != TradeMode.Fake))
 			{
 				DataGridViewRefresh();
 			}
@@ -203,7 +203,7 @@ namespace IxriLia.Dialogs
 					
 			// Here the new mode from the event is checked, not the item's stored mode, so a switch
 			// into Stop does not reload.
-			if ((current_item != null) && (current_item.id == e.Id) && (e.Mode != TradeMode.Stop))
+			if ((current_item != null) && (current_item.id == e.Id) && (e.Mode != TradeMode.Fake))
 			{
 				DataGridViewRefresh();
 			}

@@ -141,7 +141,7 @@ namespace IxriLia.Dialogs
                         foreach (dbTrade tr in tr_array)
                         {
                             int previous_zero = RunningSum;
-                            RunningSum = RunningSum + (tr.Operation == Operation.BUY ? tr.Quantity : -tr.Quantity);
+                            RunningSum = RunningSum + (tr.Operation == Operation.Buy ? tr.Quantity : -tr.Quantity);
                             tr.Trade_Operation_Quantity = RunningSum; //изменение количества в деле
                             // This branch runs when the position touches or crosses zero. For
                             // example, going from +3 with SELL 5 reaches -2: 3 lots close the long
@@ -170,8 +170,8 @@ namespace IxriLia.Dialogs
                                 // the current position. When it moves toward zero without reaching
                                 // it, the whole trade partly closes the position under the current
                                 // prevId.
-                                bool openPosition = ((previous_zero > 0) && (tr.Operation == Operation.BUY)) 
-                                               || ((previous_zero < 0) && (tr.Operation == Operation.SELL));
+                                bool openPosition = ((previous_zero > 0) && (tr.Operation == Operation.Buy)) 
+                                               || ((previous_zero < 0) && (tr.Operation == Operation.Sell));
 
                                 tr.Trade_Operation_Close_Id = openPosition ? 0 : prevId;
                                 tr.Trade_Operation_Close_Quantity = openPosition ? 0 : tr.Quantity;
@@ -218,13 +218,13 @@ namespace IxriLia.Dialogs
                                             CLIENTCODE = grp.First().CLIENTCODE,
                                             CLASSCODE = grp.First().CLASSCODE,
                                             SECCODE = grp.First().SECCODE,
-                                            Is_Long = (grp.First().Operation == Operation.BUY),
+                                            Is_Long = (grp.First().Operation == Operation.Buy),
                                             Open_Quantity = grp.Sum(x => x.Trade_Operation_Quantity),
                                             Open_DateTime = grp.First().DateTime,
                                             Open_Price = grp.Sum(x => (x.Price * x.Trade_Operation_Quantity)) / grp.Sum(x => x.Trade_Operation_Quantity),
                                             Open_Volume = grp.Sum(x => x.VOLUME),
                                             Open_Yield = grp.Count(),
-                                            Avarage_Day_Volume = (IxriLia.Connector.ConnectorHelper.GetExchange(grp.First().CLASSCODE) == ExchangeType.Moscow) ?
+                                            Avarage_Day_Volume = (IxriLia.Connector.ConnectorHelper.GetExchange(grp.First().CLASSCODE) == ExchangeType.MICEX) ?
                                                                  (grp.Average(a => (a.VOLUME / a.Price / a.Trade_Operation_Quantity)))
                                                                  :
                                                                  decimal.Zero,
@@ -265,7 +265,7 @@ namespace IxriLia.Dialogs
                                              Close_Price = grp.Sum(x => (x.Price * x.Trade_Operation_Quantity)) / grp.Sum(x => x.Trade_Operation_Quantity),
                                              Cloze_Volume = grp.Sum(x => x.VOLUME),
                                              Cloze_Yield = grp.Count(),
-                                             Avarage_Day_Volume = (IxriLia.Connector.ConnectorHelper.GetExchange(grp.First().CLASSCODE) == ExchangeType.Moscow) ?
+                                             Avarage_Day_Volume = (IxriLia.Connector.ConnectorHelper.GetExchange(grp.First().CLASSCODE) == ExchangeType.MICEX) ?
                                                                   (grp.Average(a => (a.VOLUME / a.Price / a.Trade_Operation_Quantity)))
                                                                   :
                                                                   decimal.Zero,
@@ -460,7 +460,7 @@ namespace IxriLia.Dialogs
                         long prevId = tr_array.Last().Id; //Идентификатор открывающей операции
                         foreach (dbTrade tr in tr_array)
                         {
-                            int left_quantity = quantity_balance - ((tr.Operation == Operation.BUY) ? tr.Quantity : -tr.Quantity);
+                            int left_quantity = quantity_balance - ((tr.Operation == Operation.Buy) ? tr.Quantity : -tr.Quantity);
                             tr.Trade_Operation_Quantity = quantity_balance; //изменение количества в деле
                             // This is where the walk back reaches zero: the part of the trade up
                             // to the balance opened the current position. Any remainder belonged
@@ -482,8 +482,8 @@ namespace IxriLia.Dialogs
                                 // The test mirrors the forward pass using the balance before this
                                 // trade. A trade on the same side as that balance added to the
                                 // position; otherwise it partly closed it.
-                                bool openPosition = ((left_quantity > 0) && (tr.Operation == Operation.BUY))
-                                                    || ((left_quantity < 0) && (tr.Operation == Operation.SELL));
+                                bool openPosition = ((left_quantity > 0) && (tr.Operation == Operation.Buy))
+                                                    || ((left_quantity < 0) && (tr.Operation == Operation.Sell));
 
                                 tr.Trade_Operation_Close_Id = openPosition ? 0 : prevId;
                                 tr.Trade_Operation_Close_Quantity = openPosition ? 0 : tr.Quantity;
@@ -504,7 +504,7 @@ namespace IxriLia.Dialogs
                         int quantum = tr_array.Max(a => a.Price.ToString("0.#############################").SkipWhile(c => ((c != ',') && (c != '.'))).Skip(1).Count());
 
                         DateTime openDateTime = tr_array.First().DateTime;
-                        bool openLong = (tr_array.First().Operation == Operation.BUY);
+                        bool openLong = (tr_array.First().Operation == Operation.Buy);
                         //расчет по открывающим операциям
                         var OpenGroup = (from trade in tr_array.Where(t => (t.Trade_Operation_Open_Id > 0))
                                          select new

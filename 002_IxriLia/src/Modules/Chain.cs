@@ -234,7 +234,7 @@ namespace IxriLia.Modules
 
                 // Any status other than SUCCESS or TRANSACTION_NOT_SENDED ends the chain as a
                 // failure at once.
-                if (trans_info.Status != TransactionStatus.SUCCESS && trans_info.Status != TransactionStatus.TRANSACTION_NOT_SENDED)
+                if (trans_info.Status != TransactionStatus.Success && trans_info.Status != TransactionStatus.ErrorConnection)
                 {
                     IsSuccess = false;
                     IsComplete = true;
@@ -278,7 +278,7 @@ namespace IxriLia.Modules
                 }
             }
 
-            if (order.State == OrderState.Cancelled)
+            if (order.State == OrderState.Killed)
             {
                 // Balance equal to Quantity means nothing was filled. Example: Quantity 10,
                 // Balance 10 gives no trades, so the chain is done.
@@ -298,7 +298,7 @@ namespace IxriLia.Modules
                     }
                 }
             }
-            else if (order.State == OrderState.Matched)
+            else if (order.State == OrderState.Complete)
             {
                 if (!OrderIsComplete)
                 {
@@ -334,14 +334,14 @@ namespace IxriLia.Modules
                 }
             }
 
-            if (stop_order.State == OrderState.Cancelled) //Если стоп-заявка снята
+            if (stop_order.State == OrderState.Killed) //Если стоп-заявка снята
             {
                 if (stop_order.Balance == stop_order.Quantity) //Если объем исполнения 0
                 {
                     IsComplete = true; //транзакция помечается завершенной
                 }
             }
-            else if (stop_order.State == OrderState.Matched)  //Если стоп-заявка исполнилась
+            else if (stop_order.State == OrderState.Complete)  //Если стоп-заявка исполнилась
             {
                 //если не отмечено время исполнения стоп-заявки, то отмечаем
                 if (!StopOrderIsComplete)

@@ -1,6 +1,6 @@
 using IxriLia.Components.AlgoOrders;
 using IxriLia.Connector;
-using IxriLia.StrategyInterface;
+using StrategyInterface;
 using System;
 
 namespace IxriLia.Modules
@@ -56,7 +56,7 @@ namespace IxriLia.Modules
             {
                 // Real and paper trading share the live connection; any other mode uses the tester
                 // connector passed in, which may be null.
-                if (Settings.Mode == TradeMode.Real || Settings.Mode == TradeMode.Paper)
+                if (Settings.Mode == TradeMode.Real || Settings.Mode == TradeMode.Emulator)
                     return ConnectorHelper.Connector;
                 else
                     return TesterConnector;
@@ -126,7 +126,7 @@ namespace IxriLia.Modules
         {
             // Algo orders are not served by the connector: live modes use AlgoOrdersHelper and
             // tester mode uses the emulator. Any other mode returns null.
-            if (Settings.Mode == TradeMode.Real || Settings.Mode == TradeMode.Paper)
+            if (Settings.Mode == TradeMode.Real || Settings.Mode == TradeMode.Emulator)
             {
                 return AlgoOrdersHelper.GetAlgoOrder(OrderNumber);
             }
@@ -138,7 +138,7 @@ namespace IxriLia.Modules
         }
         public IAlgoOrder[] getActiveAlgoOrders()
         {
-            if (Settings.Mode == TradeMode.Real || Settings.Mode == TradeMode.Paper)
+            if (Settings.Mode == TradeMode.Real || Settings.Mode == TradeMode.Emulator)
             {
                 return AlgoOrdersHelper.GetActiveAlgoOrders(Settings);
             }
@@ -254,15 +254,15 @@ namespace IxriLia.Modules
         /// </summary>
         public IPriceInfo getPrices(string class_code, string sec_code)
         {
-            decimal LastPrice = getParam<decimal>(class_code, sec_code, SecurityParams.LAST);
-            decimal Open = getParam<decimal>(class_code, sec_code, SecurityParams.OPEN);
-            decimal High = getParam<decimal>(class_code, sec_code, SecurityParams.HIGH);
-            decimal Low = getParam<decimal>(class_code, sec_code, SecurityParams.LOW);
-            decimal PrevPrice = getParam<decimal>(class_code, sec_code, SecurityParams.PREVPRICE);
-            decimal PriceMax = getParam<decimal>(class_code, sec_code, SecurityParams.PRICEMAX);
-            decimal PriceMin = getParam<decimal>(class_code, sec_code, SecurityParams.PRICEMIN);
-            decimal Bid = getParam<decimal>(class_code, sec_code, SecurityParams.BID);
-            decimal Offer = getParam<decimal>(class_code, sec_code, SecurityParams.OFFER);
+            decimal LastPrice = getParam<decimal>(class_code, sec_code, SecurityParams.Last);
+            decimal Open = getParam<decimal>(class_code, sec_code, SecurityParams.Open);
+            decimal High = getParam<decimal>(class_code, sec_code, SecurityParams.High);
+            decimal Low = getParam<decimal>(class_code, sec_code, SecurityParams.Low);
+            decimal PrevPrice = getParam<decimal>(class_code, sec_code, SecurityParams.PrevPrice);
+            decimal PriceMax = getParam<decimal>(class_code, sec_code, SecurityParams.PriceMax);
+            decimal PriceMin = getParam<decimal>(class_code, sec_code, SecurityParams.PriceMin);
+            decimal Bid = getParam<decimal>(class_code, sec_code, SecurityParams.Bid);
+            decimal Offer = getParam<decimal>(class_code, sec_code, SecurityParams.Offer);
 
             return new PriceInfo(LastPrice, Open, High, Low, PrevPrice, PriceMax, PriceMin, Bid, Offer);
         }
@@ -282,7 +282,7 @@ namespace IxriLia.Modules
             // The cached position is used only in real mode, and only once OnStart or
             // OnPositionChanged has set it; tester and paper modes, or a null cache, always ask
             // the connector.
-            if (Settings.Mode == TradeMode.Tester || Settings.Mode == TradeMode.Paper || Position == null)
+            if (Settings.Mode == TradeMode.Tester || Settings.Mode == TradeMode.Emulator || Position == null)
                 return Connector.getPosition(Settings);
             else
                 return Position;
@@ -323,7 +323,7 @@ namespace IxriLia.Modules
 
         public IMoneyLimit[] getMoney(string firm_id)
         {
-            if(Settings.Mode == TradeMode.Paper)
+            if(Settings.Mode == TradeMode.Emulator)
             {
                 // In paper mode the caller's firm_id is ignored and replaced by the emulated firm
                 // built from the account: "EMUACC" is stripped and "EMUFIRM" prefixed, so account
@@ -343,7 +343,7 @@ namespace IxriLia.Modules
             if (account == null) return null;
             // Paper mode derives the emulated firm from the account name, as in getMoney; other
             // modes take the firm from the trade account returned by the connector.
-            var firm_id = Settings.Mode == TradeMode.Paper ? "EMUFIRM" + Settings.Account.Replace("EMUACC", string.Empty) : account.FirmId;
+            var firm_id = Settings.Mode == TradeMode.Emulator ? "EMUFIRM" + Settings.Account.Replace("EMUACC", string.Empty) : account.FirmId;
             // The limit tag depends on the firm: this one firm id gets "RTOD", every other firm
             // gets "EQTV".
             var tag = firm_id == "MB1000100000" ? "RTOD" : "EQTV"; // "MB1000100000" is RTOD
@@ -354,7 +354,7 @@ namespace IxriLia.Modules
 
         public IMoneyLimit getMoneyLimit(string firm_id, string client_code, string tag, string curr_code, int limit_kind)
         {
-            if (Settings.Mode == TradeMode.Paper)
+            if (Settings.Mode == TradeMode.Emulator)
             {
                 firm_id = "EMUFIRM" + Settings.Account.Replace("EMUACC", string.Empty);
             }
@@ -363,7 +363,7 @@ namespace IxriLia.Modules
 
         public IFuturesLimit getFuturesLimit(string firmid, string account, int limit_type, string currcode)
         {
-            if (Settings.Mode == TradeMode.Paper)
+            if (Settings.Mode == TradeMode.Emulator)
             {
                 firmid = "EMUFIRM" + Settings.Account.Replace("EMUACC", string.Empty);
             }
@@ -373,7 +373,7 @@ namespace IxriLia.Modules
 
         public IPortfolioInfoEx getPortfolioInfo(string firm_id, string client_code, int limit_kind)
         {
-            if (Settings.Mode == TradeMode.Paper)
+            if (Settings.Mode == TradeMode.Emulator)
             {
                 firm_id = "EMUFIRM" + Settings.Account.Replace("EMUACC", string.Empty);
             }
@@ -387,9 +387,9 @@ namespace IxriLia.Modules
             if (is_market)
             {
                 if (operation == Operation.Buy)
-                    price = Connector.getParam<decimal>(Settings.ClassCode, Settings.SecCode, SecurityParams.OFFER);
+                    price = Connector.getParam<decimal>(Settings.ClassCode, Settings.SecCode, SecurityParams.Offer);
                 else
-                    price = Connector.getParam<decimal>(Settings.ClassCode, Settings.SecCode, SecurityParams.BID);
+                    price = Connector.getParam<decimal>(Settings.ClassCode, Settings.SecCode, SecurityParams.Bid);
             }
 
             return Connector.CalcBuySell(Settings, price, operation);

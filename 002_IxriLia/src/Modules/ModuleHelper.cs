@@ -104,7 +104,7 @@ namespace IxriLia.Modules
                     break;
 
                 case (uint)StrategyInterface.QuantityType.Money:
-                    if (Obj.Exchange == ExchangeType.Spbex)
+                    if (Obj.Exchange == ExchangeType.SPBXM)
                     {
                         if (operation == Operation.Buy)
                         {
@@ -121,7 +121,7 @@ namespace IxriLia.Modules
                                 quantity = (int)Math.Floor((Size / initPrice));
                         }
                     }
-                    else if (Obj.Exchange == ExchangeType.Mfd || Obj.Exchange == ExchangeType.Mosexchange ||
+                    else if (Obj.Exchange == ExchangeType.Mfd || Obj.Exchange == ExchangeType.MICEX ||
                         Obj.Exchange == ExchangeType.SPBBondEquity)
                     {
                         decimal price = Data.getParam<decimal>(SecurityParams.Last);
@@ -130,7 +130,7 @@ namespace IxriLia.Modules
                             decimal lotPrice = 0;
                             if (ConnectorHelper.MICEX_BOND_CODES.Contains(Obj.ClassCode))
                             {
-                                decimal bondPrice = Data.getParam<decimal>(SecurityParams.AccruedInt);
+                                decimal bondPrice = Data.getParam<decimal>(SecurityParams.NominalPrice);
                                 decimal bondNKD = Data.getParam<decimal>(SecurityParams.AccruedInterest);
                                 // For bond classes the lot price is worked out from a percentage
                                 // quote scaled by lot size plus accrued interest. Other
@@ -340,7 +340,7 @@ namespace IxriLia.Modules
 
             // Spbex prices are clamped to the session limits, and a limit of 0 is treated as
             // unset.
-            if (Settings.Exchange == ExchangeType.Spbex)
+            if (Settings.Exchange == ExchangeType.SPBXM)
             {
                 if (price < pInfo.PriceMin && pInfo.PriceMin > 0)
                     price = pInfo.PriceMin;
@@ -368,7 +368,7 @@ namespace IxriLia.Modules
                 else
                     price = Math.Floor(1.02M * PInfo.Offer / SInfo.StepPrice) * SInfo.StepPrice;
 
-                if (Settings.Exchange == ExchangeType.Spbex && price > 0)
+                if (Settings.Exchange == ExchangeType.SPBXM && price > 0)
                 {
                     if (type == Operation.Sell)
                     {
@@ -396,10 +396,10 @@ namespace IxriLia.Modules
             if (Settings.Exchange == ExchangeType.UX)
                 return Koef;
 
-            if (Settings.Exchange == ExchangeType.Spbex)
+            if (Settings.Exchange == ExchangeType.SPBXM)
             {
                 decimal StepPriceCurrent = Data.getParam<decimal>(SecurityParams.StepPriceCurrent);
-                decimal PriceStep = Data.getParam<decimal>(SecurityParams.PriceStep);
+                decimal PriceStep = Data.getParam<decimal>(SecurityParams.StepPrice);
                 if (PriceStep > 0 && StepPriceCurrent > 0)
                     return StepPriceCurrent / PriceStep;
             }
@@ -424,7 +424,7 @@ namespace IxriLia.Modules
             if (SInfo == null)
                 return Koef;
 
-            if (Settings.Exchange == ExchangeType.Spbex)
+            if (Settings.Exchange == ExchangeType.SPBXM)
             {
                 decimal AverageStepCost = GetAverageStepCost(PInfo);
                 if (SInfo.StepPrice > 0 && AverageStepCost > 0)
@@ -441,11 +441,11 @@ namespace IxriLia.Modules
                     }
                 }
             }
-            else if (Settings.Exchange == ExchangeType.Mosexchange || Settings.Exchange == ExchangeType.Mfd || Settings.Exchange == ExchangeType.SPBBondEquity)
+            else if (Settings.Exchange == ExchangeType.MICEX || Settings.Exchange == ExchangeType.Mfd || Settings.Exchange == ExchangeType.SPBBondEquity)
             {
                 // Face-value bonds quoted in percent use FaceValue / 100. For example, a face
                 // value of 1000 gives 10 per percentage point.
-                if (Settings.Exchange == ExchangeType.Mosexchange && MICEX_BOND_CODES.Contains(Settings.ClassCode) && SInfo.PriceUnit == 1 && SInfo.FaceValue != 0)
+                if (Settings.Exchange == ExchangeType.MICEX && MICEX_BOND_CODES.Contains(Settings.ClassCode) && SInfo.PriceUnit == 1 && SInfo.FaceValue != 0)
                     return SInfo.FaceValue / 100;
                 if (SInfo.LotSize > 0)
                     return SInfo.LotSize;
@@ -502,15 +502,15 @@ namespace IxriLia.Modules
                     return new List<ITrade>();
 
                 decimal koef = 1;
-                if (Settings.Exchange == ExchangeType.Spbex)
+                if (Settings.Exchange == ExchangeType.SPBXM)
                 {
                     decimal averageStepCost = GetAverageStepCost(PInfo);
                     if (SInfo.StepPrice > 0 && averageStepCost > 0)
                         koef = averageStepCost / SInfo.StepPrice;
                 }
-                else if (Settings.Exchange == ExchangeType.Mosexchange || Settings.Exchange == ExchangeType.Mfd || Settings.Exchange == ExchangeType.SPBBondEquity)
+                else if (Settings.Exchange == ExchangeType.MICEX || Settings.Exchange == ExchangeType.Mfd || Settings.Exchange == ExchangeType.SPBBondEquity)
                 {
-                    if (Settings.Exchange == ExchangeType.Mosexchange && MICEX_BOND_CODES.Contains(Settings.ClassCode))
+                    if (Settings.Exchange == ExchangeType.MICEX && MICEX_BOND_CODES.Contains(Settings.ClassCode))
                     {
                         if (SInfo.PriceUnit == 1 && SInfo.FaceValue != 0)
                             koef = SInfo.FaceValue / 100;
@@ -521,11 +521,11 @@ namespace IxriLia.Modules
 
                 // A status other than 1 sends the whole position to a single synthetic trade,
                 // dropping any real trades collected so far.
-                int status = Settings.Exchange == ExchangeType.Spbex ? Data.getParam<int>(SecurityParams.TradingStatus) : Data.getParam<int>(SecurityParams.Status);
+                int status = Settings.Exchange == ExchangeType.SPBXM ? Data.getParam<int>(SecurityParams.TradingStatus) : Data.getParam<int>(SecurityParams.Status);
                 if (status != 1)
                 {
                     decimal positionPrice = 0;
-                    if (Settings.Exchange == ExchangeType.Mosexchange || Settings.Exchange == ExchangeType.Mfd)
+                    if (Settings.Exchange == ExchangeType.MICEX || Settings.Exchange == ExchangeType.Mfd)
                     {
                         IDepoLimit depo = Data.getDepo(Settings.ClientCode, Settings.Account, pInfo.FirmId, Settings.LimitKind, Settings.SecCode);
                         if (depo != null)
@@ -565,7 +565,7 @@ namespace IxriLia.Modules
                 decimal averagePrice = 0;
                 if (tradesArray.Length == 0)
                 {
-                    if (Settings.Exchange == ExchangeType.Mosexchange || Settings.Exchange == ExchangeType.Mfd)
+                    if (Settings.Exchange == ExchangeType.MICEX || Settings.Exchange == ExchangeType.Mfd)
                     {
                         IDepoLimit depo = Data.getDepo(Settings.ClientCode, Settings.Account, pInfo.FirmId, Settings.LimitKind, Settings.SecCode);
                         if (depo != null)
@@ -578,7 +578,7 @@ namespace IxriLia.Modules
                             averagePrice = money.WAPositionPrice;
                     }
                 }
-                else if (Settings.Exchange == ExchangeType.Mosexchange || Settings.Exchange == ExchangeType.Mfd)
+                else if (Settings.Exchange == ExchangeType.MICEX || Settings.Exchange == ExchangeType.Mfd)
                 {
                     // Unlike the branch above, this lookup passes a fixed limit kind of 1 instead
                     // of Settings.LimitKind.
@@ -1060,11 +1060,11 @@ namespace IxriLia.Modules
                     price = Math.Round(price / SInfo.StepPrice) * SInfo.StepPrice;
                 }
 
-                if (Settings.Exchange == ExchangeType.Spbex)
+                if (Settings.Exchange == ExchangeType.SPBXM)
                 {
                     if (operation == Operation.Buy)
                     {
-                        decimal highLimit = Data.getParam<decimal>(Settings.ClassCode, Settings.SecCode, SecurityParams.HighLimit);
+                        decimal highLimit = Data.getParam<decimal>(Settings.ClassCode, Settings.SecCode, SecurityParams.PriceMax);
                         // The price is clamped to the limit only when the trigger itself is inside
                         // the limits.
                         if (highLimit > 0 && price > highLimit && stopPrice < highLimit)
@@ -1072,7 +1072,7 @@ namespace IxriLia.Modules
                     }
                     else
                     {
-                        decimal lowLimit = Data.getParam<decimal>(Settings.ClassCode, Settings.SecCode, SecurityParams.LowLimit);
+                        decimal lowLimit = Data.getParam<decimal>(Settings.ClassCode, Settings.SecCode, SecurityParams.PriceMin);
                         if (lowLimit > 0 && price < lowLimit && stopPrice > lowLimit)
                             price = lowLimit;
                     }
@@ -1318,7 +1318,7 @@ namespace IxriLia.Modules
             // Without an explicit price, the order price is calculated as an opening order.
             decimal price = orderPrice > 0 ? orderPrice : CalculatePrice(operation, false, priceIdentificator, out string error);
 
-            if (Settings.Mode == TradeMode.Testing)
+            if (Settings.Mode == TradeMode.Tester)
             {
                 decimal LastPrice = Data.getParam<decimal>(SecurityParams.Last);
                 // In Testing the expected fill is the last price whenever the order would cross
@@ -1456,9 +1456,9 @@ namespace IxriLia.Modules
 
             decimal delta = Math.Abs(tradePrice - riskPrice);
 
-            if (Settings.Exchange == ExchangeType.Spbex)
+            if (Settings.Exchange == ExchangeType.SPBXM)
             {
-                decimal PriceStep = Data.getParam<decimal>(SecurityParams.PriceStep);
+                decimal PriceStep = Data.getParam<decimal>(SecurityParams.StepPrice);
                 decimal StepPriceCurrent = Data.getParam<decimal>(SecurityParams.StepPriceCurrent);
                 if (PriceStep <= 0 || StepPriceCurrent <= 0)
                 {
@@ -1469,7 +1469,7 @@ namespace IxriLia.Modules
                 // = 500 lots.
                 MaxQty = (int)Math.Floor((MaxSum * PriceStep / StepPriceCurrent) / delta);
             }
-            else if (Settings.Exchange == ExchangeType.Mosexchange || Settings.Exchange == ExchangeType.Mfd)
+            else if (Settings.Exchange == ExchangeType.MICEX || Settings.Exchange == ExchangeType.Mfd)
             {
                 decimal LotSize = Data.getParam<decimal>(SecurityParams.LotSize);
                 if (LotSize <= 0)
@@ -1497,7 +1497,7 @@ namespace IxriLia.Modules
             decimal value = 0;
             if (Settings.QuantityType == (uint)StrategyInterface.QuantityType.Contracts)
             {
-                if (Settings.Exchange == ExchangeType.Spbex)
+                if (Settings.Exchange == ExchangeType.SPBXM)
                 {
                     if (operation == Operation.Buy)
                     {
@@ -1512,7 +1512,7 @@ namespace IxriLia.Modules
                             value = Settings.QuantityShort * initPrice;
                     }
                 }
-                else if (Settings.Exchange == ExchangeType.Mfd || Settings.Exchange == ExchangeType.Mosexchange || Settings.Exchange == ExchangeType.SPBBondEquity)
+                else if (Settings.Exchange == ExchangeType.Mfd || Settings.Exchange == ExchangeType.MICEX || Settings.Exchange == ExchangeType.SPBBondEquity)
                     value = (operation == Operation.Buy ? Settings.QuantityLong : Settings.QuantityShort) * Data.getParam<decimal>(SecurityParams.LotSize) * orderPrice;
             }
             else if (Settings.QuantityType == (uint)StrategyInterface.QuantityType.Money)
@@ -1529,7 +1529,7 @@ namespace IxriLia.Modules
         public int CorrectQty2Risk(int qty, Operation operation, decimal price, out string info)
         {
             info = string.Empty;
-            if (Settings.Exchange == ExchangeType.Spbex || Settings.Exchange == ExchangeType.Mosexchange || Settings.Exchange == ExchangeType.Mfd)
+            if (Settings.Exchange == ExchangeType.SPBXM || Settings.Exchange == ExchangeType.MICEX || Settings.Exchange == ExchangeType.Mfd)
                 if (Settings.RiskPosUser || Settings.RiskRangeUser)
                 {
                     IPositionInfo pos = Data.getPosition();
@@ -1571,7 +1571,7 @@ namespace IxriLia.Modules
         public int CorrectQty2Risk(int qty, Operation operation, string priceIdentificator, out string info)
         {
             info = string.Empty;
-            if (Settings.Exchange == ExchangeType.Spbex || Settings.Exchange == ExchangeType.Mosexchange || Settings.Exchange == ExchangeType.Mfd)
+            if (Settings.Exchange == ExchangeType.SPBXM || Settings.Exchange == ExchangeType.MICEX || Settings.Exchange == ExchangeType.Mfd)
             {
                 if (Settings.RiskPosStrategy || Settings.RiskRangeStrategy)
                 {
@@ -1618,11 +1618,11 @@ namespace IxriLia.Modules
             IPositionInfo pInfo = PInfo.Item1;
 
             // In Real and Testing only today's trades count. Virtual mode uses the whole history.
-            ITrade[] trades = Settings.Mode == TradeMode.Virtual ? PInfo.Item2.ToArray() : PInfo.Item2.Where(a => a.DateTime.Date == Data.ServerDateTime.Date).ToArray();
+            ITrade[] trades = Settings.Mode == TradeMode.Emulator ? PInfo.Item2.ToArray() : PInfo.Item2.Where(a => a.DateTime.Date == Data.ServerDateTime.Date).ToArray();
 
             decimal ExKoef = GetExchangeKoef_Ex(PInfo);
 
-            if (Settings.Mode == TradeMode.Real || Settings.Mode == TradeMode.Testing)
+            if (Settings.Mode == TradeMode.Real || Settings.Mode == TradeMode.Tester)
             {
                 // The part of the position not explained by today's trades is treated as bought
                 // earlier at an entry price, so the day's result starts from that cost.
@@ -1630,7 +1630,7 @@ namespace IxriLia.Modules
                 if (untradedQty != 0)
                 {
                     decimal EP = 0;
-                    if (Settings.Exchange == ExchangeType.Mfd || Settings.Exchange == ExchangeType.Mosexchange)
+                    if (Settings.Exchange == ExchangeType.Mfd || Settings.Exchange == ExchangeType.MICEX)
                     {
                         IDepoLimit depo = Data.getDepo(Settings.ClientCode, Settings.Account, pInfo.FirmId, 1, Settings.SecCode);
                         if (depo != null)
@@ -1654,12 +1654,12 @@ namespace IxriLia.Modules
                 }
             }
 
-            if (Settings.Exchange == ExchangeType.Mfd || Settings.Exchange == ExchangeType.Mosexchange || Settings.Exchange == ExchangeType.SPBBondEquity)
+            if (Settings.Exchange == ExchangeType.Mfd || Settings.Exchange == ExchangeType.MICEX || Settings.Exchange == ExchangeType.SPBBondEquity)
             {
                 FinRes += trades.Where(a => a.Operation == Operation.Buy).Sum(a => -1M * a.Value - GetTradeComission(a));
                 FinRes += trades.Where(a => a.Operation == Operation.Sell).Sum(a => a.Value - GetTradeComission(a));
             }
-            else if (Settings.Exchange == ExchangeType.Spbex)
+            else if (Settings.Exchange == ExchangeType.SPBXM)
             {
                 FinRes += trades.Where(a => a.Operation == Operation.Buy).Sum(a => (-1 * a.Quantity) * a.Price * ExKoef - GetTradeComission(a));
                 FinRes += trades.Where(a => a.Operation == Operation.Sell).Sum(a => a.Quantity * a.Price * ExKoef - GetTradeComission(a));
@@ -1688,22 +1688,22 @@ namespace IxriLia.Modules
             ITrade[] trades = Data.getTrades(true);
 
             decimal StepCost = 0;
-            if (Settings.Exchange == ExchangeType.Spbex)
+            if (Settings.Exchange == ExchangeType.SPBXM)
             {
                 StepCost = Data.getParam<decimal>(SecurityParams.StepPriceCurrent);
             }
 
-            if (SInfo.StepPrice <= 0 || Last <= 0 || (Settings.Exchange == ExchangeType.Spbex && StepCost == 0))
+            if (SInfo.StepPrice <= 0 || Last <= 0 || (Settings.Exchange == ExchangeType.SPBXM && StepCost == 0))
                 return 0;
 
             IPositionInfo pInfo = Data.getPosition();
 
-            if (Settings.Exchange == ExchangeType.Mfd || Settings.Exchange == ExchangeType.Mosexchange || Settings.Exchange == ExchangeType.SPBBondEquity)
+            if (Settings.Exchange == ExchangeType.Mfd || Settings.Exchange == ExchangeType.MICEX || Settings.Exchange == ExchangeType.SPBBondEquity)
             {
                 FinRes += trades.Where(a => a.Operation == Operation.Buy).Sum(a => -1M * a.Value - GetTradeComission(a));
                 FinRes += trades.Where(a => a.Operation == Operation.Sell).Sum(a => a.Value - GetTradeComission(a));
             }
-            else if (Settings.Exchange == ExchangeType.Spbex)
+            else if (Settings.Exchange == ExchangeType.SPBXM)
             {
                 FinRes += trades.Where(a => a.Operation == Operation.Buy).Sum(a => (-1 * a.Quantity) * a.Price / SInfo.StepPrice * StepCost - GetTradeComission(a));
                 FinRes += trades.Where(a => a.Operation == Operation.Sell).Sum(a => a.Quantity * a.Price / SInfo.StepPrice * StepCost - GetTradeComission(a));
@@ -1711,11 +1711,11 @@ namespace IxriLia.Modules
 
             if (pInfo.Quantity != 0)
             {
-                if (Settings.Exchange == ExchangeType.Mfd || Settings.Exchange == ExchangeType.Mosexchange || Settings.Exchange == ExchangeType.SPBBondEquity)
+                if (Settings.Exchange == ExchangeType.Mfd || Settings.Exchange == ExchangeType.MICEX || Settings.Exchange == ExchangeType.SPBBondEquity)
                 {
                     FinRes += pInfo.Quantity * SInfo.LotSize * Last;
                 }
-                else if (Settings.Exchange == ExchangeType.Spbex)
+                else if (Settings.Exchange == ExchangeType.SPBXM)
                 {
                     FinRes += pInfo.Quantity * Last / SInfo.StepPrice * StepCost;
                 }
@@ -1732,7 +1732,7 @@ namespace IxriLia.Modules
                 ITradeAccountInfo aInfo = Data.getAccountInfo();
                 if (aInfo != null)
                 {
-                    if (Settings.Exchange == ExchangeType.Mosexchange || Settings.Exchange == ExchangeType.Mfd || Settings.Exchange == ExchangeType.SPBBondEquity)
+                    if (Settings.Exchange == ExchangeType.MICEX || Settings.Exchange == ExchangeType.Mfd || Settings.Exchange == ExchangeType.SPBBondEquity)
                     {
                         IPortfolioInfoEx pInfo = Data.getPortfolioInfo(aInfo.FirmId, Settings.ClientCode, Settings.LimitKind);
                         if (pInfo != null)
@@ -1741,7 +1741,7 @@ namespace IxriLia.Modules
                             VarMargin = pInfo.RateChange;
                         }
                     }
-                    else if (Settings.Exchange == ExchangeType.Spbex)
+                    else if (Settings.Exchange == ExchangeType.SPBXM)
                     {
                         IFuturesLimit fInfo = Data.getFuturesLimit(aInfo.FirmId, Settings.Account, 0, "SUR");
                         if (fInfo != null)

@@ -3,9 +3,7 @@ namespace IxriLia.Modules
 	using System;
 	using System.Linq;
 	using StrategyInterface;
-	using StrategyInterface.Components;
 
-	using IxriLia.Helpers;
 
 	using IxriLia.Components.Log;
 	using IxriLia.Components.AlgoOrders;
@@ -76,7 +74,7 @@ namespace IxriLia.Modules
 		{
 			get
 			{
-				if (Settings.Mode == TradeMode.Live || Settings.Mode == TradeMode.Emulator)
+				if (Settings.Mode == TradeMode.Real || Settings.Mode == TradeMode.Emulator)
 				{
 					return ConnectorHelper.Connector;
 				}
@@ -141,11 +139,11 @@ namespace IxriLia.Modules
 			// Live and Emulator route algorithmic orders to the shared AlgoOrdersHelper;
 			// TestEmulator routes them to the instance emulator, which must be given in the
 			// constructor. Any other mode sends nothing and returns 0.
-			if (Settings.Mode == TradeMode.Live || Settings.Mode == TradeMode.Emulator)
+			if (Settings.Mode == TradeMode.Real || Settings.Mode == TradeMode.Emulator)
 			{
 				return AlgoOrdersHelper.SendIcebergOrder(Settings, Owner, Operation, Price, Quantity, IsOpen, Tag);
 			}
-			else if (Settings.Mode == TradeMode.TestEmulator)
+			else if (Settings.Mode == TradeMode.Tester)
 			{
 				return AlgoOrdersTestEmulator.SendIcebergOrder(Settings, Owner, Operation, Price, Quantity, IsOpen, Tag);
 			}
@@ -155,11 +153,11 @@ namespace IxriLia.Modules
 		public long SendIcebergOrder(TransOwner Owner, Operation Operation, IAlgoOrderIcebergPart[] Parts, 
 			int IcebergDelay, object Tag = null)
 		{
-			if (Settings.Mode == TradeMode.Live || Settings.Mode == TradeMode.Emulator)
+			if (Settings.Mode == TradeMode.Real || Settings.Mode == TradeMode.Emulator)
 			{
 				return AlgoOrdersHelper.SendIcebergOrder(Settings, Owner, Operation, Parts, IcebergDelay, Tag);
 			}
-			else if (Settings.Mode == TradeMode.TestEmulator)
+			else if (Settings.Mode == TradeMode.Tester)
 			{
 				return AlgoOrdersTestEmulator.SendIcebergOrder(Settings, Owner, Operation, Parts, IcebergDelay, Tag);
 			}
@@ -170,12 +168,12 @@ namespace IxriLia.Modules
 			int IcebergVisibleQuantity, decimal IcebergLotsScatter, decimal IcebergPricesScatter, 
 			int IcebergDelay, object Tag = null)
 		{
-			if (Settings.Mode == TradeMode.Live || Settings.Mode == TradeMode.Emulator)
+			if (Settings.Mode == TradeMode.Real || Settings.Mode == TradeMode.Emulator)
 			{
 				return AlgoOrdersHelper.SendIcebergOrder(Settings, Owner, Operation, Price, Quantity, IcebergVisibleQuantity,
 				IcebergLotsScatter, IcebergPricesScatter, IcebergDelay, Tag);
 			}
-			else if (Settings.Mode == TradeMode.TestEmulator)
+			else if (Settings.Mode == TradeMode.Tester)
 			{
 				return AlgoOrdersTestEmulator.SendIcebergOrder(Settings, Owner, Operation, Price, Quantity, IcebergVisibleQuantity,
 				IcebergLotsScatter, IcebergPricesScatter, IcebergDelay, Tag);
@@ -186,11 +184,11 @@ namespace IxriLia.Modules
 		public long SendLadderOrder(TransOwner Owner, Operation Operation, decimal Price, int Quantity, 
 			bool IsOpen, object Tag = null)
 		{
-			if (Settings.Mode == TradeMode.Live || Settings.Mode == TradeMode.Emulator)
+			if (Settings.Mode == TradeMode.Real || Settings.Mode == TradeMode.Emulator)
 			{
 				return AlgoOrdersHelper.SendLadderOrder(Settings, Owner, Operation, Price, Quantity, IsOpen, Tag);
 			}
-			else if(Settings.Mode == TradeMode.TestEmulator)
+			else if(Settings.Mode == TradeMode.Tester)
 			{
 				return AlgoOrdersTestEmulator.SendLadderOrder(Settings, Owner, Operation, Price, Quantity, IsOpen, Tag);
 			}
@@ -200,11 +198,11 @@ namespace IxriLia.Modules
 		public long SendLadderOrder(TransOwner Owner, Operation Operation, IAlgoOrderLadderPart[] Parts, 
 			LadderDirection Direction, bool InstantlyCreateOrders, object Tag = null)
 		{
-			if (Settings.Mode == TradeMode.Live || Settings.Mode == TradeMode.Emulator)
+			if (Settings.Mode == TradeMode.Real || Settings.Mode == TradeMode.Emulator)
 			{
                 return AlgoOrdersHelper.SendLadderOrder(Settings, Owner, Operation, Parts, Direction, InstantlyCreateOrders, Tag);
 			}
-			else if (Settings.Mode == TradeMode.TestEmulator)
+			else if (Settings.Mode == TradeMode.Tester)
 			{
 				return AlgoOrdersTestEmulator.SendLadderOrder(Settings, Owner, Operation, Parts, Direction, InstantlyCreateOrders, Tag);
 			}
@@ -216,13 +214,13 @@ namespace IxriLia.Modules
 			decimal LadderStepValue, AlgoOrderUnit LadderStepUnits, decimal LadderOrdersIndentValue, 
 			AlgoOrderUnit LadderOrdersIndentUnits, LadderDirection Direction, bool InstantlyCreateOrders, object Tag = null)
 		{
-			if (Settings.Mode == TradeMode.Live || Settings.Mode == TradeMode.Emulator)
+			if (Settings.Mode == TradeMode.Real || Settings.Mode == TradeMode.Emulator)
 			{
 				return AlgoOrdersHelper.SendLadderOrder(Settings, Owner, Operation, Price, Quantity, LadderFirstLevelQuantity,
 				LadderLotsMultiplier, LadderLotsMultiplierType, LadderStepValue, LadderStepUnits, LadderOrdersIndentValue,
 				LadderOrdersIndentUnits, Direction, InstantlyCreateOrders, Tag);
 			}
-			else if (Settings.Mode == TradeMode.TestEmulator)
+			else if (Settings.Mode == TradeMode.Tester)
 			{
 				return AlgoOrdersTestEmulator.SendLadderOrder(Settings, Owner, Operation, Price, Quantity, LadderFirstLevelQuantity,
 				LadderLotsMultiplier, LadderLotsMultiplierType, LadderStepValue, LadderStepUnits, LadderOrdersIndentValue,
@@ -266,11 +264,11 @@ namespace IxriLia.Modules
 		/// </summary>
 		public bool KillAlgoOrder(TransOwner Owner, long OrderNumber, string Reason)
 		{
-			if(Settings.Mode == TradeMode.Live || Settings.Mode == TradeMode.Emulator)
+			if(Settings.Mode == TradeMode.Real || Settings.Mode == TradeMode.Emulator)
 			{
 				return AlgoOrdersHelper.KillAlgoOrder(Owner, OrderNumber, Reason);
 			}
-			else if(Settings.Mode == TradeMode.TestEmulator)
+			else if(Settings.Mode == TradeMode.Tester)
 			{
 				return AlgoOrdersTestEmulator.KillAlgoOrder(Owner, OrderNumber, Reason);
 			}
@@ -296,11 +294,11 @@ namespace IxriLia.Modules
 		}
 		public void KillAllAlgoOrders(TransOwner Owner, string Reason)
 		{
-			if (Settings.Mode == TradeMode.Live || Settings.Mode == TradeMode.Emulator)
+			if (Settings.Mode == TradeMode.Real || Settings.Mode == TradeMode.Emulator)
 			{
 				AlgoOrdersHelper.KillAllAlgoOrders(Owner, Settings, Reason);
 			}
-			else if(Settings.Mode == TradeMode.TestEmulator)
+			else if(Settings.Mode == TradeMode.Tester)
 			{
 				AlgoOrdersTestEmulator.KillAllAlgoOrders(Owner, Settings, Reason);
 			}
@@ -357,7 +355,7 @@ namespace IxriLia.Modules
 
 			// In the test emulator the kill and the new order are sent back to back without
 			// waiting for the kill to complete, and true is returned whatever either call returns.
-			if (Settings.Mode == TradeMode.TestEmulator)
+			if (Settings.Mode == TradeMode.Tester)
 			{
 				KillStopOrder(Owner, ReplaceOrdNum, Reason);
 				NewStopOrder(Owner, StopType, Operation, Price, stopprice, takeprice, quantity,
@@ -398,7 +396,7 @@ namespace IxriLia.Modules
 				return false;
 			}
 
-			if (Settings.Mode == TradeMode.TestEmulator)
+			if (Settings.Mode == TradeMode.Tester)
 			{
 				KillStopOrder(Owner, ReplaceOrdNum, Reason);
 				NewStopOrder(Owner, StopType, Operation, Price, StopPrice, TakePrice, Quantity, Kill_if_linked_order_partly_filled);
@@ -550,7 +548,7 @@ namespace IxriLia.Modules
             }
 
             // Снять все алгоритмические заявки
-            if (Settings.Mode == TradeMode.Live || Settings.Mode == TradeMode.Emulator)
+            if (Settings.Mode == TradeMode.Real || Settings.Mode == TradeMode.Emulator)
             {
                 AlgoOrdersHelper.KillAllAlgoOrders(Owner, Settings, Reason);
             }
@@ -589,7 +587,7 @@ namespace IxriLia.Modules
         {
             // Owners not listed below fall back to Module in Live mode and to Emulator in every
             // other mode.
-            var res = Settings.Mode == TradeMode.Live ? EventType.Module : EventType.Emulator;
+            var res = Settings.Mode == TradeMode.Real ? EventType.Module : EventType.Emulator;
 
             switch (Owner)
             {
@@ -599,7 +597,7 @@ namespace IxriLia.Modules
                 case TransOwner.StopLoss:
                     res = EventType.StopLoss;
                     break;
-                case TransOwner.Emulator:
+                case TransOwner.StopControl:
                     res = EventType.Emulator;
                     break;
                 case TransOwner.RiskManagement:

@@ -1,5 +1,3 @@
-using IxriLia.FidelityHandler;
-using IxriLia.Positions;
 using StrategyInterface;
 using System;
 

@@ -101,7 +101,7 @@ namespace IxriLia.Modules
             if (Settings.Exchange == StrategyInterface.ExchangeType.FORTS)
                 sessionStatus = Data.getParam<Int32>(Settings.ClassCode, Settings.SecCode, StrategyInterface.SecurityParams.clearing_status);//для фьючерсов
             else
-                sessionStatus = Data.getParam<Int32>(Settings.ClassCode, Settings.SecCode, StrategyInterface.SecurityParams.trading_status); //для акций
+                sessionStatus = Data.getParam<Int32>(Settings.ClassCode, Settings.SecCode, StrategyInterface.SecurityParams.TradingStatus); //для акций
             // Only status 1 counts as an active session. FORTS uses the clearing status and other
             // markets use the trading status.
             return sessionStatus == 1;

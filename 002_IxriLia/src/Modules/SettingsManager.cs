@@ -52,7 +52,7 @@ namespace IxriLia.Modules
             // Only backtest and real-time instances follow global status, strategy and save
             // events; in simulation the copy is detached and status is changed locally in
             // ChangeSecurityStatus.
-            if (S.Mode == TradeMode.Backtest || S.Mode == TradeMode.RealTime)
+            if (S.Mode == TradeMode.Tester || S.Mode == TradeMode.Real)
             {
                 Settings_item.StatusChanged += Settings_item_StatusChanged;
                 Settings_item.StrategyChanged += Settings_item_StrategyChanged;
@@ -287,13 +287,13 @@ namespace IxriLia.Modules
                 return;
             }
 
-            if (Settings.Mode == TradeMode.RealTime || Settings.Mode == TradeMode.Backtest)
+            if (Settings.Mode == TradeMode.Real || Settings.Mode == TradeMode.Tester)
             {
                 // In live and backtest modes the helper changes the original, and the copy is
                 // updated through Settings_item_StatusChanged.
                 SettingsHelper.ChangeSecurityStatus(Original,Status);
             }
-            else if(Settings.Mode == TradeMode.Simulation)
+            else if(Settings.Mode == TradeMode.Emulator)
             {
                 var oldStatus = Settings.Status;
                 Settings.Status = Status;

@@ -51,12 +51,12 @@ namespace IxriLia.Modules
                 if (Settings.KillStopOrdersWithoutQuantity && active_stoporders.Length != 0)
                 {
                     foreach (IStopOrder o in active_stoporders)
-                        Trade.KillStopOrder(StrategyInterface.TransOwner.Local, o.OrderNum, "Нет открытых позиций");
+                        Trade.KillStopOrder(StrategyInterface.TransOwner.StopLoss, o.OrderNum, "Нет открытых позиций");
                 }
                 return;
             }
             //Есть открытые позиции: лоты не равны нулю
-            Decimal last_price = Data.getParam<Decimal>(SecurityParams.last);
+            Decimal last_price = Data.getParam<Decimal>(SecurityParams.Last);
             // A zero price or zero price step would make every derived stop price meaningless. The
             // warning is suppressed outside a session, where zero quotes are expected.
             if (last_price <= 0 || SInfo.StepPrice <= 0)
@@ -126,7 +126,7 @@ namespace IxriLia.Modules
                 //Выставляем новую стоп-заявку
                 if (((Settings.UseStops == 3 && stop_take > 0) || (Settings.UseStops < 3 && stop_so > 0 && stop_price > 0) || (Settings.UseStops > 3 && stop_so > 0 && stop_price > 0 && stop_take > 0)))
                 {
-                    Trade.NewStopOrder(StrategyInterface.TransOwner.Local, stop_type, stop_op, stop_so, stop_price, stop_take, Math.Abs(P.Quantity));
+                    Trade.NewStopOrder(StrategyInterface.TransOwner.StopLoss, stop_type, stop_op, stop_so, stop_price, stop_take, Math.Abs(P.Quantity));
                     return;
                 }
                 return;
@@ -235,7 +235,7 @@ namespace IxriLia.Modules
                     {
                         String com = String.Format("Смещение скользящего стоп-лосс с новой стоп-ценой {0} (предыдущая стоп-цена {1})", mstop_price, stop_o.StopPrice);
                         Message(com);
-                        Trade.ReplaceStopOrder(StrategyInterface.TransOwner.Local, stop_o.OrderNum, stop_o.StopOrderType, stop_o.Operation, stop_so, mstop_price, stop_take, Math.Abs(P.Quantity), comment: com);
+                        Trade.ReplaceStopOrder(StrategyInterface.TransOwner.StopLoss, stop_o.OrderNum, stop_o.StopOrderType, stop_o.Operation, stop_so, mstop_price, stop_take, Math.Abs(P.Quantity), comment: com);
                     }
 
                 }
@@ -279,7 +279,7 @@ namespace IxriLia.Modules
             if (stop_so > 0 && stop_price > 0)
             {
                 String com = String.Format("Смещение ордера стоп-лосс в безубыток с новой стоп-ценой {0} (предыдущая стоп-цена {1})", stop_price, stop_o.StopPrice);
-                if (Trade.ReplaceStopOrder(StrategyInterface.TransOwner.Local, stop_o.OrderNum, stop_o.StopOrderType, stop_o.Operation, stop_so, stop_price, stop_o.TakePrice, Math.Abs(P.Quantity), comment: com))
+                if (Trade.ReplaceStopOrder(StrategyInterface.TransOwner.StopLoss, stop_o.OrderNum, stop_o.StopOrderType, stop_o.Operation, stop_so, stop_price, stop_o.TakePrice, Math.Abs(P.Quantity), comment: com))
                 {
                     Message(com);
                     if (Settings.UseDeltaStop2)
@@ -301,7 +301,7 @@ namespace IxriLia.Modules
                 //Удаляем все заявки кроме первой выставленной
                 foreach (IStopOrder o in ActiveOrders.OrderBy(a => a.OrderNum).Take(ActiveOrders.Count() - 1))
                 {
-                    Trade.KillStopOrder(StrategyInterface.TransOwner.Local, o.OrderNum, "Число активных стоп-заявок больше одной");
+                    Trade.KillStopOrder(StrategyInterface.TransOwner.StopLoss, o.OrderNum, "Число активных стоп-заявок больше одной");
                 }
                 return true;
             }
@@ -311,20 +311,20 @@ namespace IxriLia.Modules
 
             if (active_order.StopOrderType == StopOrderType.None)
             {
-                Trade.KillStopOrder(StrategyInterface.TransOwner.Local, active_order.OrderNum, String.Format("Тип {0} стоп-заявки №{1} не соответствует используемым типам стоп-заявок в программе", active_order.StopOrderType, active_order.OrderNum));
+                Trade.KillStopOrder(StrategyInterface.TransOwner.StopLoss, active_order.OrderNum, String.Format("Тип {0} стоп-заявки №{1} не соответствует используемым типам стоп-заявок в программе", active_order.StopOrderType, active_order.OrderNum));
                 return true;
             }
             // An order that would add to the position instead of closing it is removed.
             if ((P.Quantity > 0 && active_order.Operation == Operation.Buy) || (P.Quantity < 0 && active_order.Operation == Operation.Sell))//есть длинная позиция, операция равна Buy - закрывающая стоп-заявка покупку - вообще непонятная заявка
             {
-                Trade.KillStopOrder(StrategyInterface.TransOwner.Local, active_order.OrderNum, String.Format("Операция стоп-заявки №{0} не соответствует направлению открытой позиции (лоты:{1}, операция:{2})", active_order.OrderNum, P.Quantity, active_order.Operation));
+                Trade.KillStopOrder(StrategyInterface.TransOwner.StopLoss, active_order.OrderNum, String.Format("Операция стоп-заявки №{0} не соответствует направлению открытой позиции (лоты:{1}, операция:{2})", active_order.OrderNum, P.Quantity, active_order.Operation));
                 return true;
             }
             StopOrderType cur_stop_type = GetStopType();
             // These flags say which prices the configured type carries: a take price, a stop price
             // with an order price, or both.
-            Boolean is_fixed_take = cur_stop_type == StopOrderType.TakeAndStopLimitOrder || cur_stop_type == StopOrderType.FixedTake || cur_stop_type == StopOrderType.OppositeOrder;
-            Boolean is_limit_or_market_stop = cur_stop_type == StopOrderType.TakeAndStopLimitOrder || cur_stop_type == StopOrderType.StopLimitOrder || cur_stop_type == StopOrderType.OppositeOrder;
+            Boolean is_fixed_take = cur_stop_type == StopOrderType.TakeProfitAndStopLimit || cur_stop_type == StopOrderType.TakeProfit || cur_stop_type == StopOrderType.WithLinkedLimitOrder;
+            Boolean is_limit_or_market_stop = cur_stop_type == StopOrderType.TakeProfitAndStopLimit || cur_stop_type == StopOrderType.StopLimit || cur_stop_type == StopOrderType.WithLinkedLimitOrder;
             if (active_order.StopOrderType != cur_stop_type)//тип активной стоп-заявки отличается от используемого в программе типа
             {
                 Decimal cur_stop_price = active_order.StopPrice;
@@ -349,7 +349,7 @@ namespace IxriLia.Modules
                 if ((is_fixed_take && cur_take_price > 0 || !is_fixed_take) && (is_limit_or_market_stop && cur_stop_price > 0 && cur_so_price > 0 || !is_limit_or_market_stop))
                 {
                     String com = String.Format("Несоответствие типа {0} активной стоп-заявки №{1} заданному типу стоп-заявок {2}", active_order.StopOrderType, active_order.OrderNum, cur_stop_type);
-                    Trade.ReplaceStopOrder(StrategyInterface.TransOwner.Local, active_order.OrderNum, cur_stop_type, active_order.Operation, is_limit_or_market_stop ? cur_so_price : 0, is_limit_or_market_stop ? cur_stop_price : 0, is_fixed_take ? cur_take_price : 0, Math.Abs(P.Quantity), comment: com);
+                    Trade.ReplaceStopOrder(StrategyInterface.TransOwner.StopLoss, active_order.OrderNum, cur_stop_type, active_order.Operation, is_limit_or_market_stop ? cur_so_price : 0, is_limit_or_market_stop ? cur_stop_price : 0, is_fixed_take ? cur_take_price : 0, Math.Abs(P.Quantity), comment: com);
                     return true;
                 }
             }
@@ -357,7 +357,7 @@ namespace IxriLia.Modules
             {
                 // In Attach mode an order of the right type is kept as it is, even if its size
                 // differs from the position.
-                if (Settings.Mode == TradeMode.Attach)//резервируем за роботом любые заявки, если получится привязать в режиме Attach, то больше менять не будем
+                if (Settings.Mode == TradeMode.Real)//резервируем за роботом любые заявки, если получится привязать в режиме Attach, то больше менять не будем
                     return false;
                 if (!Trade.WillSoonPositionChanged() && P.Quantity != 0 && Math.Abs(P.Quantity) != active_order.Quantity)//количество лотов открытой позиции не совпадает с количеством лотов стоп-заявки
                 {
@@ -366,7 +366,7 @@ namespace IxriLia.Modules
                     // Otherwise all prices are worked out again from the last price.
                     if (Settings.StopPriceBase == 0)
                     {
-                        Trade.ReplaceStopOrder(StrategyInterface.TransOwner.Local, active_order.OrderNum, cur_stop_type, active_order.Operation, active_order.Price, active_order.StopPrice, active_order.TakePrice, Math.Abs(P.Quantity), comment: com);
+                        Trade.ReplaceStopOrder(StrategyInterface.TransOwner.StopLoss, active_order.OrderNum, cur_stop_type, active_order.Operation, active_order.Price, active_order.StopPrice, active_order.TakePrice, Math.Abs(P.Quantity), comment: com);
                         return true;
                     }
                     else
@@ -377,7 +377,7 @@ namespace IxriLia.Modules
 
                         if (((is_fixed_take && stop_take > 0) || !is_fixed_take) && ((is_limit_or_market_stop && stop_price > 0 && stop_so > 0) || !is_limit_or_market_stop))
                         {
-                            Trade.ReplaceStopOrder(StrategyInterface.TransOwner.Local, active_order.OrderNum, cur_stop_type, active_order.Operation, stop_so, stop_price, stop_take, Math.Abs(P.Quantity), comment: com);
+                            Trade.ReplaceStopOrder(StrategyInterface.TransOwner.StopLoss, active_order.OrderNum, cur_stop_type, active_order.Operation, stop_so, stop_price, stop_take, Math.Abs(P.Quantity), comment: com);
                             return true;
                         }
                     }
@@ -395,21 +395,21 @@ namespace IxriLia.Modules
             // With strategy order management disabled, only local and user placing chains count,
             // which matches the filtering of expert-owned orders in getActiveStopOrders.
             if (Settings.DisableStopLossStrategyOrdersManagement)
-                return Trade.HaveActiveChain(ChainType.NewStopOrder, TransOwner.Local) || Trade.HaveActiveChain(ChainType.NewStopOrder, TransOwner.User);
+                return Trade.HaveActiveChain(ChainType.NewStopOrder, TransOwner.StopLoss) || Trade.HaveActiveChain(ChainType.NewStopOrder, TransOwner.User);
             else
                 return Trade.HaveActiveChain(ChainType.NewStopOrder); ;
         }
         IStopOrder[] getActiveStopOrders()
         {
             if (Settings.DisableStopLossStrategyOrdersManagement)
-                return Data.getActiveStopOrders().Select(o => new { order = o, t = Data.getTransaction(o.TransId) }).Where(a => a.t == null || a.t.Owner != TransOwner.Expert).Select(a => a.order).ToArray();
+                return Data.getActiveStopOrders().Select(o => new { order = o, t = Data.getTransaction(o.TransId) }).Where(a => a.t == null || a.t.Owner != TransOwner.Strategy).Select(a => a.order).ToArray();
             else
                 return Data.getActiveStopOrders();
         }
         IOrder[] getActiveOrders()
         {
             if(Settings.DisableStopLossStrategyOrdersManagement)
-                return Data.getActiveOrders().Select(o => new { order = o, t = Data.getTransaction(o.TransID) }).Where(a => a.t == null || a.t.Owner != TransOwner.Expert).Select(a => a.order).ToArray();
+                return Data.getActiveOrders().Select(o => new { order = o, t = Data.getTransaction(o.TransID) }).Where(a => a.t == null || a.t.Owner != TransOwner.Strategy).Select(a => a.order).ToArray();
             else
                 return Data.getActiveOrders();
         }
@@ -426,25 +426,25 @@ namespace IxriLia.Modules
                     //не используем стоп
                     break;
                 case 1://Фиксированный стоп–лимит и фиксированный тейк-профит
-                    ret = StopOrderType.StopLimitOrder;
+                    ret = StopOrderType.StopLimit;
                     break;
                 case 2://Скользящий стоп–лимит
-                    ret = StopOrderType.StopLimitOrder;
+                    ret = StopOrderType.StopLimit;
                     break;
                 case 3://Фиксированный тейк-профит
-                    ret = StopOrderType.FixedTake;
+                    ret = StopOrderType.TakeProfit;
                     break;
                 case 4://Фиксированные адаптивный стоп–лимит и адаптивный тейк-профит
-                    ret = StopOrderType.TakeAndStopLimitOrder;
+                    ret = StopOrderType.TakeProfitAndStopLimit;
                     break;
                 case 5://Адаптивный скользящий стоп–лимит
-                    ret = StopOrderType.TakeAndStopLimitOrder;
+                    ret = StopOrderType.TakeProfitAndStopLimit;
                     break;
                 case 6://Фиксированные адаптивный стоп–лимит и фиксированный(для ликвидного контракта) тейк-профит
-                    ret = StopOrderType.OppositeOrder;
+                    ret = StopOrderType.WithLinkedLimitOrder;
                     break;
                 case 7://Адаптивный скользящий стоп–лимит с расширенными условиями контроля срабатывания
-                    ret = StopOrderType.OppositeOrder;
+                    ret = StopOrderType.WithLinkedLimitOrder;
                     break;
             }
             return ret;

@@ -2,18 +2,13 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Timers;
-using CSStrategy;
-using static CSStrategy.StrategyWrapper;
 using IxriLia.Components.Log;
 using IxriLia.Connector;
-using IxriLia.Connector.Modules;
 using IxriLia.Strategy;
 using IxriLia.Properties;
 using System.Drawing.Printing;
 using System.Runtime.CompilerServices;
 using System.Windows.Forms;
-using CSStrategy.DataHelpers;
-using IxriLia.Strategy.custom.TemplateStrategy;
 
 namespace IxriLia.Modules
 {
@@ -73,7 +68,7 @@ namespace IxriLia.Modules
         #region Общие данные состояния стратегии
 
         private StrategyInterface.StrategySignal _LastSignal = new StrategyInterface.StrategySignal( // Последний полученный сигнал
-                StrategyInterface.OpenSignal.Empty, StrategyInterface.CloseSignal.Empty);
+                StrategyInterface.OpenSignal.Empty, StrategyInterface.CloseSignal.None);
         private DateTime OpenSignalTime = DateTime.MinValue;                  // Время последнего сигнала на открытие
         private DateTime CloseLongSignalTime = DateTime.MinValue;             // Время последнего сигнала на закрытие длинной позиции
         private DateTime CloseShortSignalTime = DateTime.MinValue;            // Время последнего сигнала на закрытие короткой позиции
@@ -99,7 +94,7 @@ namespace IxriLia.Modules
             CloseLongSignalTime = DateTime.MinValue;
             CloseShortSignalTime = DateTime.MinValue;
             _LastSignal = new StrategyInterface.StrategySignal(
-                StrategyInterface.OpenSignal.Empty, StrategyInterface.CloseSignal.Empty);
+                StrategyInterface.OpenSignal.Empty, StrategyInterface.CloseSignal.None);
         }
 
         /// <summary>
@@ -142,7 +137,7 @@ namespace IxriLia.Modules
                 }
             }
 
-            Message("Начало работы (" + (Settings.Mode == StrategyInterface.TradeMode.RealTrade ?
+            Message("Начало работы (" + (Settings.Mode == StrategyInterface.TradeMode.Real ?
                 "реальные торги" : "имитация") + ")", LogIcon.GreenCircle);
 
             if (Strategy != null)
@@ -184,11 +179,11 @@ namespace IxriLia.Modules
                 Strategy.OnStop();
             }
 
-            if (Settings.Mode == StrategyInterface.TradeMode.RealTrade)
+            if (Settings.Mode == StrategyInterface.TradeMode.Real)
             {
                 Message("Завершение работы", LogIcon.GrayCircle);
             }
-            else if (Settings.Mode == StrategyInterface.TradeMode.TradeEmulator)
+            else if (Settings.Mode == StrategyInterface.TradeMode.Emulator)
             {
                 TradeEmulator.TradeResult TR = TradeEmulator.getLastTradeResult(Settings);
                 if (TR != null)
@@ -204,7 +199,7 @@ namespace IxriLia.Modules
                 {
                     StrategyInterface.Operation operation = PosInfo.Quantity > 0 ?
                         StrategyInterface.Operation.Sell : StrategyInterface.Operation.Buy;
-                    Trade.SendOrder(StrategyInterface.TransOwner.Script, operation,
+                    Trade.SendOrder(StrategyInterface.TransOwner.Strategy, operation,
                             Helper.CalculateMarketPrice(operation), Math.Abs(PosInfo.Quantity),
                             "Окончание тестирования. Закрытие позиции.");
                 }
@@ -425,12 +420,12 @@ namespace IxriLia.Modules
 
                 case SecurityStatus.Disabled:
                     LastSignal = new StrategyInterface.StrategySignal(StrategyInterface.OpenSignal.Empty,
-                        StrategyInterface.CloseSignal.Empty);
+                        StrategyInterface.CloseSignal.None);
                     break;
 
                 case SecurityStatus.Error:
                     LastSignal = new StrategyInterface.StrategySignal(StrategyInterface.OpenSignal.Empty,
-                        StrategyInterface.CloseSignal.Empty);
+                        StrategyInterface.CloseSignal.None);
                     break;
             }
 
@@ -442,7 +437,7 @@ namespace IxriLia.Modules
             if (new_status == SecurityStatus.NoActiveSession || new_status == SecurityStatus.StoppedByRiskManagement)
             {
                 LastSignal = new StrategyInterface.StrategySignal(StrategyInterface.OpenSignal.Empty,
-                    StrategyInterface.CloseSignal.Empty);
+                    StrategyInterface.CloseSignal.None);
             }
         }
 
@@ -493,12 +488,12 @@ namespace IxriLia.Modules
             // An open that conflicts with its own close (Buy with Close_long/Close_all, Sell with
             // Close_short/Close_all) is dropped, keeping only the close.
             if (signal.Open == StrategyInterface.OpenSignal.Buy && (
-                    signal.Close == StrategyInterface.CloseSignal.Close_all ||
-                    signal.Close == StrategyInterface.CloseSignal.Close_long)
+                    signal.Close == StrategyInterface.CloseSignal.Both ||
+                    signal.Close == StrategyInterface.CloseSignal.Long)
                 ||
                 signal.Open == StrategyInterface.OpenSignal.Sell && (
-                    signal.Close == StrategyInterface.CloseSignal.Close_all ||
-                    signal.Close == StrategyInterface.CloseSignal.Close_short))
+                    signal.Close == StrategyInterface.CloseSignal.Both ||
+                    signal.Close == StrategyInterface.CloseSignal.Short))
             {
                 signal = new StrategyInterface.StrategySignal(
                     StrategyInterface.OpenSignal.Empty, signal.Close);
@@ -517,15 +512,15 @@ namespace IxriLia.Modules
             // 1 is long only, 2 is short only), so they never reach trading or the stats.
             if (Settings.Mode == StrategyInterface.TradeMode.Tester)
             {
-                if (signal.Close == StrategyInterface.CloseSignal.Close_long && Settings.PosType == 2)
+                if (signal.Close == StrategyInterface.CloseSignal.Long && Settings.PosType == 2)
                 {  // Сигнал Long заблокирован
                     signal = new StrategyInterface.StrategySignal(signal.Open,
-                        StrategyInterface.CloseSignal.Empty);
+                        StrategyInterface.CloseSignal.None);
                 }
-                else if (signal.Close == StrategyInterface.CloseSignal.Close_short && Settings.PosType == 1)
+                else if (signal.Close == StrategyInterface.CloseSignal.Short && Settings.PosType == 1)
                 { // Сигнал Short заблокирован
                     signal = new StrategyInterface.StrategySignal(signal.Open,
-                        StrategyInterface.CloseSignal.Empty);
+                        StrategyInterface.CloseSignal.None);
                 }
 
                 if (signal.Open == StrategyInterface.OpenSignal.Buy && Settings.PosType == 2)
@@ -543,7 +538,7 @@ namespace IxriLia.Modules
             // Запоминаем позиции всех сигналов
             if (LastSignal != signal)
             {
-                if (signal.Close == StrategyInterface.CloseSignal.Close_long)
+                if (signal.Close == StrategyInterface.CloseSignal.Long)
                 {
                     if (LastSignal.Close != signal.Close)
                     {
@@ -552,7 +547,7 @@ namespace IxriLia.Modules
                         CloseLongSignalTime = Data.ServerDateTime;
                     }
                 }
-                else if (signal.Close == StrategyInterface.CloseSignal.Close_short)
+                else if (signal.Close == StrategyInterface.CloseSignal.Short)
                 {
                     if (LastSignal.Close != signal.Close)
                     {
@@ -562,7 +557,7 @@ namespace IxriLia.Modules
                     }
 
                 }
-                else if (signal.Close == StrategyInterface.CloseSignal.Close_all)
+                else if (signal.Close == StrategyInterface.CloseSignal.Both)
                 {
                     if (LastSignal.Close != signal.Close)
                     {
@@ -571,18 +566,18 @@ namespace IxriLia.Modules
 
                         // Close_all restarts each side's timer only if that side was not already
                         // being closed; an existing Close_long keeps its earlier time.
-                        if (LastSignal.Close != StrategyInterface.CloseSignal.Close_long)
+                        if (LastSignal.Close != StrategyInterface.CloseSignal.Long)
                         {
                             CloseLongSignalTime = Data.ServerDateTime;
                         }
 
-                        if (LastSignal.Close != StrategyInterface.CloseSignal.Close_short)
+                        if (LastSignal.Close != StrategyInterface.CloseSignal.Short)
                         {
                             CloseShortSignalTime = Data.ServerDateTime;
                         }
                     }
                 }
-                else if (signal.Close == StrategyInterface.CloseSignal.Empty)
+                else if (signal.Close == StrategyInterface.CloseSignal.None)
                 {
                     if (LastSignal.Close != signal.Close &&
                         IxriLia.Properties.Settings.Default.LogSignal && Settings.Mode == StrategyInterface.TradeMode.Tester)
@@ -630,8 +625,8 @@ namespace IxriLia.Modules
                 // a short close or a Buy open.
                 if (BlockDeal == StrategyInterface.OpenSignal.Buy)
                 {
-                    if (signal.Close == StrategyInterface.CloseSignal.Close_long ||
-                        signal.Close == StrategyInterface.CloseSignal.Close_all ||
+                    if (signal.Close == StrategyInterface.CloseSignal.Long ||
+                        signal.Close == StrategyInterface.CloseSignal.Both ||
                         signal.Open == StrategyInterface.OpenSignal.Sell)
                     {
                         BlockDeal = StrategyInterface.OpenSignal.Empty;  // Сброс блокировки сделок
@@ -639,8 +634,8 @@ namespace IxriLia.Modules
                 }
                 if (BlockDeal == StrategyInterface.OpenSignal.Sell)
                 {
-                    if (signal.Close == StrategyInterface.CloseSignal.Close_short ||
-                        signal.Close == StrategyInterface.CloseSignal.Close_all || 
+                    if (signal.Close == StrategyInterface.CloseSignal.Short ||
+                        signal.Close == StrategyInterface.CloseSignal.Both || 
                         signal.Open == StrategyInterface.OpenSignal.Buy)
                     {
                         BlockDeal = StrategyInterface.OpenSignal.Empty;  // Сброс блокировки сделок
@@ -658,7 +653,7 @@ namespace IxriLia.Modules
         private StrategyInterface.StrategySignal InverseSignal(StrategyInterface.StrategySignal Signal)
         {
             var open = StrategyInterface.OpenSignal.Empty;
-            var close = StrategyInterface.CloseSignal.Empty;
+            var close = StrategyInterface.CloseSignal.None;
 
             if (Signal.Open == StrategyInterface.OpenSignal.Buy)
             {
@@ -669,17 +664,17 @@ namespace IxriLia.Modules
                 open = StrategyInterface.OpenSignal.Buy;
             }
 
-            if (Signal.Close == StrategyInterface.CloseSignal.Close_long)
+            if (Signal.Close == StrategyInterface.CloseSignal.Long)
             {
-                close = StrategyInterface.CloseSignal.Close_short;
+                close = StrategyInterface.CloseSignal.Short;
             }
-            else if (Signal.Close == StrategyInterface.CloseSignal.Close_short)
+            else if (Signal.Close == StrategyInterface.CloseSignal.Short)
             {
-                close = StrategyInterface.CloseSignal.Close_long;
+                close = StrategyInterface.CloseSignal.Long;
             }
-            else if (Signal.Close == StrategyInterface.CloseSignal.Close_all)
+            else if (Signal.Close == StrategyInterface.CloseSignal.Both)
             {
-                close = StrategyInterface.CloseSignal.Close_all;
+                close = StrategyInterface.CloseSignal.Both;
             }
 
             return new StrategyInterface.StrategySignal(open, close);
@@ -691,11 +686,11 @@ namespace IxriLia.Modules
         /// </summary>
         private StrategyInterface.CloseSignal OpenSignalToCloseSignal(StrategyInterface.StrategySignal Signal)
         {
-            bool close_long = Signal.Close == StrategyInterface.CloseSignal.Close_long ||
-                              Signal.Close == StrategyInterface.CloseSignal.Close_all;
+            bool close_long = Signal.Close == StrategyInterface.CloseSignal.Long ||
+                              Signal.Close == StrategyInterface.CloseSignal.Both;
 
-            bool close_short = Signal.Close == StrategyInterface.CloseSignal.Close_short ||
-                               Signal.Close == StrategyInterface.CloseSignal.Close_all;
+            bool close_short = Signal.Close == StrategyInterface.CloseSignal.Short ||
+                               Signal.Close == StrategyInterface.CloseSignal.Both;
             if (Signal.Open == StrategyInterface.OpenSignal.Buy)
             {
                 close_short = true;
@@ -707,18 +702,18 @@ namespace IxriLia.Modules
 
             if (close_long & close_short)
             {
-                return StrategyInterface.CloseSignal.Close_all;
+                return StrategyInterface.CloseSignal.Both;
             }
             else if (close_long)
             {
-                return StrategyInterface.CloseSignal.Close_long;
+                return StrategyInterface.CloseSignal.Long;
             }
             else if (close_short)
             {
-                return StrategyInterface.CloseSignal.Close_short;
+                return StrategyInterface.CloseSignal.Short;
             }
 
-            return StrategyInterface.CloseSignal.Empty;
+            return StrategyInterface.CloseSignal.None;
         }
 
         /// <summary>
@@ -733,12 +728,11 @@ namespace IxriLia.Modules
 
 
             if (Settings.LossesControl > 0 &&
-                (Settings.Mode == StrategyInterface.TradeMode.RealTrade
-                || Settings.Mode == StrategyInterface.TradeMode.TradeEmulator))
+                (Settings.Mode == StrategyInterface.TradeMode.Real
+                || Settings.Mode == StrategyInterface.TradeMode.Emulator))
             {
                 if (RiskModule != null &&
-                    (RiskModule.ProfitLossState == RiskManagement.RiskProfitLossState.Watch ||
-                    RiskModule.ProfitLossState == RiskManagement.RiskProfitLossState.Reached))
+                    RiskModule.ProfitLossState == RiskManagement.RiskProfitLossState.Reached)
                 {
                     return;
                 }
@@ -754,7 +748,7 @@ namespace IxriLia.Modules
 
             // Таргет-схемы закончились
             if (signal.Open == StrategyInterface.OpenSignal.Empty &&
-                signal.Close == StrategyInterface.CloseSignal.Empty)
+                signal.Close == StrategyInterface.CloseSignal.None)
                 return;
 
             // Name differs from this method only by the underscore: Trade_Action checks the
@@ -808,9 +802,9 @@ namespace IxriLia.Modules
             StrategyInterface.IPositionInfo pinfo = Data.getPosition();
             // A close signal that matches the held position means the first signal has already
             // been acted on, so skipping ends.
-            if ((pinfo.Quantity != 0 && signal.Close == StrategyInterface.CloseSignal.Close_all) ||
-                (pinfo.Quantity > 0 && signal.Close == StrategyInterface.CloseSignal.Close_long) ||
-                (pinfo.Quantity < 0 && signal.Close == StrategyInterface.CloseSignal.Close_short))
+            if ((pinfo.Quantity != 0 && signal.Close == StrategyInterface.CloseSignal.Both) ||
+                (pinfo.Quantity > 0 && signal.Close == StrategyInterface.CloseSignal.Long) ||
+                (pinfo.Quantity < 0 && signal.Close == StrategyInterface.CloseSignal.Short))
             {
                 LastSignal_Type = LastOpenSignal.Second;
                 return;
@@ -879,10 +873,10 @@ namespace IxriLia.Modules
             if (PosInfo.Quantity != 0)   // Есть открытая позиция
             {
                 // Если есть закрывающий сигнал - попытка выйти из позиции
-                if ((PosInfo.Quantity > 0 && (signal.Close == StrategyInterface.CloseSignal.Close_long ||
-                                           signal.Close == StrategyInterface.CloseSignal.Close_all)) ||
-                    (PosInfo.Quantity < 0 && (signal.Close == StrategyInterface.CloseSignal.Close_short ||
-                                           signal.Close == StrategyInterface.CloseSignal.Close_all)))
+                if ((PosInfo.Quantity > 0 && (signal.Close == StrategyInterface.CloseSignal.Long ||
+                                           signal.Close == StrategyInterface.CloseSignal.Both)) ||
+                    (PosInfo.Quantity < 0 && (signal.Close == StrategyInterface.CloseSignal.Short ||
+                                           signal.Close == StrategyInterface.CloseSignal.Both)))
                 {   // Есть закрывающий сигнал
 
                     if (Settings.PosType == 0)
@@ -946,8 +940,8 @@ namespace IxriLia.Modules
                     }
                     if (PosInfo.Quantity > 0)
                     {
-                        if ((signal.Close == StrategyInterface.CloseSignal.Close_long ||
-                            signal.Close == StrategyInterface.CloseSignal.Close_all))
+                        if ((signal.Close == StrategyInterface.CloseSignal.Long ||
+                            signal.Close == StrategyInterface.CloseSignal.Both))
                         {
                             if (HaveActiveOrders(StrategyInterface.Operation.Sell, true) == false)
                             {
@@ -957,8 +951,8 @@ namespace IxriLia.Modules
                     }
                     else if (PosInfo.Quantity < 0)
                     {
-                        if ((signal.Close == StrategyInterface.CloseSignal.Close_short ||
-                            signal.Close == StrategyInterface.CloseSignal.Close_all))
+                        if ((signal.Close == StrategyInterface.CloseSignal.Short ||
+                            signal.Close == StrategyInterface.CloseSignal.Both))
                         {
                             if (HaveActiveOrders(StrategyInterface.Operation.Buy, true) == false)
                             {
@@ -970,12 +964,12 @@ namespace IxriLia.Modules
             }
 
             bool open_buy = signal.Open == StrategyInterface.OpenSignal.Buy &&
-                signal.Close != StrategyInterface.CloseSignal.Close_long &&
-                signal.Close != StrategyInterface.CloseSignal.Close_all;
+                signal.Close != StrategyInterface.CloseSignal.Long &&
+                signal.Close != StrategyInterface.CloseSignal.Both;
 
             bool open_sell = signal.Open == StrategyInterface.OpenSignal.Sell &&
-                signal.Close != StrategyInterface.CloseSignal.Close_short &&
-                signal.Close != StrategyInterface.CloseSignal.Close_all;
+                signal.Close != StrategyInterface.CloseSignal.Short &&
+                signal.Close != StrategyInterface.CloseSignal.Both;
 
             if (open_buy || open_sell)  // Есть сигнал на открытие
             {
@@ -1129,7 +1123,7 @@ namespace IxriLia.Modules
         private TradeActionResult OpenLong()
         {
             // Available lots are checked only in real trading.
-            if (Settings.OpenOrderCheckMaxLots && Settings.Mode == StrategyInterface.TradeMode.RealTrade)
+            if (Settings.OpenOrderCheckMaxLots && Settings.Mode == StrategyInterface.TradeMode.Real)
             {
                 if (Data.getMaxBuySell(0, StrategyInterface.Operation.Buy, true).Quantity == 0)
                 {
@@ -1150,7 +1144,7 @@ namespace IxriLia.Modules
             // ahead with the reduced size; qty 0 blocks with no further text.
             if (err != string.Empty)
             {
-                Message(EventType.Strategy, err, qty > 0 ? LogIcon.Up : LogIcon.Error, "calculate_risk_qty");
+                Message(EventType.Strategy, err, qty > 0 ? LogIcon.Up : LogIcon.Error, "calculate_risk_qty", 60);
                 if (qty == 0)
                 {
                     return new TradeActionResult(TradeActionStatus.Blocked);
@@ -1174,7 +1168,7 @@ namespace IxriLia.Modules
             {  // Позиции нет - ставим заявку на открытие.
                 // Script stop orders are cancelled before a new entry so stops from the old
                 // position do not act on it.
-                Trade.KillAllStopOrders(StrategyInterface.TransOwner.Script, "Открытие новой позиции.");
+                Trade.KillAllStopOrders(StrategyInterface.TransOwner.Strategy, "Открытие новой позиции.");
                 LastOpenOrderId = SendOrderControl(StrategyInterface.Operation.Buy, Buy_Price, qty, false);
             }
             else if (PosInfo.Quantity > 0 &&
@@ -1188,7 +1182,7 @@ namespace IxriLia.Modules
                 {
                     int increase_qty = Math.Min(IncreasePosQty - PosInfo.Quantity, qty);
                     Message("Увеличение позиции по новому сигналу стратегии.", LogIcon.None);
-                    Trade.KillAllStopOrders(StrategyInterface.TransOwner.Script,
+                    Trade.KillAllStopOrders(StrategyInterface.TransOwner.Strategy,
                         "Увеличение позиции по новому сигналу стратегии.");
                     LastOpenOrderId = SendOrderControl(StrategyInterface.Operation.Buy, Buy_Price, increase_qty, false);
                 }
@@ -1200,7 +1194,7 @@ namespace IxriLia.Modules
         // Открытие короткой позиции
         private TradeActionResult OpenShort()
         {
-            if (Settings.OpenOrderCheckMaxLots && Settings.Mode == StrategyInterface.TradeMode.RealTrade)
+            if (Settings.OpenOrderCheckMaxLots && Settings.Mode == StrategyInterface.TradeMode.Real)
             {
                 if (Data.getMaxBuySell(0, StrategyInterface.Operation.Sell, true).Quantity == 0)
                 {
@@ -1220,7 +1214,7 @@ namespace IxriLia.Modules
 
             if (err != string.Empty)
             {
-                Message(EventType.Strategy, err, qty > 0 ? LogIcon.Up : LogIcon.Error, "calculate_risk_qty");
+                Message(EventType.Strategy, err, qty > 0 ? LogIcon.Up : LogIcon.Error, "calculate_risk_qty", 60);
                 if (qty == 0)
                 {
                     return new TradeActionResult(TradeActionStatus.Blocked);
@@ -1242,7 +1236,7 @@ namespace IxriLia.Modules
             StrategyInterface.IPositionInfo PosInfo = Data.getPosition();
             if (PosInfo.Quantity == 0)
             {  // Позиции нет
-                Trade.KillAllStopOrders(StrategyInterface.TransOwner.Script, "Открытие новой позиции.");
+                Trade.KillAllStopOrders(StrategyInterface.TransOwner.Strategy, "Открытие новой позиции.");
                 LastOpenOrderId = SendOrderControl(StrategyInterface.Operation.Sell, Sell_Price, qty, false);
             }
             else if (PosInfo.Quantity < 0 &&
@@ -1255,7 +1249,7 @@ namespace IxriLia.Modules
                 {
                     int increase_qty = Math.Min(IncreasePosQty - Math.Abs(PosInfo.Quantity), qty);
                     Message("Увеличение позиции по новому сигналу стратегии", LogIcon.None);
-                    Trade.KillAllStopOrders(StrategyInterface.TransOwner.Script,
+                    Trade.KillAllStopOrders(StrategyInterface.TransOwner.Strategy,
                         "Увеличение позиции по новому сигналу стратегии.");
                     LastOpenOrderId = SendOrderControl(StrategyInterface.Operation.Sell,
                         Sell_Price, increase_qty, false);
@@ -1308,8 +1302,8 @@ namespace IxriLia.Modules
             // Reversal needs ReversPosition, an open window that allows opening, and a Sell open
             // signal not cancelled by a short close. Otherwise only the current long size is sold.
             if (Settings.ReversPosition & can_open && signal.Open == StrategyInterface.OpenSignal.Sell 
-                && signal.Close != StrategyInterface.CloseSignal.Close_short
-                && signal.Close != StrategyInterface.CloseSignal.Close_all)
+                && signal.Close != StrategyInterface.CloseSignal.Short
+                && signal.Close != StrategyInterface.CloseSignal.Both)
             {
                 qty = CalculateReversQuantity(signal);
             }
@@ -1336,8 +1330,8 @@ namespace IxriLia.Modules
             if (qty > AvailQty ||
                 (StopOrders.Length > 0 && StopOrders.Max(a => a.StopPrice >= sell_Price)))
             {
-                Trade.KillAllOrders(StrategyInterface.TransOwner.Script, "закрытие позиции");
-                Trade.KillAllStopOrders(StrategyInterface.TransOwner.Script, "закрытие позиции");
+                Trade.KillAllOrders(StrategyInterface.TransOwner.Strategy, "закрытие позиции");
+                Trade.KillAllStopOrders(StrategyInterface.TransOwner.Strategy, "закрытие позиции");
             }
             else
             {   // Снимаем активные заявки не зависимые от стоп-ордеров
@@ -1348,7 +1342,7 @@ namespace IxriLia.Modules
                 foreach (StrategyInterface.IOrder a in Data.getActiveOrders().Where(a =>
                     a.State == StrategyInterface.OrderState.Active && LinkedStopOrdes.Contains(a.OrderNum) == false).ToArray())
                 {
-                    Trade.KillOrder(StrategyInterface.TransOwner.Script, a.OrderNum, "закрытие позиции");
+                    Trade.KillOrder(StrategyInterface.TransOwner.Strategy, a.OrderNum, "закрытие позиции");
                 }
             }
             // Снимаем ordinary iceberg Buy Limit по текущему инструменту
@@ -1356,7 +1350,7 @@ namespace IxriLia.Modules
                         a.State == StrategyInterface.OrderState.Active &&
                         a.Operation == StrategyInterface.Operation.Buy).ToArray())
             {
-                Trade.KillAlgoOrder(StrategyInterface.TransOwner.Script, OA.OrderNum, "закрытие позиции");
+                Trade.KillAlgoOrder(StrategyInterface.TransOwner.Strategy, OA.OrderNum, "закрытие позиции");
             }
 
             // The close order's transaction id also goes into LastOpenOrderId, which blocks
@@ -1403,8 +1397,8 @@ namespace IxriLia.Modules
 
             int qty = 0;
             if (Settings.ReversPosition & can_open && signal.Open == StrategyInterface.OpenSignal.Buy
-                && signal.Close != StrategyInterface.CloseSignal.Close_long
-                && signal.Close != StrategyInterface.CloseSignal.Close_all)
+                && signal.Close != StrategyInterface.CloseSignal.Long
+                && signal.Close != StrategyInterface.CloseSignal.Both)
             {
                 qty = CalculateReversQuantity(signal);
             }
@@ -1432,8 +1426,8 @@ namespace IxriLia.Modules
             if (qty > AvailQty ||
                 (StopOrders.Length > 0 && StopOrders.Min(a => a.StopPrice <= Buy_Price)))
             {
-                Trade.KillAllOrders(StrategyInterface.TransOwner.Script, "закрытие позиции");
-                Trade.KillAllStopOrders(StrategyInterface.TransOwner.Script, "закрытие позиции");
+                Trade.KillAllOrders(StrategyInterface.TransOwner.Strategy, "закрытие позиции");
+                Trade.KillAllStopOrders(StrategyInterface.TransOwner.Strategy, "закрытие позиции");
             }
             else
             {   // Снимаем активные заявки не зависимые от стоп-ордеров
@@ -1442,7 +1436,7 @@ namespace IxriLia.Modules
                 foreach (StrategyInterface.IOrder a in Data.getActiveOrders().Where(a =>
                     a.State == StrategyInterface.OrderState.Active && LinkedStopOrdes.Contains(a.OrderNum) == false).ToArray())
                 {
-                    Trade.KillOrder(StrategyInterface.TransOwner.Script, a.OrderNum, "закрытие позиции");
+                    Trade.KillOrder(StrategyInterface.TransOwner.Strategy, a.OrderNum, "закрытие позиции");
                 }
             }
             // Снимаем ordinary iceberg Sell Limit по текущему инструменту
@@ -1450,7 +1444,7 @@ namespace IxriLia.Modules
                         a.State == StrategyInterface.OrderState.Active &&
                         a.Operation == StrategyInterface.Operation.Sell).ToArray())
             {
-                Trade.KillAlgoOrder(StrategyInterface.TransOwner.Script, OA.OrderNum, "закрытие позиции");
+                Trade.KillAlgoOrder(StrategyInterface.TransOwner.Strategy, OA.OrderNum, "закрытие позиции");
             }
 
             LastOpenOrderId = SendOrderControl(StrategyInterface.Operation.Buy, Buy_Price,
@@ -1477,7 +1471,7 @@ namespace IxriLia.Modules
                 {
                     // The "Is_Close" tag on close orders keeps CheckActiveOrders from cancelling
                     // them as contradicting the signal.
-                    TransID = Trade.SendOrder(StrategyInterface.TransOwner.Script, operation, price, quantity, String.Empty,
+                    TransID = Trade.SendOrder(StrategyInterface.TransOwner.Strategy, operation, price, quantity, String.Empty,
                                               (IsClose == true) ? "Is_Close" : null);
                 }
                 else if (Settings.OpenOrderUseAlgo == true && IsClose == false || Settings.CloseOrderUseAlgo == true && IsClose == true)
@@ -1486,12 +1480,12 @@ namespace IxriLia.Modules
 
                     if (AlgoType == StrategyInterface.AlgoOrderType.Iceberg)
                     {
-                        TransID = Trade.SendIcebergOrder(StrategyInterface.TransOwner.Script,
+                        TransID = Trade.SendIcebergOrder(StrategyInterface.TransOwner.Strategy,
                             operation, price, quantity, !IsClose, null);
                     }
                     else if (AlgoType == StrategyInterface.AlgoOrderType.Ladder)
                     {
-                        TransID = Trade.SendLadderOrder(StrategyInterface.TransOwner.Script,
+                        TransID = Trade.SendLadderOrder(StrategyInterface.TransOwner.Strategy,
                             operation, price, quantity, !IsClose, "Is_Close");
                     }
                 }
@@ -1507,7 +1501,7 @@ namespace IxriLia.Modules
         {
             if (Settings.OpenOrderUseAlgo && !IsClose || Settings.CloseOrderUseAlgo && IsClose)
             {
-                if (((IChainsSupport)Trade).HaveActiveChain(ChainType.NewOrder, Operation))
+                if (((IChainsSupport)Trade).HaveActiveChain(StrategyInterface.ChainType.NewOrder, Operation))
                     return true;
                 else
                     return Data.getActiveAlgoOrders().Where(a =>
@@ -1515,7 +1509,7 @@ namespace IxriLia.Modules
             }
             else
             {
-                return ((IChainsSupport)Trade).HaveActiveChain(ChainType.NewOrder, Operation);
+                return ((IChainsSupport)Trade).HaveActiveChain(StrategyInterface.ChainType.NewOrder, Operation);
             }
         }
 
@@ -1545,7 +1539,7 @@ namespace IxriLia.Modules
                 StrategyInterface.ITransactionReply TI = Data.getTransaction(a.TransID);
                 // Orders with no known transaction, or sent by the script, are managed here;
                 // orders from other owners are left alone.
-                if (TI == null || TI.Owner == StrategyInterface.TransOwner.Script)
+                if (TI == null || TI.Owner == StrategyInterface.TransOwner.Strategy)
                 {
                     // An order counts as closing when it reduces the current position: a Buy
                     // against a short or a Sell against a long. With a flat position every order
@@ -1567,7 +1561,7 @@ namespace IxriLia.Modules
                             if (is_close == true || a.Balance == a.Quantity)
                             // Для заявок на открытие позиции отзываются только полностью нетронутые заявки
                             {
-                                Trade.KillOrder(StrategyInterface.TransOwner.Script, a.OrderNum,
+                                Trade.KillOrder(StrategyInterface.TransOwner.Strategy, a.OrderNum,
                                     string.Format("время ожидания исполнения заявки истекло: {0} сек", Seconds),
                                     "WaitingTimeOut");
 
@@ -1590,9 +1584,9 @@ namespace IxriLia.Modules
                     // already turned.
                     if (TI == null || TI.Tag is string == false || (string)TI.Tag != "Is_Close")
                     {
-                        if (LastSignal.Close == StrategyInterface.CloseSignal.Close_long &&
+                        if (LastSignal.Close == StrategyInterface.CloseSignal.Long &&
                             a.Operation == StrategyInterface.Operation.Buy ||
-                            LastSignal.Close == StrategyInterface.CloseSignal.Close_short &&
+                            LastSignal.Close == StrategyInterface.CloseSignal.Short &&
                             a.Operation == StrategyInterface.Operation.Sell ||
                             LastSignal.Open == StrategyInterface.OpenSignal.Buy &&
                             a.Operation == StrategyInterface.Operation.Sell ||
@@ -1602,7 +1596,7 @@ namespace IxriLia.Modules
                             // Kills only orders not tagged "Is_Close" that contradict the last
                             // signal, such as a Buy order while the signal closes long or opens
                             // short; continue skips any further checks for that order.
-                            Trade.KillOrder(StrategyInterface.TransOwner.Script, a.OrderNum,
+                            Trade.KillOrder(StrategyInterface.TransOwner.Strategy, a.OrderNum,
                                 "несоответствие типа заявки сигналу мтс");
                             continue;
                         }
@@ -1613,7 +1607,7 @@ namespace IxriLia.Modules
             // Снятие зависших заявок, ожидающих срабатывания
             foreach (var a in Data.getActiveAlgoOrders())
             {
-                if (a.Owner == StrategyInterface.TransOwner.Script)
+                if (a.Owner == StrategyInterface.TransOwner.Strategy)
                 {
                     bool is_close = a.Operation == StrategyInterface.Operation.Buy && PosInfo.Quantity < 0 ||
                         a.Operation == StrategyInterface.Operation.Sell && PosInfo.Quantity > 0;
@@ -1625,7 +1619,7 @@ namespace IxriLia.Modules
                         DateTime WaitingTime = a.Datetime.AddSeconds(Seconds);
                         if (Data.ServerDateTime > WaitingTime)
                         {
-                            Trade.KillAlgoOrder(StrategyInterface.TransOwner.Script, a.OrderNum, string.Format("время ожидания исполнения заявки истекло: {0} сек", Seconds));
+                            Trade.KillAlgoOrder(StrategyInterface.TransOwner.Strategy, a.OrderNum, string.Format("время ожидания исполнения заявки истекло: {0} сек", Seconds));
 
                             // Algo orders are matched to LastOpenOrderId by OrderNum, while
                             // regular orders above are matched by TransID.
@@ -1637,16 +1631,16 @@ namespace IxriLia.Modules
                     }
                     #endregion
 
-                    if (LastSignal.Close == StrategyInterface.CloseSignal.Close_long &&
+                    if (LastSignal.Close == StrategyInterface.CloseSignal.Long &&
                         a.Operation == StrategyInterface.Operation.Buy ||
-                        LastSignal.Close == StrategyInterface.CloseSignal.Close_short &&
+                        LastSignal.Close == StrategyInterface.CloseSignal.Short &&
                         a.Operation == StrategyInterface.Operation.Sell ||
                         LastSignal.Open == StrategyInterface.OpenSignal.Buy &&
                         a.Operation == StrategyInterface.Operation.Sell ||
                         LastSignal.Open == StrategyInterface.OpenSignal.Sell &&
                         a.Operation == StrategyInterface.Operation.Buy)
                     {
-                        Trade.KillAlgoOrder(StrategyInterface.TransOwner.Script, a.OrderNum,
+                        Trade.KillAlgoOrder(StrategyInterface.TransOwner.Strategy, a.OrderNum,
                             "несоответствие типа заявки сигналу мтс");
                     }
                 }
@@ -1686,8 +1680,8 @@ namespace IxriLia.Modules
             {
                 // Reversal size is added only when the signal also closes this side; otherwise the
                 // plain position size is returned.
-                if (signal.Close == StrategyInterface.CloseSignal.Close_long ||
-                    signal.Close == StrategyInterface.CloseSignal.Close_all)
+                if (signal.Close == StrategyInterface.CloseSignal.Long ||
+                    signal.Close == StrategyInterface.CloseSignal.Both)
                 {
                     // Если разрешены позиции шорт - переворачиваем одним ордером Sell
                     if (Settings.PosType == 2 || Settings.PosType == 3)
@@ -1696,7 +1690,7 @@ namespace IxriLia.Modules
 
                         // On Spot and FORTS, if the exchange limit cannot cover the combined size,
                         // the order falls back to a plain close and no reversal happens.
-                        if (Settings.Exchange == StrategyInterface.ExchangeType.Spot ||
+                        if (Settings.Exchange == StrategyInterface.ExchangeType.MICEX ||
                             Settings.Exchange == StrategyInterface.ExchangeType.FORTS)// Проверка для Spot и FORTS
                         {
                             int iMaxLots = Data.getMaxBuySell(0, StrategyInterface.Operation.Sell, true).Quantity; // Проверка биржей
@@ -1711,15 +1705,15 @@ namespace IxriLia.Modules
             }
             else if (PosInfo.Quantity < 0)
             {
-                if (signal.Close == StrategyInterface.CloseSignal.Close_short ||
-                    signal.Close == StrategyInterface.CloseSignal.Close_all)
+                if (signal.Close == StrategyInterface.CloseSignal.Short ||
+                    signal.Close == StrategyInterface.CloseSignal.Both)
                 {
                     // Если разрешены позиции лонг - переворачиваем одним ордером Buy
                     if (Settings.PosType == 1 || Settings.PosType == 3)
                     {
                         qty += Helper.CalculateQuantity(StrategyInterface.Operation.Buy);
 
-                        if (Settings.Exchange == StrategyInterface.ExchangeType.Spot ||
+                        if (Settings.Exchange == StrategyInterface.ExchangeType.MICEX ||
                             Settings.Exchange == StrategyInterface.ExchangeType.FORTS)// Проверка для Spot и FORTS
                         {
                             int iMaxLots = Data.getMaxBuySell(0, StrategyInterface.Operation.Buy, true).Quantity;// Проверка биржей
@@ -1922,7 +1916,7 @@ namespace IxriLia.Modules
         internal override void ErrorMessage(string message)
         {
             State = ModuleState.Error;
-            ChangeSecurityStatus(CSStrategy.StrategyInterface.SecurityStatus.Error);
+            ChangeSecurityStatus(SecurityStatus.Error);
 
             if (LastError != message)
             {
@@ -1944,7 +1938,7 @@ namespace IxriLia.Modules
         {
             if (Settings.Status == SecurityStatus.Error)
             {
-                ChangeSecurityStatus(CSStrategy.StrategyInterface.SecurityStatus.Active);
+                ChangeSecurityStatus(SecurityStatus.Active);
                 ClearError();
             }
         }
@@ -2053,14 +2047,14 @@ namespace IxriLia.Modules
             Prev_qty = pos.Quantity;
 
             int Qty = Data.getPosition().Quantity;
-            var last = Data.getParam<decimal>(CSStrategy.StrategyInterface.SecurityParams.LAST);
+            var last = Data.getParam<decimal>(StrategyInterface.SecurityParams.Last);
             if (Qty > 0)
             {
                 // The > 0 guards skip the check when the extreme was never set or came out
                 // non-positive.
                 if (Extreme_low>0 && last < Extreme_low)
                 {
-                    Trade.TryClosePosition(StrategyInterface.TransOwner.Script, "Закрытие позиции по пробою Low " + Extreme_low.ToString());
+                    Trade.TryClosePosition(StrategyInterface.TransOwner.Strategy, "Закрытие позиции по пробою Low " + Extreme_low.ToString());
                     return true;
                 }
             }
@@ -2068,7 +2062,7 @@ namespace IxriLia.Modules
             {
                 if (Extreme_high>0 && last > Extreme_high)
                 {
-                    Trade.TryClosePosition(StrategyInterface.TransOwner.Script, "Закрытие позиции по пробою High " + Extreme_high.ToString());
+                    Trade.TryClosePosition(StrategyInterface.TransOwner.Strategy, "Закрытие позиции по пробою High " + Extreme_high.ToString());
                     return true;
                 }
             }

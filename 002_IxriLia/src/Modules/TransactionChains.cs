@@ -63,7 +63,7 @@ namespace IxriLia.Modules
             this.SM = SM;
             this.Data = Data;
             this.Helper = Helper;
-            IsTestingMode = SM.Settings.Mode == TradeMode.Testing;
+            IsTestingMode = SM.Settings.Mode == TradeMode.Tester;
         }
 
         private List<Chain> Transactions = new List<Chain>();
@@ -121,7 +121,7 @@ namespace IxriLia.Modules
             {
                 // A reply for this instrument and account that no chain yet claims starts a new
                 // chain; the client code must also match only when the exchange is Real.
-                if ((Settings.Exchange != ExchangeType.Real || Settings.ClientCode == trans_info.ClientCode) &&
+                if ((Settings.Exchange != ExchangeType.MICEX || Settings.ClientCode == trans_info.ClientCode) &&
                 Transactions.Any(t => t.TransID == trans_info.TransID ||
                 (trans_info.Action == "NEW_ORDER" && t.ChainType == ChainType.NewOrder && t.OrderNum == trans_info.OrderNum) ||
                 (trans_info.Action == "NEW_STOP_ORDER" && t.ChainType == ChainType.NewStopOrder && t.StopOrderNum == trans_info.OrderNum)) == false)
@@ -393,11 +393,11 @@ namespace IxriLia.Modules
                             {
                                 return true;
                             }
-                            else if (state == OrderState.Deactivate)
+                            else if (state == OrderState.Killed)
                             {
                                 return false;
                             }
-                            else if (state == OrderState.Completed)
+                            else if (state == OrderState.Complete)
                             {
                                 // A completed stop order counts as active only while the order it
                                 // created is still active.

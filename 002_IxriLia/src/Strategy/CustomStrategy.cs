@@ -89,7 +89,7 @@ namespace IxriLia.Strategy
             // never sent.
             if (Log.LastError != string.Empty)
             {
-                Trade.SetSignal(new StrategySignal(OpenSignal.None));
+                Trade.SetSignal(new StrategySignal(OpenSignal.Empty));
                 return;
             }
 
@@ -106,7 +106,7 @@ namespace IxriLia.Strategy
             if (SecInfo == null)
             {
                 Log.Error(string.Format("Не удалось получить информацию по бумаге {0}/{1}, проверьте параметры инструмента", Settings.SecCode, Settings.ClassCode));
-                return new StrategySignal(OpenSignal.None);
+                return new StrategySignal(OpenSignal.Empty);
             }
 
             IPriceInfo Prices = Data.getPrices();
@@ -115,7 +115,7 @@ namespace IxriLia.Strategy
             if (Prices == null || Prices.LastPrice == 0)
             {
                 Log.Error(string.Format("Не удалось получить информацию по ценам для {0}/{1}, проверьте параметры инструмента", Settings.SecCode, Settings.ClassCode));
-                return new StrategySignal(OpenSignal.None);
+                return new StrategySignal(OpenSignal.Empty);
             }
 
             DateTime ServerTime = Data.getServerTime();
@@ -126,7 +126,7 @@ namespace IxriLia.Strategy
             {
                 // The id is the control name, for example type plus custom id plus "_" plus index;
                 // the same name is used to read the indicator id and to color the control.
-                string ind_id = $@"{ind.IType}{(ind.IType == IndicatorType.Custom ? ind.CustomIndicatorID.ToString() : string.Empty)}_{ind.Index}";
+                string ind_id = $@"{ind.IType}{(ind.IType == IndicatorType.CustomIndicator ? ind.CustomIndicatorID.ToString() : string.Empty)}_{ind.Index}";
 
                 string IndicatorIDControlValue = Data.getControlValue<string>(ind_id);
                 IIndicatorValueEx[] indVal = null;
@@ -187,12 +187,12 @@ namespace IxriLia.Strategy
                     }
 
                     Log.Error(error);
-                    return new StrategySignal(OpenSignal.None);
+                    return new StrategySignal(OpenSignal.Empty);
                 }
                 else if (indVal.Length < ind.Period)
                 {
                     Log.Error(string.Format("Некорректные значения индикатора {0} (бары {1} из {2}).", ind.IType, indVal.Length, ind.Period));
-                    return new StrategySignal(OpenSignal.None);
+                    return new StrategySignal(OpenSignal.Empty);
                 }
                 else
                 {
@@ -231,7 +231,7 @@ namespace IxriLia.Strategy
                     if (!indicator.CheckData(indParam, out indCheckData))
                     {
                         Log.Error(indCheckData);
-                        return new StrategySignal(OpenSignal.None);
+                        return new StrategySignal(OpenSignal.Empty);
                     }
                 }
 
@@ -240,7 +240,7 @@ namespace IxriLia.Strategy
                 indValues.Add(ind, new IndValues(IndicatorIDControlValue, indVal));
             }
 
-            OpenSignal openSignal = OpenSignal.None;
+            OpenSignal openSignal = OpenSignal.Empty;
             // Both directions are evaluated; if long and short open conditions are true together
             // they cancel and no open signal is sent.
             bool openLong = GetResult(SignalType.OpenLong, ServerTime, SecInfo, Prices, Candles, indValues);
@@ -257,11 +257,11 @@ namespace IxriLia.Strategy
             // Unlike opening, both close conditions being true is not a conflict: it closes
             // everything.
             if (closeLong && closeShort)
-                closeSignal = CloseSignal.CloseAll;
+                closeSignal = CloseSignal.Both;
             else if (closeLong)
-                closeSignal = CloseSignal.CloseLong;
+                closeSignal = CloseSignal.Long;
             else if (closeShort)
-                closeSignal = CloseSignal.CloseShort;
+                closeSignal = CloseSignal.Short;
 
             return new StrategySignal(openSignal, closeSignal);
         }

@@ -1,7 +1,6 @@
 using CysaNix;
 using CysaNix.Config;
 using IxriLia.Components.Log;
-using QUIK.Components.Indicators;
 using StrategyInterface;
 using System;
 using System.ComponentModel;

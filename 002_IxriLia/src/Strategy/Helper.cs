@@ -150,7 +150,7 @@ namespace IxriLia.Strategy
             // the emulator uses the plain bar grid.
             if ((Settings.Mode != TradeMode.Emulator) && (TimeFrame <= 1440))
             {
-                if (Settings.Exchange == ExchangeType.MOEX_Shares)
+                if (Settings.Exchange == ExchangeType.MICEX)
                 {
                     // A clearing break that begins inside the bar, with BarEnd inside the break,
                     // ends the bar early at the break start. With several matches, the last one in
@@ -158,7 +158,7 @@ namespace IxriLia.Strategy
                     var con = ConnectorHelper.MOEX_CLEARING.LastOrDefault(t => (BarStart < t.Item1) && (BarEnd > t.Item1) && (BarEnd <= t.Item2));
                     if (con != null) BarEnd = con.Item1;
                 }
-                else if (Settings.Exchange == ExchangeType.FORTS_Futures)
+                else if (Settings.Exchange == ExchangeType.FORTS)
                 {
                     var con = ConnectorHelper.FORTS_CLEARING.LastOrDefault(t => (BarStart < t.Item1) && (BarEnd > t.Item1) && (BarEnd <= t.Item2));
                     if (con != null) BarEnd = con.Item1;
@@ -191,12 +191,12 @@ namespace IxriLia.Strategy
 
             if ((Settings.Mode != TradeMode.Emulator) && (TimeFrame <= 1440))
             {
-                if (Settings.Exchange == ExchangeType.MOEX_Shares)
+                if (Settings.Exchange == ExchangeType.MICEX)
                 {
                     var con = ConnectorHelper.MOEX_CLEARING.LastOrDefault(t => (BarStart < t.Item1) && (BarEnd > t.Item1) && (BarEnd <= t.Item2));
                     if (con != null) BarEnd = con.Item1;
                 }
-                else if (Settings.Exchange == ExchangeType.FORTS_Futures)
+                else if (Settings.Exchange == ExchangeType.FORTS)
                 {
                     var con = ConnectorHelper.FORTS_CLEARING.LastOrDefault(t => (BarStart < t.Item1) && (BarEnd > t.Item1) && (BarEnd <= t.Item2));
                     if (con != null) BarEnd = con.Item1;

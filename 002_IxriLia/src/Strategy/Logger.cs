@@ -1,6 +1,7 @@
 using IxriLia.Modules;
 using System;
 using IxriLia.Components.Log;
+using StrategyInterface;
 
 namespace IxriLia.Strategy
 {

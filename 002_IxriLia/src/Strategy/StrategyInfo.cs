@@ -160,22 +160,22 @@ namespace IxriLia.Strategy
                     t1.Columns.Add(c.Key, typeof(string));
                     switch (Exchange)
                     {
-                        case ExchangeType.FORTS_Futures:
+                        case ExchangeType.FORTS:
                             // FORTS takes the first 2 characters and CETS the first 3, which
                             // throws on a shorter SecCode. SPBEX drops the last 4 characters when
                             // the code has 5 or more, e.g. "ABCDEFGH" becomes "ABCD".
                             str = SecCode.Substring(0, 2);
                             break;
-                        case ExchangeType.MOEX_Shares:
+                        case ExchangeType.MICEX:
                             str = SecCode;
                             break;
-                        case ExchangeType.MOEX_CETS:
+                        case ExchangeType.FORTS_CURRENCY:
                             str = SecCode.Substring(0, 3);
                             break;
-                        case ExchangeType.SPBEX_Shares:
+                        case ExchangeType.SPBXM:
                             str = SecCode.Length >= 5 ? SecCode.Substring(0, SecCode.Length - 4) : SecCode;
                             break;
-                        case ExchangeType.Undefined:
+                        case ExchangeType.UNKNOWN:
                         default:
                             str = SecCode;
                             break;

@@ -40,7 +40,7 @@ namespace IxriLia.StrategyTester
             // Built-in types look up their conditions by type; custom ones resolve through the
             // strategy config and take their display name from the matching custom indicator,
             // where Single throws if the ID is absent or duplicated.
-            if (Itype != IndicatorType.СUSTOM)
+            if (Itype != IndicatorType.CustomIndicator)
             {
                 // SingleOrDefault returns null when no built-in entry matches, and throws if two
                 // entries share the type.
@@ -72,17 +72,17 @@ namespace IxriLia.StrategyTester
             // range and no preset colours.
             switch (Itype)
             {
-                case IndicatorType.STOCHASTIC:
+                case IndicatorType.Stochastic:
                     AreaParams.Add("AxisY_Minimum", "0");
                     AreaParams.Add("AxisY_Maximum", "100");
                     AreaParams.Add("StripLine", "80;20");
                     break;
-                case IndicatorType.ChaikinOsc:
+                case IndicatorType.ChaikinOscillator:
                     AreaParams.Add("AxisY_Minimum", "0");
                     AreaParams.Add("AxisY_Maximum", "100");
                     AreaParams.Add("StripLine", "70;30");
                     break;
-                case IndicatorType.WilliamsR:
+                case IndicatorType.Range:
                     AreaParams.Add("AxisY_Minimum", "-100");
                     AreaParams.Add("AxisY_Maximum", "0");
                     AreaParams.Add("StripLine", "-20;-80");
@@ -147,7 +147,7 @@ namespace IxriLia.StrategyTester
             get
             {
                 if (Settings == null || 
-                    (Settings.Exchange != ExchangeType.MICEX && Settings.Exchange != ExchangeType.MICEX_SNDB && Settings.Exchange != ExchangeType.MICEX_NONAME))
+                    (Settings.Exchange != ExchangeType.MICEX && Settings.Exchange != ExchangeType.MICEX && Settings.Exchange != ExchangeType.UNKNOWN))
                     return false;
                 return true;
             }

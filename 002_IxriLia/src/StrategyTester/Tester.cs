@@ -89,7 +89,7 @@ namespace IxriLia.StrategyTester
       // Forced to Active and Live so modules trade during the simulation whatever the saved status
       // and mode are.
       Settings.Status = SecurityStatus.Active;
-      Settings.Mode = TradeMode.Live;
+      Settings.Mode = TradeMode.Real;
       Settings.StrategyPriceKey = Data.Settings.StrategyPriceKey;
 
       // Iceberg algo orders are switched off for opening and closing in every mode, so only other
@@ -322,7 +322,7 @@ namespace IxriLia.StrategyTester
       switch (owner)
       {
         case TransOwner.Strategy: type = EventType.Strategy; break;
-        case TransOwner.ManualTrading: type = EventType.Emulator; break;
+        case TransOwner.User: type = EventType.Emulator; break;
         case TransOwner.ScheduleOpen: type = EventType.Emulator; break;
         case TransOwner.ScheduleClose: type = EventType.Emulator; break;
         case TransOwner.StopLoss: type = EventType.StopLoss; break;
@@ -353,7 +353,7 @@ namespace IxriLia.StrategyTester
             }
           }
           break;
-        case OrderState.Canceled:
+        case OrderState.Killed:
           var kill_trans_info = Connector.getTransactions(order.ClientCode, order.Account, order.ClassCode, order.SecCode).LastOrDefault(a => a.OrderNum == order.OrderNum && a.Action == "KILL_ORDER" && a.Status == TransactionStatus.Success);
           message = string.Format("Заявка №{0} {1} {2} ({3}) снята.", order.OrderNum, order.Operation, order.Price.ToString("F" + scale), order.Quantity);
           if (Properties.Settings.Default.LogReasonKillOrder && kill_trans_info != null && kill_trans_info.Info != string.Empty)
@@ -362,7 +362,7 @@ namespace IxriLia.StrategyTester
             message += " (" + kill_trans_info.Info + ").";
           }
           break;
-        case OrderState.Completed:
+        case OrderState.Complete:
           if (is_new)
           {
             var new_message = string.Format("Заявка №{0} {1} {2} ({3}) добавлена.", order.OrderNum, order.Operation, order.Price.ToString("F" + scale), order.Quantity);
@@ -412,7 +412,7 @@ namespace IxriLia.StrategyTester
         switch (transInfo.Owner)
         {
           case TransOwner.Strategy: type = EventType.Strategy; break;
-          case TransOwner.ManualTrading: type = EventType.Emulator; break;
+          case TransOwner.User: type = EventType.Emulator; break;
           case TransOwner.ScheduleOpen: type = EventType.Emulator; break;
           case TransOwner.StopLoss: type = EventType.StopLoss; break;
           case TransOwner.ManualClose: type = EventType.Emulator; break;
@@ -426,8 +426,8 @@ namespace IxriLia.StrategyTester
       switch (order.State)
       {
         case OrderState.Active: add_name = "добавлена"; break;
-        case OrderState.Canceled: add_name = "снята"; break;
-        case OrderState.Completed: add_name = "активирована"; break;
+        case OrderState.Killed: add_name = "снята"; break;
+        case OrderState.Complete: add_name = "активирована"; break;
       }
 
       var scale = Connector.getSecurityInfo(order.ClassCode, order.SecCode)?.Scale ?? 2;
@@ -440,7 +440,7 @@ namespace IxriLia.StrategyTester
         case StopOrderType.TakeProfit:
           message = $"Стоп-заявка №:{order.OrderNum} {add_name}. ({order.StopOrderType} {order.Operation} ({order.Quantity}) T:{order.TakePrice.ToString("F" + scale)})";
           break;
-        case StopOrderType.TakeProfitStopLimit:
+        case StopOrderType.TakeProfitAndStopLimit:
           message = $"Стоп-заявка №:{order.OrderNum} {add_name}. ({order.StopOrderType} {order.Operation} {order.Price.ToString("F" + scale)} ({order.Quantity}) S:{order.StopPrice.ToString("F" + scale)} T:{order.TakePrice.ToString("F" + scale)})";
           break;
         case StopOrderType.WithLinkedLimitOrder:
@@ -450,7 +450,7 @@ namespace IxriLia.StrategyTester
 
       // A kill reason is appended only when the global LogReasonKillOrder setting is on and the
       // latest successful KILL_STOP_ORDER for this number has info.
-      if (order.State == OrderState.Canceled)
+      if (order.State == OrderState.Killed)
       {
         if (Properties.Settings.Default.LogReasonKillOrder)
         {
@@ -481,7 +481,7 @@ namespace IxriLia.StrategyTester
     private void AddAlgoOrderToLog(IAlgoOrderExtended Order, AlgoOrderChangedType ChangedType)
     {
       // Modify events are never logged. New, Kill, Complete and Replace get their own icon.
-      if (ChangedType == AlgoOrderChangedType.Modify) return;
+      if (ChangedType == AlgoOrderChangedType.Transaction) return;
 
       string message = String.Empty;
 
@@ -491,11 +491,11 @@ namespace IxriLia.StrategyTester
 
       switch (ChangedType)
       {
-        case AlgoOrderChangedType.New:
+        case AlgoOrderChangedType.Created:
           add_name = "добавлена";
           icon = LogIcon.AlgoOrder;
           break;
-        case AlgoOrderChangedType.Kill:
+        case AlgoOrderChangedType.Killed:
           add_name = "снята";
           icon = LogIcon.AlgoOrderCanceled;
           break;
@@ -503,7 +503,7 @@ namespace IxriLia.StrategyTester
           add_name = "исполнена";
           icon = LogIcon.AlgoOrderCompleted;
           break;
-        case AlgoOrderChangedType.Replace:
+        case AlgoOrderChangedType.Replaced:
           add_name = "изменена";
           icon = LogIcon.AlgoOrderReplaced;
           break;
@@ -515,13 +515,13 @@ namespace IxriLia.StrategyTester
           message = String.Format("Айсберг-заявка №{0} {1} {2} {3} ({4}) {5}.", Order.OrderNum, Order.SecCode, Order.Operation, Order.Price, Order.Quantity, add_name);
           break;
 
-        case AlgoOrderType.OrderLadder:
+        case AlgoOrderType.Ladder:
           message = String.Format("Лестница заявок №{0} {1} {2} {3} ({4}) {5}.", Order.OrderNum, Order.SecCode, Order.Operation, Order.Price, Order.Quantity, add_name);
           break;
       }
 
       // Only canceled algo orders get a reason, and only when KillReason is not empty.
-      if (Order.State == OrderState.Canceled && Order.KillReason != String.Empty)
+      if (Order.State == OrderState.Killed && Order.KillReason != String.Empty)
       {
         message = message.TrimEnd('.');
         message += " (" + Order.KillReason + ").";
@@ -563,7 +563,7 @@ namespace IxriLia.StrategyTester
 
         var time_clearing = 0;
 
-        if (Settings.Exchange == ExchangeType.Moex)
+        if (Settings.Exchange == ExchangeType.MICEX)
         {
           // Tuples hold clearing start and end in seconds from midnight. LastOrDefault picks the
           // last matching window when several fit inside one bar.

@@ -202,7 +202,7 @@ namespace IxriLia.StrategyTester
                 {
                     ControlName = a.Key,
                     Itype = ((StrategyInterface.S_GraphID_TextBox)a.Value).Itype == StrategyInterface.IndicatorType.BotOrderHistory && !Config.Settings.IsCustomStrategy
-                        ? StrategyInterface.IndicatorType.Nothing
+                        ? StrategyInterface.IndicatorType.None
                         : ((StrategyInterface.S_GraphID_TextBox)a.Value).Itype,
                     CustomIndicatorID = ((StrategyInterface.S_GraphID_TextBox)a.Value).Itype == StrategyInterface.IndicatorType.BotOrderHistory && Config.Settings.IsCustomStrategy
                         ? Convert.ToInt32(a.Key.Split('_')[0].Replace("CustomIndicator", ""))
@@ -220,16 +220,16 @@ namespace IxriLia.StrategyTester
                 // already in the list. This keeps the same chart id from being loaded twice.
                 if (Config.Settings.UseStopIndicator && Config.Settings.StopIndicator != string.Empty && !Indicators.Any(a => a.Id == Config.Settings.StopIndicator))
                 {
-                    IndicatorType itype = IndicatorType.Nothing;
+                    IndicatorType itype = IndicatorType.None;
                     // StopLossIndicatorID values 3 and 4 both map to ChandelierExit, and values 9
                     // to 12 all map to Price. Any other value leaves the type as Nothing.
                     switch (Config.Settings.StopLossIndicatorID)
                     {
                         case 1:
-                            itype = IndicatorType.Fractal_Bill_Williams;
+                            itype = IndicatorType.Fractals;
                             break;
                         case 2:
-                            itype = IndicatorType.Atr_Average_True_Range;
+                            itype = IndicatorType.ATR;
                             break;
                         case 3:
                             itype = IndicatorType.ChandelierExit;
@@ -238,16 +238,16 @@ namespace IxriLia.StrategyTester
                             itype = IndicatorType.ChandelierExit;
                             break;
                         case 5:
-                            itype = IndicatorType.Price_Envelopes;
+                            itype = IndicatorType.Envelopes;
                             break;
                         case 6:
                             itype = IndicatorType.Ichimoku;
                             break;
                         case 7:
-                            itype = IndicatorType.Sar_Parabolic_SAR;
+                            itype = IndicatorType.ParabolicSAR;
                             break;
                         case 8:
-                            itype = IndicatorType.Donchian_Channel;
+                            itype = IndicatorType.PriceChannel;
                             break;
                         case 9:
                             itype = IndicatorType.Price;
@@ -269,14 +269,14 @@ namespace IxriLia.StrategyTester
             {
                 if (Config.Settings.UseTakeIndicator && Config.Settings.TakeIndicator != string.Empty && !Indicators.Any(a => a.Id == Config.Settings.TakeIndicator))
                 {
-                    IndicatorType itype = IndicatorType.Nothing;
+                    IndicatorType itype = IndicatorType.None;
                     switch (Config.Settings.TakeProfitIndicatorID)
                     {
                         case 1:
-                            itype = IndicatorType.Fractal_Bill_Williams;
+                            itype = IndicatorType.Fractals;
                             break;
                         case 2:
-                            itype = IndicatorType.Atr_Average_True_Range;
+                            itype = IndicatorType.ATR;
                             break;
                         case 3:
                             itype = IndicatorType.ChandelierExit;
@@ -285,16 +285,16 @@ namespace IxriLia.StrategyTester
                             itype = IndicatorType.ChandelierExit;
                             break;
                         case 5:
-                            itype = IndicatorType.Price_Envelopes;
+                            itype = IndicatorType.Envelopes;
                             break;
                         case 6:
                             itype = IndicatorType.Ichimoku;
                             break;
                         case 7:
-                            itype = IndicatorType.Sar_Parabolic_SAR;
+                            itype = IndicatorType.ParabolicSAR;
                             break;
                         case 8:
-                            itype = IndicatorType.Donchian_Channel;
+                            itype = IndicatorType.PriceChannel;
                             break;
                         case 9:
                             itype = IndicatorType.Price;
@@ -427,7 +427,7 @@ namespace IxriLia.StrategyTester
                                             // characters of the selected code is also accepted.
                                             // Otherwise a single mismatching line rejects the
                                             // whole file.
-                                            if (Config.Settings.Exchange != ExchangeType.Rts || SecCode.Length <= 0 || TICKER != SecCode.Substring(0, 2))
+                                            if (Config.Settings.Exchange != ExchangeType.FORTS || SecCode.Length <= 0 || TICKER != SecCode.Substring(0, 2))
                                             {
                                                 errors.Add("Код бумаги в файле истории не соответствует выбранному инструменту.");
                                                 return new TesterData(Config, new ICandleInfo[] { }, new List<IndicatorData>(), errors.ToArray());
@@ -510,7 +510,7 @@ namespace IxriLia.StrategyTester
                                 //-----------------------------------------------------
                             }
                         }
-                        else if (i.Itype == IndicatorType.Bid_and_Offer)
+                        else if (i.Itype == IndicatorType.BidOffer)
                         {
                             var prices = Connector.ConnectorHelper.Connector.getPriceCandles(i.Id, beginDate, endDate, out error);
                             i.SetValues(prices.Select(a => new Connector.DataStructures.IndicatorValue(a.DateTime, new ICurveValue[] { new Connector.DataStructures.CurveValue(a.High != decimal.Zero ? a.High : decimal.Zero, true), new Connector.DataStructures.CurveValue(a.Low != decimal.Zero ? a.Low : decimal.Zero, true) })).ToArray(), 0);
@@ -562,7 +562,7 @@ namespace IxriLia.StrategyTester
                             Candles = Candles.Where(a => a.DateTime.Hour >= 10).ToList();
                         }
                     }
-                    if (Config.Settings.Exchange != ExchangeType.MoexSpot)
+                    if (Config.Settings.Exchange != ExchangeType.MICEX)
                     {
                         if (EV_Frames_Day.Contains(timeframe))
                         {

@@ -1,4 +1,5 @@
 using Newtonsoft.Json;
+using StrategyInterface;
 using System.Runtime.Serialization;
 
 namespace QuikLuaConnector.DataStructures
@@ -30,7 +31,7 @@ namespace QuikLuaConnector.DataStructures
         /// Each level needs both price and quantity.
         /// </summary>
         [JsonObject(ItemRequired = Required.Always)]
-        public class PriceQuantity
+        public class PriceQuantity : IPriceQuantity
         {
             [JsonProperty("price")] public decimal Price { get; protected set; }
             [JsonProperty("quantity")] public int Quantity { get; protected set; }

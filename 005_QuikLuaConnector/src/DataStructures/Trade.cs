@@ -1,5 +1,6 @@
 using Newtonsoft.Json;
 using System;
+using StrategyInterface;
 
 namespace QuikLuaConnector.DataStructures
 {
@@ -68,6 +69,8 @@ namespace QuikLuaConnector.DataStructures
         public decimal ExchangeCommission { get; protected set; }
         [JsonProperty(PropertyName = "tech_center_comission")]
         public decimal TechCenterCommission { get; protected set; }
+        [JsonProperty(PropertyName = "ts_comission", Required = Required.Default)]
+        public decimal TSCommission { get; protected set; }
         [JsonProperty(PropertyName = "settle_date")]
         public int SettleDate { get; protected set; }
         [JsonProperty(PropertyName = "settle_currency")]

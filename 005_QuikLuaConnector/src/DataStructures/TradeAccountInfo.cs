@@ -1,4 +1,5 @@
 using Newtonsoft.Json;
+using StrategyInterface;
 
 namespace QuikLuaConnector.DataStructures
 {
@@ -8,7 +9,7 @@ namespace QuikLuaConnector.DataStructures
     /// throws.
     /// </summary>
     [JsonObject(ItemRequired = Required.Always)]
-    public class TradeAccountInfo
+    public class TradeAccountInfo : ITradeAccountInfo
     {
         [JsonProperty("class_codes")]
         private string _ClassCodes { set => ClassCodes = value.Split(new char[] { '|' }, System.StringSplitOptions.RemoveEmptyEntries); }

@@ -64,7 +64,7 @@ namespace IxriLia.Components.AlgoOrders
                 // Every active order is killed with Robot as the owner on any state other than
                 // Connected, including intermediate states.
                 foreach (var order in AlgoOrders.Where(a => a.State == OrderState.Active))
-                    order.KillOrder(TransOwner.Robot, "потеряно соединение с терминалом");
+                    order.KillOrder(TransOwner.Strategy, "потеряно соединение с терминалом");
             }
         }
 
@@ -106,7 +106,7 @@ namespace IxriLia.Components.AlgoOrders
             AlgoOrders.Add(order);
             // Subscribers receive a clone, so they cannot change the live order held in
             // AlgoOrders.
-            OnAlgoOrderCall((IAlgoOrderExtended)order.Clone(), AlgoOrderChangedType.AddOrder);
+            OnAlgoOrderCall((IAlgoOrderExtended)order.Clone(), AlgoOrderChangedType.Created);
             return order.OrderNum;
         }
 
@@ -202,7 +202,7 @@ namespace IxriLia.Components.AlgoOrders
             LadderOrder order = new LadderOrder(Settings, sec_info.StepPrice, Owner, Operation, CreateId(), Parts, Direction, InstantlyCreateOrders, Tag);
             order.OrderСhanged += AlgoOrderСhanged;
             AlgoOrders.Add(order);
-            OnAlgoOrderCall((IAlgoOrderExtended)order.Clone(), AlgoOrderChangedType.AddOrder);
+            OnAlgoOrderCall((IAlgoOrderExtended)order.Clone(), AlgoOrderChangedType.Created);
             return order.OrderNum;
         }
 
@@ -311,7 +311,7 @@ namespace IxriLia.Components.AlgoOrders
             OnAlgoOrderCall(e.Order, e.ChangedType);
             // Finished and killed orders are unsubscribed and dropped after the event is raised,
             // so listeners still see the final change.
-            if (e.ChangedType == AlgoOrderChangedType.FinishOrder || e.ChangedType == AlgoOrderChangedType.KillOrder)
+            if (e.ChangedType == AlgoOrderChangedType.Complete || e.ChangedType == AlgoOrderChangedType.Killed)
             {
                 IAlgoOrderExtended order = sender as IAlgoOrderExtended;
                 order.OrderСhanged -= AlgoOrderСhanged;

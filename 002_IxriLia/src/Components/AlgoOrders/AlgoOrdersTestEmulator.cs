@@ -82,7 +82,7 @@ namespace IxriLia.Components.AlgoOrders
 
       // These two change types are terminal. After them the order gets no more updates and is no
       // longer found by number.
-      if ((e.ChangedType == AlgoOrderChangedType.Killed || e.ChangedType == AlgoOrderChangedType.AllOrdersExecuted))
+      if ((e.ChangedType == AlgoOrderChangedType.Killed || e.ChangedType == AlgoOrderChangedType.Complete))
       {
         var AlgoOrder = sender as IAlgoOrderExtended;
         // Unsubscribing stops the removed order from raising events through this emulator. It also

@@ -124,7 +124,7 @@ namespace IxriLia.Components.AlgoOrders
                         _State = value;                        
 
                         // Both end states reset CompleteTime to DateTime.MaxValue.
-                        if (_State == OrderState.Complete || _State == OrderState.Kill)
+                        if (_State == OrderState.Complete || _State == OrderState.Killed)
                         {
                             CompleteTime = DateTime.MaxValue;
                         }
@@ -134,9 +134,9 @@ namespace IxriLia.Components.AlgoOrders
                             OrderСhangedCall(AlgoOrderChangedType.Complete);
                         }
 
-                        if (_State == OrderState.Kill)
+                        if (_State == OrderState.Killed)
                         {
-                            OrderСhangedCall(AlgoOrderChangedType.Kill);
+                            OrderСhangedCall(AlgoOrderChangedType.Killed);
                         }
                     }
                 }
@@ -160,7 +160,7 @@ namespace IxriLia.Components.AlgoOrders
                     if (_Balance != value)
                     {
                         _Balance = value;
-                        OrderСhangedCall(AlgoOrderChangedType.Changed);
+                        OrderСhangedCall(AlgoOrderChangedType.Transaction);
                     }
                 }
             }
@@ -261,7 +261,7 @@ namespace IxriLia.Components.AlgoOrders
             // On SPBFUT the client code is not compared, while account, class and security must
             // always match.
             if (State == OrderState.Active && order.TransID != 0 && Account == order.Account &&
-                (Exchange == ExchangeType.SPBFUT || ClientCode == order.ClientCode) && ClassCode == order.ClassCode && SecCode == order.SecCode)
+                (Exchange == ExchangeType.FORTS || ClientCode == order.ClientCode) && ClassCode == order.ClassCode && SecCode == order.SecCode)
             {
                 lock (LockObject)
                 {
@@ -276,10 +276,10 @@ namespace IxriLia.Components.AlgoOrders
                         Balance = Parts.Sum(p => p.Order != null ? p.Order.Balance : p.Quantity);
                         // A cancelled part cancels the whole iceberg, even if other parts are
                         // still unsent.
-                        if (order.State == OrderState.Kill)
+                        if (order.State == OrderState.Killed)
                         {
                             KillReason = string.Format("была снята связанная заявка {0}", order.OrderNum);
-                            State = OrderState.Kill;
+                            State = OrderState.Killed;
                         }
                         if (order.State == OrderState.Complete)
                         {                            
@@ -315,16 +315,16 @@ namespace IxriLia.Components.AlgoOrders
                         if (t == null && part.SendTime.AddSeconds(10) < ConnectorHelper.Connector.ServerDateTime)
                         {
                             KillReason = string.Format("ответ на транзакцию не получен вовремя ({0} сек.)", 10);
-                            State = OrderState.Kill;
+                            State = OrderState.Killed;
                             return;
                         }
 
                         if (t != null)
                         {
-                            if (t.Status != TransactionStatus.Sent && t.Status != TransactionStatus.Complete)
+                            if (t.Status != TransactionStatus.SentToQUIK && t.Status != TransactionStatus.Success)
                             {
                                 KillReason = string.Format("при отправке заявки возникла ошибка: {0}", t.ResultMsg);
-                                State = OrderState.Kill;
+                                State = OrderState.Killed;
                                 return;
                             }
 
@@ -333,7 +333,7 @@ namespace IxriLia.Components.AlgoOrders
                             if (part.SendTime.AddSeconds(20) < ConnectorHelper.Connector.ServerDateTime)
                             {
                                 KillReason = string.Format("информация о связанной заявке не получена вовремя ({0} сек).", 20);
-                                State = OrderState.Kill;
+                                State = OrderState.Killed;
                                 return;
                             }
                         }
@@ -359,7 +359,7 @@ namespace IxriLia.Components.AlgoOrders
                         }
 
                         partitem.TransID = ConnectorHelper.Connector.SendOrder(Account, ClientCode, ClassCode, SecCode, Operation, partitem.Price, partitem.Quantity,
-                                            TransOwner.AlgoOrderEngine, string.Empty);
+                                            TransOwner.Connector, string.Empty);
                         // SendTime is the starting point for the 10 and 20 second deadlines above.
                         partitem.SendTime = ConnectorHelper.Connector.ServerDateTime;                        
                     }
@@ -385,7 +385,7 @@ namespace IxriLia.Components.AlgoOrders
                 this._Balance = Quantity;
             }
             // Raised after the lock is released.
-            OrderСhangedCall(AlgoOrderChangedType.Edit);
+            OrderСhangedCall(AlgoOrderChangedType.Transaction);
         }
 
 
@@ -407,13 +407,13 @@ namespace IxriLia.Components.AlgoOrders
                     KillReason = Reason;
                     // State leaves Active before the exchange orders are cancelled, so their
                     // cancel notifications are ignored by OnOrder and do not overwrite KillReason.
-                    State = OrderState.Kill;
+                    State = OrderState.Killed;
                     // Only active exchange orders whose TransID matches one of this iceberg's
                     // parts are cancelled.
                     foreach (var o in ConnectorHelper.Connector.getActiveOrders(ClientCode, Account, ClassCode, SecCode)
                         .Where(o => o.TransID != 0 && Parts.Any(p => p.TransID == o.TransID)).ToArray())
                     {
-                        ConnectorHelper.Connector.KillOrder(Account, ClassCode, SecCode, o.OrderNum, TransOwner.AlgoOrderEngine, "снятие айсберг заявки");
+                        ConnectorHelper.Connector.KillOrder(Account, ClassCode, SecCode, o.OrderNum, TransOwner.Connector, "снятие айсберг заявки");
                     }
                 }
             }

@@ -225,7 +225,7 @@ namespace IxriLia.Components.AlgoOrders
                 if (Account == order.Account)
                 {
                     // On spot the client code is not compared; elsewhere it must match as well.
-                    if ((Exchange == ExchangeType.Spot) || (ClientCode == order.ClientCode))
+                    if ((Exchange == ExchangeType.MICEX) || (ClientCode == order.ClientCode))
                     {
                         if ((ClassCode == order.ClassCode) && (SecCode == order.SecCode))
                         {
@@ -301,7 +301,7 @@ namespace IxriLia.Components.AlgoOrders
                             }
                             else if (reply != null)
                             {
-                                if ((reply.Status != TransactionStatus.Success) && (reply.Status != TransactionStatus.Pending))
+                                if ((reply.Status != TransactionStatus.Success) && (reply.Status != TransactionStatus.SentToQUIK))
                                 {
                                     KillReason = $"при отправке заявки возникла ошибка: {reply.ResultMsg}";
                                     State = OrderState.Killed;
@@ -406,7 +406,7 @@ namespace IxriLia.Components.AlgoOrders
                 _Balance = Quantity;
             }
 
-            OrderСhangedCall(AlgoOrderChangedType.Change);
+            OrderСhangedCall(AlgoOrderChangedType.Transaction);
         }
 
         public AlgoOrderPart[] GetParts()

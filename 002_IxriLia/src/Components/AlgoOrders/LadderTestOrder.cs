@@ -151,7 +151,7 @@ namespace IxriLia.Components.AlgoOrders
             {
                 if (Account == order.Account)
                 {
-                    if ((Exchange == ExchangeType.Spot) || (ClientCode == order.ClientCode))
+                    if ((Exchange == ExchangeType.MICEX) || (ClientCode == order.ClientCode))
                     {
                         if ((ClassCode == order.ClassCode) && (SecCode == order.SecCode))
                         {

@@ -8,8 +8,6 @@ using IxriLia.Components;
 using IxriLia.Components.AlgoOrders;
 using IxriLia.Components.Log;
 using IxriLia.Connector;
-using IxriLia.DataAccessor;
-using QuikLua;
 using StrategyInterface;
 using System.Threading.Tasks;
 
@@ -66,7 +64,7 @@ namespace IxriLia.Components.TradeLog {
         private void Connector_CompleteAdding() {
             // Добавляем в БД существующие сделки
             Task.Factory.StartNew(() => {
-                foreach (var t in ConnectorHelper.Connector.getTrades(TradeMode.Current)) {
+                foreach (var t in ConnectorHelper.Connector.getTrades(TradeMode.Real)) {
                     if (IsEmulator(t.Account)) continue;
                     AddTradeToDB(t);
                 }
@@ -133,7 +131,7 @@ namespace IxriLia.Components.TradeLog {
         private void Connector_OnTransReply(ITransactionReply trans_info) {
             // Only unsuccessful replies that carry a message are logged. The journal entry is tied
             // to the instrument only when security, class and account are all known.
-            if (trans_info.Status != TransactionStatus.Successful && trans_info.ResultMsg != string.Empty) {
+            if (trans_info.Status != TransactionStatus.Success && trans_info.ResultMsg != string.Empty) {
                 if (trans_info.SecCode != null && trans_info.ClassCode != null && trans_info.Account != null) {
                     string clientCode = trans_info.ClientCode ?? string.Empty;
                     LogHelper.Add(EventType.QUIK, trans_info.Account, clientCode, trans_info.ClassCode, trans_info.SecCode, trans_info.ResultMsg, LogIcon.Info);
@@ -145,7 +143,7 @@ namespace IxriLia.Components.TradeLog {
         private void Connector_OnOrder(IOrder order, bool is_new) {
             EventType evType = EventType.QUIK;
 
-            TransOwner owner = TransOwner.Unknown;
+            TransOwner owner = TransOwner.Default;
             // When the order has no transaction id, its NEW_ORDER transaction is found by order
             // number among the transactions of the same client, account and instrument.
             // SingleOrDefault throws if more than one matches.
@@ -157,24 +155,24 @@ namespace IxriLia.Components.TradeLog {
             // the journal.
             bool isOrderByRobot = false;
             switch (owner) {
-                case TransOwner.BasicStrategy:
+                case TransOwner.Strategy:
                     evType = EventType.Strategy;
                     break;
-                case TransOwner.Manual:
+                case TransOwner.User:
                     evType = EventType.QUIK;
                     isOrderByRobot = true;
                     break;
-                case TransOwner.ExactProStrategy:
+                case TransOwner.ManualClose:
                     evType = EventType.QUIK;
                     isOrderByRobot = true;
                     break;
                 case TransOwner.StopLoss:
                     evType = EventType.StopLoss;
                     break;
-                case TransOwner.RepoControl:
+                case TransOwner.ScheduleOpen:
                     evType = EventType.QUIK;
                     break;
-                case TransOwner.RepoRate:
+                case TransOwner.ScheduleClose:
                     evType = EventType.QUIK;
                     break;
                 case TransOwner.RiskManagement:
@@ -200,10 +198,10 @@ namespace IxriLia.Components.TradeLog {
                         }
                     }
                     break;
-                case OrderState.Canceled:
+                case OrderState.Killed:
                     // The most recent successful KILL_ORDER for this order number supplies the
                     // cancel reason.
-                    var kill_order_trans = ConnectorHelper.Connector.getTransactions(order.ClientCode, order.Account, order.ClassCode, order.SecCode).LastOrDefault(a => a.OrderNum == order.OrderNum && a.Action == "KILL_ORDER" && a.Status == TransactionStatus.Successful);
+                    var kill_order_trans = ConnectorHelper.Connector.getTransactions(order.ClientCode, order.Account, order.ClassCode, order.SecCode).LastOrDefault(a => a.OrderNum == order.OrderNum && a.Action == "KILL_ORDER" && a.Status == TransactionStatus.Success);
                     msg = $"Заявка{(isOrderByRobot ? "*" : "")} №{order.OrderNum} {order.Operation} {order.Price.ToString("F" + Scale)} ({order.Quantity}) снята.";
                     if (Properties.Settings.Default.LogReasonKillOrder && kill_order_trans != null && kill_order_trans.Info != string.Empty) {
                         msg = msg.TrimEnd('.');
@@ -245,26 +243,26 @@ namespace IxriLia.Components.TradeLog {
             EventType event_type = EventType.QUIK;
 
             var order_trans = ConnectorHelper.Connector.getTransaction(order.Account, order.TransId);
-            bool isOrderByRobot = (order_trans != null) && (order_trans.Owner == TransOwner.Manual || order_trans.Owner == TransOwner.ExactProStrategy);
+            bool isOrderByRobot = (order_trans != null) && (order_trans.Owner == TransOwner.User || order_trans.Owner == TransOwner.ManualClose);
 
             if (order_trans != null) {
                 switch (order_trans.Owner) {
-                    case TransOwner.BasicStrategy:
+                    case TransOwner.Strategy:
                         event_type = EventType.Strategy;
                         break;
-                    case TransOwner.Manual:
+                    case TransOwner.User:
                         event_type = EventType.QUIK;
                         break;
-                    case TransOwner.ExactProStrategy:
+                    case TransOwner.ManualClose:
                         event_type = EventType.QUIK;
                         break;
                     case TransOwner.StopLoss:
                         event_type = EventType.StopLoss;
                         break;
-                    case TransOwner.RepoControl:
+                    case TransOwner.ScheduleOpen:
                         event_type = EventType.QUIK;
                         break;
-                    case TransOwner.RepoRate:
+                    case TransOwner.ScheduleClose:
                         event_type = EventType.QUIK;
                         break;
                     case TransOwner.RiskManagement:
@@ -278,7 +276,7 @@ namespace IxriLia.Components.TradeLog {
                 case OrderState.Unknown:
                     strState = "добавлена";
                     break;
-                case OrderState.Canceled:
+                case OrderState.Killed:
                     strState = "снята";
                     break;
                 case OrderState.Active:
@@ -296,7 +294,7 @@ namespace IxriLia.Components.TradeLog {
                 case StopOrderType.TakeProfit:
                     msg = $"Стоп-заявка{(isOrderByRobot ? "*" : "")} №:{order.OrderNum} {strState}. ({order.StopOrderType} {order.Operation} ({order.Quantity}) T:{order.TakePrice.ToString("F" + Scale)})";
                     break;
-                case StopOrderType.StopLimitTakeProfit:
+                case StopOrderType.WithLinkedLimitOrder:
                     msg = $"Стоп-заявка{(isOrderByRobot ? "*" : "")} №:{order.OrderNum} {strState}. ({order.StopOrderType} {order.Operation} {order.Price.ToString("F" + Scale)} ({order.Quantity}) S:{order.StopPrice.ToString("F" + Scale)} T:{order.TakePrice.ToString("F" + Scale)})";
                     break;
                 case StopOrderType.TakeProfitAndStopLimit:
@@ -304,11 +302,11 @@ namespace IxriLia.Components.TradeLog {
                     break;
             }
 
-            if (order.State == OrderState.Canceled && Properties.Settings.Default.LogReasonKillOrder) {
+            if (order.State == OrderState.Killed && Properties.Settings.Default.LogReasonKillOrder) {
                 var kill_order_trans = ConnectorHelper.Connector.getTransactions(order.ClientCode, order.Account, order.ClassCode, order.SecCode)
                                                                 .LastOrDefault(a =>
                                                                 a.OrderNum == order.OrderNum &&
-                                                                a.Status == TransactionStatus.Successful &&
+                                                                a.Status == TransactionStatus.Success &&
                                                                 a.Action == "KILL_STOP_ORDER");
                 if (kill_order_trans != null && kill_order_trans.Info != string.Empty) {
                     msg = msg.TrimEnd('.');
@@ -326,22 +324,22 @@ namespace IxriLia.Components.TradeLog {
         private void AlgoOrdersHelper_OnAlgoOrder(object sender, AlgoOrderChangedEventArgs e) {
             // TryUpdated changes are never logged. Other change types not listed below still log a
             // message, with no state word and LogIcon.None.
-            if (e.ChangedType == AlgoOrderChangedType.TryUpdated) return;
+            if (e.ChangedType == AlgoOrderChangedType.Transaction) return;
 
             string msg = string.Empty;
             string strState = string.Empty;
-            bool isOrderByRobot = e.Order.Owner == TransOwner.Manual || e.Order.Owner == TransOwner.ExactProStrategy;
+            bool isOrderByRobot = e.Order.Owner == TransOwner.User || e.Order.Owner == TransOwner.ManualClose;
             LogIcon logIcon = LogIcon.None;
             switch (e.ChangedType) {
                 case AlgoOrderChangedType.Created:
                     strState = "добавлена";
                     logIcon = LogIcon.AlgoOrder;
                     break;
-                case AlgoOrderChangedType.Canceled:
+                case AlgoOrderChangedType.Killed:
                     strState = "снята";
                     logIcon = LogIcon.AlgoOrderCanceled;
                     break;
-                case AlgoOrderChangedType.Completed:
+                case AlgoOrderChangedType.Complete:
                     strState = "исполнена";
                     logIcon = LogIcon.AlgoOrderCompleted;
                     break;
@@ -355,14 +353,14 @@ namespace IxriLia.Components.TradeLog {
                 case AlgoOrderType.Iceberg:
                     msg = $"Айсберг-заявка{(isOrderByRobot ? "*" : "")} №{e.Order.OrderNum} {e.Order.SecCode} {e.Order.Operation} {e.Order.Price} ({e.Order.Quantity}) {strState}.";
                     break;
-                case AlgoOrderType.OrderLadder:
+                case AlgoOrderType.Ladder:
                     msg = $"Лестница заявок{(isOrderByRobot ? "*" : "")} №{e.Order.OrderNum} {e.Order.SecCode} {e.Order.Operation} {e.Order.Price} ({e.Order.Quantity}) {strState}.";
                     break;
             }
 
             // The kill reason is appended whenever the order's state is Canceled, whatever the
             // change type is.
-            if (e.Order.State == OrderState.Canceled && e.Order.KillReason != string.Empty) {
+            if (e.Order.State == OrderState.Killed && e.Order.KillReason != string.Empty) {
                 msg = msg.TrimEnd('.');
                 msg = $"{msg} ({e.Order.KillReason}).";
             }

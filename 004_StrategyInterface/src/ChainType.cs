@@ -1,0 +1,13 @@
+namespace StrategyInterface
+{
+    /// <summary>
+    /// Kind of a transaction chain.
+    /// </summary>
+    public enum ChainType
+    {
+        NewOrder,
+        NewStopOrder,
+        KillOrder,
+        KillStopOrder
+    }
+}

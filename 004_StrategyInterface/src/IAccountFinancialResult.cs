@@ -1,0 +1,8 @@
+namespace StrategyInterface
+{
+    public interface IAccountFinancialResult
+    {
+        decimal Currency { get; }
+        decimal Percent { get; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace StrategyInterface
+{
+    public interface IAlgoOrderIcebergPart : IAlgoOrderPart
+    {
+
+    }
+}

@@ -1,0 +1,8 @@
+namespace StrategyInterface
+{
+    public interface IAlgoOrderPart
+    {
+        decimal Price { get; }
+        int Quantity { get; }
+    }
+}

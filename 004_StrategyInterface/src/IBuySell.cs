@@ -1,0 +1,7 @@
+namespace StrategyInterface
+{
+    public interface IBuySell
+    {
+        int Quantity { get; }
+    }
+}

@@ -1,0 +1,8 @@
+namespace StrategyInterface
+{
+    public interface ICurveValue
+    {
+        decimal Value { get; }
+        bool DoesExist { get; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace StrategyInterface
+{
+    public interface IMaxBuySell : IBuySell
+    {
+
+    }
+}

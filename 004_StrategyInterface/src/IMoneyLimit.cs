@@ -1,0 +1,7 @@
+namespace StrategyInterface
+{
+    public interface IMoneyLimit
+    {
+        decimal WAPositionPrice { get; }
+    }
+}

@@ -1,0 +1,8 @@
+namespace StrategyInterface
+{
+    public interface IPortfolioInfoEx : IPortfolioInfo
+    {
+        decimal ProfitLoss { get; }
+        decimal RateChange { get; }
+    }
+}

@@ -1,0 +1,9 @@
+namespace StrategyInterface
+{
+    public interface IPositionFinancialResult
+    {
+        decimal Currency { get; }
+        decimal Percent { get; }
+        decimal Ticks { get; }
+    }
+}

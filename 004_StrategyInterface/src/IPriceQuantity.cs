@@ -1,0 +1,8 @@
+namespace StrategyInterface
+{
+    public interface IPriceQuantity
+    {
+        decimal Price { get; }
+        int Quantity { get; }
+    }
+}

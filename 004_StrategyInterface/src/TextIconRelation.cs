@@ -1,0 +1,12 @@
+namespace StrategyInterface
+{
+    /// <summary>
+    /// Position of a button icon relative to its text.
+    /// </summary>
+    public enum TextIconRelation
+    {
+        ImageBeforeText,
+        TextBeforeImage,
+        AboveText
+    }
+}
