@@ -17,7 +17,7 @@ namespace IxriLia.Tests
     /// <summary>
     /// In the collection of every test class that writes QuikLuaConnector.cfg, so they don't run at once.
     /// </summary>
-    [Collection("QuikLuaConnector.cfg")]
+    [Collection("QUIK stand-in")]
     public class QuikLuaConnectorTests
     {
         private static readonly Encoding Cp1251 = Encoding.GetEncoding("Windows-1251");
