@@ -1,5 +1,4 @@
 using System;
-using StockSharp.BusinessEntities;
 
 namespace IxriLia
 {

@@ -632,7 +632,7 @@ namespace IxriLia
             {
                 // A row belongs to the selected tab by tab ID, or by sharing its marker when the
                 // row's marker is not None.
-                return SelectedTab != null && (SelectedTab.ID == Settings.TabGroupID || (Settings.Marker != TabMarker.None && SelectedTab.Marker == Settings.Marker));
+                return SelectedTab != null && (SelectedTab.ID == Settings.TabGroupID || (Settings.Marker != MarkerColor.None && SelectedTab.Marker == Settings.Marker));
             }
         }
 

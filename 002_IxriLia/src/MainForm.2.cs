@@ -676,7 +676,7 @@ namespace IxriLia
             if (message != string.Empty) LogHelper.Add(message, qty > 0 ? LogIcon.Warning : LogIcon.Error);
 
             // Отправка заявки
-            ConnectorHelper.Connector.SendOrder(S, Operation.Buy, PriceLimit.Value, qty, TransOwner.Strategy);
+            ConnectorHelper.Connector.SendOrder(S, Operation.Buy, PriceLimit.Value, qty, TransOwner.Strategy, string.Empty);
         }
 
         private void SellLimit_Click(object sender, EventArgs e)
@@ -691,7 +691,7 @@ namespace IxriLia
             if (message != string.Empty) LogHelper.Add(message, qty > 0 ? LogIcon.Warning : LogIcon.Error);
 
             // Отправка заявки
-            ConnectorHelper.Connector.SendOrder(S, Operation.Sell, PriceLimit.Value, qty, TransOwner.Strategy);
+            ConnectorHelper.Connector.SendOrder(S, Operation.Sell, PriceLimit.Value, qty, TransOwner.Strategy, string.Empty);
         }
     }
 }

@@ -1,6 +1,5 @@
 using System;
 using System.Windows.Forms;
-using IxriLia.Store;
 using IxriLia.Components;
 using IxriLia.Components.Log;
 using IxriLia.Connector;

@@ -777,7 +777,7 @@ namespace IxriLia
                 // Unmarked tabs get no image. For marked tabs the image index is the marker value
                 // minus one, which matches the order the bookmark images are added in
                 // TabManager_Initialize. For example, marker value 1 uses the first image.
-                if (e.Tab.Marker == TabMarker.None)
+                if (e.Tab.Marker == MarkerColor.None)
                     SecTabControl.TabPages.Add(string.Format("sec_tab_{0}", e.Tab.ID), e.Tab.Name);
                 else //TabImageList
                     SecTabControl.TabPages.Add(string.Format("sec_tab_{0}", e.Tab.ID), e.Tab.Name, ((int)e.Tab.Marker) - 1);
@@ -853,7 +853,7 @@ namespace IxriLia
 
             foreach (var item in list)
             {
-                if (item.Marker == TabMarker.None)
+                if (item.Marker == MarkerColor.None)
                     SecTabControl.TabPages.Add(string.Format("sec_tab_{0}", item.ID), item.Name);
                 else
                     SecTabControl.TabPages.Add(string.Format("sec_tab_{0}", item.ID), item.Name, ((int)item.Marker) - 1);

@@ -3,15 +3,9 @@ using System.Net.NetworkInformation;
 using System.Windows.Forms;
 using System.Xml.Serialization;
 
-using IxriLia.BusinessObjects;
-using IxriLia.BusinessObjects.Collections;
-using IxriLia.Common;
 using IxriLia.Dialogs;
-using IxriLia.Services;
-using IxriLia.Dialogs.DGVManagers;
 
 using QuikLuaConnector;
-using QuikLuaConnector.Settings;
 
 
 namespace IxriLia

@@ -1,6 +1,7 @@
 using CysaNix;
 using System;
 using StrategyInterface;
+using CandleInterval = QuikLuaConnector.DataStructures.CandleInterval;
 
 namespace IxriLia.Connector
 {

@@ -524,7 +524,7 @@ namespace IxriLia.Connector
             IEnumerable<StopOrder> stop_orders = StopOrders_List.Where(a => a.State == OrderState.Active);
             // Quotes are fetched once per distinct class and security, not once per order, to keep
             // terminal parameter calls few.
-            IEnumerable<u<string, string>> secs = orders.Select(a => new u<string, string>(a.ClassCode, a.SecCode)).Concat(stop_orders.Select(a => new u<string, string>(a.ClassCode, a.SecCode))).Distinct();
+            IEnumerable<(string ClassCode, string SecCode)> secs = orders.Select(a => (a.ClassCode, a.SecCode)).Concat(stop_orders.Select(a => (a.ClassCode, a.SecCode))).Distinct();
             List<PriceInfo> prices = new List<PriceInfo>();
             foreach(var a in secs)
             {
@@ -639,7 +639,7 @@ namespace IxriLia.Connector
                 // order, if any, is cancelled with it.
                 if (O.Expiry < ConnectorHelper.Connector.ServerDateTime)
                 {
-                    O.State = OrderState.Rejected;
+                    O.State = OrderState.Killed;
                     OnStopOrderCall(O, false);
                     KillLinkedOrderIfExists(O);
                     continue;
@@ -853,7 +853,7 @@ namespace IxriLia.Connector
                 Order linkedorder = Orders_List.SingleOrDefault(a => a.OrderNum == O.CoOrderNum && a.Account == O.Account && a.ClassCode == O.ClassCode && a.SecCode == O.SecCode && a.State == OrderState.Active);
                 if (linkedorder != null)
                 {
-                    linkedorder.State = OrderState.Rejected;
+                    linkedorder.State = OrderState.Killed;
                     OnOrderCall(linkedorder, false);
                     return true;
                 }
@@ -1073,7 +1073,7 @@ namespace IxriLia.Connector
         /// Type 0 is a percent of volume and type 1 a sum per contract; any other type gives zero.
         /// Example: volume 10000 at 0.05 gives 5; 4 contracts at 2 gives 8.
         /// </summary>
-        private static decimal CalculateCommission(CommissionsInfo comm, int Quantity, decimal Volume, decimal comm_koef)
+        internal static decimal CalculateCommission(CommissionsInfo comm, int Quantity, decimal Volume, decimal comm_koef)
         {
             decimal result = 0;
             switch (comm.USR_CommissionType)
@@ -1334,9 +1334,9 @@ namespace IxriLia.Connector
             /// </summary>
             private static int lastOrdNum;
             private static int OrdNum { get { return Interlocked.Increment(ref lastOrdNum); } }
-            public Order(long TransID, Operation Operation, string Account, string ClientCode, string ClassCode, string SecCode, decimal Price, int Quantity, int Balance, bool IsLinkedOrder = false)
+            public Order(long TransID, Operation Operation, string Account, string ClientCode, string ClassCode, string SecCode, decimal Price, int Quantity, int Balance, bool IsLinkedOrder = false, DateTime? Time = null)
             {
-                Datetime = ConnectorHelper.Connector.ServerDateTime;
+                Datetime = Time ?? ConnectorHelper.Connector.ServerDateTime;
                 State = OrderState.Active;
                 OrderNum = OrdNum;
                 this.TransID = TransID;
@@ -1408,9 +1408,9 @@ namespace IxriLia.Connector
 
             private static int lastOrdNum;
             private static int OrdNum { get { return Interlocked.Increment(ref lastOrdNum); } }
-            public StopOrder(long TransId, StopOrderType StopType, Operation Operation, TransOwner Owner, string Info, string Account, string ClientCode, string ClassCode, string SecCode, decimal price, decimal stopprice, decimal takeprice, int quantity, decimal offset, bool offset_is_percent, decimal spread, bool spread_is_percent, bool expiry_today, DateTime? expiry_date, bool kill_if_linked_order_partly_filled)
+            public StopOrder(long TransId, StopOrderType StopType, Operation Operation, TransOwner Owner, string Info, string Account, string ClientCode, string ClassCode, string SecCode, decimal price, decimal stopprice, decimal takeprice, int quantity, decimal offset, bool offset_is_percent, decimal spread, bool spread_is_percent, bool expiry_today, DateTime? expiry_date, bool kill_if_linked_order_partly_filled, DateTime? Time = null)
             {
-                OrderDateTime = ConnectorHelper.Connector.ServerDateTime;
+                OrderDateTime = Time ?? ConnectorHelper.Connector.ServerDateTime;
                 State = OrderState.Active;
                 OrderNum = OrdNum;
                 this.TransId = TransId;
@@ -1423,7 +1423,7 @@ namespace IxriLia.Connector
                 ExpiryToday = expiry_today;
                 // With no date given, "today" expires at next midnight of server time, and good
                 // till cancelled after one year.
-                Expiry = expiry_date.HasValue ? expiry_date.Value : (expiry_today ? ConnectorHelper.Connector.ServerDateTime.Date.AddDays(1) : ConnectorHelper.Connector.ServerDateTime.Date.AddYears(1));
+                Expiry = expiry_date.HasValue ? expiry_date.Value : (expiry_today ? OrderDateTime.Date.AddDays(1) : OrderDateTime.Date.AddYears(1));
                 Price = price;
                 Quantity = quantity;
                 Balance = quantity;
@@ -1492,9 +1492,9 @@ namespace IxriLia.Connector
             public decimal TSCommission { get; }
             private static int lastTrdNum;
             private static int TrdNum { get { return Interlocked.Increment(ref lastTrdNum); } }
-            public Trade(long OrderNum, long TransID, decimal Price, Operation Operation, int Quantity, decimal Value, string Account, string ClientCode, string ClassCode, string SecCode, decimal ClearingCommission, decimal ExchangeCommission, decimal TechCenterCommission, decimal BrokerCommission)
+            public Trade(long OrderNum, long TransID, decimal Price, Operation Operation, int Quantity, decimal Value, string Account, string ClientCode, string ClassCode, string SecCode, decimal ClearingCommission, decimal ExchangeCommission, decimal TechCenterCommission, decimal BrokerCommission, DateTime? Time = null)
             {
-                DateTime = ConnectorHelper.Connector.ServerDateTime;
+                DateTime = Time ?? ConnectorHelper.Connector.ServerDateTime;
                 // The firm id swaps the account prefix for the firm prefix. Example: EMUACC_7
                 // gives EMUFIRM_7.
                 FirmId = EMUFIRM_PREFIX + Account.Replace(EMUACC_PREFIX, string.Empty);
@@ -2163,7 +2163,7 @@ namespace IxriLia.Connector
 
             if (ord != null)
             {
-                ord.State = OrderState.Rejected;
+                ord.State = OrderState.Killed;
                 OnOrderCall(ord, false);
 
                 //список стоп-заявок, созданных по данной заявке 
@@ -2172,7 +2172,7 @@ namespace IxriLia.Connector
                     StopOrder stoporder = StopOrders_List.SingleOrDefault(a => a.CoOrderNum == ord.OrderNum && a.State == OrderState.Active);
                     if (stoporder != null)
                     {
-                        stoporder.State = OrderState.Rejected;
+                        stoporder.State = OrderState.Killed;
                         stoporder.CanceledBecauseLinkedOrderIsCanceled = true;
                         OnStopOrderCall(stoporder, false);
                     }
@@ -2453,7 +2453,7 @@ namespace IxriLia.Connector
 
             if (ord != null)
             {
-                ord.State = OrderState.Rejected;
+                ord.State = OrderState.Killed;
                 OnStopOrderCall(ord, false);
 
                 //если стоп-заявка была с связанной лимиткой, то удаляем и ее

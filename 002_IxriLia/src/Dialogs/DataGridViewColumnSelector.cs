@@ -399,7 +399,7 @@ namespace IxriLia.Dialogs
         public string Name { get; }
         public int[] Columns { get; }
 
-        public ColumnSelectorGroup(string Name, int[] Columns)
+        public ColumnSelectorGroup(string Name, params int[] Columns)
         {
             this.Name = Name;
             this.Columns = Columns;

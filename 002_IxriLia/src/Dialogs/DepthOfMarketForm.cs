@@ -784,7 +784,7 @@ namespace IxriLia.Dialogs
             {
                 switch (e.NewState)
                 {
-                    case global::Connector.ConnectorState.Disable:
+                    case global::Connector.ConnectorState.Disconnected:
                         {
                             ClearData();
                             break;

@@ -1,4 +1,3 @@
-using IxriLia.Core;
 using IxriLia.Dialogs.Components;
 using IxriLia.StrategyTester;
 using StrategyInterface;

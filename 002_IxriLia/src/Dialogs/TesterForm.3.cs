@@ -10,8 +10,6 @@ using System.Windows.Forms;
 using Connector;
 using System.Collections.Concurrent;
 using System;
-using iStrategy.Trading;
-using iStrategy;
 using IxriLia.StrategyTester;
 using StrategyInterface;
 using IxriLia.Dialogs.Helpers;
@@ -52,18 +50,18 @@ namespace IxriLia.Dialogs
                 DateTime max = bars.Max(x => x.End);
                 // Only trades overlapping the visible time span are drawn; a null statement or a
                 // non-tester statement gives an empty list and no markers.
-                var tradesList = (StatementBS.Current as TesterStatement)?.Trades.BaseList.Where(x => x.close_time > min && x.open_time < max).ToList() ?? new List<ITrade>();
+                var tradesList = (StatementBS.Current as TesterStatement)?.Trades.BaseList.Where(x => x.DateTime > min && x.DateTime < max).ToList() ?? new List<ITrade>();
                 if (tradesList.Count > 0)
                 {
                     // Seeds the running position with trades that straddle the first visible bar,
                     // since those opened before the range and are missing from tradesList.
-                    int opened_pos = ((TesterStatement)StatementBS.Current).Trades.BaseList.Where(x => x.open_time <= min && x.close_time > min).Sum(x => x.type == Operation.Buy ? x.size : -x.size);
+                    int opened_pos = ((TesterStatement)StatementBS.Current).Trades.BaseList.Where(x => x.DateTime <= min && x.DateTime > min).Sum(x => x.Operation == Operation.Buy ? x.Quantity : -x.Quantity);
                     foreach (var F in bars)
                     {
                         // Net position at bar start is the position held before the visible range
                         // plus every visible trade closed by then, buys positive and sells
                         // negative.
-                        var size = opened_pos + tradesList.Where(x => x.close_time <= F.Start).Sum(x => x.type == Operation.Buy ? x.size : -x.size);
+                        var size = opened_pos + tradesList.Where(x => x.DateTime <= F.Start).Sum(x => x.Operation == Operation.Buy ? x.Quantity : -x.Quantity);
                         var long_point_size = size > 0 ? size : 0;
                         var short_point_size = size < 0 ? size : 0;
                         chart1.Series["Position_long"].Points.AddXY(F.Start, long_point_size);
@@ -109,15 +107,15 @@ namespace IxriLia.Dialogs
                         foreach (var F in bars)
                         {
                             // открытые позиции
-                            var tList = tradesList.Where(x => x.type == OType && x.close_time >= F.Start && x.open_time <= F.End);
+                            var tList = tradesList.Where(x => x.Operation == OType && x.DateTime >= F.Start && x.DateTime <= F.End);
                             if (tList.Count() > 0)
                             {
                                 // Size-weighted mean entry price, e.g. 2 lots at 100 and 1 lot at
                                 // 103 give (200+103)/3 = 101.
-                                decimal open_price = tList.Sum(x => x.entryprice * x.size) / tList.Sum(x => x.size);
+                                decimal open_price = tList.Sum(x => x.Price * x.Quantity) / tList.Sum(x => x.Quantity);
                                 var dp = chart1.Series["Price"].Points.SingleOrDefault(x => x.XValue.ToDateTime() == F.Start);
                                 ser.Points.AddXY(F.Start, open_price, open_price - F.bar_h / 4);
-                                ser.Points[ser.Points.Count - 1].ToolTip = string.Format("{0} {1} ({2}) {3}", OType, open_price.ToString("F" + Data.Scale), tList.Sum(x => x.size), tList.Count());
+                                ser.Points[ser.Points.Count - 1].ToolTip = string.Format("{0} {1} ({2}) {3}", OType, open_price.ToString("F" + Data.Scale), tList.Sum(x => x.Quantity), tList.Count());
                             }
                             else
                             {

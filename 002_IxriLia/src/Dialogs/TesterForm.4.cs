@@ -12,7 +12,6 @@ using IxriLia.StrategyTester;
 using StrategyInterface;
 using System.Text.RegularExpressions;
 using Connector;
-using IxriLia.Connector.Components;
 
 namespace IxriLia.Dialogs
 {

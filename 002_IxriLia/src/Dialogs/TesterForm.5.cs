@@ -871,7 +871,7 @@ namespace IxriLia.Dialogs
 
             if (n == nameof(row.OPERATION))
             {
-                if (row.OPERATION_TYPE == TradeOperationType.BUY)
+                if (row.OPERATION_TYPE == OprationType.Long)
                 {
                     // BUY and SELL colours come from the Colors dictionary by key. A missing key
                     // throws an exception on every repaint.

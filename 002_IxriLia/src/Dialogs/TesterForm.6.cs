@@ -7,6 +7,7 @@ using System.Linq;
 using System.Windows.Forms;
 using IxriLia.Connector;
 using IxriLia.StrategyTester;
+using StatementType = IxriLia.StrategyTester.StatementType;
 using NLog;
 
 namespace IxriLia.Dialogs

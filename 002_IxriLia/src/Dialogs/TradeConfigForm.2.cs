@@ -4,7 +4,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using IxriLia.Strategy;
 using IxriLia.Connector;
-using iStrategy.Data.Model;
 using Connector;
 
 using IxriLia.Dialogs.Components;
@@ -12,7 +11,6 @@ using IxriLia.Properties;
 
 using NLog;
 using System.Data.SQLite;
-using static iStrategy.Global.Signals;
 
 namespace IxriLia.Dialogs
 {

@@ -7,13 +7,9 @@ using System.Windows.Forms;
 using IxriLia.Strategy;
 using IxriLia.Connector;
 using IxriLia.Components.Log;
-using CustomControls;
 using System.ComponentModel;
-using QuikLuaConnector.API;
 using StrategyInterface;
-using TradingPositionMonitoringLib;
 using System.IO;
-using IxriLia.Components.Controls;
 using System.Diagnostics.Contracts;
 using Connector;
 

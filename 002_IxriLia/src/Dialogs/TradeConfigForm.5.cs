@@ -1,4 +1,3 @@
-using IxriLia.Docker;
 using IxriLia.Strategy;
 using StrategyInterface;
 using System.Windows.Forms;

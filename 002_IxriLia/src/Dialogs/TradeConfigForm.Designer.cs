@@ -1,6 +1,5 @@
 namespace IxriLia.Dialogs
 {
-    using IxriLia.General;
     using System.Windows.Forms;
 
     public partial class TradeConfigForm : Form

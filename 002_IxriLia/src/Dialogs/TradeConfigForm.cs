@@ -4,7 +4,6 @@ using System.Threading;
 using System.Windows.Forms;
 using IxriLia.Dialogs.Components;
 using IxriLia.Dialogs.Controls;
-using IxriLia.Mergence;
 
 namespace IxriLia.Dialogs
 {

@@ -90,7 +90,7 @@ namespace IxriLia.Dialogs
             // 
             // dbTradeBindingSource
             // 
-            this.dbTradeBindingSource.DataSource = typeof(IxriLia.TradingLogForm.dbTrade);
+            this.dbTradeBindingSource.DataSource = typeof(IxriLia.Dialogs.TradingLogForm.dbTrade);
             // 
             // groupBox2
             // 

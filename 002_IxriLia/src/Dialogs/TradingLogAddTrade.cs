@@ -5,7 +5,7 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.Windows.Forms;
 
-using static IxriLia.TradingLogForm;
+using static IxriLia.Dialogs.TradingLogForm;
 
 namespace IxriLia.Dialogs
 {

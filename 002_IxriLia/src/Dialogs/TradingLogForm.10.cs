@@ -1,7 +1,6 @@
 using System;
 using System.Linq;
 using IxriLia.Dialogs.Helpers;
-using IxriLia.Dialogs.Resources;
 using IxriLia.Dialogs.Components;
 using System.Windows.Forms;
 using System.Drawing;
@@ -9,14 +8,9 @@ using System.Data;
 using NLog;
 using IxriLia.Components;
 using IxriLia.Components.Charting;
-using IxriLia.Components.InstrumentTrader;
 using IxriLia.Connector;
-using IxriLia.Helpers;
 using System.Windows.Forms.DataVisualization.Charting;
-using IxriLia.Plaza2;
 using System.Text.RegularExpressions;
-using IxriLia.Components.Candles;
-using IxriLia.Helpers.DataProcessiong;
 
 namespace IxriLia.Dialogs
 {

@@ -1,10 +1,6 @@
 using CysaNix;
 using IxriLia;
 using IxriLia.Components.Charting;
-using IxriLia.Instruments;
-using IxriLia.Instruments.Forms;
-using IxriLia.Strategies;
-using iStrategy;
 using Newtonsoft.Json;
 using NLog;
 using System.Windows.Forms;

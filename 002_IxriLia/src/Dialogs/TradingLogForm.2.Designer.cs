@@ -3,10 +3,7 @@ using System.Collections.Generic;
 using System.Data.SQLite;
 using System.Drawing;
 using System.Windows.Forms;
-using iStrategy;
-using iStrategy.Connectors;
 using System.Resources;
-using HistoryProviders.Plaza2REPLDates;
 using System.IO.Compression;
 
 namespace IxriLia.Dialogs

@@ -5,28 +5,18 @@ using System.Data;
 using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
-using IxriLia.Dialogs.Charting.IndicatorDialogs.MVDIndicator;
-using IxriLia.Dialogs.Charting.IndicatorDialogs.MVDIndicator.Controls;
 using IxriLia.Dialogs.Components;
 using IxriLia.Dialogs.Controls;
-using IxriLia.Helpers;
 using IxriLia.Properties;
-using IxriLia.Strategies;
 using StrategyInterface;
 using System.Data.SQLite;
 using QuikLuaConnector;
 using NLog;
-using iStrategy;
 using IxriLia.Components;
-using IxriLia.Dialogs.Common;
 using System.Collections;
-using IxriLia.Components.SQLiteDB.Models;
-using IxriLia.Components.SQLiteDB;
 using System.Windows.Forms.DataVisualization.Charting;
 using IxriLia.Connector;
 using static IxriLia.Dialogs.TradingLogForm;
-using IxriLia.Dialogs.Charting.Analysis.CommissionCalculator;
-using IxriLia.Dialogs.HistoryProviders.QuikData;
 
 namespace IxriLia.Dialogs
 {

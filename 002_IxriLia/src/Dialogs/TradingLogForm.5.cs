@@ -3,10 +3,8 @@ using System.Linq;
 using System.Windows.Forms;
 using System.Windows.Forms.DataVisualization.Charting;
 using System.Data;
-using Candlechart;
 using IxriLia.Dialogs.Components;
 using QuikLuaConnector;
-using Candlechart.Dialogs.ExportedTypes;
 
 namespace IxriLia.Dialogs
 {

@@ -5,7 +5,7 @@ using System.Linq;
 using System.Windows.Forms;
 using System.Windows.Forms.DataVisualization.Charting;
 using IxriLia.Components.Charting;
-using IxriLia.Components.SQLiteDB;
+using static IxriLia.Components.SQLiteDB;
 using IxriLia.Connector;
 using StrategyInterface;
 using System.Text.RegularExpressions;

@@ -126,7 +126,7 @@ namespace IxriLia.Modules
                 //Выставляем новую стоп-заявку
                 if (((Settings.UseStops == 3 && stop_take > 0) || (Settings.UseStops < 3 && stop_so > 0 && stop_price > 0) || (Settings.UseStops > 3 && stop_so > 0 && stop_price > 0 && stop_take > 0)))
                 {
-                    Trade.NewStopOrder(StrategyInterface.TransOwner.StopLoss, stop_type, stop_op, stop_so, stop_price, stop_take, Math.Abs(P.Quantity));
+                    Trade.NewStopOrder(StrategyInterface.TransOwner.StopLoss, stop_type, stop_op, stop_so, stop_price, stop_take, Math.Abs(P.Quantity), false);
                     return;
                 }
                 return;
@@ -235,7 +235,7 @@ namespace IxriLia.Modules
                     {
                         String com = String.Format("Смещение скользящего стоп-лосс с новой стоп-ценой {0} (предыдущая стоп-цена {1})", mstop_price, stop_o.StopPrice);
                         Message(com);
-                        Trade.ReplaceStopOrder(StrategyInterface.TransOwner.StopLoss, stop_o.OrderNum, stop_o.StopOrderType, stop_o.Operation, stop_so, mstop_price, stop_take, Math.Abs(P.Quantity), comment: com);
+                        Trade.ReplaceStopOrder(StrategyInterface.TransOwner.StopLoss, stop_o.OrderNum, stop_o.StopOrderType, stop_o.Operation, stop_so, mstop_price, stop_take, Math.Abs(P.Quantity), false, com);
                     }
 
                 }
@@ -279,7 +279,7 @@ namespace IxriLia.Modules
             if (stop_so > 0 && stop_price > 0)
             {
                 String com = String.Format("Смещение ордера стоп-лосс в безубыток с новой стоп-ценой {0} (предыдущая стоп-цена {1})", stop_price, stop_o.StopPrice);
-                if (Trade.ReplaceStopOrder(StrategyInterface.TransOwner.StopLoss, stop_o.OrderNum, stop_o.StopOrderType, stop_o.Operation, stop_so, stop_price, stop_o.TakePrice, Math.Abs(P.Quantity), comment: com))
+                if (Trade.ReplaceStopOrder(StrategyInterface.TransOwner.StopLoss, stop_o.OrderNum, stop_o.StopOrderType, stop_o.Operation, stop_so, stop_price, stop_o.TakePrice, Math.Abs(P.Quantity), false, com))
                 {
                     Message(com);
                     if (Settings.UseDeltaStop2)
@@ -349,7 +349,7 @@ namespace IxriLia.Modules
                 if ((is_fixed_take && cur_take_price > 0 || !is_fixed_take) && (is_limit_or_market_stop && cur_stop_price > 0 && cur_so_price > 0 || !is_limit_or_market_stop))
                 {
                     String com = String.Format("Несоответствие типа {0} активной стоп-заявки №{1} заданному типу стоп-заявок {2}", active_order.StopOrderType, active_order.OrderNum, cur_stop_type);
-                    Trade.ReplaceStopOrder(StrategyInterface.TransOwner.StopLoss, active_order.OrderNum, cur_stop_type, active_order.Operation, is_limit_or_market_stop ? cur_so_price : 0, is_limit_or_market_stop ? cur_stop_price : 0, is_fixed_take ? cur_take_price : 0, Math.Abs(P.Quantity), comment: com);
+                    Trade.ReplaceStopOrder(StrategyInterface.TransOwner.StopLoss, active_order.OrderNum, cur_stop_type, active_order.Operation, is_limit_or_market_stop ? cur_so_price : 0, is_limit_or_market_stop ? cur_stop_price : 0, is_fixed_take ? cur_take_price : 0, Math.Abs(P.Quantity), false, com);
                     return true;
                 }
             }
@@ -366,7 +366,7 @@ namespace IxriLia.Modules
                     // Otherwise all prices are worked out again from the last price.
                     if (Settings.StopPriceBase == 0)
                     {
-                        Trade.ReplaceStopOrder(StrategyInterface.TransOwner.StopLoss, active_order.OrderNum, cur_stop_type, active_order.Operation, active_order.Price, active_order.StopPrice, active_order.TakePrice, Math.Abs(P.Quantity), comment: com);
+                        Trade.ReplaceStopOrder(StrategyInterface.TransOwner.StopLoss, active_order.OrderNum, cur_stop_type, active_order.Operation, active_order.Price, active_order.StopPrice, active_order.TakePrice, Math.Abs(P.Quantity), false, com);
                         return true;
                     }
                     else
@@ -377,7 +377,7 @@ namespace IxriLia.Modules
 
                         if (((is_fixed_take && stop_take > 0) || !is_fixed_take) && ((is_limit_or_market_stop && stop_price > 0 && stop_so > 0) || !is_limit_or_market_stop))
                         {
-                            Trade.ReplaceStopOrder(StrategyInterface.TransOwner.StopLoss, active_order.OrderNum, cur_stop_type, active_order.Operation, stop_so, stop_price, stop_take, Math.Abs(P.Quantity), comment: com);
+                            Trade.ReplaceStopOrder(StrategyInterface.TransOwner.StopLoss, active_order.OrderNum, cur_stop_type, active_order.Operation, stop_so, stop_price, stop_take, Math.Abs(P.Quantity), false, com);
                             return true;
                         }
                     }

@@ -904,7 +904,7 @@ namespace IxriLia.Modules
                     // Uses the timer of the side being closed; a time of DateTime.MinValue (never
                     // signalled) passes right away.
                     if (Settings.CloseOrderСonfirmation &&
-                        (PosInfo.Quantity > 0 ? CloseLongSignalTime : CloseShortSignalTime).AddSeconds(Settings.CloseOrderСonfirmationTime) > Data.ServerDateTime)
+                        (PosInfo.Quantity > 0 ? CloseLongSignalTime : CloseShortSignalTime).AddSeconds((double)Settings.CloseOrderСonfirmationTime) > Data.ServerDateTime)
                     {   // Период ожидания подтверждения сигнала заявки на закрытие
                         return new TradeActionResult(TradeActionStatus.CloseBlocked,
                             string.Format("Ожидание подтверждения сигнала {0} сек.",
@@ -1063,7 +1063,7 @@ namespace IxriLia.Modules
                     // OpenSignalTime is refreshed on each change of the open signal, so a signal
                     // flicker restarts the wait.
                     if (Settings.OpenOrderСonfirmation && OpenSignalTime.AddSeconds(
-                        Settings.OpenOrderСonfirmationTime) > Data.ServerDateTime)
+                        (double)Settings.OpenOrderСonfirmationTime) > Data.ServerDateTime)
                     {   // Период ожидания подтверждения сигнала заявки на открытие
                         return new TradeActionResult(TradeActionStatus.Blocked,
                             string.Format("Ожидание подтверждения сигнала {0} сек.",

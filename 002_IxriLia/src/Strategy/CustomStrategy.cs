@@ -332,7 +332,7 @@ namespace IxriLia.Strategy
                 bool current_result = false;
                 foreach (ConditionID condID in condIDs)
                 {
-                    if (condID.CondType == ConditionType.Indicator)
+                    if (condID.CondType == ConditionType.indicator)
                     {
                         // The key must match a UsedIndicator built in OnStart from the same
                         // config; if a condition names an indicator that GetSignal never added to
@@ -360,7 +360,7 @@ namespace IxriLia.Strategy
                             break;
                         }
                     }
-                    else if (condID.CondType == ConditionType.Cross)
+                    else if (condID.CondType == ConditionType.cross)
                     {
                         IndValues currentIndValues1 = indValues[new UsedIndicator(condID.CrossParams.Indicator1, condID.CrossParams.CustomIndicator1ID, condID.CrossParams.Indicator1Index)];
                         IndValues currentIndValues2 = indValues[new UsedIndicator(condID.CrossParams.Indicator2, condID.CrossParams.CustomIndicator2ID, condID.CrossParams.Indicator2Index)];
@@ -378,7 +378,7 @@ namespace IxriLia.Strategy
                             break;
                         }
                     }
-                    else if (condID.CondType == ConditionType.CrossLevels)
+                    else if (condID.CondType == ConditionType.crosslevel)
                     {
                         IndValues currentIndValues = indValues[new UsedIndicator(condID.CrossLevelParams.Indicator, condID.CrossLevelParams.CustomIndicatorID, condID.CrossLevelParams.Index)];
                         // Level values are read from controls on every evaluation and converted by
@@ -398,7 +398,7 @@ namespace IxriLia.Strategy
                             break;
                         }
                     }
-                    else if (condID.CondType == ConditionType.GridLevels)
+                    else if (condID.CondType == ConditionType.gridlevels)
                     {
                         IndValues currentIndValues = indValues[new UsedIndicator(condID.GridLevelsParams.Indicator, condID.GridLevelsParams.CustomIndicatorID, condID.GridLevelsParams.Index)];
                         decimal currentRangeValue = Helper.toDecimal(Data.getControlValue<string>($"GridLevels_Range_{condID.GridLevelsParams.LevelId}"));
@@ -423,7 +423,7 @@ namespace IxriLia.Strategy
                             break;
                         }
                     }
-                    else if (condID.CondType == ConditionType.Time)
+                    else if (condID.CondType == ConditionType.datetime)
                     {
                         if (!condID.Condition.GetResult(ServerTime))
                         {
@@ -431,7 +431,7 @@ namespace IxriLia.Strategy
                             break;
                         }
                     }
-                    else if (condID.CondType == ConditionType.BlockDeals)
+                    else if (condID.CondType == ConditionType.other)
                     {
                         // BlockDeals conditions get a placeholder object, not market data.
                         if (!condID.Condition.GetResult(new object()))

@@ -150,7 +150,7 @@ namespace IxriLia.Strategy
             this.ID = 0;
             this.Group_ID = 0;
             this.Enabled = true;
-            this.CondType = ConditionType.Ind;
+            this.CondType = ConditionType.indicator;
             _Condition = null;
         }
 
@@ -165,15 +165,15 @@ namespace IxriLia.Strategy
 
             // Params is stored only when its runtime type matches CondType. On a mismatch all
             // params properties stay null, and CreateInstance later logs that params are null.
-            if (CondType == ConditionType.Ind && Params is IndParams)
+            if (CondType == ConditionType.indicator && Params is IndParams)
                 this.IndParams = (IndParams)Params;
-            else if (CondType == ConditionType.Cross && Params is CrossParams)
+            else if (CondType == ConditionType.cross && Params is CrossParams)
                 this.CrossParams = (CrossParams)Params;
-            else if (CondType == ConditionType.Time && Params is TimeParams)
+            else if (CondType == ConditionType.datetime && Params is TimeParams)
                 this.TimeParams = (TimeParams)Params;
-            else if (CondType == ConditionType.CrossLevel && Params is CrossLevelParams)
+            else if (CondType == ConditionType.crosslevel && Params is CrossLevelParams)
                 this.CrossLevelParams = (CrossLevelParams)Params;
-            else if (CondType == ConditionType.GridLevels && Params is GridLevelsParams)
+            else if (CondType == ConditionType.gridlevels && Params is GridLevelsParams)
                 this.GridLevelsParams = (GridLevelsParams)Params;
         }
 
@@ -185,7 +185,7 @@ namespace IxriLia.Strategy
 
             try
             {
-                if (CondType == ConditionType.Ind)
+                if (CondType == ConditionType.indicator)
                 {
                     if (IndParams != null)
                     {
@@ -256,7 +256,7 @@ namespace IxriLia.Strategy
                     else
                         LogHelper.Error("Ошибка. ConditionID -> CreateInstance() IndParams is null");
                 }
-                else if (CondType == ConditionType.Cross)
+                else if (CondType == ConditionType.cross)
                 {
                     // The condition found in the list is only used for its type. A fresh instance
                     // is built from CrossParams through its single-argument constructor.
@@ -274,7 +274,7 @@ namespace IxriLia.Strategy
                     else
                         LogHelper.Error("Ошибка. CysaNix.dll не содержит cross-условие " + ID);
                 }
-                else if (CondType == ConditionType.CrossLevel)
+                else if (CondType == ConditionType.crosslevel)
                 {
                     var Cond = CustomStrategyHelper.CrossLevelConditionList.SingleOrDefault(a => a.ID == ID);
                     if (Cond != null)
@@ -290,7 +290,7 @@ namespace IxriLia.Strategy
                     else
                         LogHelper.Error("Ошибка. CysaNix.dll не содержит условия пересечения с уровнем " + ID);
                 }
-                else if (CondType == ConditionType.GridLevels)
+                else if (CondType == ConditionType.gridlevels)
                 {
                     var Cond = CustomStrategyHelper.GridLevelsConditionList.SingleOrDefault(a => a.ID == ID);
                     if (Cond != null)
@@ -306,7 +306,7 @@ namespace IxriLia.Strategy
                     else
                         LogHelper.Error("Ошибка. CysaNix.dll не содержит условия пересечения с сеткой уровней " + ID);
                 }
-                else if (CondType == ConditionType.Time)
+                else if (CondType == ConditionType.datetime)
                 {
                     // Time conditions are built directly, with no lookup in a condition list.
                     if (TimeParams != null)
@@ -341,7 +341,7 @@ namespace IxriLia.Strategy
         {
             string Name = string.Empty;
 
-            if (CondType == ConditionType.Ind)
+            if (CondType == ConditionType.indicator)
             {
                 try
                 {
@@ -386,7 +386,7 @@ namespace IxriLia.Strategy
                     Name = this.Name;
                 }
             }
-            else if (CondType == ConditionType.Cross)
+            else if (CondType == ConditionType.cross)
             {
                 try
                 {
@@ -437,7 +437,7 @@ namespace IxriLia.Strategy
                     Name = this.Name;
                 }
             }
-            else if (CondType == ConditionType.CrossLevel)
+            else if (CondType == ConditionType.crosslevel)
             {
                 try
                 {
@@ -473,7 +473,7 @@ namespace IxriLia.Strategy
                     Name = this.Name;
                 }
             }
-            else if (CondType == ConditionType.GridLevels)
+            else if (CondType == ConditionType.gridlevels)
             {
                 try
                 {
@@ -511,7 +511,7 @@ namespace IxriLia.Strategy
                     Name = this.Name;
                 }
             }
-            else if (CondType == ConditionType.Time)
+            else if (CondType == ConditionType.datetime)
             {
                 try
                 {

@@ -136,7 +136,7 @@ namespace IxriLia.Strategy
                 var GraphIDentifiers = new List<string>();
                 foreach (var C in conditions)
                 {
-                    if (C.CondType == CysaNix.ConditionType.Indicator)
+                    if (C.CondType == CysaNix.ConditionType.indicator)
                     {
                         foreach (var key in ((CysaNix.IConditionInd)C.Condition).Fields)
                         {
@@ -314,13 +314,13 @@ namespace IxriLia.Strategy
             candle.Add(new UsedIndicator(StrategyInterface.IndicatorType.Price, 0, string.Empty, 0, 6));
 
             // Индикаторы, входящие в CondIndParams
-            var Indparams = conditions.Where(a => a.CondType == CysaNix.ConditionType.Indicator)
+            var Indparams = conditions.Where(a => a.CondType == CysaNix.ConditionType.indicator)
                 .Select(a => new UsedIndicator(a.IndParams.Indicator, a.IndParams.CustomIndicatorID, GetCustomIndicatorName(a.IndParams.CustomIndicatorID), a.IndParams.Index,
                 ((CysaNix.IConditionInd)a.Condition).Candles));
             candle.AddRange(Indparams);
 
             // Индикаторы, входящие в CrossLevelParams
-            var CrossLevelparams = conditions.Where(a => a.CondType == CysaNix.ConditionType.CrossLevel)
+            var CrossLevelparams = conditions.Where(a => a.CondType == CysaNix.ConditionType.crosslevel)
                 .Select(a => new UsedIndicator(a.CrossLevelParams.Indicator, a.CrossLevelParams.CustomIndicatorID, GetCustomIndicatorName(a.CrossLevelParams.CustomIndicatorID), a.CrossLevelParams.Index,
                 a.CrossLevelParams.CandleIndex + 3));
             // The period is the candle index plus 3, so CandleIndex 2 asks for 5 candles of
@@ -328,7 +328,7 @@ namespace IxriLia.Strategy
             candle.AddRange(CrossLevelparams);
 
             // Индикаторы, входящие в GridLevelsParams
-            var GridLevelsparams = conditions.Where(a => a.CondType == CysaNix.ConditionType.GridLevels)
+            var GridLevelsparams = conditions.Where(a => a.CondType == CysaNix.ConditionType.gridlevels)
                 .Select(a => new UsedIndicator(a.GridLevelsParams.Indicator, a.GridLevelsParams.CustomIndicatorID, GetCustomIndicatorName(a.GridLevelsParams.CustomIndicatorID), a.GridLevelsParams.Index,
                     Math.Max(a.GridLevelsParams.NumCandles, a.GridLevelsParams.CandleIndex + 3))); // чтоб при подборе периода не выходили за границы
             // Grid conditions take the larger of NumCandles and CandleIndex + 3. For example,
@@ -337,13 +337,13 @@ namespace IxriLia.Strategy
             candle.AddRange(GridLevelsparams);
 
             // Индикаторы, входящие в CrossParams 1
-            var CrossParams1 = conditions.Where(a => a.CondType == CysaNix.ConditionType.Cross)
+            var CrossParams1 = conditions.Where(a => a.CondType == CysaNix.ConditionType.cross)
                 .Select(a => new UsedIndicator(a.CrossParams.Indicator1, a.CrossParams.CustomIndicator1ID, GetCustomIndicatorName(a.CrossParams.CustomIndicator1ID), a.CrossParams.Indicator1Index,
                 a.CrossParams.Candle1Index + 3));
             candle.AddRange(CrossParams1);
 
             // Индикаторы, входящие в CrossParams 2
-            var CrossParams2 = conditions.Where(a => a.CondType == CysaNix.ConditionType.Cross)
+            var CrossParams2 = conditions.Where(a => a.CondType == CysaNix.ConditionType.cross)
                 .Select(a => new UsedIndicator(a.CrossParams.Indicator2, a.CrossParams.CustomIndicator2ID, GetCustomIndicatorName(a.CrossParams.CustomIndicator2ID), a.CrossParams.Indicator2Index,
                 a.CrossParams.Candle2Index + 2));
             // The second cross line needs one candle fewer than the first (+2 against +3). For
@@ -427,9 +427,9 @@ namespace IxriLia.Strategy
                     {
                         list.RemoveAll(a =>
                         {
-                            if (a.CondType == CysaNix.ConditionType.Indicator && a.IndParams != null && a.IndParams.Indicator == StrategyInterface.IndicatorType.CustomIndicator && a.IndParams.CustomIndicatorID == IndID) return true;
-                            if (a.CondType == CysaNix.ConditionType.CrossLevel && a.CrossLevelParams != null && a.CrossLevelParams.Indicator == StrategyInterface.IndicatorType.CustomIndicator && a.CrossLevelParams.CustomIndicatorID == IndID) return true;
-                            if (a.CondType == CysaNix.ConditionType.Cross && a.CrossParams != null && (
+                            if (a.CondType == CysaNix.ConditionType.indicator && a.IndParams != null && a.IndParams.Indicator == StrategyInterface.IndicatorType.CustomIndicator && a.IndParams.CustomIndicatorID == IndID) return true;
+                            if (a.CondType == CysaNix.ConditionType.crosslevel && a.CrossLevelParams != null && a.CrossLevelParams.Indicator == StrategyInterface.IndicatorType.CustomIndicator && a.CrossLevelParams.CustomIndicatorID == IndID) return true;
+                            if (a.CondType == CysaNix.ConditionType.cross && a.CrossParams != null && (
                             (a.CrossParams.Indicator1 == StrategyInterface.IndicatorType.CustomIndicator && a.CrossParams.CustomIndicator1ID == IndID) ||
                             (a.CrossParams.Indicator2 == StrategyInterface.IndicatorType.CustomIndicator && a.CrossParams.CustomIndicator2ID == IndID))) return true;
                             return false;
@@ -475,7 +475,7 @@ namespace IxriLia.Strategy
                 if (C.Group_ID != 0)
                     if (Groups.Exists(a => a.ID == C.Group_ID && a.Signal == SType) == false) return false;
 
-                if (C.CondType == CysaNix.ConditionType.Indicator)
+                if (C.CondType == CysaNix.ConditionType.indicator)
                 {
                     // Indicator conditions need IndParams, and Index must be at most 8. For
                     // built-in types, the condition ID must belong to that indicator's
@@ -506,7 +506,7 @@ namespace IxriLia.Strategy
                     }
                     continue;
                 }
-                if (C.CondType == CysaNix.ConditionType.Cross)
+                if (C.CondType == CysaNix.ConditionType.cross)
                 {
                     // Both cross indices must be at most 8, and the condition ID must be in
                     // CrossConditionList. Each side is checked separately against its own
@@ -555,7 +555,7 @@ namespace IxriLia.Strategy
                     }
                     continue;
                 }
-                if (C.CondType == CysaNix.ConditionType.CrossLevel)
+                if (C.CondType == CysaNix.ConditionType.crosslevel)
                 {
                     // A CrossLevel condition must refer to a Single level and a GridLevels
                     // condition to a Grid level (see the check before each continue). A level of
@@ -590,7 +590,7 @@ namespace IxriLia.Strategy
 
                     continue;
                 }
-                if (C.CondType == CysaNix.ConditionType.GridLevels)
+                if (C.CondType == CysaNix.ConditionType.gridlevels)
                 {
                     if (C.GridLevelsParams == null) return false;
                     // Проверка на состоятельность конфига
@@ -622,7 +622,7 @@ namespace IxriLia.Strategy
 
                     continue;
                 }
-                if (C.CondType == CysaNix.ConditionType.Time)
+                if (C.CondType == CysaNix.ConditionType.datetime)
                 {
                     if (C.TimeParams == null) return false;
                     // Both bounds are inclusive, so 0 and 86400 seconds (24:00) are accepted.
@@ -661,7 +661,7 @@ namespace IxriLia.Strategy
             {
                 foreach (var C in list)
                 {
-                    if (C.CondType == CysaNix.ConditionType.Indicator && C.IndParams != null)
+                    if (C.CondType == CysaNix.ConditionType.indicator && C.IndParams != null)
                     {
                         // проверяем - есть ли в списке доступных
                         if (C.IndParams.Indicator != StrategyInterface.IndicatorType.Price &&
@@ -676,7 +676,7 @@ namespace IxriLia.Strategy
                                 C.IndParams.CurveIndex = C.IndParams.CurveIndex == temp_ind.CurvesCount - 1 ? 0 : (C.IndParams.CurveIndex) + 1;
                         }
                     }
-                    else if (C.CondType == CysaNix.ConditionType.Cross && C.CrossParams != null)
+                    else if (C.CondType == CysaNix.ConditionType.cross && C.CrossParams != null)
                     {
                         // Проверка для Индикатора 1
                         if (C.CrossParams.Indicator1 != StrategyInterface.IndicatorType.Price &&
@@ -695,7 +695,7 @@ namespace IxriLia.Strategy
                                 C.CrossParams.Curve2Index = C.CrossParams.Curve2Index == temp_ind.CurvesCount - 1 ? 0 : (C.CrossParams.Curve2Index) + 1;
                         }
                     }
-                    else if (C.CondType == CysaNix.ConditionType.CrossLevel && C.CrossLevelParams != null)
+                    else if (C.CondType == CysaNix.ConditionType.crosslevel && C.CrossLevelParams != null)
                     {
                         // CrossLevel
                         // Проверка для Индикатора 1

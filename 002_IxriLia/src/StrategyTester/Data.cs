@@ -22,6 +22,10 @@ namespace IxriLia.StrategyTester
         public int RightShift { get; private set; }
         public Dictionary<int, Color> CurvesColors { get; }
         public Dictionary<string, string> AreaParams { get; }
+        /// <summary>
+        /// Shown on the tester chart; the price series is drawn from the bars themselves.
+        /// </summary>
+        public bool Show => Itype != IndicatorType.Price;
 
         /// <summary>
         /// Starts as an empty array so readers can enumerate before SetValues is called.

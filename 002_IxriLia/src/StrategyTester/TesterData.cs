@@ -213,7 +213,7 @@ namespace IxriLia.StrategyTester
                     Indicators.Add(new IndicatorData(data.ControlName, id, data.Itype, data.CustomIndicatorID, Config.Settings.CustomStrategyConfigId));
                 }
             }
-            if (Config.Settings.UseStops == UseStopsType.Stop || Config.Settings.UseStops == UseStopsType.StopProtection || Config.Settings.UseStops == UseStopsType.StopTrailIndicator || Config.Settings.UseStops == UseStopsType.TakeStopProtect || Config.Settings.UseStops == UseStopsType.TakeStopTrail || Config.Settings.UseStops == UseStopsType.TakeStopTrailProtect)
+            if ((UseStopsType)Config.Settings.UseStops == UseStopsType.Stop || (UseStopsType)Config.Settings.UseStops == UseStopsType.StopProtection || (UseStopsType)Config.Settings.UseStops == UseStopsType.StopTrailIndicator || (UseStopsType)Config.Settings.UseStops == UseStopsType.TakeStopProtect || (UseStopsType)Config.Settings.UseStops == UseStopsType.TakeStopTrail || (UseStopsType)Config.Settings.UseStops == UseStopsType.TakeStopTrailProtect)
             {
 
                 // The stop indicator is added only when it is switched on, has an id and is not
@@ -265,7 +265,7 @@ namespace IxriLia.StrategyTester
                     Indicators.Add(new IndicatorData("StopIndicator", Config.Settings.StopIndicator, itype, 0, Config.Settings.CustomStrategyConfigId));
                 }
             }
-            if (Config.Settings.UseStops == UseStopsType.TakeProfit || Config.Settings.UseStops == UseStopsType.StopTrailIndicator || Config.Settings.UseStops == UseStopsType.TakeStopProtect || Config.Settings.UseStops == UseStopsType.TakeStopTrail || Config.Settings.UseStops == UseStopsType.TakeStopTrailProtect)
+            if ((UseStopsType)Config.Settings.UseStops == UseStopsType.TakeProfit || (UseStopsType)Config.Settings.UseStops == UseStopsType.StopTrailIndicator || (UseStopsType)Config.Settings.UseStops == UseStopsType.TakeStopProtect || (UseStopsType)Config.Settings.UseStops == UseStopsType.TakeStopTrail || (UseStopsType)Config.Settings.UseStops == UseStopsType.TakeStopTrailProtect)
             {
                 if (Config.Settings.UseTakeIndicator && Config.Settings.TakeIndicator != string.Empty && !Indicators.Any(a => a.Id == Config.Settings.TakeIndicator))
                 {

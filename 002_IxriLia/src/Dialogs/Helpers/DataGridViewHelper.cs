@@ -1,13 +1,10 @@
 using IxriLia.Components.Log;
 using IxriLia.Dialogs.Components;
-using IxriLia.Dialogs.Components.DataGridViewColumns;
-using IxriLia.Dialogs.Components.DataGridViewCells;
 using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Text;
 using System.Windows.Forms;
-using static IxriLia.Components.XmlSettings;
 
 namespace IxriLia.Dialogs.Helpers
 {

@@ -17,7 +17,7 @@ namespace IxriLia.Dialogs.Helpers
         /// </summary>
         private const Int32 TCM_SETMINTABWIDTH = 0x1300 + 49;
         private const int TCM_SETPADDING = 0x1300 + 43;
-        public static void SetDoubleBuffered(Control control)
+        public static void SetDoubleBuffered(this Control control)
         {
             // DoubleBuffered is protected on Control, so it is set through reflection to reach
             // controls that cannot be subclassed.

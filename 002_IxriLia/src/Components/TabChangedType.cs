@@ -1,0 +1,9 @@
+namespace IxriLia.Components
+{
+    public enum TabChangedType
+    {
+        TabAdded,
+        TabChanged,
+        TabDeleted
+    }
+}

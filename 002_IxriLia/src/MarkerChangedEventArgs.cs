@@ -1,0 +1,16 @@
+using System;
+
+namespace IxriLia
+{
+    public class MarkerChangedEventArgs : EventArgs
+    {
+        public MarkerColor OldValue { get; }
+        public MarkerColor NewValue { get; }
+
+        public MarkerChangedEventArgs(MarkerColor OldValue, MarkerColor NewValue)
+        {
+            this.OldValue = OldValue;
+            this.NewValue = NewValue;
+        }
+    }
+}

@@ -1,0 +1,66 @@
+using IxriLia.Components.Log;
+using IxriLia.Properties;
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using Xunit;
+
+namespace IxriLia.Tests
+{
+    /// <summary>
+    /// The program's settings (Properties.Settings through its settings provider) and its log
+    /// (LogHelper and the log filters of the log windows).
+    /// </summary>
+    public class FoundationTests
+    {
+        [Fact]
+        public void SettingsKeepSavedValuesAndTheLogFilterStateOverReload()
+        {
+            var s = Settings.Default;
+            var filter = new LogFilterCollection(true);
+            filter.Filters.Single(f => f.EType == EventType.Emulator).Enabled = false;
+
+            s.WinLogMaxRows = 321;
+            s.SecLogFilterState = filter.GetState();
+            s.Save();
+            s.WinLogMaxRows = 1;
+            s.SecLogFilterState = null;
+            s.Reload();
+
+            Assert.Equal(321, s.WinLogMaxRows);
+            var restored = new LogFilterCollection(true);
+            restored.RestoreState(s.SecLogFilterState);
+            Assert.False(restored.Filters.Single(f => f.EType == EventType.Emulator).Enabled);
+            Assert.True(restored.Filters.Single(f => f.EType == EventType.QUIK).Enabled);
+        }
+
+        [Fact]
+        public void AddedRecordsReachSubscribersAndGetLogAppliesTheFilter()
+        {
+            string tag = Guid.NewGuid().ToString("N");
+            var seen = new List<LogRow>();
+            EventHandler<LogEventArgs> onLog = (sender, e) => { lock (seen) seen.Add(e.Message); };
+            LogHelper.OnLogEvent += onLog;
+            try
+            {
+                LogHelper.Add(EventType.QUIK, "quik " + tag, LogIcon.Info);
+                LogHelper.Add("system " + tag, LogIcon.Warning);
+            }
+            finally
+            {
+                LogHelper.OnLogEvent -= onLog;
+            }
+            lock (seen)
+                Assert.Equal(new[] { "quik " + tag, "system " + tag }, seen.Where(r => r.Message.EndsWith(tag)).Select(r => r.Message));
+
+            var filter = new LogFilterCollection(false);
+            filter.Filters.Single(f => f.EType == EventType.QUIK).Enabled = false;
+            filter.Filters.Single(f => f.EType == EventType.System).Enabled = false;
+            var rows = LogHelper.GetLog(0, filter, 10000).Where(r => r.Message.EndsWith(tag)).ToList();
+
+            // System is locked in the filter menus: its records stay visible.
+            Assert.Equal(new[] { "system " + tag }, rows.Select(r => r.Message));
+            Assert.Equal(EventType.System, rows[0].EType);
+        }
+    }
+}
