@@ -588,6 +588,8 @@ namespace IxriLia
         /// </summary>
         private void SettingsBindingSource_PositionChanged(object sender, EventArgs e)
         {
+            // Mono raises PositionChanged at -1 while binding a new non-empty list (Current then throws); the real position follows at once.
+            if (SettingsBindingSource.Position < 0 && SettingsBindingSource.Count > 0) return;
             var current = (Settings_item)SettingsBindingSource.Current;
             if (current != null)
             {

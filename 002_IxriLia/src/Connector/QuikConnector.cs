@@ -125,9 +125,9 @@ namespace IxriLia.Connector
         private void Load()
         {
             UpdateTerminalState();
-            foreach (Q.Order o in api.Orders.getOrders() ?? new Q.Order[0])
+            foreach (Q.Order o in Rows(api.Orders.getOrders()))
                 orders[o.OrderNum] = o;
-            foreach (Q.StopOrder o in api.StopOrders.getStopOrders() ?? new Q.StopOrder[0])
+            foreach (Q.StopOrder o in Rows(api.StopOrders.getStopOrders()))
                 stopOrders[o.OrderNum] = o;
             if (!IsCompleteAdding)
             {
@@ -237,12 +237,12 @@ namespace IxriLia.Connector
 
         public string[] getClassesList(TradeMode Mode)
         {
-            return api.Securities.getClassesList() ?? new string[0];
+            return Rows(api.Securities.getClassesList());
         }
 
         public string[] getClassSecurities(TradeMode Mode, string ClassCode)
         {
-            return api.Securities.getClassSecurities(ClassCode) ?? new string[0];
+            return Rows(api.Securities.getClassSecurities(ClassCode));
         }
 
         /// <summary>
@@ -318,7 +318,7 @@ namespace IxriLia.Connector
 
         public IMoneyLimit[] getMoney(string firm_id)
         {
-            return api.getMoneyLimits().Where(a => a.FirmId == firm_id).Select(a => (IMoneyLimit)new MoneyLimit(a)).ToArray();
+            return Rows(api.getMoneyLimits()).Where(a => a.FirmId == firm_id).Select(a => (IMoneyLimit)new MoneyLimit(a)).ToArray();
         }
 
         public IMoneyLimit getMoneyLimit(string firm_id, string client_code, string tag, string curr_code, int limit_kind)
@@ -429,17 +429,17 @@ namespace IxriLia.Connector
 
         public ITrade[] getTrades(TradeMode Mode)
         {
-            return api.Trades.getTrades();
+            return Rows(api.Trades.getTrades());
         }
 
         public ITrade[] getTrades(string client_code, string account)
         {
-            return api.Trades.getTrades(client_code, account);
+            return Rows(api.Trades.getTrades(client_code, account));
         }
 
         public ITrade[] getTrades(string client_code, string account, string class_code, string sec_code)
         {
-            return api.Trades.getTrades(client_code, account, class_code, sec_code);
+            return Rows(api.Trades.getTrades(client_code, account, class_code, sec_code));
         }
 
         public ITrade[] getTrades(ISecInfo sec_info)
@@ -455,7 +455,7 @@ namespace IxriLia.Connector
 
         public IOrder[] getOrders(string client_code, string account, string class_code, string sec_code)
         {
-            return (api.Orders.getOrders(client_code, account, class_code, sec_code) ?? new Q.Order[0]).Select(a => (IOrder)new Order(a)).ToArray();
+            return Rows(api.Orders.getOrders(client_code, account, class_code, sec_code)).Select(a => (IOrder)new Order(a)).ToArray();
         }
 
         public IOrder[] getOrders(ISecInfo sec_info)
@@ -465,7 +465,7 @@ namespace IxriLia.Connector
 
         public IOrder[] getActiveOrders(string client_code, string account, string class_code, string sec_code)
         {
-            return (api.Orders.getActiveOrders(client_code, account, class_code, sec_code) ?? new Q.Order[0]).Select(a => (IOrder)new Order(a)).ToArray();
+            return Rows(api.Orders.getActiveOrders(client_code, account, class_code, sec_code)).Select(a => (IOrder)new Order(a)).ToArray();
         }
 
         public IOrder[] getActiveOrders(ISecInfo sec_info)
@@ -481,7 +481,7 @@ namespace IxriLia.Connector
 
         public IStopOrder[] getStopOrders(string client_code, string account, string class_code, string sec_code)
         {
-            return (api.StopOrders.getStopOrders(client_code, account, class_code, sec_code) ?? new Q.StopOrder[0]).Select(a => (IStopOrder)new StopOrder(a)).ToArray();
+            return Rows(api.StopOrders.getStopOrders(client_code, account, class_code, sec_code)).Select(a => (IStopOrder)new StopOrder(a)).ToArray();
         }
 
         public IStopOrder[] getStopOrders(ISecInfo sec_info)
@@ -491,12 +491,20 @@ namespace IxriLia.Connector
 
         public IStopOrder[] getActiveStopOrders(string client_code, string account, string class_code, string sec_code)
         {
-            return (api.StopOrders.getActiveStopOrders(client_code, account, class_code, sec_code) ?? new Q.StopOrder[0]).Select(a => (IStopOrder)new StopOrder(a)).ToArray();
+            return Rows(api.StopOrders.getActiveStopOrders(client_code, account, class_code, sec_code)).Select(a => (IStopOrder)new StopOrder(a)).ToArray();
         }
 
         public IStopOrder[] getActiveStopOrders(ISecInfo sec_info)
         {
             return getActiveStopOrders(sec_info.ClientCode, sec_info.Account, sec_info.ClassCode, sec_info.SecCode);
+        }
+
+        /// <summary>
+        /// Таблица терминала; при ошибке загрузки - пустая.
+        /// </summary>
+        private static T[] Rows<T>(T[] rows)
+        {
+            return rows ?? new T[0];
         }
 
         private static string ErrorText(getCandlesErrors error)
@@ -506,7 +514,7 @@ namespace IxriLia.Connector
 
         private static IIndicatorValueEx[] Values(Q.IndicatorValue[] values)
         {
-            return (values ?? new Q.IndicatorValue[0]).Select(a => (IIndicatorValueEx)new IndicatorValue(a.DateTime, a.Values.Select(v => (ICurveValue)new CurveValue(v.Val ?? 0, v.DoesExist)).ToArray())).ToArray();
+            return Rows(values).Select(a => (IIndicatorValueEx)new IndicatorValue(a.DateTime, a.Values.Select(v => (ICurveValue)new CurveValue(v.Val ?? 0, v.DoesExist)).ToArray())).ToArray();
         }
 
         private static ICandleInfo[] Candles(Q.CandleInfo[] candles)

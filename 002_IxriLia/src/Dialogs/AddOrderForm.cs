@@ -136,11 +136,11 @@ namespace IxriLia.Dialogs
             LadderOrdersIndentUnits_CB.DataBindings.Add("SelectedIndex", BSource, "LadderOrdersIndentUnits", false, DataSourceUpdateMode.OnPropertyChanged);
 
             // In Real mode the quantity and the algo switches stay locked whatever the model says.
-            QuantityNumericUpDown.Enabled = S.Mode != Settings_item.Modes.Real;
-            IcebergCheckBox.Enabled = S.Mode != Settings_item.Modes.Real;
-            LadderCheckBox.Enabled = S.Mode != Settings_item.Modes.Real;
-            IcebergVisibleQuantityNumericUpDown.Enabled = S.Mode != Settings_item.Modes.Real;
-            CalculateQuantityButton.Enabled = S.Mode != Settings_item.Modes.Real;
+            QuantityNumericUpDown.Enabled = S.Mode != TradeMode.Real;
+            IcebergCheckBox.Enabled = S.Mode != TradeMode.Real;
+            LadderCheckBox.Enabled = S.Mode != TradeMode.Real;
+            IcebergVisibleQuantityNumericUpDown.Enabled = S.Mode != TradeMode.Real;
+            CalculateQuantityButton.Enabled = S.Mode != TradeMode.Real;
 
             FormHelper.SetDoubleBuffered(OrdersDGV);
             Model = new OrderEditorModel(Security, SecurityInfo);

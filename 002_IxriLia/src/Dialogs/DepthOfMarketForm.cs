@@ -2003,7 +2003,7 @@ namespace IxriLia.Dialogs
                                         Connector.ConnectorHelper.Connector.NewStopOrder(S,
                                             StrategyInterface.StopOrderType.TakeProfitAndStopLimit,
                                             StrategyInterface.Operation.Buy, StrategyInterface.TransOwner.User,
-                                            string.Empty, NewStopLimitPrice, NewStopPrice, NewDownStopLimitPrice, Quantity, ui: true);
+                                            string.Empty, NewStopLimitPrice, NewStopPrice, NewDownStopLimitPrice, Quantity, true);
                                     }
                                 }
                                 else if (pos > 0)
@@ -2016,7 +2016,7 @@ namespace IxriLia.Dialogs
                                         Connector.ConnectorHelper.Connector.NewStopOrder(S,
                                             StrategyInterface.StopOrderType.TakeProfitAndStopLimit,
                                             StrategyInterface.Operation.Sell, StrategyInterface.TransOwner.User,
-                                            string.Empty, NewStopLimitPrice, NewStopPrice, NewDownStopLimitPrice, Quantity, ui: true);
+                                            string.Empty, NewStopLimitPrice, NewStopPrice, NewDownStopLimitPrice, Quantity, true);
                                     }
                                 }
                                 else
@@ -2035,7 +2035,7 @@ namespace IxriLia.Dialogs
                             Connector.ConnectorHelper.Connector.NewStopOrder(S,
                                 StrategyInterface.StopOrderType.TrailingStop,
                                 operation, StrategyInterface.TransOwner.User,
-                                string.Empty, 0, 0, MyRow.PRICE, Quantity, ui: true);
+                                string.Empty, 0, 0, MyRow.PRICE, Quantity, true);
                         }
                         else //stoploss
                         {
@@ -2045,7 +2045,7 @@ namespace IxriLia.Dialogs
                             Connector.ConnectorHelper.Connector.NewStopOrder(S,
                                 StrategyInterface.StopOrderType.StopLimit,
                                 operation, StrategyInterface.TransOwner.User,
-                                string.Empty, CalculateSOPrice(operation, MyRow.PRICE), MyRow.PRICE, 0, Quantity, ui: true);
+                                string.Empty, CalculateSOPrice(operation, MyRow.PRICE), MyRow.PRICE, 0, Quantity, true);
                         }
                     }
                     else if (e.Button == MouseButtons.Right)

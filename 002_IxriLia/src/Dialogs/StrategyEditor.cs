@@ -141,7 +141,7 @@ namespace IxriLia.Dialogs
         {
             // Current is null when the list is empty or no row is selected. In that case the tree
             // is just emptied.
-            CustomStrategyConfig Conf = ((CustomStrategyConfig)CSConfigBSource.Current);
+            CustomStrategyConfig Conf = CSConfigBSource.Position < 0 ? null : ((CustomStrategyConfig)CSConfigBSource.Current);
             if (Conf != null)
             {
                 // BeginUpdate/EndUpdate stop the tree from repainting on every node added while
@@ -286,14 +286,14 @@ namespace IxriLia.Dialogs
                         int img = 0;
                         String ndName = ci.TreeNodeName;
 
-                        if (ci.CondType == ConditionType.CrossCondition) img = 6;
-                        else if (ci.CondType == ConditionType.TimeOfDay) img = 7;
-                        else if (ci.CondType == ConditionType.LevelCondition || ci.CondType == ConditionType.LevelsGridCondition)
+                        if (ci.CondType == ConditionType.cross) img = 6;
+                        else if (ci.CondType == ConditionType.datetime) img = 7;
+                        else if (ci.CondType == ConditionType.crosslevel || ci.CondType == ConditionType.gridlevels)
                         {
                             // These image indexes refer to positions in SetTreeImagesList: 6 is
                             // cross, 7 is time, 10 is level, 14 is grid, and 0 is any other
                             // condition. Adding or reordering images there shifts all of them.
-                            img = ci.CondType == ConditionType.LevelCondition ? 10 : 14;
+                            img = ci.CondType == ConditionType.crosslevel ? 10 : 14;
                             // Level-based condition names embed a placeholder {LEVEL_ID:n}. It is
                             // swapped for the level's current name so renaming a level shows up
                             // after a rebuild. Only the first placeholder is resolved. If no level
@@ -329,11 +329,11 @@ namespace IxriLia.Dialogs
                 {
                     int img = 0;
                     String ndName = Cnd.TreeNodeName;
-                    if (Cnd.CondType == ConditionType.CrossCondition) img = 6;
-                    else if (Cnd.CondType == ConditionType.TimeOfDay) img = 7;
-                    else if (Cnd.CondType == ConditionType.LevelCondition || Cnd.CondType == ConditionType.LevelsGridCondition)
+                    if (Cnd.CondType == ConditionType.cross) img = 6;
+                    else if (Cnd.CondType == ConditionType.datetime) img = 7;
+                    else if (Cnd.CondType == ConditionType.crosslevel || Cnd.CondType == ConditionType.gridlevels)
                     {
-                        img = Cnd.CondType == ConditionType.LevelCondition ? 10 : 14;
+                        img = Cnd.CondType == ConditionType.crosslevel ? 10 : 14;
                         Regex rx = new Regex(@"\{LEVEL_ID:(\d+)\}");
                         Match mt = rx.Match(Cnd.TreeNodeName);
                         if (mt.Success)
@@ -534,8 +534,8 @@ namespace IxriLia.Dialogs
                     // A level can be deleted only while no single-level or grid condition in any
                     // signal refers to its ID. Otherwise the user is told why and nothing changes.
                     if (!CurConfig.GetAllCondition()
-                                .Any(a => a.CondType == ConditionType.LevelCondition && a.CrossLevelParams.LevelId == lvl.ID ||
-                                 a.CondType == ConditionType.LevelsGridCondition && ((CrossLevelParams)a.GridLevelsParams).LevelId == lvl.ID))
+                                .Any(a => a.CondType == ConditionType.crosslevel && a.CrossLevelParams.LevelId == lvl.ID ||
+                                 a.CondType == ConditionType.gridlevels && ((CrossLevelParams)a.GridLevelsParams).LevelId == lvl.ID))
                     {
                         CurConfig.Levels.RemoveAll(a => a.ID == lvl.ID);
                         ConditionsTreeView.Nodes.Remove(tn);
@@ -909,7 +909,7 @@ namespace IxriLia.Dialogs
                     // This stays Cancel when the condition type has no editor here or Signal is
                     // No, so nothing is rebuilt in that case.
                     DialogResult frmResult = DialogResult.Cancel;
-                    if (Cond.CondType == ConditionType.SignleCondition)
+                    if (Cond.CondType == ConditionType.indicator)
                     {
                         if (Signal != SignalType.No)
                         {
@@ -921,7 +921,7 @@ namespace IxriLia.Dialogs
                             }
                         }
                     }
-                    else if (Cond.CondType == ConditionType.CrossCondition)
+                    else if (Cond.CondType == ConditionType.cross)
                     {
                         if (Signal != SignalType.No)
                         {
@@ -933,7 +933,7 @@ namespace IxriLia.Dialogs
                             }
                         }
                     }
-                    else if (Cond.CondType == ConditionType.LevelCondition)
+                    else if (Cond.CondType == ConditionType.crosslevel)
                     {
                         if (Signal != SignalType.No)
                         {
@@ -945,7 +945,7 @@ namespace IxriLia.Dialogs
                             }
                         }
                     }
-                    else if (Cond.CondType == ConditionType.LevelsGridCondition)
+                    else if (Cond.CondType == ConditionType.gridlevels)
                     {
                         if (Signal != SignalType.No)
                         {
@@ -957,7 +957,7 @@ namespace IxriLia.Dialogs
                             }
                         }
                     }
-                    else if (Cond.CondType == ConditionType.TimeOfDay)
+                    else if (Cond.CondType == ConditionType.datetime)
                     {
                         if (Signal != SignalType.No)
                         {
@@ -975,7 +975,7 @@ namespace IxriLia.Dialogs
                         RebuildBranch(string.Format("TreeNode_{0}", Signal));
                         // Only single-level conditions also rebuild the Levels branch. Grid
                         // conditions rebuild only their signal.
-                        if (Cond.CondType == ConditionType.LevelCondition)
+                        if (Cond.CondType == ConditionType.crosslevel)
                             RebuildBranch("TreeNode_Levels");
 
                         // The node is found again by the condition's UID, because the rebuild

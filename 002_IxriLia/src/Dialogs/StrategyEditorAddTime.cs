@@ -195,7 +195,7 @@ namespace IxriLia.Dialogs
             }
             else
             {
-                var newCond = new ConditionID(Config, ConditionType.Time, 0, GroupID, 0, TP);
+                var newCond = new ConditionID(Config, ConditionType.datetime, 0, GroupID, 0, TP);
                 // The new condition goes into the list for the helper's signal. Its UID is read
                 // back after construction for the caller.
                 Config.GetListOfConditionID(Helper.Signal).Add(newCond);

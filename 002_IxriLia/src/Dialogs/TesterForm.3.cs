@@ -45,7 +45,7 @@ namespace IxriLia.Dialogs
             if (Data != null && chart1.Series["Price"].Points.Count > 0)
             {
                 // Расчет позиции
-                var bars = chart1.Series["Price"].Points.Select(x => new { Start = x.XValue.ToDateTime(), End = new DateTime((long)x.YValues[2]), bar_h = (decimal)(x.YValues[1] - x.YValues[0]) }).ToList();
+                var bars = chart1.Series["Price"].Points.Select(x => new { Start = x.XValue.ToDateTime(), End = x.XValue.ToDateTime().AddMinutes(Data.TimeFrame), bar_h = (decimal)(x.YValues[1] - x.YValues[0]) }).ToList();
                 DateTime min = bars.Min(x => x.Start);
                 DateTime max = bars.Max(x => x.End);
                 // Only trades overlapping the visible time span are drawn; a null statement or a

@@ -383,7 +383,7 @@ namespace IxriLia.Dialogs
                         Name = item.Key,
                         Width = Convert.ToInt32(Math.Ceiling((decimal)DTPickerbox.Width * width_dim)),
                         Location = new Point(Xoffset + DTPickerbox.XOffset, Yoffset),
-                        Format = DTPickerbox.Format,
+                        Format = (DateTimePickerFormat)DTPickerbox.Format,
                         CustomFormat = DTPickerbox.CustomFormat,
                         Anchor = anchors,
                         MinDate = DTPickerbox.MinDate,

@@ -277,7 +277,7 @@ namespace IxriLia.Dialogs
                     else
                     {
                         SaveFileDialog.FileName = "Таблица сделок";
-                        dgv.ExportToCSV(SaveFileDialog);
+                        DataGridViewHelper.ExportToCSV(dgv, SaveFileDialog);
                     }
                 }
             }
@@ -289,7 +289,7 @@ namespace IxriLia.Dialogs
             // the same grid.
             if (TradesExportStripMenuItem.Tag is DataGridView)
             {
-                (TradesExportStripMenuItem.Tag as DataGridView).CopyToСlipboard();
+                DataGridViewHelper.CopyToСlipboard(TradesExportStripMenuItem.Tag as DataGridView);
             }
         }
 
@@ -641,7 +641,7 @@ namespace IxriLia.Dialogs
 
         private void TOСlipboardStripMenuItem_Click(object sender, EventArgs e)
         {
-            TradeOperationDGV.CopyToСlipboard();
+            DataGridViewHelper.CopyToСlipboard(TradeOperationDGV);
         }
         #endregion
 
@@ -667,7 +667,7 @@ namespace IxriLia.Dialogs
             {
                 var dgv = ExportDGVContextMenu.Tag as DataGridView;
                 SaveFileDialog.FileName = "Таблица";
-                dgv.ExportToCSV(SaveFileDialog);
+                DataGridViewHelper.ExportToCSV(dgv, SaveFileDialog);
             }
         }
 
@@ -675,7 +675,7 @@ namespace IxriLia.Dialogs
         {
             if (СlipboardDGVContextMenu.Tag is DataGridView)
             {
-                (СlipboardDGVContextMenu.Tag as DataGridView).CopyToСlipboard();
+                DataGridViewHelper.CopyToСlipboard(СlipboardDGVContextMenu.Tag as DataGridView);
             }
         }
         #endregion

@@ -292,7 +292,7 @@ namespace IxriLia.Dialogs
                                                opTrade.Open_CLEARINGCOMMISSION + clTrade.Close_CLEARINGCOMMISSION,
                                                opTrade.Open_EXCHANGECOMMISSION + clTrade.Close_EXCHANGECOMMISSION,
                                                opTrade.Open_TRADINGSYSTEMCOMMISSION + clTrade.Close_TRADINGSYSTEMCOMMISSION,
-                                               opTrade.Open_BrockerCommission + clTrade.Close_BrockerCommission);
+                                               opTrade.Open_BrockerCommission + clTrade.Close_BrockerCommission) { ID = opTrade.Trade_Operation_Id };
 
                         //формируем массив операций по закрытию
                         TradeOperationList.AddRange(allTradeInfo);

@@ -118,7 +118,7 @@ namespace IxriLia.Dialogs
             int PointCounter = 0; ;
             foreach (var cl in HInfo)
             {
-                if (HGraphType == HistoryGraphType.Commission)
+                if (HGraphType == HistoryGraphType.Profit)
                 {
                     if (cl.Profit >= 0)
                     {

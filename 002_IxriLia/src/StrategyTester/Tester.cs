@@ -86,10 +86,10 @@ namespace IxriLia.StrategyTester
       // The settings are cloned so the overrides below do not change the caller's settings.
       // StrategyPriceKey is assigned again from the source after the clone.
       Settings = Data.Settings.Clone();
-      // Forced to Active and Live so modules trade during the simulation whatever the saved status
+      // Forced to Active and Tester so modules trade during the simulation whatever the saved status
       // and mode are.
       Settings.Status = SecurityStatus.Active;
-      Settings.Mode = TradeMode.Real;
+      Settings.Mode = TradeMode.Tester;
       Settings.StrategyPriceKey = Data.Settings.StrategyPriceKey;
 
       // Iceberg algo orders are switched off for opening and closing in every mode, so only other

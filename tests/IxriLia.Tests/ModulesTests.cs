@@ -1,0 +1,217 @@
+using CysaNix;
+using CysaNix.Config;
+using IxriLia.Components;
+using IxriLia.Components.AlgoOrders;
+using IxriLia.Components.Log;
+using IxriLia.Connector;
+using IxriLia.Modules;
+using IxriLia.Strategy;
+using StrategyInterface;
+using System;
+using System.Collections.Generic;
+using System.Data.SQLite;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Threading;
+using Xunit;
+using LogEventArgs = IxriLia.Components.Log.LogEventArgs;
+
+namespace IxriLia.Tests
+{
+    /// <summary>
+    /// The stand-in terminal on free ports and the program's own connector (ConnectorHelper: the
+    /// QUIK adapter, the emulator adapter and the trade journal) connected to it.
+    /// </summary>
+    public class ModulesFixture : IDisposable
+    {
+        private readonly Process standIn;
+
+        public ModulesFixture()
+        {
+            Directory.CreateDirectory(Program.ConfigPath);
+            standIn = QuikStandInFixture.StartStandIn(QuikStandInFixture.Version.ToString());
+            try
+            {
+                // The program reaches SettingsHelper before ConnectorHelper (MainForm's tab manager)
+                SettingsHelper.GetSettingsList();
+                ConnectorHelper.Connector.Start();
+                QuikStandInFixture.WaitFor(() => ConnectorHelper.Connector.IsCompleteAdding);
+            }
+            catch
+            {
+                standIn.Kill();
+                throw;
+            }
+        }
+
+        public void Dispose()
+        {
+            ConnectorHelper.Connector.Stop();
+            standIn.Kill();
+            standIn.WaitForExit();
+        }
+    }
+
+    /// <summary>
+    /// A plug-in strategy as a strategy\*.dll gives it, but without the price-chart control.
+    /// </summary>
+    public class NoChartStrategy : StrategyBase
+    {
+    }
+
+    /// <summary>
+    /// Robots of enabled instruments (ModulesManager with its modules), algo orders and the trade
+    /// journal against the stand-in terminal. SBER holds 10 lots, SiH7 2 contracts, GAZP nothing.
+    /// </summary>
+    [Collection("QUIK stand-in")]
+    public class ModulesTests : IClassFixture<ModulesFixture>
+    {
+        private const string Client = "10001", Account = "L01-00000F00", FutAccount = "SPBFUT00ABC";
+        private static int lastId = 9000;
+
+        private static Settings_item Item(string secCode, string classCode, string account, Action<Settings_item> setup)
+        {
+            var S = new Settings_item { id = Interlocked.Increment(ref lastId), SecCode = secCode, ClassCode = classCode, Real_Account = account, ClientCode = Client, StrategyName = "Нет" };
+            setup(S);
+            S.InitializeData();
+            return S;
+        }
+
+        /// <summary>
+        /// Turns the instrument on, as MainForm.SecEnableDisable does, waits for the condition and
+        /// turns it off again; returns the log rows written for the instrument meanwhile.
+        /// </summary>
+        private static List<string> Run(Settings_item S, Func<bool> condition)
+        {
+            var log = new List<string>();
+            EventHandler<LogEventArgs> handler = (s, e) => { if (e.Message.SecID == S.id) lock (log) log.Add(e.Message.Message); };
+            LogHelper.OnLogEvent += handler;
+            try
+            {
+                S.Enabled = true;
+                QuikStandInFixture.WaitFor(condition);
+            }
+            finally
+            {
+                S.Enabled = false;
+                LogHelper.OnLogEvent -= handler;
+                S.Dispose();
+            }
+            lock (log) return log.ToList();
+        }
+
+        private static ITransactionReply[] Transactions(string account, string classCode, string secCode) =>
+            ConnectorHelper.Connector.getTransactions(Client, account, classCode, secCode);
+
+        [Fact]
+        public void ConstructorStrategyWhoseConditionHoldsSendsItsOpeningOrder()
+        {
+            var config = new CustomStrategyConfig { Id = 77, Name = "Весь день" };
+            config.OpenLong.Add(new ConditionID(config, ConditionType.datetime, 0, 0, 0, new TimeParams(TimeSpan.Zero, new TimeSpan(23, 59, 59), false, new int[0])));
+            CustomStrategyHelper.Save(CustomStrategyHelper.GetConfigList().Where(a => a.Id != 77).Concat(new[] { config }).ToList());
+
+            Settings_item S = Item("GAZP", "TQBR", Account, s => { s.StrategyName = "Конструктор"; s.CustomStrategyConfigId = 77; s.SkipFirstDeal = false; });
+            // The price chart the constructor reads its candles from
+            S.StrategyConfig.Tables["controls"].Rows[0]["Price_0"] = "SBER_M1";
+
+            Run(S, () => Transactions(Account, "TQBR", "GAZP").Any(t => t.Action == "NEW_ORDER" && t.Owner == TransOwner.Strategy && t.Operation == Operation.Buy));
+        }
+
+        [Fact]
+        public void StopLossPlacesItsStopForTheOpenPosition()
+        {
+            // On the futures market the terminal's client code is the account
+            Settings_item S = Item("SiH7", "SPBFUT", FutAccount, s => { s.ClientCode = FutAccount; s.UseStops = 1; });
+
+            Run(S, () => ConnectorHelper.Connector.getActiveStopOrders(FutAccount, FutAccount, "SPBFUT", "SiH7")
+                .Any(o => o.Operation == Operation.Sell && ConnectorHelper.Connector.getTransaction(FutAccount, o.TransId)?.Owner == TransOwner.StopLoss));
+        }
+
+        [Fact]
+        public void RiskModuleStopsTheInstrumentAtItsLossLimit()
+        {
+            Settings_item S = Item("GAZP", "TQBR", Account, s => { s.LossesControl = 1; s.SecProfitLoss = 1000000m; });
+            RiskManagement risk = S.ModulesManager.GetModule<RiskManagement>();
+
+            List<string> log = Run(S, () => risk.ProfitLossState == RiskManagement.RiskProfitLossState.Reached);
+
+            Assert.Contains(log, m => m.StartsWith("Получен максимальный убыток по инструменту"));
+        }
+
+        [Fact]
+        public void ScheduleClosesThePositionInsideTheCloseWindow()
+        {
+            TimeSpan now = ConnectorHelper.Connector.ServerDateTime.TimeOfDay;
+            Settings_item S = Item("SBER", "TQBR", Account, s => { s.CloseTimer1Enabled = true; s.CloseTimer1Value = now.Add(TimeSpan.FromMinutes(30)); s.CloseTimer1Period = 3600; });
+
+            Run(S, () => Transactions(Account, "TQBR", "SBER").Any(t => t.Action == "NEW_ORDER" && t.Info == "Закрытие позиции по времени" && t.Operation == Operation.Sell));
+        }
+
+        [Fact]
+        public void IcebergAndLadderSplitIntoThePartsTheirSettingsGive()
+        {
+            var S = new Settings_item { id = Interlocked.Increment(ref lastId), SecCode = "SBER", ClassCode = "TQBR", Real_Account = Account, ClientCode = Client };
+            AlgoOrdersConfig config = S.OpenAlgoOrdersSettings;
+            config.IcebergVisibleQuantity = 3;
+            config.LadderFirstLevelQuantity = 4;
+            config.LadderLotsMultiplierType = LadderLotsMultiplierType.SubtractiveTheDifference;
+            config.LadderLotsMultiplier = 1;
+            config.LadderStepUnits = AlgoOrderUnit.Price;
+            config.LadderStepValue = 1;
+            config.LadderDirection = LadderDirection.Increasing;
+
+            long iceberg = AlgoOrdersHelper.SendIcebergOrder(S, TransOwner.User, Operation.Buy, 200m, 10, true);
+            long ladder = AlgoOrdersHelper.SendLadderOrder(S, TransOwner.User, Operation.Buy, 200m, 10, true);
+            try
+            {
+                AlgoOrderPart[] parts = ((IcebergOrder)AlgoOrdersHelper.GetAlgoOrder(iceberg)).GetParts();
+                Assert.Equal(new[] { 3, 3, 3, 1 }, parts.Select(p => p.Quantity));
+                Assert.All(parts, p => Assert.Equal(200m, p.Price));
+
+                parts = ((LadderOrder)AlgoOrdersHelper.GetAlgoOrder(ladder)).GetParts();
+                Assert.Equal(new[] { 4, 3, 2, 1 }, parts.Select(p => p.Quantity));
+                Assert.Equal(new[] { 200m, 201m, 202m, 203m }, parts.Select(p => p.Level));
+            }
+            finally
+            {
+                AlgoOrdersHelper.KillAllAlgoOrders(TransOwner.User, S, "тест");
+            }
+        }
+
+        [Fact]
+        public void FilledTradeIsWrittenToTheJournal()
+        {
+            long transId = ConnectorHelper.Connector.SendOrder(Account, Client, "TQBR", "SBER", Operation.Buy, 260m, 1, TransOwner.User, "тест");
+            ITrade trade = null;
+            QuikStandInFixture.WaitFor(() => (trade = ConnectorHelper.Connector.getTrades(Client, Account, "TQBR", "SBER")
+                .FirstOrDefault(t => t.OrderNum == ConnectorHelper.Connector.getTransaction(Account, transId)?.OrderNum)) != null);
+
+            QuikStandInFixture.WaitFor(() =>
+            {
+                using (var conn = new SQLiteConnection(SQLiteDB.db.connectionString))
+                using (var cmd = new SQLiteCommand("SELECT count(*) FROM Trades WHERE number = @number AND date_time = @time AND account = @account AND quantity = 1", conn))
+                {
+                    conn.Open();
+                    cmd.Parameters.AddWithValue("@number", trade.TradeNum);
+                    cmd.Parameters.AddWithValue("@time", trade.DateTime.ToString("s"));
+                    cmd.Parameters.AddWithValue("@account", Account);
+                    return Convert.ToInt32(cmd.ExecuteScalar()) == 1;
+                }
+            });
+        }
+
+        [Fact]
+        public void StrategyWithoutPriceChartControlReportsItsFatalError()
+        {
+            if (!StrategyHelper.Strategy_List.Any(a => a.Name == "NoChart"))
+                StrategyHelper.Strategy_List.Add(new StrategyInfo("NoChart.dll", typeof(NoChartStrategy), "NoChart", "1.0.0.0", "", "", "", "", "", false));
+            Settings_item S = Item("GAZP", "TQBR", Account, s => s.StrategyName = "NoChart");
+            StrategyModule strategy = S.ModulesManager.GetModule<StrategyModule>();
+
+            List<string> log = Run(S, () => strategy.State == ModuleState.FatalError);
+
+            Assert.Contains(log, m => m.EndsWith("Для корректной работы стратегия должна содержать контрол с идентификатором графика цены."));
+        }
+    }
+}
