@@ -1,0 +1,186 @@
+using IxriLia.Components;
+using IxriLia.Components.Log;
+using IxriLia.Dialogs;
+using IxriLia.Properties;
+using System;
+using System.Diagnostics;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using Xunit;
+
+namespace IxriLia.Tests
+{
+    /// <summary>
+    /// Starts the program as Program.Main does (on its own UI thread) against the stand-in
+    /// terminal, and closes it at the end.
+    /// </summary>
+    public class MainWindowFixture : IDisposable
+    {
+        private readonly Process standIn;
+        private readonly Thread ui;
+        public readonly MainForm Form;
+
+        public MainWindowFixture()
+        {
+            standIn = QuikStandInFixture.StartStandIn(QuikStandInFixture.Version.ToString());
+            ui = new Thread(() => typeof(Program).GetMethod("Main", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, null));
+            ui.SetApartmentState(ApartmentState.STA);
+            ui.Start();
+            QuikStandInFixture.WaitFor(() => MainForm.Instance != null && MainForm.Instance.Visible);
+            Form = MainForm.Instance;
+        }
+
+        /// <summary>
+        /// Runs f on the UI thread and waits for it (MainForm's own Invoke does not wait).
+        /// </summary>
+        public T Run<T>(Func<T> f) => (T)((Control)Form).Invoke(f);
+
+        public void Run(Action a) => ((Control)Form).Invoke(a);
+
+        public T Get<T>(string field) => (T)typeof(MainForm).GetField(field, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Form);
+
+        public void Call(string method, params object[] args) =>
+            Run(() => typeof(MainForm).GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(Form, args));
+
+        public void Dispose()
+        {
+            Run(() => Form.Close());
+            ui.Join(10000);
+            standIn.Kill();
+            standIn.WaitForExit();
+        }
+    }
+
+    /// <summary>
+    /// The main window: start and connection, the instrument rows and their menu, the tab editor,
+    /// hot keys and the log panel with its filter.
+    /// </summary>
+    [Collection("QUIK stand-in")]
+    public class MainWindowTests : IClassFixture<MainWindowFixture>
+    {
+        private readonly MainWindowFixture w;
+
+        public MainWindowTests(MainWindowFixture fixture) { w = fixture; }
+
+        private Settings_item[] Rows() => w.Run(() => w.Get<BindingSource>("SettingsBindingSource").List.Cast<Settings_item>().Where(a => a.IsNotFake).ToArray());
+
+        [Fact]
+        public void ConnectsAndListsTheInstrumentsWithPricesFromTheTerminal()
+        {
+            QuikStandInFixture.WaitFor(() => w.Run(() => w.Get<ToolStripStatusLabel>("ConnectorStatus").ToolTipText) == "Коннектор - подключен");
+
+            var tab = SettingsFilterTabs.GetSelectedTab();
+            Assert.Equal(SettingsHelper.GetSettingsList(tab.ID).Select(a => a.id), Rows().Select(a => a.id));
+
+            // Trade.cfg's instruments (SBER/TQBR when there is none) get the stand-in's last price.
+            var grid = w.Get<DataGridView>("SecDataGridView");
+            int column = w.Get<DataGridViewColumn>("DGLastPriceColumn").Index;
+            int row = Array.FindIndex(Rows(), a => a.ClassCode == "TQBR" && (a.SecCode == "SBER" || a.SecCode == "GAZP"));
+            Assert.True(row >= 0);
+            QuikStandInFixture.WaitFor(() => w.Run(() => grid.Rows[row].Cells[column].Value) is decimal price && price > 0);
+        }
+
+        [Fact]
+        public void RowMenuCopiesAndDeletesAnInstrumentAndAddAppendsOne()
+        {
+            int count = Rows().Length;
+            w.Call("AddSecurity_Click", null, EventArgs.Empty);
+            Assert.Equal(count + 1, Rows().Length);
+
+            var source = Rows().Last();
+            source.SecCode = "GAZP";
+            w.Call("SecCopyMenuItem_Click", null, EventArgs.Empty);
+            var copy = Rows().Last();
+            Assert.Equal(count + 2, Rows().Length);
+            Assert.NotEqual(source.id, copy.id);
+            Assert.Equal("GAZP", copy.SecCode);
+            Assert.Same(copy, w.Run(() => w.Get<BindingSource>("SettingsBindingSource").Current));
+
+            // The delete confirmation is answered Yes from a UI-thread timer.
+            foreach (var item in new[] { copy, source })
+            {
+                w.Run(() => w.Get<BindingSource>("SettingsBindingSource").Position = Array.IndexOf(Rows(), item));
+                w.Run(() =>
+                {
+                    var timer = new System.Windows.Forms.Timer { Interval = 200 };
+                    timer.Tick += (s, e) =>
+                    {
+                        var yes = Application.OpenForms.Cast<Form>().Where(f => f != w.Form && f.Modal)
+                            .SelectMany(f => f.Controls.OfType<Button>()).FirstOrDefault(b => b.DialogResult == DialogResult.Yes);
+                        if (yes != null) { timer.Dispose(); yes.PerformClick(); }
+                    };
+                    timer.Start();
+                });
+                w.Call("SecDeleteMenuItem_Click", null, EventArgs.Empty);
+            }
+            Assert.Equal(count, Rows().Length);
+            Assert.DoesNotContain(SettingsHelper.GetSettingsList(), a => a == copy || a == source);
+        }
+
+        [Fact]
+        public void TabEditorAddsAndRenamesATab()
+        {
+            var tabs = w.Get<TabControl>("SecTabControl");
+            string name = "Тест " + Guid.NewGuid().ToString("N").Substring(0, 6);
+
+            TabPage Edit(TabEditorForm editor, string text)
+            {
+                return w.Run(() =>
+                {
+                    editor.Show(w.Form);
+                    editor.Controls["NameTextBox"].Text = text;
+                    ((Button)editor.Controls["OkButton"]).PerformClick();
+                    return tabs.TabPages.Cast<TabPage>().SingleOrDefault(p => p.Text == text);
+                });
+            }
+
+            var page = Edit(w.Run(() => new TabEditorForm()), name);
+            Assert.NotNull(page);
+            uint id = uint.Parse(page.Name.Replace("sec_tab_", ""));
+            Assert.Equal(name, SettingsFilterTabs.GetTab(id).Name);
+
+            Assert.Same(page, Edit(w.Run(() => new TabEditorForm(id)), name + "!"));
+            Assert.Equal(name + "!", SettingsFilterTabs.GetTab(id).Name);
+            SettingsFilterTabs.RemoveTab(id);
+        }
+
+        [Fact]
+        public void HotKeysRunTheirActionsOnlyWhenAllowed()
+        {
+            var split = w.Get<SplitContainer>("SecAndLogSplitContainer");
+            var f7 = new KeyEventArgs(HotKeysHelper.HKeys.Single(a => a.ID == 15).KeyCode); // журнал событий
+            bool collapsed = w.Run(() => split.Panel2Collapsed);
+
+            Settings.Default.AllowHotkeys = false;
+            Thread.Sleep(150);
+            w.Call("MainForm_KeyUp", w.Form, f7);
+            Assert.Equal(collapsed, w.Run(() => split.Panel2Collapsed));
+
+            Settings.Default.AllowHotkeys = true;
+            Thread.Sleep(150);
+            w.Call("MainForm_KeyUp", w.Form, f7);
+            Assert.Equal(!collapsed, w.Run(() => split.Panel2Collapsed));
+            Thread.Sleep(150);
+            w.Call("MainForm_KeyUp", w.Form, f7);
+            Assert.Equal(collapsed, w.Run(() => split.Panel2Collapsed));
+        }
+
+        [Fact]
+        public void LogPanelShowsConnectorMessagesUntilTheirFilterIsOff()
+        {
+            bool Shown() => w.Run(() => w.Get<BindingSource>("MainLogBindingSource").List.Cast<LogRow>()
+                .Any(r => r.EType == EventType.Connector && r.Message.StartsWith("Соединение с терминалом QUIK")));
+
+            QuikStandInFixture.WaitFor(Shown);
+
+            var menu = w.Get<ToolStripMenuItem>("MainFilterStripMenuItem");
+            var item = w.Run(() => menu.DropDownItems.OfType<ToolStripMenuItem>().Single(i => ((LogFilter)i.Tag).EType == EventType.Connector));
+            w.Run(() => item.PerformClick());
+            Assert.False(Shown());
+            w.Run(() => item.PerformClick());
+            Assert.True(Shown());
+        }
+    }
+}

@@ -1,0 +1,140 @@
+using CysaNix;
+using CysaNix.Config;
+using IxriLia.Dialogs;
+using IxriLia.Strategy;
+using IxriLia.StrategyTester;
+using StrategyInterface;
+using System;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using System.Threading;
+using Xunit;
+
+namespace IxriLia.Tests
+{
+    /// <summary>
+    /// Strategy tester (J28-J29): history from a CSV file, the backtest through Tester and
+    /// TestEmulator, the statement, and the history export. It shares the constructor strategies'
+    /// config file with ModulesTests, so it runs in their collection.
+    /// </summary>
+    [Collection("QUIK stand-in")]
+    public class TesterTests
+    {
+        private static int lastId = 9400;
+
+        static TesterTests()
+        {
+            Directory.CreateDirectory(Program.ConfigPath);
+            // The program reaches SettingsHelper before ConnectorHelper (MainForm's tab manager)
+            SettingsHelper.GetSettingsList();
+        }
+
+        /// <summary>
+        /// A constructor strategy on an instrument the terminal does not know: it opens a long
+        /// from 10:00 to 11:00 and closes it from 12:00 on, reading its bars from chart TSTX_M5.
+        /// </summary>
+        private static Settings_item ConstructorItem()
+        {
+            var config = new CustomStrategyConfig { Id = 78, Name = "Тестер" };
+            config.OpenLong.Add(new ConditionID(config, ConditionType.datetime, 0, 0, 0, new TimeParams(new TimeSpan(10, 0, 0), new TimeSpan(11, 0, 0), false, new int[0])));
+            config.CloseLong.Add(new ConditionID(config, ConditionType.datetime, 0, 0, 0, new TimeParams(new TimeSpan(12, 0, 0), new TimeSpan(23, 59, 59), false, new int[0])));
+            CustomStrategyHelper.Save(CustomStrategyHelper.GetConfigList().Where(a => a.Id != 78).Concat(new[] { config }).ToList());
+
+            var S = new Settings_item { id = Interlocked.Increment(ref lastId), SecCode = "TSTX", ClassCode = "TQBR", Real_Account = "L01-00000F00", ClientCode = "10001", StrategyName = "Конструктор", CustomStrategyConfigId = 78, SkipFirstDeal = false };
+            S.InitializeData();
+            S.StrategyConfig.Tables["controls"].Rows[0]["Price_0"] = "TSTX_M5";
+            return S;
+        }
+
+        /// <summary>Five-minute bars from 10:00, each 0.5 above the previous one.</summary>
+        private static string WriteHistory(int bars)
+        {
+            string path = Path.Combine(Path.GetTempPath(), $"tester_{Guid.NewGuid():N}.csv");
+            var day = new DateTime(2024, 1, 15, 10, 0, 0);
+            File.WriteAllLines(path, new[] { "<TICKER>;<PER>;<DATE>;<TIME>;<OPEN>;<HIGH>;<LOW>;<CLOSE>;<VOL>" }.Concat(Enumerable.Range(0, bars).Select(i =>
+            {
+                decimal open = 100m + i * 0.5m;
+                return string.Format(CultureInfo.InvariantCulture, "TSTX;5;{0:yyyyMMdd};{0:HHmmss};{1};{2};{3};{4};{5}", day.AddMinutes(5 * i), open, open + 0.75m, open - 0.25m, open + 0.5m, 1000 + i);
+            })));
+            return path;
+        }
+
+        private static TesterData Load(Settings_item S, string path)
+        {
+            TesterData data = null;
+            var done = new ManualResetEventSlim();
+            var config = new TesterDataConfig { Settings = S, LoadHistoryFrom = 1, HistoryFilePath = path };
+            TesterData.LoadDataAsync(config, d => { data = d; done.Set(); }, CancellationToken.None, null, path);
+            Assert.True(done.Wait(TimeSpan.FromSeconds(30)));
+            return data;
+        }
+
+        private static TesterStatement Run(TesterData data, TesterConfig config, StatementType type)
+        {
+            TesterStatement statement = null;
+            var done = new ManualResetEventSlim();
+            new Tester(data, config, type).Start((s, e) => { statement = e.Statement; ((Tester)s).Dispose(); done.Set(); }, CancellationToken.None, null);
+            Assert.True(done.Wait(TimeSpan.FromSeconds(60)));
+            return statement;
+        }
+
+        [Fact]
+        public void BacktestOfConstructorStrategyOverCsvHistoryGivesTradesAndCapital()
+        {
+            string path = WriteHistory(60);
+            TesterData data = Load(ConstructorItem(), path);
+            Assert.Empty(data.Errors);
+            Assert.Equal(60, data.Candles.Length);
+            Assert.Equal(5, data.TimeFrame);
+
+            var config = new TesterConfig { StartUpCapital = 100000m, MICEX_LotSize = 10, StepPrice = data.StepPrice };
+            TesterStatement statement = Run(data, config, StatementType.LongAndShort);
+
+            // One long opened in the morning window and closed after noon
+            ITrade[] trades = statement.Trades.BaseList.ToArray();
+            Assert.Equal(new[] { Operation.Buy, Operation.Sell }, trades.Select(t => t.Operation).ToArray());
+            Assert.InRange(trades[0].DateTime.TimeOfDay, new TimeSpan(10, 0, 0), new TimeSpan(11, 5, 0));
+            Assert.True(trades[1].DateTime.TimeOfDay >= new TimeSpan(12, 0, 0));
+            FullTrade full = Assert.Single(statement.FTrades.BaseList);
+            Assert.Equal((trades[1].Price - trades[0].Price) * trades[0].Quantity * 10, full.YIELD);
+
+            // Capital per bar; once flat it is the start capital plus the trade's result
+            Assert.Equal(60, statement.Capital.Length);
+            Assert.Equal(100000m + full.YIELD, statement.Capital.Last().Balance);
+            Assert.Equal(full.YIELD.ToString("N2"), statement.GetStatistic()[1]);
+
+            // Buy and hold: one purchase kept to the end and valued at the last close
+            TesterStatement hold = Run(data, (TesterConfig)config.Clone(), StatementType.BuyAndHold);
+            ITrade buy = Assert.Single(hold.Trades.BaseList);
+            Assert.Equal(Operation.Buy, buy.Operation);
+            Assert.Equal(100000m + (data.Candles.Last().Close - buy.Price) * buy.Quantity * 10, hold.Capital.Last().Balance);
+        }
+
+        [Fact]
+        public void ExportedHistoryLoadsBackTheSameBars()
+        {
+            Settings_item S = ConstructorItem();
+            TesterData data = Load(S, WriteHistory(30));
+            string exported = Path.Combine(Path.GetTempPath(), $"tester_{Guid.NewGuid():N}.csv");
+
+            TesterDataExport.Export(data, exported);
+            TesterData loaded = Load(S, exported);
+
+            Assert.Empty(loaded.Errors);
+            Assert.Equal(data.Candles.Select(c => (c.DateTime, c.Open, c.High, c.Low, c.Close, c.Volume)), loaded.Candles.Select(c => (c.DateTime, c.Open, c.High, c.Low, c.Close, c.Volume)));
+        }
+
+        [Fact]
+        public void StrategyWithoutPriceChartCannotBeTested()
+        {
+            var S = new Settings_item { id = Interlocked.Increment(ref lastId), SecCode = "TSTX", ClassCode = "TQBR", Real_Account = "L01-00000F00", ClientCode = "10001", StrategyName = "Нет" };
+            S.InitializeData();
+
+            TesterData data = Load(S, WriteHistory(10));
+
+            Assert.Empty(data.Candles);
+            Assert.Equal(new[] { "Тестирование данной стратегии не поддерживается." }, data.Errors);
+        }
+    }
+}

@@ -1,0 +1,182 @@
+using IxriLia.Connector;
+using IxriLia.Dialogs;
+using StrategyInterface;
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Drawing;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using Xunit;
+
+namespace IxriLia.Tests
+{
+    /// <summary>
+    /// Trading dialogs on the running program's UI thread against the stand-in terminal: the trade
+    /// config, the order and stop-order editors, the depth of market and the trades and stop-order
+    /// tables. SBER holds 10 lots, SiH7 2 contracts, GAZP nothing.
+    /// </summary>
+    [Collection("QUIK stand-in")]
+    public class TradingDialogsTests : IClassFixture<MainWindowFixture>
+    {
+        private const string Client = "10001", Account = "L01-00000F00", FutAccount = "SPBFUT00ABC";
+        private static int lastId = 9700;
+        private readonly MainWindowFixture w;
+
+        public TradingDialogsTests(MainWindowFixture fixture) { w = fixture; }
+
+        private static Settings_item Item(string secCode, string classCode, string account, Action<Settings_item> setup = null)
+        {
+            var S = new Settings_item { id = Interlocked.Increment(ref lastId), SecCode = secCode, ClassCode = classCode, Real_Account = account, ClientCode = Client, StrategyName = "Нет" };
+            setup?.Invoke(S);
+            S.InitializeData();
+            return S;
+        }
+
+        private static T F<T>(object form, string name) => (T)form.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
+
+        private static void Call(object form, string method, params object[] args) =>
+            form.GetType().GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, args);
+
+        private static BindingSource Source(Settings_item S) => new BindingSource { DataSource = new List<Settings_item> { S } };
+
+        private static ISecurityInfo Info(Settings_item S) => ConnectorHelper.Connector.getSecurityInfo(S.ClassCode, S.SecCode);
+
+        private T Show<T>(Func<T> create) where T : Form => w.Run(() => { T f = create(); f.Show(w.Form); return f; });
+
+        [Fact]
+        public void TradeConfigEditsTheInstrumentAndApplyReachesItsRunningModules()
+        {
+            Settings_item S = Item("SiH7", "SPBFUT", FutAccount);
+            S.Enabled = true;
+            try
+            {
+                BindingSource bs = Source(S);
+                TradeConfigForm form = Show(() => new TradeConfigForm(ref bs, w.Form));
+                w.Run(() => F<ComboBox>(form, "UseStopsBox").SelectedIndex = 1);
+                Assert.Equal(1u, S.UseStops);
+                Thread.Sleep(1500);
+                Assert.Empty(ConnectorHelper.Connector.getStopOrders(Client, FutAccount, "SPBFUT", "SiH7"));
+
+                // The modules work on a copy of the settings that Apply refreshes
+                w.Run(() => F<Button>(form, "ApplySettingsButton").PerformClick());
+                QuikStandInFixture.WaitFor(() => ConnectorHelper.Connector.getStopOrders(Client, FutAccount, "SPBFUT", "SiH7")
+                    .Any(o => o.Operation == Operation.Sell && ConnectorHelper.Connector.getTransaction(FutAccount, o.TransId)?.Owner == TransOwner.StopLoss));
+                w.Run(() => form.Dispose());
+            }
+            finally
+            {
+                S.Enabled = false;
+            }
+        }
+
+        [Fact]
+        public void OrderEditorSendsALimitOrderAndLocksTheQuantityInRealMode()
+        {
+            Settings_item S = Item("GAZP", "TQBR", Account);
+            AddOrderForm form = Show(() => new AddOrderForm(S, Info(S)));
+            w.Run(() =>
+            {
+                F<RadioButton>(form, "BuyRadioButton").Checked = true;
+                F<NumericUpDown>(form, "PriceNumericUpDown").Value = 152.00m;
+            });
+            Assert.False(w.Run(() => F<NumericUpDown>(form, "QuantityNumericUpDown").Enabled));
+            Assert.False(w.Run(() => F<CheckBox>(form, "IcebergCheckBox").Enabled));
+
+            w.Run(() => F<Button>(form, "AddButton").PerformClick());
+            QuikStandInFixture.WaitFor(() => ConnectorHelper.Connector.getActiveOrders(Client, Account, "TQBR", "GAZP")
+                .Any(o => o.Operation == Operation.Buy && o.Price == 152.00m));
+        }
+
+        [Fact]
+        public void IcebergFromTheOrderEditorSendsItsFirstVisiblePart()
+        {
+            // Imitation: the quantity and the algo orders are open to the user
+            Settings_item S = Item("GAZP", "TQBR", Account, s => s.GUI_TradeMode = (byte)TradeMode.Emulator);
+            AddOrderForm form = Show(() => new AddOrderForm(S, Info(S)));
+            w.Run(() =>
+            {
+                F<RadioButton>(form, "BuyRadioButton").Checked = true;
+                F<NumericUpDown>(form, "PriceNumericUpDown").Value = 152.00m;
+                F<NumericUpDown>(form, "QuantityNumericUpDown").Value = 5;
+                F<CheckBox>(form, "IcebergCheckBox").Checked = true;
+                F<NumericUpDown>(form, "IcebergVisibleQuantityNumericUpDown").Value = 2;
+            });
+            Assert.Equal(new[] { 2, 2, 1 }, w.Run(() => F<DataGridView>(form, "OrdersDGV").Rows.Cast<DataGridViewRow>().Select(r => Convert.ToInt32(r.Cells["quantityDataGridViewTextBoxColumn"].Value)).ToArray()));
+
+            w.Run(() => F<Button>(form, "AddButton").PerformClick());
+            QuikStandInFixture.WaitFor(() => ConnectorHelper.Connector.getOrders(S).Any());
+            IOrder part = Assert.Single(ConnectorHelper.Connector.getOrders(S));
+            Assert.Equal(2, part.Quantity);
+            Assert.Equal(152.00m, part.Price);
+        }
+
+        [Fact]
+        public void StopOrderFromItsEditorShowsInTheTableAndIsCancelledFromThere()
+        {
+            Settings_item S = Item("SBER", "TQBR", Account);
+            AddStopOrderForm editor = Show(() => new AddStopOrderForm(S, Info(S)));
+            // Long position: the editor offers the selling stop
+            Assert.True(w.Run(() => F<RadioButton>(editor, "SellRadioButton").Checked));
+            w.Run(() =>
+            {
+                F<NumericUpDown>(editor, "StopPrice_NUD").Value = 245.00m;
+                F<NumericUpDown>(editor, "Price_NUD").Value = 244.50m;
+                F<Button>(editor, "AddButton").PerformClick();
+            });
+
+            StopOrdersForm table = Show(() => new StopOrdersForm(Source(S)));
+            DataGridView grid = F<DataGridView>(table, "StopOrdersDGV");
+            int row = -1;
+            QuikStandInFixture.WaitFor(() => (row = w.Run(() => grid.Rows.Cast<DataGridViewRow>()
+                .Where(r => (r.DataBoundItem as IStopOrder)?.StopPrice == 245.00m).Select(r => r.Index).DefaultIfEmpty(-1).First())) >= 0);
+            long num = w.Run(() => ((IStopOrder)grid.Rows[row].DataBoundItem).OrderNum);
+
+            w.Run(() =>
+            {
+                Rectangle cell = grid.GetCellDisplayRectangle(0, row, false);
+                Call(table, "StopOrdersDGV_MouseDown", grid, new MouseEventArgs(MouseButtons.Right, 1, cell.X + 2, cell.Y + 2, 0));
+                F<ToolStripMenuItem>(table, "KillOrderMenu").PerformClick();
+                F<ContextMenuStrip>(table, "DGVContextMenuStrip").Close();
+            });
+            QuikStandInFixture.WaitFor(() => ConnectorHelper.Connector.getStopOrders(S).Single(o => o.OrderNum == num).State == OrderState.Killed);
+            w.Run(() => table.Dispose());
+        }
+
+        [Fact]
+        public void ClickOnTheDepthOfMarketPriceBuysAtThatPriceAndTheTradesTableListsTheTrade()
+        {
+            Settings_item S = Item("GAZP", "TQBR", Account);
+            S.Enabled = true;
+            try
+            {
+                BindingSource bs = Source(S);
+                DepthOfMarketForm dom = Show(() => new DepthOfMarketForm(w.Form, bs));
+                DataGridView grid = F<DataGridView>(dom, "DOM_DataGridView");
+                BindingList<DepthOfMarketForm.DGV_Row> rows = (BindingList<DepthOfMarketForm.DGV_Row>)((BindingSource)grid.DataSource).DataSource;
+                int row = -1;
+                // The lowest offer is the last selling row above the bids
+                QuikStandInFixture.WaitFor(() => (row = w.Run(() => rows.Select((r, i) => r.ROW_TYPE == DepthOfMarketForm.RowType.Sell && r.PRICE > 0 ? i : -1).Max())) >= 0);
+
+                decimal price = w.Run(() =>
+                {
+                    int column = grid.Columns.Cast<DataGridViewColumn>().First(c => c.DataPropertyName == "PRICE").Index;
+                    Call(dom, "DOM_DataGridView_CellMouseDown", grid, new DataGridViewCellMouseEventArgs(column, row, 1, 1, new MouseEventArgs(MouseButtons.Left, 1, 1, 1, 0)));
+                    return rows[row].PRICE;
+                });
+                QuikStandInFixture.WaitFor(() => ConnectorHelper.Connector.getOrders(S).Any(o => o.Operation == Operation.Buy && o.Price == price));
+
+                TradesForm trades = Show(() => new TradesForm(bs));
+                DataGridView deals = F<DataGridView>(trades, "DealsDGV");
+                QuikStandInFixture.WaitFor(() => w.Run(() => deals.Rows.Cast<DataGridViewRow>().Any(r => (r.DataBoundItem as ITrade)?.Price == price && ((ITrade)r.DataBoundItem).Operation == Operation.Buy)));
+                w.Run(() => { trades.Dispose(); dom.Dispose(); });
+            }
+            finally
+            {
+                S.Enabled = false;
+            }
+        }
+    }
+}
