@@ -6,7 +6,6 @@ namespace IxriLia.StrategyTester
     /// </summary>
     public enum UseStopsType : uint
     {
-        None = 0,
         Stop = 1,
         StopProtection = 2,
         TakeProfit = 3,
