@@ -52,6 +52,12 @@ namespace IxriLia
             }
         }
 
+        /// <summary>
+        /// Name of the item's tab, by which the tester's instrument list groups its items.
+        /// </summary>
+        [XmlIgnore]
+        public string TabGroupName => Components.SettingsFilterTabs.GetTab(TabGroupID)?.Name;
+
         public int Ordering { get; set; }
 
         [XmlIgnore]

@@ -142,6 +142,8 @@ namespace IxriLia.Dialogs.Model
         public string PricesBase => Base.ToString("F" + SI.Scale);
         public bool GUI_PricesBase_Enabled => PositionPrice != 0;
 
+        // Проценты, совпадающие с текущей ценой, цену не меняют: иначе поле процентов, перечитав
+        // округленное значение, сдвигало бы заданную цену
         private decimal ToPercent(decimal Value) => Base != 0 ? Math.Round((Value / Base - 1) * 100, 2) : 0;
 
         private decimal FromPercent(decimal Percent) => SI.StepPrice > 0 ? Math.Round(Base * (1 + Percent / 100) / SI.StepPrice) * SI.StepPrice : Base * (1 + Percent / 100);
@@ -158,7 +160,7 @@ namespace IxriLia.Dialogs.Model
         public decimal StopPriceInPercent
         {
             get { return ToPercent(StopPrice); }
-            set { StopPrice = FromPercent(value); }
+            set { if (value != ToPercent(StopPrice)) StopPrice = FromPercent(value); }
         }
 
         private decimal _Price;
@@ -187,7 +189,7 @@ namespace IxriLia.Dialogs.Model
         public decimal TakePriceInPercent
         {
             get { return ToPercent(TakePrice); }
-            set { TakePrice = FromPercent(value); }
+            set { if (value != ToPercent(TakePrice)) TakePrice = FromPercent(value); }
         }
 
         private decimal _LinkedOrderPrice;
@@ -200,7 +202,7 @@ namespace IxriLia.Dialogs.Model
         public decimal LinkedOrderPricePercent
         {
             get { return ToPercent(LinkedOrderPrice); }
-            set { LinkedOrderPrice = FromPercent(value); }
+            set { if (value != ToPercent(LinkedOrderPrice)) LinkedOrderPrice = FromPercent(value); }
         }
 
         public bool Kill_if_linked_order_partly_filled { get; set; } = true;
