@@ -204,8 +204,8 @@ namespace IxriLia
         private void UpdateMainLog()
         {
             var log = LogHelper.GetLog(0, MainLogFilter, Default.WinLogMaxRows);
-            MainLogList = new BindingList<LogRow>(log);
-            MainLogBindingSource.DataSource = MainLogList;
+            // The bound list is refilled rather than replaced: Mono's grid throws when its list is swapped.
+            Refill(MainLogList, log);
             MainLogBindingSource.MoveLast();
         }
 
@@ -216,8 +216,7 @@ namespace IxriLia
             if (curSec != null)
             {
                 var log = LogHelper.GetLog(curSec.id, SecLogFilter, Default.WinLogMaxRows);
-                LogList = new BindingList<LogRow>(log);
-                SecLogBindingSource.DataSource = LogList;
+                Refill(LogList, log); // see UpdateMainLog
                 SecLogBindingSource.MoveLast();
             }
         }

@@ -4,6 +4,8 @@ using IxriLia.Connector;
 using IxriLia.Properties;
 using StrategyInterface;
 using System;
+using System.Collections.Generic;
+using System.ComponentModel;
 using System.Linq;
 using System.Windows.Forms;
 
@@ -139,6 +141,17 @@ namespace IxriLia
             menuItem.Checked = !menuItem.Checked;
             filter.Enabled = menuItem.Checked;
             UpdateMainLog();
+        }
+
+        /// <summary>
+        /// Replaces the rows of a bound log list: emptied first, then added row by row, the two
+        /// changes Mono's grid follows (it fails on a reset to a longer or shorter list).
+        /// </summary>
+        private static void Refill(BindingList<LogRow> list, IList<LogRow> rows)
+        {
+            list.Clear();
+            foreach (var row in rows)
+                list.Add(row);
         }
 
         #endregion

@@ -16,12 +16,12 @@ namespace IxriLia.Tests
     /// <summary>
     /// Trading dialogs on the running program's UI thread against the stand-in terminal: the trade
     /// config, the order and stop-order editors, the depth of market and the trades and stop-order
-    /// tables. SBER holds 10 lots, SiH7 2 contracts, GAZP nothing.
+    /// tables. SBER holds 10 lots, GAZP nothing.
     /// </summary>
     [Collection("QUIK stand-in")]
     public class TradingDialogsTests : IClassFixture<MainWindowFixture>
     {
-        private const string Client = "10001", Account = "L01-00000F00", FutAccount = "SPBFUT00ABC";
+        private const string Client = "10001", Account = "L01-00000F00";
         private static int lastId = 9700;
         private readonly MainWindowFixture w;
 
@@ -49,7 +49,9 @@ namespace IxriLia.Tests
         [Fact]
         public void TradeConfigEditsTheInstrumentAndApplyReachesItsRunningModules()
         {
-            Settings_item S = Item("SiH7", "SPBFUT", FutAccount);
+            Settings_item S = Item("SBER", "TQBR", Account);
+            Func<bool> stopLossPlaced = () => ConnectorHelper.Connector.getStopOrders(S)
+                .Any(o => o.Operation == Operation.Sell && ConnectorHelper.Connector.getTransaction(Account, o.TransId)?.Owner == TransOwner.StopLoss);
             S.Enabled = true;
             try
             {
@@ -58,12 +60,11 @@ namespace IxriLia.Tests
                 w.Run(() => F<ComboBox>(form, "UseStopsBox").SelectedIndex = 1);
                 Assert.Equal(1u, S.UseStops);
                 Thread.Sleep(1500);
-                Assert.Empty(ConnectorHelper.Connector.getStopOrders(Client, FutAccount, "SPBFUT", "SiH7"));
+                Assert.False(stopLossPlaced());
 
                 // The modules work on a copy of the settings that Apply refreshes
                 w.Run(() => F<Button>(form, "ApplySettingsButton").PerformClick());
-                QuikStandInFixture.WaitFor(() => ConnectorHelper.Connector.getStopOrders(Client, FutAccount, "SPBFUT", "SiH7")
-                    .Any(o => o.Operation == Operation.Sell && ConnectorHelper.Connector.getTransaction(FutAccount, o.TransId)?.Owner == TransOwner.StopLoss));
+                QuikStandInFixture.WaitFor(stopLossPlaced);
                 w.Run(() => form.Dispose());
             }
             finally

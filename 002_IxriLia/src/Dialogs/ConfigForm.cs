@@ -38,6 +38,7 @@ namespace IxriLia.Dialogs
             var password = Bind(ProxyPasswordTextBox, "Text", nameof(Settings.ProxyPassword));
             password.Format += (s, e) => { e.Value = Crypt.base64Decode(e.Value as string ?? string.Empty); };
             password.Parse += (s, e) => { e.Value = Crypt.base64Encode(e.Value as string ?? string.Empty); };
+            password.ReadValue();
 
             Bind(WinLogMaxRowsNumeric, "Value", nameof(Settings.WinLogMaxRows));
             Bind(NotifyExecutedOrderCheckBox, "Checked", nameof(Settings.NotifyExecutedOrder));
@@ -54,7 +55,11 @@ namespace IxriLia.Dialogs
         /// </summary>
         private Binding Bind(Control control, string property, string setting)
         {
-            return control.DataBindings.Add(property, Settings.Default, setting, true, DataSourceUpdateMode.Never);
+            var binding = control.DataBindings.Add(property, Settings.Default, setting, true, DataSourceUpdateMode.Never);
+            // Mono activates a binding only once its control has a window, which controls on tabs
+            // not yet shown lack.
+            var handle = control.Handle;
+            return binding;
         }
 
         /// <summary>

@@ -24,11 +24,13 @@ namespace IxriLia.Dialogs
             // Каждое объявленное поле-компонент получает свой экземпляр и имя поля
             foreach (FieldInfo f in GetType().GetFields(FieldFlags).Where(a => typeof(Component).IsAssignableFrom(a.FieldType) && a.DeclaringType == typeof(TradeConfigForm)))
             {
-                if (f.GetValue(this) != null || f.FieldType.IsAbstract || f.Name == nameof(BSource))
+                if (f.GetValue(this) != null)
                     continue;
 
                 object item = Activator.CreateInstance(f.FieldType);
                 f.SetValue(this, item);
+                if (!(item is Control))
+                    components.Add((Component)item);
 
                 if (item is Control c)
                 {
