@@ -98,23 +98,24 @@ namespace IxriLia.Tests
             Pump(() => Field<BindingSource>(form, "TradeOperationBS").DataSource is PagedList<TradeOperation>);
         }
 
-        /// <summary>Answers the next modal message box with the given button and returns its caption</summary>
+        /// <summary>Answers the next message box with the given result and returns its text (Mono's message box form)</summary>
         private static Func<string> Answer(Form owner, DialogResult result)
         {
             string text = null;
             var timer = new System.Windows.Forms.Timer { Interval = 100 };
             timer.Tick += (s, e) =>
             {
-                var box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f != owner && f.Modal);
-                var button = box?.Controls.OfType<Button>().FirstOrDefault(b => b.DialogResult == result);
-                if (button == null) return;
+                var box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f != owner && f.GetType().Name == "MessageBoxForm");
+                if (box == null) return;
                 timer.Dispose();
-                text = box.Text;
-                button.PerformClick();
+                text = Field<string>(box, "msgbox_text");
+                box.DialogResult = result;
             };
             timer.Start();
             return () => text;
         }
+
+        private static T FileDialogField<T>(FileDialog dialog, string name) => (T)typeof(FileDialog).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(dialog);
 
         /// <summary>Fills in and accepts the next showing of a file dialog (Mono's dialog form)</summary>
         private static void AnswerFileDialog(FileDialog dialog, string path)
@@ -122,11 +123,11 @@ namespace IxriLia.Tests
             var timer = new System.Windows.Forms.Timer { Interval = 100 };
             timer.Tick += (s, e) =>
             {
-                var form = (Form)typeof(FileDialog).GetField("form", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(dialog);
+                var form = FileDialogField<Form>(dialog, "form");
                 if (form == null || !form.Visible) return;
                 timer.Dispose();
-                Field<ComboBox>(dialog, "fileNameComboBox").Text = path;
-                Field<Button>(dialog, "openSaveButton").PerformClick();
+                FileDialogField<ComboBox>(dialog, "fileNameComboBox").Text = path;
+                FileDialogField<Button>(dialog, "openSaveButton").PerformClick();
             };
             timer.Start();
         }
@@ -232,7 +233,7 @@ namespace IxriLia.Tests
                 var message = Answer(box, DialogResult.OK);
                 Save(box);
                 Pump(() => message() != null);
-                Assert.Equal("Ошибка при сохранении сделки", message());
+                Assert.Equal("База данных уже содержит сделку с указанным номером.", message());
             }
             Assert.Single(MyTrades());
 

@@ -74,12 +74,25 @@ namespace IxriLia.Tests
             var tab = SettingsFilterTabs.GetSelectedTab();
             Assert.Equal(SettingsHelper.GetSettingsList(tab.ID).Select(a => a.id), Rows().Select(a => a.id));
 
-            // Trade.cfg's instruments (SBER/TQBR when there is none) get the stand-in's last price.
+            // An instrument of Trade.cfg (SBER/TQBR when there is none), switched on from its row
+            // menu, shows the stand-in's last price.
             var grid = w.Get<DataGridView>("SecDataGridView");
             int column = w.Get<DataGridViewColumn>("DGLastPriceColumn").Index;
             int row = Array.FindIndex(Rows(), a => a.ClassCode == "TQBR" && (a.SecCode == "SBER" || a.SecCode == "GAZP"));
             Assert.True(row >= 0);
-            QuikStandInFixture.WaitFor(() => w.Run(() => grid.Rows[row].Cells[column].Value) is decimal price && price > 0);
+            var item = Rows()[row];
+            w.Run(() => w.Get<BindingSource>("SettingsBindingSource").Position = row);
+            w.Call("SecEnableMenuItem_Click", null, EventArgs.Empty);
+            try
+            {
+                Assert.True(item.Enabled);
+                QuikStandInFixture.WaitFor(() => w.Run(() => grid.Rows[row].Cells[column].Value) is decimal price && price > 0);
+            }
+            finally
+            {
+                w.Call("SecEnableMenuItem_Click", null, EventArgs.Empty);
+            }
+            Assert.False(item.Enabled);
         }
 
         [Fact]
@@ -98,7 +111,8 @@ namespace IxriLia.Tests
             Assert.Equal("GAZP", copy.SecCode);
             Assert.Same(copy, w.Run(() => w.Get<BindingSource>("SettingsBindingSource").Current));
 
-            // The delete confirmation is answered Yes from a UI-thread timer.
+            // The delete confirmation is answered Yes (the first of its Yes/No buttons) from a
+            // UI-thread timer.
             foreach (var item in new[] { copy, source })
             {
                 w.Run(() => w.Get<BindingSource>("SettingsBindingSource").Position = Array.IndexOf(Rows(), item));
@@ -108,7 +122,7 @@ namespace IxriLia.Tests
                     timer.Tick += (s, e) =>
                     {
                         var yes = Application.OpenForms.Cast<Form>().Where(f => f != w.Form && f.Modal)
-                            .SelectMany(f => f.Controls.OfType<Button>()).FirstOrDefault(b => b.DialogResult == DialogResult.Yes);
+                            .SelectMany(f => f.Controls.OfType<Button>()).FirstOrDefault();
                         if (yes != null) { timer.Dispose(); yes.PerformClick(); }
                     };
                     timer.Start();
@@ -173,10 +187,13 @@ namespace IxriLia.Tests
             bool Shown() => w.Run(() => w.Get<BindingSource>("MainLogBindingSource").List.Cast<LogRow>()
                 .Any(r => r.EType == EventType.Connector && r.Message.StartsWith("Соединение с терминалом QUIK")));
 
-            QuikStandInFixture.WaitFor(Shown);
-
             var menu = w.Get<ToolStripMenuItem>("MainFilterStripMenuItem");
             var item = w.Run(() => menu.DropDownItems.OfType<ToolStripMenuItem>().Single(i => ((LogFilter)i.Tag).EType == EventType.Connector));
+            // The filter state is saved between runs; switching it on reloads the log's history.
+            if (!w.Run(() => item.Checked))
+                w.Run(() => item.PerformClick());
+            QuikStandInFixture.WaitFor(Shown);
+
             w.Run(() => item.PerformClick());
             Assert.False(Shown());
             w.Run(() => item.PerformClick());

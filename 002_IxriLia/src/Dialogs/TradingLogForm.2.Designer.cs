@@ -124,7 +124,7 @@ namespace IxriLia.Dialogs
             // 
             // clientcodeDataGridViewTextBoxColumn6
             // 
-            this.clientcodeDataGridViewTextBoxColumn6.DataPropertyName = "Clientcode";
+            this.clientcodeDataGridViewTextBoxColumn6.DataPropertyName = "ClientCode";
             this.clientcodeDataGridViewTextBoxColumn6.HeaderText = "Клиент";
             this.clientcodeDataGridViewTextBoxColumn6.Name = "clientcodeDataGridViewTextBoxColumn6";
             this.clientcodeDataGridViewTextBoxColumn6.ReadOnly = true;

@@ -13,7 +13,7 @@ namespace IxriLia.Dialogs
     {
         private void HistoryInfoBS_PositionChanged(object sender, EventArgs e)
         {
-            TradingLogForm.HistoryInformation current = (TradingLogForm.HistoryInformation)this.HistoryInfoBS.Current;
+            TradingLogForm.HistoryInformation current = this.HistoryInfoBS.Position >= 0 && this.HistoryInfoBS.Position < this.HistoryInfoBS.Count ? (TradingLogForm.HistoryInformation)this.HistoryInfoBS.Current : null;
             // Only a paged trade list can be summarised; with any other source the day grid is
             // cleared as if nothing were picked.
             if (current != null && this.TradeOperationBS.DataSource is PagedList<TradingLogForm.TradeOperation> dataSource)
@@ -75,7 +75,7 @@ namespace IxriLia.Dialogs
 
         private void OpenPositionsBS_PositionChanged(object sender, EventArgs e)
         {
-            TradingLogForm.OpenPositions current = (TradingLogForm.OpenPositions)this.OpenPositionsBS.Current;
+            TradingLogForm.OpenPositions current = this.OpenPositionsBS.Position >= 0 && this.OpenPositionsBS.Position < this.OpenPositionsBS.Count ? (TradingLogForm.OpenPositions)this.OpenPositionsBS.Current : null;
             if (current != null)
             {
                 // Trades of the picked position are copied into a new list, so sorting the grid

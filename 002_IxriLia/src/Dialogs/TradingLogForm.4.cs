@@ -28,15 +28,13 @@ namespace IxriLia.Dialogs
         #region Получение данных
 
         private void TablesUpdateCallBack(DataResult Result)
-        { System.Console.WriteLine("CB " + (Result == null) + " " + IsHandleCreated); TablesUpdateCallBack2(Result); }
-        private void TablesUpdateCallBack2(DataResult Result)
         {
             if (Result != null)
             {
                 // This callback can arrive off the UI thread, so every binding change is
                 // marshalled onto the form's thread. A null result leaves the tables disabled and
                 // the loading panel shown.
-                Invoke(new Action(() => { System.Console.WriteLine("IN"); try {
+                Invoke(new Action(() =>
                 {
                     #region Таблица операций
 
@@ -89,7 +87,7 @@ namespace IxriLia.Dialogs
 
                     #region Опознание комиссии для тикера
                     dbСommissionsBS.DataSource = new SortableBindingList<dbСommissions>(Result.Сommissions);
-                    dbСommissionsBS.Sort = "ACCOUNT";
+                    dbСommissionsBS.Sort = "Account";
                     #endregion
 
                     #region Сводная таблица по бумагам
@@ -115,7 +113,7 @@ namespace IxriLia.Dialogs
                     // The loading panel is hidden only after all tables and both charts have been
                     // filled.
                     HideLoadingPanel();
-                } catch (Exception ex) { System.Console.WriteLine("EX " + ex); } }));
+                }));
             }
         }
 

@@ -284,7 +284,7 @@ public partial class TradingLogForm : Form
 	{
 		// The trade list is expected to be a PagedList; otherwise the operation-trades grid is
 		// cleared.
-		if (TradeOperationBS.Current is TradeOperation tradeOperation && dbTradeBS.DataSource is PagedList<dbTrade> dbTradeList)
+		if (TradeOperationBS.Position >= 0 && TradeOperationBS.Position < TradeOperationBS.Count && TradeOperationBS.Current is TradeOperation tradeOperation && dbTradeBS.DataSource is PagedList<dbTrade> dbTradeList)
 		{
 			var toId = tradeOperation.ID;
 

@@ -11,7 +11,7 @@ namespace IxriLia.Dialogs.Components
     /// from; BaseList stays whole. Pages are numbered from 1, and there is always at least one.
     /// A page size of 0 or less puts everything on one page.
     /// </summary>
-    public class PagedList<T> : BindingList<T>
+    public class PagedList<T> : SortableBindingList<T>
     {
         private List<T> Filtered;
         private int _PageSize;
@@ -19,7 +19,7 @@ namespace IxriLia.Dialogs.Components
 
         public List<T> BaseList { get; }
 
-        public PagedList(IEnumerable<T> source, int pageSize)
+        public PagedList(IEnumerable<T> source, int pageSize) : base(new T[0])
         {
             BaseList = source?.ToList() ?? new List<T>();
             Filtered = BaseList;
