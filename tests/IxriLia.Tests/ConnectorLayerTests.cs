@@ -14,22 +14,16 @@ namespace IxriLia.Tests
 
     /// <summary>
     /// The connector layer as the program joins it: ConnectorHelper.Connector (the emulator adapter
-    /// over QuikConnector) against the stand-in terminal. The connector reads QuikLuaConnector.cfg
-    /// once, so the stand-in is the fixture's and its own client steps aside.
+    /// over QuikConnector) against the stand-in terminal that ModulesFixture connects it to.
     /// </summary>
-    [Collection("Terminal")]
-    public class ConnectorLayerTests : IClassFixture<QuikStandInFixture>
+    [Collection("QUIK stand-in")]
+    public class ConnectorLayerTests : IClassFixture<ModulesFixture>
     {
         private const string Client = "10001", Account = "L01-00000F00";
         private static IConnectorAdapter Connector => ConnectorHelper.Connector;
 
-        public ConnectorLayerTests(QuikStandInFixture fixture)
+        public ConnectorLayerTests(ModulesFixture fixture)
         {
-            fixture.Api.Stop();
-            // The program reaches SettingsHelper before ConnectorHelper (MainForm), and so do we.
-            Directory.CreateDirectory(Program.ConfigPath);
-            SettingsHelper.GetSettingsList();
-            Connector.Start();
             QuikStandInFixture.WaitFor(() => Connector.IsCompleteAdding && Connector.IsTerminalConnected);
             Thread.Sleep(1000); // the emulator's worker starts on its next 500 ms tick
         }

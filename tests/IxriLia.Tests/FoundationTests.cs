@@ -2,6 +2,7 @@ using IxriLia.Components.Log;
 using IxriLia.Properties;
 using System;
 using System.Collections.Generic;
+using System.Drawing;
 using System.Linq;
 using Xunit;
 
@@ -17,11 +18,16 @@ namespace IxriLia.Tests
         public void SettingsKeepSavedValuesAndTheLogFilterStateOverReload()
         {
             var s = Settings.Default;
+            int maxRows = s.WinLogMaxRows;
+            var filterState = s.SecLogFilterState;
             var filter = new LogFilterCollection(true);
             filter.Filters.Single(f => f.EType == EventType.Emulator).Enabled = false;
 
             s.WinLogMaxRows = 321;
             s.SecLogFilterState = filter.GetState();
+            // A value nothing was stored for yet stands at its default and must be saved as that.
+            s.PropertyValues["DOMGridColor"].SerializedValue = null;
+            Assert.Equal(Color.Gainsboro, s.DOMGridColor);
             s.Save();
             s.WinLogMaxRows = 1;
             s.SecLogFilterState = null;
@@ -32,6 +38,11 @@ namespace IxriLia.Tests
             restored.RestoreState(s.SecLogFilterState);
             Assert.False(restored.Filters.Single(f => f.EType == EventType.Emulator).Enabled);
             Assert.True(restored.Filters.Single(f => f.EType == EventType.QUIK).Enabled);
+            Assert.Equal(Color.Gainsboro, s.DOMGridColor);
+
+            s.WinLogMaxRows = maxRows;
+            s.SecLogFilterState = filterState;
+            s.Save();
         }
 
         [Fact]

@@ -29,6 +29,7 @@ namespace IxriLia.Tests
             using (var bridge = new LoopbackBridge(AssemblyVersion))
             {
                 var api = new QLuaAPI();
+                QuikStandInFixture.WriteConfig(QuikStandInFixture.ProgramPorts);
                 var connected = new ManualResetEventSlim();
                 // A second subscriber besides QLuaAPI itself.
                 api.StateChanged += (s, e) => { if (e.NewState == ConnectorState.Connected) connected.Set(); };
@@ -59,6 +60,7 @@ namespace IxriLia.Tests
             using (var bridge = new LoopbackBridge("0.9.0.0"))
             {
                 var api = new QLuaAPI();
+                QuikStandInFixture.WriteConfig(QuikStandInFixture.ProgramPorts);
                 var error = new ManualResetEventSlim();
                 string message = null;
                 api.Error += (s, e) => { message = e.ErrorMessage; error.Set(); };

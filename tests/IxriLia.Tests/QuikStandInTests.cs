@@ -15,6 +15,9 @@ using System.Threading.Tasks;
 using Xunit;
 using Operation = StrategyInterface.Operation;
 
+// The program's state is static (its connector, settings, update check), so test classes run one at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
 namespace IxriLia.Tests
 {
     /// <summary>
@@ -29,25 +32,46 @@ namespace IxriLia.Tests
 
         public QuikStandInFixture()
         {
-            standIn = StartStandIn(Version.ToString());
+            standIn = StartStandIn(Version.ToString(), FreePorts());
             Api = new QLuaAPI();
+            WriteConfig(ProgramPorts);
             Api.Error += (s, e) => { lock (Errors) Errors.Add(e.ErrorMessage); };
             Api.Start();
             WaitFor(() => Api.State == ConnectorState.Connected);
         }
 
         /// <summary>
-        /// Runs the stand-in on two free ports and writes them to QuikLuaConnector.cfg beside the
-        /// connector assembly, where the next QLuaAPI reads them.
+        /// The program's connector (ConnectorHelper) reads QuikLuaConnector.cfg once a process, so
+        /// every stand-in started for it listens on these two ports. A test's own QLuaAPI gets a
+        /// stand-in on other ports, and the file points back here once that client has read it.
         /// </summary>
-        public static Process StartStandIn(string bridgeVersion)
+        public static readonly int[] ProgramPorts = FreePorts();
+
+        public static int[] FreePorts()
         {
             var listeners = new[] { new TcpListener(IPAddress.Loopback, 0), new TcpListener(IPAddress.Loopback, 0) };
             Array.ForEach(listeners, l => l.Start());
             int[] ports = listeners.Select(l => ((IPEndPoint)l.LocalEndpoint).Port).ToArray();
             Array.ForEach(listeners, l => l.Stop());
+            return ports;
+        }
+
+        /// <summary>
+        /// Writes the ports to QuikLuaConnector.cfg beside the connector assembly, where the next
+        /// QLuaAPI reads them.
+        /// </summary>
+        public static void WriteConfig(int[] ports) =>
             File.WriteAllText(Path.Combine(Path.GetDirectoryName(typeof(QLuaAPI).Assembly.Location), "QuikLuaConnector.cfg"),
                 $"{{\"IO_Port\":{ports[0]},\"CB_Port\":{ports[1]}}}");
+
+        /// <summary>
+        /// Runs the stand-in on the given ports (the program's by default) and writes them to
+        /// QuikLuaConnector.cfg.
+        /// </summary>
+        public static Process StartStandIn(string bridgeVersion, int[] ports = null)
+        {
+            ports = ports ?? ProgramPorts;
+            WriteConfig(ports);
 
             string dir = AppContext.BaseDirectory;
             while (!File.Exists(Path.Combine(dir, "stubs", "quik", "quik.lua"))) dir = Path.GetDirectoryName(dir);
@@ -115,9 +139,10 @@ namespace IxriLia.Tests
         [Fact]
         public void WrongBridgeVersionStopsTheConnectionForGood()
         {
-            using (Process standIn = QuikStandInFixture.StartStandIn("0.9.0.0"))
+            using (Process standIn = QuikStandInFixture.StartStandIn("0.9.0.0", QuikStandInFixture.FreePorts()))
             {
                 var api = new QLuaAPI();
+                QuikStandInFixture.WriteConfig(QuikStandInFixture.ProgramPorts);
                 var errors = new BlockingCollection<string>();
                 api.Error += (s, e) => errors.Add(e.ErrorMessage);
                 try
