@@ -132,6 +132,18 @@ namespace IxriLia.Tests
             timer.Start();
         }
 
+        /// <summary>
+        /// Posts to the form's own thread. Mono's WindowsFormsSynchronizationContext posts to one
+        /// control of the whole process, made on the first UI thread (MainWindowFixture's when
+        /// MainWindowTests ran first), so a BackgroundWorker started here would finish there.
+        /// </summary>
+        private class FormContext : SynchronizationContext
+        {
+            private readonly Control form;
+            public FormContext(Control form) { this.form = form; }
+            public override void Post(SendOrPostCallback d, object state) => form.BeginInvoke(d, state);
+        }
+
         [Fact]
         public void JournalShowsTheRoundTripAndTheOpenPosition()
         {
@@ -273,6 +285,7 @@ namespace IxriLia.Tests
                 for (int i = 0; i < 2; i++)
                 {
                     AnswerFileDialog(Field<OpenFileDialog>(form, "OpenTradesFileDialog"), file);
+                    SynchronizationContext.SetSynchronizationContext(new FormContext(form));
                     Call(form, "ImportButton_Click");
                     Pump(() => Field<Panel>(form, "FilterPanel").Enabled);
                 }

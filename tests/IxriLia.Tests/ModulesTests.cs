@@ -143,7 +143,9 @@ namespace IxriLia.Tests
         public void ScheduleClosesThePositionInsideTheCloseWindow()
         {
             TimeSpan now = ConnectorHelper.Connector.ServerDateTime.TimeOfDay;
-            Settings_item S = Item("SBER", "TQBR", Account, s => { s.CloseTimer1Enabled = true; s.CloseTimer1Value = now.Add(TimeSpan.FromMinutes(30)); s.CloseTimer1Period = 3600; });
+            // The window ends at most at the day's end: a close time is a time of day.
+            TimeSpan end = TimeSpan.FromTicks(Math.Min(now.Add(TimeSpan.FromMinutes(30)).Ticks, TimeSpan.FromDays(1).Ticks - 1));
+            Settings_item S = Item("SBER", "TQBR", Account, s => { s.CloseTimer1Enabled = true; s.CloseTimer1Value = end; s.CloseTimer1Period = 3600; });
 
             Run(S, () => Transactions(Account, "TQBR", "SBER").Any(t => t.Action == "NEW_ORDER" && t.Info == "Закрытие позиции по времени" && t.Operation == Operation.Sell));
         }

@@ -18,8 +18,24 @@ using Operation = StrategyInterface.Operation;
 // The program's state is static (its connector, settings, update check), so test classes run one at a time.
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
+namespace System.Runtime.CompilerServices
+{
+    [AttributeUsage(AttributeTargets.Method)]
+    internal sealed class ModuleInitializerAttribute : Attribute { }
+}
+
 namespace IxriLia.Tests
 {
+    internal static class TestAssembly
+    {
+        /// <summary>
+        /// Points QuikLuaConnector.cfg at the program's stand-in ports before any test runs, since
+        /// any test may be the first to reach ConnectorHelper, which reads the file once.
+        /// </summary>
+        [System.Runtime.CompilerServices.ModuleInitializer]
+        internal static void Initialize() => QuikStandInFixture.WriteConfig(QuikStandInFixture.ProgramPorts);
+    }
+
     /// <summary>
     /// Starts the stand-in terminal (stubs/quik) once and connects a QLuaAPI to it.
     /// </summary>

@@ -172,7 +172,8 @@ namespace IxriLia.Tests
                 TradesForm trades = Show(() => new TradesForm(bs));
                 DataGridView deals = F<DataGridView>(trades, "DealsDGV");
                 QuikStandInFixture.WaitFor(() => w.Run(() => deals.Rows.Cast<DataGridViewRow>().Any(r => (r.DataBoundItem as ITrade)?.Price == price && ((ITrade)r.DataBoundItem).Operation == Operation.Buy)));
-                w.Run(() => { trades.Dispose(); dom.Dispose(); });
+                // Closed as MainForm closes it, so the form drops its subscriptions (Dispose alone does not)
+                w.Run(() => { trades.Dispose(); Call(dom, "DepthOfMarketForm_FormClosing", dom, new FormClosingEventArgs(CloseReason.FormOwnerClosing, false)); dom.Dispose(); });
             }
             finally
             {
