@@ -48,6 +48,12 @@ namespace IxriLia.Tests
         {
             Run(() => Form.Close());
             ui.Join(10000);
+            // Closing reads DepthOfMarket_Form.Visible, which creates that window; it is closed as its
+            // owner closes it, so it stops following Settings.Default.
+            var dom = (DepthOfMarketForm)typeof(MainForm).GetField("_DepthOfMarket_Form", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Form);
+            if (dom != null)
+                typeof(DepthOfMarketForm).GetMethod("DepthOfMarketForm_FormClosing", BindingFlags.NonPublic | BindingFlags.Instance)
+                    .Invoke(dom, new object[] { dom, new FormClosingEventArgs(CloseReason.FormOwnerClosing, false) });
             standIn.Kill();
             standIn.WaitForExit();
         }

@@ -31,12 +31,14 @@ namespace IxriLia.Tests
                 var api = new QLuaAPI();
                 QuikStandInFixture.WriteConfig(QuikStandInFixture.ProgramPorts);
                 var connected = new ManualResetEventSlim();
-                // A second subscriber besides QLuaAPI itself.
-                api.StateChanged += (s, e) => { if (e.NewState == ConnectorState.Connected) connected.Set(); };
+                ConnectorStateChangedEventArgs change = null;
+                // A second subscriber besides QLuaAPI itself; it gets the old and the new state in their places.
+                api.StateChanged += (s, e) => { if (e.NewState == ConnectorState.Connected) { change = e; connected.Set(); } };
                 api.Start();
                 try
                 {
                     Assert.True(connected.Wait(5000));
+                    Assert.Equal(ConnectorState.Connecting, change.OldState);
 
                     string[] securities = api.Securities.getClassSecurities("КЛАСС");
 

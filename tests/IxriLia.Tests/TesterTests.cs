@@ -19,7 +19,7 @@ namespace IxriLia.Tests
     /// config file with ModulesTests, so it runs in their collection.
     /// </summary>
     [Collection("QUIK stand-in")]
-    public class TesterTests
+    public class TesterTests : IClassFixture<ModulesFixture>
     {
         private static int lastId = 9400;
 
@@ -34,16 +34,16 @@ namespace IxriLia.Tests
         /// A constructor strategy on an instrument the terminal does not know: it opens a long
         /// from 10:00 to 11:00 and closes it from 12:00 on, reading its bars from chart TSTX_M5.
         /// </summary>
-        private static Settings_item ConstructorItem()
+        private static Settings_item ConstructorItem(string secCode = "TSTX", string chart = "TSTX_M5")
         {
             var config = new CustomStrategyConfig { Id = 78, Name = "Тестер" };
             config.OpenLong.Add(new ConditionID(config, ConditionType.datetime, 0, 0, 0, new TimeParams(new TimeSpan(10, 0, 0), new TimeSpan(11, 0, 0), false, new int[0])));
             config.CloseLong.Add(new ConditionID(config, ConditionType.datetime, 0, 0, 0, new TimeParams(new TimeSpan(12, 0, 0), new TimeSpan(23, 59, 59), false, new int[0])));
             CustomStrategyHelper.Save(CustomStrategyHelper.GetConfigList().Where(a => a.Id != 78).Concat(new[] { config }).ToList());
 
-            var S = new Settings_item { id = Interlocked.Increment(ref lastId), SecCode = "TSTX", ClassCode = "TQBR", Real_Account = "L01-00000F00", ClientCode = "10001", StrategyName = "Конструктор", CustomStrategyConfigId = 78, SkipFirstDeal = false };
+            var S = new Settings_item { id = Interlocked.Increment(ref lastId), SecCode = secCode, ClassCode = "TQBR", Real_Account = "L01-00000F00", ClientCode = "10001", StrategyName = "Конструктор", CustomStrategyConfigId = 78, SkipFirstDeal = false };
             S.InitializeData();
-            S.StrategyConfig.Tables["controls"].Rows[0]["Price_0"] = "TSTX_M5";
+            S.StrategyConfig.Tables["controls"].Rows[0]["Price_0"] = chart;
             return S;
         }
 
@@ -60,11 +60,13 @@ namespace IxriLia.Tests
             return path;
         }
 
+        /// <summary>From the file, or from the terminal when the path is empty (as TesterForm passes it).</summary>
         private static TesterData Load(Settings_item S, string path)
         {
             TesterData data = null;
             var done = new ManualResetEventSlim();
-            var config = new TesterDataConfig { Settings = S, LoadHistoryFrom = 1, HistoryFilePath = path };
+            // The stand-in's bars end at the current minute, whatever the hour: keep them all
+            var config = new TesterDataConfig { Settings = S, LoadHistoryFrom = path == string.Empty ? 0 : 1, HistoryFilePath = path, SkipPreAuctionTrading = path != string.Empty };
             TesterData.LoadDataAsync(config, d => { data = d; done.Set(); }, CancellationToken.None, null, path);
             Assert.True(done.Wait(TimeSpan.FromSeconds(30)));
             return data;
@@ -109,6 +111,23 @@ namespace IxriLia.Tests
             ITrade buy = Assert.Single(hold.Trades.BaseList);
             Assert.Equal(Operation.Buy, buy.Operation);
             Assert.Equal(100000m + (data.Candles.Last().Close - buy.Price) * buy.Quantity * 10, hold.Capital.Last().Balance);
+        }
+
+        [Fact]
+        public void HistoryFromTerminalGivesThePriceChartBarsAndRunsABacktest()
+        {
+            TesterData data = Load(ConstructorItem("SBER", "SBER_M1"), string.Empty);
+
+            Assert.Empty(data.Errors);
+            Assert.NotEmpty(data.Candles);
+            Assert.All(data.Candles, c => Assert.True(c.Low > 0 && c.Low <= Math.Min(c.Open, c.Close) && c.High >= Math.Max(c.Open, c.Close)));
+            Assert.True(data.Candles.Zip(data.Candles.Skip(1), (a, b) => a.DateTime < b.DateTime).All(x => x));
+            Assert.Equal(1, data.TimeFrame);
+            // The price step is the terminal's, not one derived from the bars
+            Assert.Equal(0.01m, data.StepPrice);
+
+            TesterStatement statement = Run(data, new TesterConfig { StartUpCapital = 100000m, MICEX_LotSize = 10, StepPrice = data.StepPrice }, StatementType.LongAndShort);
+            Assert.Equal(data.Candles.Length, statement.Capital.Length);
         }
 
         [Fact]
