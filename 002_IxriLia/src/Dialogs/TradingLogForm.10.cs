@@ -277,7 +277,7 @@ namespace IxriLia.Dialogs
                     else
                     {
                         SaveFileDialog.FileName = "Таблица сделок";
-                        DataGridViewHelper.ExportToCSV(dgv, SaveFileDialog);
+                        dgv.ExportToCSV(SaveFileDialog);
                     }
                 }
             }
@@ -289,7 +289,7 @@ namespace IxriLia.Dialogs
             // the same grid.
             if (TradesExportStripMenuItem.Tag is DataGridView)
             {
-                DataGridViewHelper.CopyToСlipboard(TradesExportStripMenuItem.Tag as DataGridView);
+                (TradesExportStripMenuItem.Tag as DataGridView).CopyToСlipboard();
             }
         }
 
@@ -641,7 +641,7 @@ namespace IxriLia.Dialogs
 
         private void TOСlipboardStripMenuItem_Click(object sender, EventArgs e)
         {
-            DataGridViewHelper.CopyToСlipboard(TradeOperationDGV);
+            TradeOperationDGV.CopyToСlipboard();
         }
         #endregion
 
@@ -667,7 +667,7 @@ namespace IxriLia.Dialogs
             {
                 var dgv = ExportDGVContextMenu.Tag as DataGridView;
                 SaveFileDialog.FileName = "Таблица";
-                DataGridViewHelper.ExportToCSV(dgv, SaveFileDialog);
+                dgv.ExportToCSV(SaveFileDialog);
             }
         }
 
@@ -675,7 +675,7 @@ namespace IxriLia.Dialogs
         {
             if (СlipboardDGVContextMenu.Tag is DataGridView)
             {
-                DataGridViewHelper.CopyToСlipboard(СlipboardDGVContextMenu.Tag as DataGridView);
+                (СlipboardDGVContextMenu.Tag as DataGridView).CopyToСlipboard();
             }
         }
         #endregion

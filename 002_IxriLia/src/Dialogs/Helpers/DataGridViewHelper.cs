@@ -19,7 +19,7 @@ namespace IxriLia.Dialogs.Helpers
         /// Копирование таблицы в буфер обмена
         /// </summary>
         /// <param name="DGV">Таблица, которую нужно скопировать</param>
-        public static void CopyToСlipboard(DataGridView DGV)
+        public static void CopyToСlipboard(this DataGridView DGV)
         {
             // Any failure, including a busy clipboard, is logged and swallowed, so the caller gets
             // no signal that the copy failed.
@@ -83,7 +83,7 @@ namespace IxriLia.Dialogs.Helpers
         /// </summary>
         /// <param name="DGV">Таблица, которую нужно выгрузить</param>
         /// <param name="SaveFileDialog">Диалоговое окно для указания пути сохранения</param>
-        public static void ExportToCSV(DataGridView DGV, SaveFileDialog SaveFileDialog)
+        public static void ExportToCSV(this DataGridView DGV, SaveFileDialog SaveFileDialog)
         {
             // A cancelled dialog or an empty file name writes nothing and returns quietly.
             if (SaveFileDialog.ShowDialog() == DialogResult.OK && SaveFileDialog.FileName != "")
