@@ -53,20 +53,25 @@ namespace IxriLia
         private void LoadSecLogFilter()
         {
             SecLogFilter.RestoreState(Settings.Default.SecLogFilterState);
+            FillLogFilterMenu(SecLogFilter, SecFilterStripMenuItem, SecLogFilter_Click);
+        }
 
+        // Пункты меню фильтров журнала (общего или бумаги)
+        private static void FillLogFilterMenu(LogFilterCollection LogFilters, ToolStripMenuItem FilterMenuItem, EventHandler Filter_Click)
+        {
             // Locked filters come first, then all filters sorted by name. Locked ones are shown
             // but cannot be toggled.
-            var filters = SecLogFilter.Filters.OrderByDescending(a => a.Locked).ThenBy(a => a.Name).ToList();
+            var filters = LogFilters.Filters.OrderByDescending(a => a.Locked).ThenBy(a => a.Name).ToList();
 
             foreach (var filter in filters)
             {
-                var menuItem = new ToolStripMenuItem(filter.Name, null, SecLogFilter_Click)
+                var menuItem = new ToolStripMenuItem(filter.Name, null, Filter_Click)
                 {
                     Tag = filter,
                     Checked = filter.Enabled,
                     Enabled = !filter.Locked
                 };
-                SecFilterStripMenuItem.DropDownItems.Add(menuItem);
+                FilterMenuItem.DropDownItems.Add(menuItem);
             }
 
             var lockedCount = filters.Count(a => a.Locked);
@@ -74,7 +79,7 @@ namespace IxriLia
             // empty before loading. Example: with 2 locked filters the separator goes in at index
             // 2, so it lands between the locked and unlocked filters.
             if (lockedCount != 0)
-                SecFilterStripMenuItem.DropDownItems.Insert(lockedCount, new ToolStripSeparator());
+                FilterMenuItem.DropDownItems.Insert(lockedCount, new ToolStripSeparator());
         }
 
         //нажата правая кн. мыши на таблице

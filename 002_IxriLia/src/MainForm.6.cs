@@ -113,24 +113,7 @@ namespace IxriLia
         private void LoadMainLogFilter()
         {
             MainLogFilter.RestoreState(Settings.Default.MainLogFilterState);
-
-            // Same layout as the instrument log filter: locked filters first, then a separator.
-            var filters = MainLogFilter.Filters.OrderByDescending(a => a.Locked).ThenBy(a => a.Name).ToList();
-
-            foreach (var filter in filters)
-            {
-                var menuItem = new ToolStripMenuItem(filter.Name, null, MainLogFilter_Click)
-                {
-                    Tag = filter,
-                    Checked = filter.Enabled,
-                    Enabled = !filter.Locked
-                };
-                MainFilterStripMenuItem.DropDownItems.Add(menuItem);
-            }
-
-            var lockedCount = filters.Count(a => a.Locked);
-            if (lockedCount != 0)
-                MainFilterStripMenuItem.DropDownItems.Insert(lockedCount, new ToolStripSeparator());
+            FillLogFilterMenu(MainLogFilter, MainFilterStripMenuItem, MainLogFilter_Click);
         }
 
         //Выбран пункт фильтра общего журнала
