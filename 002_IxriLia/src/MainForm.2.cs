@@ -148,7 +148,6 @@ namespace IxriLia
             // KeyPreview lets the form see key presses before the focused child control handles
             // them.
             KeyPreview = true;
-            KeyUp += MainForm_KeyUp;
             Settings_item.StatusChanged += Settings_item_StatusChanged;
             Settings_item.GUIDataChanged += Settings_item_GUIDataChanged;
             SettingsHelper.OnSecListChanged += SettingsHelper_OnSecListChanged;

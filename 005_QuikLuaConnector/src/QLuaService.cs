@@ -72,6 +72,7 @@ namespace QuikLuaConnector
         private volatile bool _closedExplicitly;
 
         private object State_LockObject = new object();
+        private System.Threading.Tasks.Task StateChanged_Task = System.Threading.Tasks.Task.FromResult(0);
         internal JsonSerializer jsonSerializer ;
 
         /// <summary>
@@ -439,9 +440,10 @@ namespace QuikLuaConnector
                 // ordered from Closed upward.
                 State = (Connector.ConnectorState)(Math.Min((int)IO_Client.State, (int)CB_Client.State));
 
-                // BeginInvoke raises the event asynchronously so that subscribers never run under
-                // State_LockObject.
-                if (OldState != State && StateChanged != null) { foreach (EventHandler<Connector.ConnectorStateChangedEventArgs> handler in StateChanged.GetInvocationList()) { handler.BeginInvoke(this, new Connector.ConnectorStateChangedEventArgs(OldState, State), null, null); } }
+                // The event is raised on a pool thread so that subscribers never run under
+                // State_LockObject; they run there one after another, in subscription order, and
+                // each change only after the previous one has been handled.
+                if (OldState != State && StateChanged != null) { var handler = StateChanged; var args = new Connector.ConnectorStateChangedEventArgs(OldState, State); StateChanged_Task = StateChanged_Task.ContinueWith(t => handler(this, args), System.Threading.Tasks.TaskScheduler.Default); }
                 if (OldState != State && State == Connector.ConnectorState.Connected)
                 {
                     Worker Worker_Callback = new Worker();

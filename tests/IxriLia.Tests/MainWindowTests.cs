@@ -188,6 +188,36 @@ namespace IxriLia.Tests
         }
 
         [Fact]
+        public void AKeyReleaseRunsItsActionOnce()
+        {
+            // F3 opens the new-order dialog modally; a UI-thread timer closes each one that opens.
+            QuikStandInFixture.WaitFor(() => w.Run(() => w.Get<ToolStripStatusLabel>("ConnectorStatus").ToolTipText) == "Коннектор - подключен");
+            w.Run(() => w.Get<BindingSource>("SettingsBindingSource").Position = Array.FindIndex(Rows(), a => a.ClassCode == "TQBR"));
+            var f3 = new KeyEventArgs(HotKeysHelper.HKeys.Single(a => a.ID == 23).KeyCode);
+            int opened = 0;
+            var timer = w.Run(() =>
+            {
+                var t = new System.Windows.Forms.Timer { Interval = 200 };
+                t.Tick += (s, e) => { foreach (var f in Application.OpenForms.OfType<AddOrderForm>().ToArray()) { opened++; f.Close(); } };
+                t.Start();
+                return t;
+            });
+            Settings.Default.AllowHotkeys = true;
+            w.Call("SecEnableMenuItem_Click", null, EventArgs.Empty);
+            try
+            {
+                Thread.Sleep(150);
+                w.Run(() => typeof(Control).GetMethod("OnKeyUp", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(w.Form, new object[] { f3 }));
+            }
+            finally
+            {
+                w.Run(() => timer.Dispose());
+                w.Call("SecEnableMenuItem_Click", null, EventArgs.Empty);
+            }
+            Assert.Equal(1, opened);
+        }
+
+        [Fact]
         public void LogPanelShowsConnectorMessagesUntilTheirFilterIsOff()
         {
             bool Shown() => w.Run(() => w.Get<BindingSource>("MainLogBindingSource").List.Cast<LogRow>()
