@@ -131,6 +131,33 @@ namespace IxriLia.Tests
         }
 
         [Fact]
+        public void HistoryOfConstructorStrategyWithCustomIndicatorLoadsAndRunsABacktest()
+        {
+            // A two-line SMA made in the constructor (the terminal's chart SBER_SMA): long while line 1 is above line 2
+            var config = new CustomStrategyConfig { Id = 79, Name = "Свой индикатор" };
+            config.Indicators.Add(new CustomIndicatorConfig(1, "SMA", "SMA", true, new[] { "SMA 5", "SMA 10" }));
+            config.OpenLong.Add(new ConditionID(config, ConditionType.cross, 1, 0, 0, new CrossParams(IndicatorType.CustomIndicator, 1, 0, 0, 0, IndicatorModifier.None, 0, IndicatorType.CustomIndicator, 1, 0, 1, 0, IndicatorModifier.None, 0)));
+            config.CloseLong.Add(new ConditionID(config, ConditionType.cross, 1, 0, 0, new CrossParams(IndicatorType.CustomIndicator, 1, 0, 1, 0, IndicatorModifier.None, 0, IndicatorType.CustomIndicator, 1, 0, 0, 0, IndicatorModifier.None, 0)));
+            CustomStrategyHelper.Save(CustomStrategyHelper.GetConfigList().Where(a => a.Id != 79).Concat(new[] { config }).ToList());
+            var S = new Settings_item { id = Interlocked.Increment(ref lastId), SecCode = "SBER", ClassCode = "TQBR", Real_Account = "L01-00000F00", ClientCode = "10001", StrategyName = "Конструктор", CustomStrategyConfigId = 79, SkipFirstDeal = false };
+            S.InitializeData();
+            S.StrategyConfig.Tables["controls"].Rows[0]["Price_0"] = "SBER_M1";
+            S.StrategyConfig.Tables["controls"].Rows[0]["CustomIndicator1_0"] = "SBER_SMA";
+
+            TesterData data = Load(S, string.Empty);
+
+            Assert.Empty(data.Errors);
+            IndicatorData sma = Assert.Single(data.Indicators, i => i.Itype == IndicatorType.CustomIndicator);
+            Assert.Equal("SMA", sma.IndicatorName);
+            Assert.Equal(data.Candles.Length, sma.Values.Length);
+            TesterStatement statement = Run(data, new TesterConfig { StartUpCapital = 100000m, MICEX_LotSize = 10, StepPrice = data.StepPrice }, StatementType.LongAndShort);
+            // The long opens once line 1 rises above line 2
+            ITrade buy = statement.Trades.BaseList.First();
+            Assert.Equal(Operation.Buy, buy.Operation);
+            Assert.Contains(sma.Values, v => v.DateTime <= buy.DateTime && v.Values[0].Value > v.Values[1].Value);
+        }
+
+        [Fact]
         public void ExportedHistoryLoadsBackTheSameBars()
         {
             Settings_item S = ConstructorItem();

@@ -365,8 +365,18 @@ namespace IxriLia.Dialogs
 
                     // A file path is passed only when the combo box index is 1. Otherwise an empty
                     // string tells the loader to use the terminal.
-                    TesterData.LoadDataAsync(Dconfig, DataLoadCompleted,
-                        DataLoadCancellation.Token, DataLoadProgressChanged, LoadHistoryFromComboBox.SelectedIndex == 1 ? FilePathTextBox.Text : string.Empty);
+                    // The strategy's indicators are read before the load task starts, so a failure
+                    // there is caught here and ends the load as DataLoadCompleted does.
+                    try
+                    {
+                        TesterData.LoadDataAsync(Dconfig, DataLoadCompleted,
+                            DataLoadCancellation.Token, DataLoadProgressChanged, LoadHistoryFromComboBox.SelectedIndex == 1 ? FilePathTextBox.Text : string.Empty);
+                    }
+                    catch (Exception ex)
+                    {
+                        LogHelper.ErrorException("Ошибка получения истории котировок", ex);
+                        DataLoadCompleted(null);
+                    }
                 }
             }
             else

@@ -194,17 +194,17 @@ namespace IxriLia.StrategyTester
             if (Config.Settings.StrategyControls != null && Config.Settings.StrategyConfig != null)
             {
                 // Only controls of type S_GraphID_TextBox refer to chart indicators.
-                // BotOrderHistory is kept only for custom strategies and becomes Nothing
+                // CustomIndicator is kept only for custom strategies and becomes Nothing
                 // otherwise. For custom strategies the number comes from the control name's first
                 // '_' part, with "CustomIndicator" removed, and is parsed as an int. A name
                 // without a number there makes Convert.ToInt32 throw.
                 foreach (var data in Config.Settings.StrategyControls.Where(a => a.Value is StrategyInterface.S_GraphID_TextBox).Select(a => new
                 {
                     ControlName = a.Key,
-                    Itype = ((StrategyInterface.S_GraphID_TextBox)a.Value).Itype == StrategyInterface.IndicatorType.BotOrderHistory && !Config.Settings.IsCustomStrategy
+                    Itype = ((StrategyInterface.S_GraphID_TextBox)a.Value).Itype == StrategyInterface.IndicatorType.CustomIndicator && !Config.Settings.IsCustomStrategy
                         ? StrategyInterface.IndicatorType.None
                         : ((StrategyInterface.S_GraphID_TextBox)a.Value).Itype,
-                    CustomIndicatorID = ((StrategyInterface.S_GraphID_TextBox)a.Value).Itype == StrategyInterface.IndicatorType.BotOrderHistory && Config.Settings.IsCustomStrategy
+                    CustomIndicatorID = ((StrategyInterface.S_GraphID_TextBox)a.Value).Itype == StrategyInterface.IndicatorType.CustomIndicator && Config.Settings.IsCustomStrategy
                         ? Convert.ToInt32(a.Key.Split('_')[0].Replace("CustomIndicator", ""))
                         : 0
                 }).ToArray())
