@@ -192,8 +192,7 @@ namespace IxriLia.Dialogs
                 }
                 else
                 {
-                    // On failure the progress bar is cleared. If there were no candles but also no
-                    // errors, the message shows only the heading.
+                    // On failure the progress bar is cleared.
                     LoadDataProgressBar.Value = 0;
                     string error = String.Empty;
                     if (Data == null)

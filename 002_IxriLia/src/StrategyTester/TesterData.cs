@@ -336,9 +336,8 @@ namespace IxriLia.StrategyTester
                     //---------------------------------------------------------------------
                     try
                     {
-                        // A path that does not exist produces no bars and no error here. The
-                        // empty-range message further down does not fire either, because it only
-                        // runs when bars exist.
+                        // A path that does not exist produces no bars and no error here; the
+                        // empty-range message further down reports it.
                         if (System.IO.File.Exists(filePath))
                         {
                             Dictionary<string, List<IIndicatorValueEx>> indicatorVals = new Dictionary<string, List<IIndicatorValueEx>>();
@@ -657,6 +656,10 @@ namespace IxriLia.StrategyTester
                         }
                     }
                     //-------------------------------------------------------------
+                }
+                else
+                {
+                    errors.Add("В заданном интервале не содержится ни одного бара.");
                 }
                 return new TesterData(Config, Candles.ToArray(), Indicators, errors.ToArray());
                 //---------------------------------------------------------------------
