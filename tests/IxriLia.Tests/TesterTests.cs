@@ -5,10 +5,14 @@ using IxriLia.Strategy;
 using IxriLia.StrategyTester;
 using StrategyInterface;
 using System;
+using System.Collections.Generic;
+using System.Diagnostics;
 using System.Globalization;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Threading;
+using System.Windows.Forms;
 using Xunit;
 
 namespace IxriLia.Tests
@@ -70,6 +74,22 @@ namespace IxriLia.Tests
             TesterData.LoadDataAsync(config, d => { data = d; done.Set(); }, CancellationToken.None, null, path);
             Assert.True(done.Wait(TimeSpan.FromSeconds(30)));
             return data;
+        }
+
+        private static T Field<T>(object o, string name) => (T)o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
+
+        private static void Invoke(object o, string name, params object[] args) =>
+            o.GetType().GetMethod(name, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(o, args);
+
+        private static void Pump(Func<bool> done)
+        {
+            var sw = Stopwatch.StartNew();
+            while (!done())
+            {
+                Assert.True(sw.Elapsed < TimeSpan.FromSeconds(60), "timeout");
+                Application.DoEvents();
+                Thread.Sleep(20);
+            }
         }
 
         private static TesterStatement Run(TesterData data, TesterConfig config, StatementType type)
@@ -155,6 +175,31 @@ namespace IxriLia.Tests
             ITrade buy = statement.Trades.BaseList.First();
             Assert.Equal(Operation.Buy, buy.Operation);
             Assert.Contains(sma.Values, v => v.DateTime <= buy.DateTime && v.Values[0].Value > v.Values[1].Value);
+        }
+
+        [Fact]
+        public void ReportTabShowsTheCalculatedStatement()
+        {
+            TesterData data = Load(ConstructorItem(), WriteHistory(60));
+            var form = new TesterForm(0);
+            form.Show();
+            try
+            {
+                // The loader's callback hands the history to the form and "Рассчитать" is pressed, as the user does it
+                System.Threading.Tasks.Task.Run(() => Invoke(form, "DataLoadCompleted", data));
+                Pump(() => Field<TesterData>(form, "Data") != null);
+                Invoke(form, "StartButton_Click", null, EventArgs.Empty);
+                var statements = Field<List<TesterStatement>>(form, "Statements");
+                Pump(() => Field<CancellationTokenSource>(form, "CalculationCancellation") == null && statements.Count == 4);
+
+                // The row "Прибыль в руб." shows the long-and-short result: the sum of its full trades
+                decimal net = statements.Single(a => a.StType == StatementType.LongAndShort).FTrades.BaseList.Sum(t => t.YIELD);
+                var report = (IList<ReportRow>)Field<BindingSource>(form, "ReportRowBS").List;
+                DataGridViewRow row = Field<DataGridView>(form, "StatementDataGridView").Rows[report.IndexOf(report.Single(r => r.Name == "Прибыль в руб."))];
+                Assert.Equal("Прибыль в руб.", row.Cells["Name"].FormattedValue);
+                Assert.Equal(net.ToString("N2"), row.Cells["LongAndShort"].FormattedValue);
+            }
+            finally { form.Close(); form.Dispose(); }
         }
 
         [Fact]

@@ -591,8 +591,9 @@ namespace IxriLia.Dialogs
             }
 
             // The comparison report needs the loaded history; without it, the report grid is
-            // cleared.
-            ReportRowBS.DataSource = Data != null ? CreateReport(Statements, Data) : null;
+            // cleared to an empty list, not null: after a null source Mono's grid doesn't rebind
+            // its columns to the rows that come later, and every cell stays blank.
+            ReportRowBS.DataSource = Data != null ? CreateReport(Statements, Data) : new List<ReportRow>();
 
             ReDrawTrades();
         }
