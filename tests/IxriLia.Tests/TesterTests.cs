@@ -5,10 +5,14 @@ using IxriLia.Strategy;
 using IxriLia.StrategyTester;
 using StrategyInterface;
 using System;
+using System.Collections.Generic;
+using System.Diagnostics;
 using System.Globalization;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Threading;
+using System.Windows.Forms;
 using Xunit;
 
 namespace IxriLia.Tests
@@ -72,6 +76,22 @@ namespace IxriLia.Tests
             return data;
         }
 
+        private static T Field<T>(object o, string name) => (T)o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
+
+        private static void Invoke(object o, string name, params object[] args) =>
+            o.GetType().GetMethod(name, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(o, args);
+
+        private static void Pump(Func<bool> done)
+        {
+            var sw = Stopwatch.StartNew();
+            while (!done())
+            {
+                Assert.True(sw.Elapsed < TimeSpan.FromSeconds(60), "timeout");
+                Application.DoEvents();
+                Thread.Sleep(20);
+            }
+        }
+
         private static TesterStatement Run(TesterData data, TesterConfig config, StatementType type)
         {
             TesterStatement statement = null;
@@ -128,6 +148,58 @@ namespace IxriLia.Tests
 
             TesterStatement statement = Run(data, new TesterConfig { StartUpCapital = 100000m, MICEX_LotSize = 10, StepPrice = data.StepPrice }, StatementType.LongAndShort);
             Assert.Equal(data.Candles.Length, statement.Capital.Length);
+        }
+
+        [Fact]
+        public void HistoryOfConstructorStrategyWithCustomIndicatorLoadsAndRunsABacktest()
+        {
+            // A two-line SMA made in the constructor (the terminal's chart SBER_SMA): long while line 1 is above line 2
+            var config = new CustomStrategyConfig { Id = 79, Name = "Свой индикатор" };
+            config.Indicators.Add(new CustomIndicatorConfig(1, "SMA", "SMA", true, new[] { "SMA 5", "SMA 10" }));
+            config.OpenLong.Add(new ConditionID(config, ConditionType.cross, 1, 0, 0, new CrossParams(IndicatorType.CustomIndicator, 1, 0, 0, 0, IndicatorModifier.None, 0, IndicatorType.CustomIndicator, 1, 0, 1, 0, IndicatorModifier.None, 0)));
+            config.CloseLong.Add(new ConditionID(config, ConditionType.cross, 1, 0, 0, new CrossParams(IndicatorType.CustomIndicator, 1, 0, 1, 0, IndicatorModifier.None, 0, IndicatorType.CustomIndicator, 1, 0, 0, 0, IndicatorModifier.None, 0)));
+            CustomStrategyHelper.Save(CustomStrategyHelper.GetConfigList().Where(a => a.Id != 79).Concat(new[] { config }).ToList());
+            var S = new Settings_item { id = Interlocked.Increment(ref lastId), SecCode = "SBER", ClassCode = "TQBR", Real_Account = "L01-00000F00", ClientCode = "10001", StrategyName = "Конструктор", CustomStrategyConfigId = 79, SkipFirstDeal = false };
+            S.InitializeData();
+            S.StrategyConfig.Tables["controls"].Rows[0]["Price_0"] = "SBER_M1";
+            S.StrategyConfig.Tables["controls"].Rows[0]["CustomIndicator1_0"] = "SBER_SMA";
+
+            TesterData data = Load(S, string.Empty);
+
+            Assert.Empty(data.Errors);
+            IndicatorData sma = Assert.Single(data.Indicators, i => i.Itype == IndicatorType.CustomIndicator);
+            Assert.Equal("SMA", sma.IndicatorName);
+            Assert.Equal(data.Candles.Length, sma.Values.Length);
+            TesterStatement statement = Run(data, new TesterConfig { StartUpCapital = 100000m, MICEX_LotSize = 10, StepPrice = data.StepPrice }, StatementType.LongAndShort);
+            // The long opens once line 1 rises above line 2
+            ITrade buy = statement.Trades.BaseList.First();
+            Assert.Equal(Operation.Buy, buy.Operation);
+            Assert.Contains(sma.Values, v => v.DateTime <= buy.DateTime && v.Values[0].Value > v.Values[1].Value);
+        }
+
+        [Fact]
+        public void ReportTabShowsTheCalculatedStatement()
+        {
+            TesterData data = Load(ConstructorItem(), WriteHistory(60));
+            var form = new TesterForm(0);
+            form.Show();
+            try
+            {
+                // The loader's callback hands the history to the form and "Рассчитать" is pressed, as the user does it
+                System.Threading.Tasks.Task.Run(() => Invoke(form, "DataLoadCompleted", data));
+                Pump(() => Field<TesterData>(form, "Data") != null);
+                Invoke(form, "StartButton_Click", null, EventArgs.Empty);
+                var statements = Field<List<TesterStatement>>(form, "Statements");
+                Pump(() => Field<CancellationTokenSource>(form, "CalculationCancellation") == null && statements.Count == 4);
+
+                // The row "Прибыль в руб." shows the long-and-short result: the sum of its full trades
+                decimal net = statements.Single(a => a.StType == StatementType.LongAndShort).FTrades.BaseList.Sum(t => t.YIELD);
+                var report = (IList<ReportRow>)Field<BindingSource>(form, "ReportRowBS").List;
+                DataGridViewRow row = Field<DataGridView>(form, "StatementDataGridView").Rows[report.IndexOf(report.Single(r => r.Name == "Прибыль в руб."))];
+                Assert.Equal("Прибыль в руб.", row.Cells["Name"].FormattedValue);
+                Assert.Equal(net.ToString("N2"), row.Cells["LongAndShort"].FormattedValue);
+            }
+            finally { form.Close(); form.Dispose(); }
         }
 
         [Fact]
