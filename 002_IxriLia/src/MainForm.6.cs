@@ -1,6 +1,8 @@
 using IxriLia.Components;
+using IxriLia.Components.AlgoOrders;
 using IxriLia.Components.Log;
 using IxriLia.Connector;
+using IxriLia.Dialogs;
 using IxriLia.Properties;
 using StrategyInterface;
 using System;
@@ -51,6 +53,36 @@ namespace IxriLia
                 marker.Checked = marker.Tag as string == item.Marker.ToString();
             }
 
+            // Купить / Продать: команды торговой панели (лимитированная по цене панели и рыночная)
+            BuyMenuItem.DropDownItems.Clear();
+            BuyMenuItem.DropDownItems.Add("Лимитированная", null, BuyLimit_Click);
+            BuyMenuItem.DropDownItems.Add("Рыночная", null, BuyMarket_Click);
+            SellMenuItem.DropDownItems.Clear();
+            SellMenuItem.DropDownItems.Add("Лимитированная", null, SellLimit_Click);
+            SellMenuItem.DropDownItems.Add("Рыночная", null, SellMarket_Click);
+
+            // Снять заявки: все / на покупку / на продажу (как горячие клавиши 25-27)
+            KillOrderMenuItem.DropDownItems.Clear();
+            KillOrderMenuItem.DropDownItems.Add("Все", null, (o, a) => KillAllOrders());
+            KillOrderMenuItem.DropDownItems.Add("На покупку", null, (o, a) => KillBuyOrders());
+            KillOrderMenuItem.DropDownItems.Add("На продажу", null, (o, a) => KillSellOrders());
+
+            // Активные стоп-заявки инструмента
+            ModifyStopMenuItem.DropDownItems.Clear();
+            foreach (var order in ConnectorHelper.Connector.getActiveStopOrders(item))
+            {
+                ModifyStopMenuItem.DropDownItems.Add(new ToolStripMenuItem(string.Format("{0} {1} {2} ({3})", order.OrderNum, order.Operation == Operation.Buy ? "B" : "S", order.StopPrice, order.Quantity), null, EditOrderItem_Click) { Tag = order });
+            }
+            ModifyStopMenuItem.Enabled = ModifyStopMenuItem.DropDownItems.Count > 0;
+
+            // Активные алго-заявки инструмента
+            EditAlgoOrderMenuItem.DropDownItems.Clear();
+            foreach (var order in AlgoOrdersHelper.GetActiveAlgoOrders(item))
+            {
+                EditAlgoOrderMenuItem.DropDownItems.Add(new ToolStripMenuItem(order.ToString(), null, EditOrderItem_Click) { Tag = order });
+            }
+            EditAlgoOrderMenuItem.Enabled = EditAlgoOrderMenuItem.DropDownItems.Count > 0;
+
             DGVContextMenu.Show(SecDataGridView, e.Location);
         }
 
@@ -83,6 +115,27 @@ namespace IxriLia
         private void KillAllMenuItem_Click(object sender, EventArgs e)
         {
             KillAllOrders();
+        }
+
+        private void KillAlgoMenuItem_Click(object sender, EventArgs e)
+        {
+            KillAllAlgoOrders();
+        }
+
+        //Замена стоп-заявки (то же окно, что в таблице стоп-заявок) или изменение алго-заявки
+        private void EditOrderItem_Click(object sender, EventArgs e)
+        {
+            var item = (Settings_item)SettingsBindingSource.Current;
+            var order = ((ToolStripItem)sender).Tag;
+            ISecurityInfo secInfo = ConnectorHelper.Connector.getSecurityInfo(item.ClassCode, item.SecCode);
+            if (secInfo != null)
+                using (Form F = order is IStopOrder ? (Form)new AddStopOrderForm(item, secInfo, (IStopOrder)order) : new AddOrderForm(item, secInfo, (IAlgoOrder)order))
+                {
+                    F.Owner = this;
+                    F.TopMost = this.TopMost;
+                    F.StartPosition = FormStartPosition.CenterScreen;
+                    F.ShowDialog();
+                }
         }
 
         private void SecImortMenuItem_Click(object sender, EventArgs e)

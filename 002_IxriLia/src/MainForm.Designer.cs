@@ -1838,6 +1838,7 @@ namespace IxriLia
 			this.AlgoOrdersToolStripMenuItem.Name = "AlgoOrdersToolStripMenuItem";
 			this.AlgoOrdersToolStripMenuItem.Size = new System.Drawing.Size(196, 22);
 			this.AlgoOrdersToolStripMenuItem.Text = "Снять алго-заявки";
+			this.AlgoOrdersToolStripMenuItem.Click += new System.EventHandler(this.KillAlgoMenuItem_Click);
 			// 
 			// KillStopMenuItem
 			// 
@@ -1845,6 +1846,7 @@ namespace IxriLia
 			this.KillStopMenuItem.Name = "KillStopMenuItem";
 			this.KillStopMenuItem.Size = new System.Drawing.Size(196, 22);
 			this.KillStopMenuItem.Text = "Снять стоп-заявки";
+			this.KillStopMenuItem.Click += new System.EventHandler(this.KillStopOrders_Click);
 			// 
 			// toolStripSeparator10
 			// 
