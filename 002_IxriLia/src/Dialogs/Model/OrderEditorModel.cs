@@ -54,6 +54,8 @@ namespace IxriLia.Dialogs.Model
                 AlgoOrderNumber = AlgoOrder.OrderNum;
                 _Direction = AlgoOrder.Operation == Operation.Buy ? 1 : 2;
                 OnAlgoOrderChanged(AlgoOrdersHelper.GetAlgoOrder(AlgoOrder.OrderNum) ?? AlgoOrder);
+                // Видимое кол-во айсберга - его наибольшая часть (разброс лотов части только уменьшает)
+                if (Iceberg) Config.IcebergVisibleQuantity = Parts.Max(p => p.Quantity);
             }
         }
 
