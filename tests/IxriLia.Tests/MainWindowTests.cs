@@ -1,9 +1,13 @@
 using IxriLia.Components;
+using IxriLia.Components.AlgoOrders;
 using IxriLia.Components.Log;
+using IxriLia.Connector;
 using IxriLia.Dialogs;
 using IxriLia.Properties;
+using StrategyInterface;
 using System;
 using System.Diagnostics;
+using System.Drawing;
 using System.Linq;
 using System.Reflection;
 using System.Threading;
@@ -137,6 +141,99 @@ namespace IxriLia.Tests
             }
             Assert.Equal(count, Rows().Length);
             Assert.DoesNotContain(SettingsHelper.GetSettingsList(), a => a == copy || a == source);
+        }
+
+        [Fact]
+        public void RowMenuTradesAndClearsTheRowAndEditsItsStopAndAlgoOrders()
+        {
+            var grid = w.Get<DataGridView>("SecDataGridView");
+            int row = Array.FindIndex(Rows(), a => a.ClassCode == "TQBR" && a.SecCode == "SBER");
+            Assert.True(row >= 0);
+            var item = Rows()[row];
+            string account = item.Real_Account, client = item.ClientCode;
+            T F<T>(object o, string name) => (T)o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
+
+            // A right click on the row opens its menu; set runs just before the item is clicked.
+            void Click(string menuItem, string text = null, Action set = null) => w.Run(() =>
+            {
+                Rectangle cell = grid.GetCellDisplayRectangle(w.Get<DataGridViewColumn>("DGLastPriceColumn").Index, row, false);
+                w.Call("SecDataGridView_MouseDown", grid, new MouseEventArgs(MouseButtons.Right, 1, cell.X + 2, cell.Y + 2, 0));
+                w.Get<ContextMenuStrip>("DGVContextMenu").Close();
+                var parent = w.Get<ToolStripMenuItem>(menuItem);
+                set?.Invoke();
+                (text == null ? parent : parent.DropDownItems.Cast<ToolStripItem>().Single(i => i.Text.StartsWith(text))).PerformClick();
+            });
+            // The dialog the next click opens is handled from a UI-thread timer.
+            void OnDialog(Action<Form> act) => w.Run(() =>
+            {
+                var timer = new System.Windows.Forms.Timer { Interval = 200 };
+                timer.Tick += (s, e) =>
+                {
+                    var dialog = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f != w.Form && f.Modal);
+                    if (dialog != null) { timer.Dispose(); act(dialog); }
+                };
+                timer.Start();
+            });
+            IOrder[] Active(Operation op) => ConnectorHelper.Connector.getActiveOrders(item).Where(o => o.Operation == op).ToArray();
+
+            item.Real_Account = "L01-00000F00";
+            item.ClientCode = "10001";
+            w.Run(() => w.Get<BindingSource>("SettingsBindingSource").Position = row);
+            w.Call("SecEnableMenuItem_Click", null, EventArgs.Empty);
+            try
+            {
+                decimal last = 0;
+                QuikStandInFixture.WaitFor(() => (last = ConnectorHelper.Connector.getParam<decimal>("TQBR", "SBER", SecurityParams.Last)) > 0);
+                decimal low = Math.Round(last * 0.9m), high = Math.Round(last * 1.1m);
+
+                Click("BuyMenuItem", "Рыночная");
+                QuikStandInFixture.WaitFor(() => ConnectorHelper.Connector.getTrades(item).Any(t => t.Operation == Operation.Buy));
+                Click("BuyMenuItem", "Лимитированная", () => w.Get<NumericUpDown>("PriceLimit").Value = low);
+                Click("SellMenuItem", "Лимитированная", () => w.Get<NumericUpDown>("PriceLimit").Value = high);
+                QuikStandInFixture.WaitFor(() => Active(Operation.Buy).Any(o => o.Price == low) && Active(Operation.Sell).Any(o => o.Price == high));
+
+                Click("KillOrderMenuItem", "На покупку");
+                QuikStandInFixture.WaitFor(() => Active(Operation.Buy).Length == 0);
+                Assert.Contains(Active(Operation.Sell), o => o.Price == high);
+
+                long stop = ConnectorHelper.Connector.NewStopOrder(item, StopOrderType.StopLimit, Operation.Sell, TransOwner.User, "", low, low + 1, 0, 1);
+                QuikStandInFixture.WaitFor(() => ConnectorHelper.Connector.getActiveStopOrders(item).Any(o => o.TransId == stop));
+                long num = ConnectorHelper.Connector.getActiveStopOrders(item).Single(o => o.TransId == stop).OrderNum;
+                OnDialog(f =>
+                {
+                    F<NumericUpDown>(f, "StopPrice_NUD").Value = low + 2;
+                    F<NumericUpDown>(f, "Price_NUD").Value = low + 1;
+                    F<Button>(f, "AddButton").PerformClick();
+                });
+                Click("ModifyStopMenuItem", num.ToString());
+                QuikStandInFixture.WaitFor(() => ConnectorHelper.Connector.getActiveStopOrders(item).Select(o => o.StopPrice).SequenceEqual(new[] { low + 2 }));
+                Click("KillStopMenuItem");
+                QuikStandInFixture.WaitFor(() => ConnectorHelper.Connector.getActiveStopOrders(item).Length == 0);
+
+                // A running iceberg whose first part of 2 is sent opens with its visible quantity and gets 4
+                long iceberg = AlgoOrdersHelper.SendIcebergOrder(item, TransOwner.User, Operation.Buy, low, 10, 2, 0, 0, 60);
+                QuikStandInFixture.WaitFor(() => Active(Operation.Buy).Length == 1);
+                decimal shown = 0;
+                OnDialog(f =>
+                {
+                    var visible = F<NumericUpDown>(f, "IcebergVisibleQuantityNumericUpDown");
+                    shown = visible.Value;
+                    visible.Value = 4;
+                    F<Button>(f, "AddButton").PerformClick();
+                });
+                Click("EditAlgoOrderMenuItem", "А ");
+                Assert.Equal(2, shown);
+                Assert.Equal(new[] { 2, 4, 4 }, ((IcebergOrder)AlgoOrdersHelper.GetAlgoOrder(iceberg)).GetParts().Select(p => p.Quantity));
+                Click("AlgoOrdersToolStripMenuItem");
+                QuikStandInFixture.WaitFor(() => AlgoOrdersHelper.GetAlgoOrder(iceberg) == null);
+            }
+            finally
+            {
+                w.Call("KillAllMenuItem_Click", null, EventArgs.Empty);
+                w.Call("SecEnableMenuItem_Click", null, EventArgs.Empty);
+                item.Real_Account = account;
+                item.ClientCode = client;
+            }
         }
 
         [Fact]
