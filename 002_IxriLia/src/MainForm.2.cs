@@ -529,13 +529,14 @@ namespace IxriLia
                     // SettingsBindingSource unfiltered and in the same order.
                     if (index >= 0 && SecDataGridView.Rows.Count > 0 && index < SecDataGridView.Rows.Count)
                     {
-                        // Enabling or disabling the current row resets the current item, so bound
+                        // Enabling or disabling the current row resets the bindings, so bound
                         // controls such as the trade panel re-read their enabled state. Any other
                         // status change only repaints the row.
                         if (SettingsBindingSource.Position == index && (e.NewStatus == SecurityStatus.Disabled ||
                                                                         e.OldStatus == SecurityStatus.Disabled))
                         {
-                            SettingsBindingSource.ResetCurrentItem();
+                            // Mono's ResetCurrentItem doesn't re-read simple bindings; ResetBindings does
+                            SettingsBindingSource.ResetBindings(false);
                         }
                         else
                         {
@@ -657,9 +658,9 @@ namespace IxriLia
             if (!isConflict)
             {
                 S.Enabled = !S.Enabled;
-                // ResetItem uses the current position, which assumes S is the current item;
-                // callers other than RunWorkButton must pass Current for the right row to refresh.
-                SettingsBindingSource.ResetItem(SettingsBindingSource.Position);
+                // Mono's ResetItem doesn't re-read simple bindings (the run button, the trade panel);
+                // ResetBindings does
+                SettingsBindingSource.ResetBindings(false);
             }
         }
 

@@ -102,6 +102,32 @@ namespace IxriLia.Tests
         }
 
         [Fact]
+        public void RunButtonSwitchesTheRobotAndTheTradePanelFollowsAtOnce()
+        {
+            // The selected row stays selected: the button and the panel follow without a reselect
+            int row = Array.FindIndex(Rows(), a => a.ClassCode == "TQBR" && (a.SecCode == "SBER" || a.SecCode == "GAZP"));
+            Assert.True(row >= 0);
+            var item = Rows()[row];
+            var run = w.Get<Button>("RunWorkButton");
+            Func<bool> panelEnabled = () => w.Run(() => w.Get<Button>("BuyLimit").Enabled && w.Get<GroupBox>("MarketOptions").Enabled);
+            w.Run(() => w.Get<BindingSource>("SettingsBindingSource").Position = row);
+            Assert.False(panelEnabled());
+
+            w.Run(() => run.PerformClick());
+            try
+            {
+                Assert.True(item.Enabled);
+                QuikStandInFixture.WaitFor(() => w.Run(() => run.Text) == "Выключить" && panelEnabled());
+            }
+            finally
+            {
+                w.Run(() => run.PerformClick());
+            }
+            Assert.False(item.Enabled);
+            QuikStandInFixture.WaitFor(() => w.Run(() => run.Text) == "Включить" && !panelEnabled());
+        }
+
+        [Fact]
         public void RowMenuCopiesAndDeletesAnInstrumentAndAddAppendsOne()
         {
             int count = Rows().Length;
