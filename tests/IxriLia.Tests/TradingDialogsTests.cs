@@ -1,5 +1,6 @@
 using IxriLia.Connector;
 using IxriLia.Dialogs;
+using IxriLia.Strategy;
 using StrategyInterface;
 using System;
 using System.Collections.Generic;
@@ -59,6 +60,8 @@ namespace IxriLia.Tests
                 TradeConfigForm form = Show(() => new TradeConfigForm(ref bs, w.Form));
                 w.Run(() => F<ComboBox>(form, "UseStopsBox").SelectedIndex = 1);
                 Assert.Equal(1u, S.UseStops);
+                // The stop fields open to the user as the stop type is chosen
+                Assert.True(w.Run(() => F<ComboBox>(form, "StopTypeBox").Enabled && F<TextBox>(form, "StopSpread_TextBox").Enabled));
                 Thread.Sleep(1500);
                 Assert.False(stopLossPlaced());
 
@@ -71,6 +74,23 @@ namespace IxriLia.Tests
             {
                 S.Enabled = false;
             }
+        }
+
+        [Fact]
+        public void ChoosingTheConstructorOffersItsStrategyListAtOnce()
+        {
+            Settings_item S = Item("GAZP", "TQBR", Account);
+            BindingSource bs = Source(S);
+            TradeConfigForm form = Show(() => new TradeConfigForm(ref bs, w.Form));
+            ComboBox strategies = F<ComboBox>(form, "StrategyComboBox"), configs = F<ComboBox>(form, "CustomStrategyConfigComboBox");
+            // The user is on the strategy (МТС) page
+            w.Run(() => form.Options.SelectedTab = form.Options.TabPages.Cast<TabPage>().Single(p => p.Contains(strategies)));
+            Assert.False(w.Run(() => configs.Visible));
+
+            w.Run(() => strategies.SelectedIndex = StrategyHelper.GetStrategyIndexByName("Конструктор"));
+            Assert.True(S.IsCustomStrategy);
+            Assert.True(w.Run(() => configs.Visible && F<Label>(form, "CustomStrategyLabel").Visible));
+            w.Run(() => form.Dispose());
         }
 
         [Fact]

@@ -37,6 +37,11 @@ namespace IxriLia.Dialogs
 			SetCustomStrategyDataSource();
 
 			Bindings();
+			// Mono doesn't re-read a source's other bindings when one of them writes a value (.NET does),
+			// so a switch (check box, list) re-reads them itself after its write: dependent fields follow it
+			foreach (Binding b in BSource.CurrencyManager.Bindings)
+				if (b.DataSourceUpdateMode == DataSourceUpdateMode.OnPropertyChanged && (b.PropertyName == "Checked" || b.PropertyName == "SelectedIndex"))
+					System.ComponentModel.TypeDescriptor.GetEvents(b.Control)[b.PropertyName + "Changed"].AddEventHandler(b.Control, new EventHandler((s, e) => { foreach (Binding r in BSource.CurrencyManager.Bindings) r.ReadValue(); }));
 			((TextBox)LimitKind_NumericUpDown.Controls[1]).MaxLength = 3;
 			((TextBox)BarCloseTime_NumericUpDown.Controls[1]).MaxLength = 5;
 			((TextBox)OneWayDealLimit_UpDown.Controls[1]).MaxLength = 6;
