@@ -66,7 +66,7 @@ namespace IxriLia.Tests
         private static List<dbTrade> MyTrades() => new TradeFilter { IsReal = true, AllAccounts = true, AllSecurities = true, Start = false, End = false }
             .GetTrades().Where(t => t.Account == Account).ToList();
 
-        private static void Pump(Func<bool> done)
+        internal static void Pump(Func<bool> done)
         {
             var sw = Stopwatch.StartNew();
             while (!done())
@@ -77,7 +77,7 @@ namespace IxriLia.Tests
             }
         }
 
-        private static T Field<T>(object o, string name) => (T)o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
+        internal static T Field<T>(object o, string name) => (T)o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
 
         private static void Call(object o, string name) =>
             o.GetType().GetMethod(name, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(o, new object[] { null, EventArgs.Empty });

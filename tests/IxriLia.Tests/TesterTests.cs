@@ -5,10 +5,13 @@ using IxriLia.Strategy;
 using IxriLia.StrategyTester;
 using StrategyInterface;
 using System;
+using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Threading;
+using System.Windows.Forms;
 using Xunit;
 
 namespace IxriLia.Tests
@@ -128,6 +131,31 @@ namespace IxriLia.Tests
 
             TesterStatement statement = Run(data, new TesterConfig { StartUpCapital = 100000m, MICEX_LotSize = 10, StepPrice = data.StepPrice }, StatementType.LongAndShort);
             Assert.Equal(data.Candles.Length, statement.Capital.Length);
+        }
+
+        [Fact]
+        public void HistoryLoadedInTheTesterWindowShowsTheTerminalsLotSize()
+        {
+            // The window lists the program's instruments that have a strategy
+            Settings_item S = ConstructorItem("SBER", "SBER_M1");
+            var list = (List<Settings_item>)typeof(SettingsHelper).GetField("Settings_list", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+            list.Add(S);
+            var form = new TesterForm(S.id);
+            try
+            {
+                form.Show();
+                // The stand-in's bars end at the current minute, whatever the hour: keep them all
+                JournalTests.Field<CheckBox>(form, "SkipPreAuctionTradingCB").Checked = false;
+                JournalTests.Field<Button>(form, "GetHistoryButton").PerformClick();
+                JournalTests.Pump(() => JournalTests.Field<GroupBox>(form, "TesterSettingsGroupBox").Enabled);
+
+                Assert.Equal(10, JournalTests.Field<NumericUpDown>(form, "MICEX_LotSize_NUD").Value);
+            }
+            finally
+            {
+                form.Dispose();
+                list.Remove(S);
+            }
         }
 
         [Fact]

@@ -166,9 +166,9 @@ namespace IxriLia.Dialogs
                     Config.UpdatePriceTypeList(Data.Indicators);
                     
                     this.Data = Data;
-                    // ResetCurrentItem makes the bound settings controls re-read the values
-                    // changed above.
-                    this.TesterConfigBS.ResetCurrentItem();
+                    // ResetBindings makes the bound settings controls re-read the values
+                    // changed above (Mono's ResetCurrentItem doesn't re-read them).
+                    this.TesterConfigBS.ResetBindings(false);
                     // Paging restarts at the first page because the old page numbers refer to the
                     // previous data set.
                     this.GraphPageNumber = 1;
