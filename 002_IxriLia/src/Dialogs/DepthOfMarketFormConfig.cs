@@ -715,13 +715,13 @@ namespace IxriLia.Dialogs
         {
             // Every colour handler follows the same steps. It seeds the dialog with the current
             // colour and writes back only on OK. DOM_Global_Properties raises no change events, so
-            // ResetCurrentItem is what refreshes the bound sample boxes.
+            // ResetBindings is what refreshes the bound sample boxes (Mono's ResetCurrentItem doesn't).
             DOMСolorDialog.Color = Global_Properties.BuyBackColor;
 
             if (DOMСolorDialog.ShowDialog() == DialogResult.OK)
             {
                 Global_Properties.BuyBackColor = DOMСolorDialog.Color;
-                GlobalPropertiesBS.ResetCurrentItem();
+                GlobalPropertiesBS.ResetBindings(false);
             }
         }
 
@@ -732,7 +732,7 @@ namespace IxriLia.Dialogs
             if (DOMСolorDialog.ShowDialog() == DialogResult.OK)
             {
                 Global_Properties.SellBackColor = DOMСolorDialog.Color;
-                GlobalPropertiesBS.ResetCurrentItem();
+                GlobalPropertiesBS.ResetBindings(false);
             }
         }
 
@@ -743,7 +743,7 @@ namespace IxriLia.Dialogs
             if (DOMСolorDialog.ShowDialog() == DialogResult.OK)
             {
                 Global_Properties.BuyTextColor = DOMСolorDialog.Color;
-                GlobalPropertiesBS.ResetCurrentItem();
+                GlobalPropertiesBS.ResetBindings(false);
             }
         }
 
@@ -754,7 +754,7 @@ namespace IxriLia.Dialogs
             if (DOMСolorDialog.ShowDialog() == DialogResult.OK)
             {
                 Global_Properties.SellTextColor = DOMСolorDialog.Color;
-                GlobalPropertiesBS.ResetCurrentItem();
+                GlobalPropertiesBS.ResetBindings(false);
             }
         }
 
@@ -765,7 +765,7 @@ namespace IxriLia.Dialogs
             if (DOMСolorDialog.ShowDialog() == DialogResult.OK)
             {
                 Global_Properties.SpreadBackColor = DOMСolorDialog.Color;
-                GlobalPropertiesBS.ResetCurrentItem();
+                GlobalPropertiesBS.ResetBindings(false);
             }
         }
 
@@ -776,7 +776,7 @@ namespace IxriLia.Dialogs
             if (DOMСolorDialog.ShowDialog() == DialogResult.OK)
             {
                 Global_Properties.SpreadTextColor = DOMСolorDialog.Color;
-                GlobalPropertiesBS.ResetCurrentItem();
+                GlobalPropertiesBS.ResetBindings(false);
             }
         }
 
@@ -787,7 +787,7 @@ namespace IxriLia.Dialogs
             if (DOMСolorDialog.ShowDialog() == DialogResult.OK)
             {
                 Global_Properties.GridColor = DOMСolorDialog.Color;
-                GlobalPropertiesBS.ResetCurrentItem();
+                GlobalPropertiesBS.ResetBindings(false);
             }
         }
 
@@ -801,7 +801,7 @@ namespace IxriLia.Dialogs
             if (DOMСolorDialog.ShowDialog() == DialogResult.OK)
             {
                 Global_Properties.LargeBuyOrderBackColor = DOMСolorDialog.Color;
-                GlobalPropertiesBS.ResetCurrentItem();
+                GlobalPropertiesBS.ResetBindings(false);
             }
         }
 
@@ -812,7 +812,7 @@ namespace IxriLia.Dialogs
             if (DOMСolorDialog.ShowDialog() == DialogResult.OK)
             {
                 Global_Properties.LargeBuyOrderTextColor = DOMСolorDialog.Color;
-                GlobalPropertiesBS.ResetCurrentItem();
+                GlobalPropertiesBS.ResetBindings(false);
             }
         }
 
@@ -823,7 +823,7 @@ namespace IxriLia.Dialogs
             if (DOMСolorDialog.ShowDialog() == DialogResult.OK)
             {
                 Global_Properties.LargeSellOrderBackColor = DOMСolorDialog.Color;
-                GlobalPropertiesBS.ResetCurrentItem();
+                GlobalPropertiesBS.ResetBindings(false);
             }
         }
 
@@ -834,7 +834,7 @@ namespace IxriLia.Dialogs
             if (DOMСolorDialog.ShowDialog() == DialogResult.OK)
             {
                 Global_Properties.LargeSellOrderTextColor = DOMСolorDialog.Color;
-                GlobalPropertiesBS.ResetCurrentItem();
+                GlobalPropertiesBS.ResetBindings(false);
             }
         }
 
@@ -845,7 +845,7 @@ namespace IxriLia.Dialogs
             if (DOMСolorDialog.ShowDialog() == DialogResult.OK)
             {
                 Global_Properties.AverageWeightedPriceBackColor = DOMСolorDialog.Color;
-                GlobalPropertiesBS.ResetCurrentItem();
+                GlobalPropertiesBS.ResetBindings(false);
             }
         }
 
@@ -856,7 +856,7 @@ namespace IxriLia.Dialogs
             if (DOMСolorDialog.ShowDialog() == DialogResult.OK)
             {
                 Global_Properties.AverageWeightedPriceTextColor = DOMСolorDialog.Color;
-                GlobalPropertiesBS.ResetCurrentItem();
+                GlobalPropertiesBS.ResetBindings(false);
             }
         }
 
@@ -867,7 +867,7 @@ namespace IxriLia.Dialogs
             if (DOMСolorDialog.ShowDialog() == DialogResult.OK)
             {
                 Global_Properties.AveragePositionPriceBackColor = DOMСolorDialog.Color;
-                GlobalPropertiesBS.ResetCurrentItem();
+                GlobalPropertiesBS.ResetBindings(false);
             }
         }
 
@@ -878,7 +878,7 @@ namespace IxriLia.Dialogs
             if (DOMСolorDialog.ShowDialog() == DialogResult.OK)
             {
                 Global_Properties.AveragePositionPriceTextColor = DOMСolorDialog.Color;
-                GlobalPropertiesBS.ResetCurrentItem();
+                GlobalPropertiesBS.ResetBindings(false);
             }
         }
 
