@@ -6,7 +6,6 @@ using IxriLia.StrategyTester;
 using StrategyInterface;
 using System;
 using System.Collections.Generic;
-using System.Diagnostics;
 using System.Globalization;
 using System.IO;
 using System.Linq;
@@ -14,6 +13,7 @@ using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using Xunit;
+using static IxriLia.Tests.JournalTests;
 
 namespace IxriLia.Tests
 {
@@ -76,21 +76,8 @@ namespace IxriLia.Tests
             return data;
         }
 
-        private static T Field<T>(object o, string name) => (T)o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
-
         private static void Invoke(object o, string name, params object[] args) =>
             o.GetType().GetMethod(name, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(o, args);
-
-        private static void Pump(Func<bool> done)
-        {
-            var sw = Stopwatch.StartNew();
-            while (!done())
-            {
-                Assert.True(sw.Elapsed < TimeSpan.FromSeconds(60), "timeout");
-                Application.DoEvents();
-                Thread.Sleep(20);
-            }
-        }
 
         private static TesterStatement Run(TesterData data, TesterConfig config, StatementType type)
         {
@@ -200,6 +187,31 @@ namespace IxriLia.Tests
                 Assert.Equal(net.ToString("N2"), row.Cells["LongAndShort"].FormattedValue);
             }
             finally { form.Close(); form.Dispose(); }
+        }
+
+        [Fact]
+        public void HistoryLoadedInTheTesterWindowShowsTheTerminalsLotSize()
+        {
+            // The window lists the program's instruments that have a strategy
+            Settings_item S = ConstructorItem("SBER", "SBER_M1");
+            var list = (List<Settings_item>)typeof(SettingsHelper).GetField("Settings_list", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+            list.Add(S);
+            var form = new TesterForm(S.id);
+            try
+            {
+                form.Show();
+                // The stand-in's bars end at the current minute, whatever the hour: keep them all
+                Field<CheckBox>(form, "SkipPreAuctionTradingCB").Checked = false;
+                Field<Button>(form, "GetHistoryButton").PerformClick();
+                Pump(() => Field<GroupBox>(form, "TesterSettingsGroupBox").Enabled);
+
+                Assert.Equal(10, Field<NumericUpDown>(form, "MICEX_LotSize_NUD").Value);
+            }
+            finally
+            {
+                form.Dispose();
+                list.Remove(S);
+            }
         }
 
         [Fact]
