@@ -329,5 +329,37 @@ namespace IxriLia.Tests
             Assert.True(points[1].IsEmpty);
             Assert.Equal(new[] { 11d, 12, 13, 14, 15, 16, 17, 18 }, points.Skip(2).Select(p => p.YValues[0]));
         }
+
+        [Fact]
+        public void TradesAreMarkedOnTheChartAtTheirBars()
+        {
+            // two hours of minute bars from 10:00 give M5 bars; the buy falls in the 10:00 bar, the sell in the 11:00 bar
+            QuotesHistory.AddFramesToDB(Enumerable.Range(0, 120).Select(i => (IHistoryRow)new HistoryRow("JTCH", 1, Day.AddHours(10).AddMinutes(i), 101, 104, 96, 102, 10)).ToList(), "JTCH");
+            AddTrade("JTCH", 1, Operation.Buy, 100m, 2, 10);
+            AddTrade("JTCH", 2, Operation.Sell, 103m, 2, 11);
+
+            // the journal opens with this instrument selected in its chart's toolbar, in M5 bars up to the day after its last trade
+            var settings = TradingLogSettings.LoadConfig();
+            settings.SecCode = "JTCH";
+            settings.TimeframeValue = (int)TimeFrame.M5;
+            settings.EndIntervalType = 1;
+            TradingLogSettings.SaveConfig(settings);
+
+            var form = OpenJournal();
+            try
+            {
+                var chart = Field<Chart>(form, "chart1");
+                Pump(() => chart.Series["Price"].Points.Count > 0);
+                // each mark: bar's open time, then its Y values (a trade's price and a quarter of the bar's high - low below it)
+                IEnumerable<double[]> Marks(string series) => chart.Series[series].Points.Where(p => !p.IsEmpty && p.YValues[0] != 0)
+                    .Select(p => new[] { p.XValue }.Concat(p.YValues).ToArray());
+                double At(int hour) => Day.AddHours(hour).ToOADate();
+
+                Assert.Equal(new[] { new[] { At(10), 100, 98 } }, Marks("Buy_1"));
+                Assert.Equal(new[] { new[] { At(11), 103, 101 } }, Marks("Sell_1"));
+                Assert.Equal(new[] { new[] { At(10), 2d }, new[] { At(11), 2d } }, Marks("Position_long"));
+            }
+            finally { form.Close(); form.Dispose(); }
+        }
     }
 }

@@ -35,13 +35,13 @@ namespace IxriLia.Dialogs
 
             if (chart1.Series["Price"].Points.Count > 0)
             {
-                // Each bar becomes (open time, close time, height). The close time comes from
-                // YValues[2] when a point has at least three Y values, otherwise it equals the
-                // open time. The height is YValues[1]-YValues[4] when there are five or more Y
-                // values, otherwise YValues[0]-YValues[3].
+                // Each bar becomes (open time, close time, height). The close time is the open
+                // time plus the chart's timeframe (its value is the bar length in minutes), and
+                // the height is high minus low, YValues[0]-YValues[1] in the order DrawChartGraph
+                // adds them (high, low, open, close).
                 List<(DateTime open_time, DateTime close_time, decimal bar_h)> bars = chart1.Series["Price"].Points.Select(x => (DateTime.FromOADate(x.XValue),
-                                                                                                                        x.YValues.Count() >= 3 ? DateTime.FromOADate(x.YValues[2]) : DateTime.FromOADate(x.XValue),
-                                                                                                                        x.YValues.Count() >= 5 ? (decimal)(x.YValues[1] - x.YValues[4]) : (decimal)(x.YValues[0] - x.YValues[3]))).ToList();
+                                                                                                                        DateTime.FromOADate(x.XValue).AddMinutes((int)TLSettings.Timeframe),
+                                                                                                                        (decimal)(x.YValues[0] - x.YValues[1]))).ToList();
                 DateTime begin = bars.Min(x => x.open_time);
                 DateTime end = bars.Max(x => x.close_time);
 
