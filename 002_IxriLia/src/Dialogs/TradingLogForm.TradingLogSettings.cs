@@ -160,13 +160,15 @@ namespace IxriLia.Dialogs
             }
 
             /// <summary>
-            /// Сообщает обо всех свойствах, чтобы форма применила загруженные значения
+            /// Сообщает обо всех свойствах, чтобы форма применила загруженные значения, кроме тех,
+            /// что загружают график: форма загружает его сама один раз после OnLoad
             /// </summary>
             public void OnLoad()
             {
                 FilterIndicators();
                 foreach (PropertyDescriptor p in TypeDescriptor.GetProperties(this))
-                    OnPropertyChanged(p.Name);
+                    if (p.Name != nameof(SecCode) && p.Name != nameof(EndIntervalType) && p.Name != nameof(TimeframeValue))
+                        OnPropertyChanged(p.Name);
             }
 
             public void Dispose()
