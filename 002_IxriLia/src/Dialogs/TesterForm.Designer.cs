@@ -44,7 +44,7 @@ namespace IxriLia.Dialogs
             #endregion
 
             #region Настройки: инструмент, история, параметры расчета
-            Box(groupBox2, "Инструмент и стратегия", 8, 8, 480, 60, Row(label6, "Стратегия:", SecurityListComboBox, 300));
+            Box(groupBox2, "Инструмент и стратегия", 8, 8, 480, 60, (object)Row(label6, "Стратегия:", SecurityListComboBox, 300));
             SecurityListComboBox.DropDownStyle = ComboBoxStyle.DropDownList;
             FilePathTextBox.ReadOnly = true; SelectFileButton.Text = "...";
             Box(groupBox1, "История котировок", 8, 72, 480, 230,
@@ -58,7 +58,7 @@ namespace IxriLia.Dialogs
             foreach (var dtp in new[] { HistoryBeginDateTimePicker, HistoryEndDateTimePicker }) { dtp.Format = DateTimePickerFormat.Custom; dtp.CustomFormat = "dd.MM.yyyy HH:mm"; }
             OpenHistoryFileDialog.Filter = "Файлы истории (*.csv;*.txt)|*.csv;*.txt|Все файлы|*.*";
 
-            Box(MICEXGroupBox, "Фондовый рынок", 8, 60, 220, 60, Row(label10, "Лот:", MICEX_LotSize_NUD, 100));
+            Box(MICEXGroupBox, "Фондовый рынок", 8, 60, 220, 60, (object)Row(label10, "Лот:", MICEX_LotSize_NUD, 100));
             Box(FORTSGroupBox, "Срочный рынок", 236, 60, 230, 90, Row(label11, "ГО:", FORTS_InitialMargin_NUD, 100), Row(label12, "Шаг цены, руб.:", FORTS_StepCost_NUD, 100));
             Box(groupBox7, "Цены исполнения", 8, 156, 458, 150,
                 Row(label19, "Открытие:", OpenPriceTypeCB, 300), Row(label20, "Проскальз. откр.:", OpenPriceSlippage_NUD, 100),
@@ -316,7 +316,8 @@ namespace IxriLia.Dialogs
             return new[] { first, second };
         }
 
-        /// <summary>Группа со строками элементов сверху вниз (вложенные группы сохраняют свое положение)</summary>
+        /// <summary>Группа со строками элементов сверху вниз (вложенные группы сохраняют свое положение);
+        /// единственная строка передается как (object), иначе params примет ее массив за список строк</summary>
         private static void Box(GroupBox box, string text, int x, int y, int w, int h, params object[] rows)
         {
             box.Text = text;
