@@ -74,6 +74,16 @@ namespace IxriLia.Tests
         }
 
         [Fact]
+        public void TradeConfigShowsOnlyTheSelectedTabPage()
+        {
+            BindingSource bs = Source(Item("SBER", "TQBR", Account));
+            TradeConfigForm form = Show(() => new TradeConfigForm(ref bs, w.Form));
+            w.Run(() => form.Options.SelectedTab = form.MtsOptions);
+            Assert.Equal(new[] { "МТС" }, w.Run(() => form.Options.TabPages.Cast<TabPage>().Where(p => p.Visible).Select(p => p.Text).ToArray()));
+            w.Run(() => form.Dispose());
+        }
+
+        [Fact]
         public void OrderEditorSendsALimitOrderAndLocksTheQuantityInRealMode()
         {
             Settings_item S = Item("GAZP", "TQBR", Account);

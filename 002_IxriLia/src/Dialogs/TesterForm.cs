@@ -141,6 +141,8 @@ namespace IxriLia.Dialogs
             foreach (TabPage item in TesterTabControl.TabPages)
             {
                 item.Show();
+                if (item != TesterTabControl.SelectedTab)
+                    item.Hide(); // Mono, unlike .NET, leaves every shown page visible over the selected one
             }
 
             // The binding sources get their data objects only here, after the constructor has

@@ -116,6 +116,10 @@ namespace IxriLia.Dialogs
 			// form is used.
 			foreach (var t in Options.TabPages)
 				((TabPage)t).Show();  // костыли эти табы, если сделать их активными и задизаблить, то работают фоновые процессы при он лоаде формы, а так - нет.
+			// Mono, unlike .NET, leaves every shown page visible over the selected one (and ignores TabPage.Visible = false).
+			foreach (var t in Options.TabPages)
+				if (t != Options.SelectedTab)
+					((TabPage)t).Hide();
 
 			UpdateAccountsList();
 

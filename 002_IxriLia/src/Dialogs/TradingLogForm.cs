@@ -169,6 +169,10 @@ public partial class TradingLogForm : Form
 		// state below reaches grids on tabs that have not been opened yet.
 		foreach (object c in TradingLogTabControl.TabPages)
 			((TabPage)c).Show();
+		// Mono, unlike .NET, leaves every shown page visible over the selected one (and ignores TabPage.Visible = false).
+		foreach (object c in TradingLogTabControl.TabPages)
+			if (c != TradingLogTabControl.SelectedTab)
+				((TabPage)c).Hide();
 
 		DGVColumnSelector_Trades.RestoreColumnState(Settings.Default.TradingLogTradesColumnsState);
 		DGVColumnSelector_TradeOperations.RestoreColumnState(Settings.Default.TradingLogTradeOperationsColumnsState);
