@@ -1314,7 +1314,7 @@ namespace IxriLia
 			this.MainLogDGV.ReadOnly = true;
 			this.MainLogDGV.RowHeadersBorderStyle = System.Windows.Forms.DataGridViewHeaderBorderStyle.None;
 			this.MainLogDGV.RowHeadersVisible = false;
-			this.MainLogDGV.RowTemplate.Height = 17;
+			this.MainLogDGV.RowTemplate.Height = 20; // Mono draws no text in a row lower than the font needs
 			this.MainLogDGV.RowTemplate.Resizable = System.Windows.Forms.DataGridViewTriState.False;
 			this.MainLogDGV.SelectionMode = System.Windows.Forms.DataGridViewSelectionMode.FullRowSelect;
 			this.MainLogDGV.ShowCellErrors = false;
@@ -1459,7 +1459,7 @@ namespace IxriLia
 			this.SecLogDGV.ReadOnly = true;
 			this.SecLogDGV.RowHeadersBorderStyle = System.Windows.Forms.DataGridViewHeaderBorderStyle.None;
 			this.SecLogDGV.RowHeadersVisible = false;
-			this.SecLogDGV.RowTemplate.Height = 17;
+			this.SecLogDGV.RowTemplate.Height = 20; // Mono draws no text in a row lower than the font needs
 			this.SecLogDGV.RowTemplate.Resizable = System.Windows.Forms.DataGridViewTriState.False;
 			this.SecLogDGV.SelectionMode = System.Windows.Forms.DataGridViewSelectionMode.FullRowSelect;
 			this.SecLogDGV.ShowCellErrors = false;

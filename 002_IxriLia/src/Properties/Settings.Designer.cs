@@ -738,7 +738,8 @@ namespace IxriLia.Properties {
         
         [global::System.Configuration.UserScopedSettingAttribute()]
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-        [global::System.Configuration.DefaultSettingValueAttribute("15")]
+        // Mono draws no text in a row lower than the font needs (15 was too low).
+        [global::System.Configuration.DefaultSettingValueAttribute("20")]
         public int DOMRowsHeight {
             get {
                 return ((int)(this["DOMRowsHeight"]));
