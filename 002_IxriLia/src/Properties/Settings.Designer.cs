@@ -61,7 +61,7 @@ namespace IxriLia.Properties {
         
         [global::System.Configuration.UserScopedSettingAttribute()]
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-        [global::System.Configuration.DefaultSettingValueAttribute("294")]
+        [global::System.Configuration.DefaultSettingValueAttribute("200")]
         public int PanelSplitterDistance {
             get {
                 return ((int)(this["PanelSplitterDistance"]));
