@@ -88,7 +88,7 @@ namespace IxriLia.Dialogs
                 LabelWrap = false,
                 MultiSelect = false,
                 ShowGroups = true,
-                Scrollable = false,
+                Scrollable = true, // Mono lays the groups out in fewer columns than .NET, so the later ones need scrolling
                 Size = Size
             };
 
