@@ -175,6 +175,18 @@ namespace IxriLia.Tests
         }
 
         [Fact]
+        public void JournalShowsOnlyTheSelectedTabPage()
+        {
+            var form = OpenJournal();
+            try
+            {
+                var tabs = Field<TabControl>(form, "TradingLogTabControl");
+                Assert.Equal(new[] { "Сделки" }, tabs.TabPages.Cast<TabPage>().Where(p => p.Visible).Select(p => p.Text).ToArray());
+            }
+            finally { form.Close(); form.Dispose(); }
+        }
+
+        [Fact]
         public void CommissionTableReplacesTheTradesCommission()
         {
             AddTrade("JTSEC1", 1, Operation.Buy, 100m, 2, 10, 1m);

@@ -8,7 +8,9 @@ using System;
 using System.Globalization;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Threading;
+using System.Windows.Forms;
 using Xunit;
 
 namespace IxriLia.Tests
@@ -142,6 +144,22 @@ namespace IxriLia.Tests
 
             Assert.Empty(loaded.Errors);
             Assert.Equal(data.Candles.Select(c => (c.DateTime, c.Open, c.High, c.Low, c.Close, c.Volume)), loaded.Candles.Select(c => (c.DateTime, c.Open, c.High, c.Low, c.Close, c.Volume)));
+        }
+
+        [Fact]
+        public void TesterShowsOnlyTheSelectedTabPage()
+        {
+            var form = new TesterForm(0);
+            // Lets this thread finish closing the forms earlier tests closed on it, so that Mono does not
+            // send the new form's focus change to one of their disposed tab controls.
+            Application.DoEvents();
+            form.Show();
+            try
+            {
+                var tabs = (TabControl)typeof(TesterForm).GetField("TesterTabControl", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
+                Assert.Equal(new[] { "Настройки" }, tabs.TabPages.Cast<TabPage>().Where(p => p.Visible).Select(p => p.Text).ToArray());
+            }
+            finally { form.Close(); form.Dispose(); }
         }
 
         [Fact]

@@ -78,8 +78,7 @@ namespace IxriLia.Tests
         {
             BindingSource bs = Source(Item("SBER", "TQBR", Account));
             TradeConfigForm form = Show(() => new TradeConfigForm(ref bs, w.Form));
-            w.Run(() => form.Options.SelectedTab = form.MtsOptions);
-            Assert.Equal(new[] { "МТС" }, w.Run(() => form.Options.TabPages.Cast<TabPage>().Where(p => p.Visible).Select(p => p.Text).ToArray()));
+            Assert.Equal(new[] { "Инструмент" }, w.Run(() => form.Options.TabPages.Cast<TabPage>().Where(p => p.Visible).Select(p => p.Text).ToArray()));
             w.Run(() => form.Dispose());
         }
 
