@@ -229,6 +229,22 @@ namespace IxriLia.Tests
         }
 
         [Fact]
+        public void TesterShowsOnlyTheSelectedTabPage()
+        {
+            var form = new TesterForm(0);
+            // Lets this thread finish closing the forms earlier tests closed on it, so that Mono does not
+            // send the new form's focus change to one of their disposed tab controls.
+            Application.DoEvents();
+            form.Show();
+            try
+            {
+                var tabs = (TabControl)typeof(TesterForm).GetField("TesterTabControl", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
+                Assert.Equal(new[] { "Настройки" }, tabs.TabPages.Cast<TabPage>().Where(p => p.Visible).Select(p => p.Text).ToArray());
+            }
+            finally { form.Close(); form.Dispose(); }
+        }
+
+        [Fact]
         public void StrategyWithoutPriceChartCannotBeTested()
         {
             var S = new Settings_item { id = Interlocked.Increment(ref lastId), SecCode = "TSTX", ClassCode = "TQBR", Real_Account = "L01-00000F00", ClientCode = "10001", StrategyName = "Нет" };

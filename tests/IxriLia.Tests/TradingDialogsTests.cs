@@ -90,6 +90,14 @@ namespace IxriLia.Tests
             w.Run(() => strategies.SelectedIndex = StrategyHelper.GetStrategyIndexByName("Конструктор"));
             Assert.True(S.IsCustomStrategy);
             Assert.True(w.Run(() => configs.Visible && F<Label>(form, "CustomStrategyLabel").Visible));
+        }
+
+        [Fact]
+        public void TradeConfigShowsOnlyTheSelectedTabPage()
+        {
+            BindingSource bs = Source(Item("SBER", "TQBR", Account));
+            TradeConfigForm form = Show(() => new TradeConfigForm(ref bs, w.Form));
+            Assert.Equal(new[] { "Инструмент" }, w.Run(() => form.Options.TabPages.Cast<TabPage>().Where(p => p.Visible).Select(p => p.Text).ToArray()));
             w.Run(() => form.Dispose());
         }
 

@@ -61,7 +61,7 @@ namespace IxriLia.Properties {
         
         [global::System.Configuration.UserScopedSettingAttribute()]
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-        [global::System.Configuration.DefaultSettingValueAttribute("294")]
+        [global::System.Configuration.DefaultSettingValueAttribute("200")]
         public int PanelSplitterDistance {
             get {
                 return ((int)(this["PanelSplitterDistance"]));
@@ -738,7 +738,8 @@ namespace IxriLia.Properties {
         
         [global::System.Configuration.UserScopedSettingAttribute()]
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-        [global::System.Configuration.DefaultSettingValueAttribute("15")]
+        // Mono draws no text in a row lower than the font needs (15 was too low).
+        [global::System.Configuration.DefaultSettingValueAttribute("20")]
         public int DOMRowsHeight {
             get {
                 return ((int)(this["DOMRowsHeight"]));
