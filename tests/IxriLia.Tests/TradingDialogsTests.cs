@@ -171,7 +171,18 @@ namespace IxriLia.Tests
 
                 TradesForm trades = Show(() => new TradesForm(bs));
                 DataGridView deals = F<DataGridView>(trades, "DealsDGV");
-                QuikStandInFixture.WaitFor(() => w.Run(() => deals.Rows.Cast<DataGridViewRow>().Any(r => (r.DataBoundItem as ITrade)?.Price == price && ((ITrade)r.DataBoundItem).Operation == Operation.Buy)));
+                DataGridViewRow deal = null;
+                QuikStandInFixture.WaitFor(() => (deal = w.Run(() => deals.Rows.Cast<DataGridViewRow>().FirstOrDefault(r => (r.DataBoundItem as ITrade)?.Price == price && ((ITrade)r.DataBoundItem).Operation == Operation.Buy))) != null);
+                // The row's cells show the trade's own fields
+                ITrade trade = (ITrade)deal.DataBoundItem;
+                w.Run(() =>
+                {
+                    Assert.Equal(trade.DateTime, deal.Cells["dATEDataGridViewTextBoxColumn"].Value);
+                    Assert.Equal(trade.DateTime, deal.Cells["timeDataGridViewTextBoxColumn"].Value);
+                    Assert.Equal(price, deal.Cells["priceDataGridViewTextBoxColumn"].Value);
+                    Assert.Equal("Покупка", deal.Cells["operationDataGridViewTextBoxColumn"].FormattedValue);
+                    Assert.Equal(trade.Quantity, deal.Cells["quantityDataGridViewTextBoxColumn"].Value);
+                });
                 // Closed as MainForm closes it, so the form drops its subscriptions (Dispose alone does not)
                 w.Run(() => { trades.Dispose(); Call(dom, "DepthOfMarketForm_FormClosing", dom, new FormClosingEventArgs(CloseReason.FormOwnerClosing, false)); dom.Dispose(); });
             }

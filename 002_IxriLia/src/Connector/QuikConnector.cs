@@ -429,17 +429,17 @@ namespace IxriLia.Connector
 
         public ITrade[] getTrades(TradeMode Mode)
         {
-            return Rows(api.Trades.getTrades());
+            return Rows(api.Trades.getTrades()).Select(a => (ITrade)new Trade(a)).ToArray();
         }
 
         public ITrade[] getTrades(string client_code, string account)
         {
-            return Rows(api.Trades.getTrades(client_code, account));
+            return Rows(api.Trades.getTrades(client_code, account)).Select(a => (ITrade)new Trade(a)).ToArray();
         }
 
         public ITrade[] getTrades(string client_code, string account, string class_code, string sec_code)
         {
-            return Rows(api.Trades.getTrades(client_code, account, class_code, sec_code));
+            return Rows(api.Trades.getTrades(client_code, account, class_code, sec_code)).Select(a => (ITrade)new Trade(a)).ToArray();
         }
 
         public ITrade[] getTrades(ISecInfo sec_info)
@@ -934,6 +934,34 @@ namespace IxriLia.Connector
             public bool MinMaxCalculation { get { return Flag(0x100); } }
             public bool CanceledBecauseLinkedOrderIsCanceled { get { return Flag(0x1000); } }
             public bool CanceledBecauseLinkedOrderIsExecuted { get { return Flag(0x2000); } }
+        }
+
+        /// <summary>
+        /// Сделки обернуты, как заявки: в таблице сделок под Mono колонки собственного Trade
+        /// QuikLuaConnector показывали другие поля (по порядку свойств, а не по имени).
+        /// </summary>
+        public class Trade : ITrade
+        {
+            private readonly Q.Trade t;
+            public Trade(Q.Trade t) { this.t = t; }
+            public long TradeNum { get { return t.TradeNum; } }
+            public long OrderNum { get { return t.OrderNum; } }
+            public long TransID { get { return t.TransID; } }
+            public DateTime DateTime { get { return t.DateTime; } }
+            public Operation Operation { get { return t.Operation; } }
+            public decimal Price { get { return t.Price; } }
+            public int Quantity { get { return t.Quantity; } }
+            public decimal Value { get { return t.Value; } }
+            public string Account { get { return t.Account; } }
+            public string ClientCode { get { return t.ClientCode; } }
+            public string ClassCode { get { return t.ClassCode; } }
+            public string SecCode { get { return t.SecCode; } }
+            public string FirmId { get { return t.FirmId; } }
+            public decimal BrokerCommission { get { return t.BrokerCommission; } }
+            public decimal ClearingCommission { get { return t.ClearingCommission; } }
+            public decimal ExchangeCommission { get { return t.ExchangeCommission; } }
+            public decimal TechCenterCommission { get { return t.TechCenterCommission; } }
+            public decimal TSCommission { get { return t.TSCommission; } }
         }
 
         public class QuoteL2 : IQuoteL2
