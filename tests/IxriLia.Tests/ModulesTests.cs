@@ -204,6 +204,38 @@ namespace IxriLia.Tests
         }
 
         [Fact]
+        public void OrderIsLoggedAddedThenExecutedAtItsTradeAndStopOrderAddedThenActivated()
+        {
+            var log = new List<string>();
+            EventHandler<LogEventArgs> handler = (s, e) => { lock (log) log.Add(e.Message.Message); };
+            Func<string, string[]> rows = start => { lock (log) return log.Where(m => m.StartsWith(start)).ToArray(); };
+            LogHelper.OnLogEvent += handler;
+            try
+            {
+                // The buy rests under the offer until the price comes down to 250.45
+                QuikStandInFixture.WaitFor(() => ConnectorHelper.Connector.getParam<decimal>("TQBR", "SBER", SecurityParams.Last) >= 250.50m);
+                long transId = ConnectorHelper.Connector.SendOrder(Account, Client, "TQBR", "SBER", Operation.Buy, 250.46m, 1, TransOwner.User, string.Empty);
+                ITrade trade = null;
+                QuikStandInFixture.WaitFor(() => (trade = ConnectorHelper.Connector.getTrades(Client, Account, "TQBR", "SBER")
+                    .FirstOrDefault(t => t.OrderNum == ConnectorHelper.Connector.getTransaction(Account, transId)?.OrderNum)) != null);
+                string order = $"Заявка* №{trade.OrderNum} Buy ";
+                QuikStandInFixture.WaitFor(() => rows(order).Length == 2);
+                Assert.Equal(new[] { order + "250.46 (1) добавлена.", order + trade.Price + " (1) исполнена." }, rows(order));
+
+                // A sell stop above the last price fires on the next tick
+                long stopTransId = ConnectorHelper.Connector.NewStopOrder(StopOrderType.StopLimit, Operation.Sell, TransOwner.User, string.Empty, Account, Client, "TQBR", "SBER", 240m, 260m, 0, 1, 0, false, 0, false);
+                long stopNum = 0;
+                QuikStandInFixture.WaitFor(() => (stopNum = ConnectorHelper.Connector.getTransaction(Account, stopTransId)?.OrderNum ?? 0) != 0);
+                QuikStandInFixture.WaitFor(() => rows($"Стоп-заявка* №:{stopNum} ").Length == 2);
+                Assert.Equal(new[] { "добавлена.", "активирована." }, rows($"Стоп-заявка* №:{stopNum} ").Select(m => m.Split(' ')[2]));
+            }
+            finally
+            {
+                LogHelper.OnLogEvent -= handler;
+            }
+        }
+
+        [Fact]
         public void StrategyWithoutPriceChartControlReportsItsFatalError()
         {
             if (!StrategyHelper.Strategy_List.Any(a => a.Name == "NoChart"))

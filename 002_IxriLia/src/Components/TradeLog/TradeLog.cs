@@ -189,7 +189,7 @@ namespace IxriLia.Components.TradeLog {
             int Scale = sec?.Scale ?? 2;
             string msg = string.Empty;
             switch (order.State) {
-                case OrderState.Unknown:
+                case OrderState.Active:
                     if (is_new) {
                         msg = $"Заявка{(isOrderByRobot ? "*" : "")} №{order.OrderNum} {order.Operation} {order.Price.ToString("F" + Scale)} ({order.Quantity}) добавлена.";
                         if (order_trans != null && order_trans.Info != string.Empty) {
@@ -208,7 +208,7 @@ namespace IxriLia.Components.TradeLog {
                         msg = $"{msg} ({kill_order_trans.Info}).";
                     }
                     break;
-                case OrderState.Active:
+                case OrderState.Complete:
                     if (is_new) {
                         var msg_before = $"Заявка{(isOrderByRobot ? "*" : "")} №{order.OrderNum} {order.Operation} {order.Price.ToString("F" + Scale)} ({order.Quantity}) добавлена.";
                         if (order_trans != null && order_trans.Info != string.Empty) {
@@ -216,7 +216,7 @@ namespace IxriLia.Components.TradeLog {
                             msg_before = $"{msg_before} ({order_trans.Info}).";
                         }
 
-                        // A new order that arrives already active is first logged as added, then
+                        // A new order that arrives already filled is first logged as added, then
                         // as executed.
                         LogHelper.Add(evType, order.Account, order.ClientCode, order.ClassCode, order.SecCode, msg_before);
                     }
@@ -235,9 +235,9 @@ namespace IxriLia.Components.TradeLog {
         }
 
         private void Connector_OnStopOrder(IStopOrder order, bool is_new) {
-            // Existing stop orders arrive as not new with Unknown state while they are being
+            // Existing stop orders arrive as not new with Active state while they are being
             // loaded. They are skipped so old orders are not logged as added.
-            if (!is_new && order.State == OrderState.Unknown) return; // Stop order was start to loading from QUIK
+            if (!is_new && order.State == OrderState.Active) return; // Stop order was start to loading from QUIK
 
             string msg = string.Empty;
             EventType event_type = EventType.QUIK;
@@ -273,13 +273,13 @@ namespace IxriLia.Components.TradeLog {
 
             string strState = String.Empty;
             switch (order.State) {
-                case OrderState.Unknown:
+                case OrderState.Active:
                     strState = "добавлена";
                     break;
                 case OrderState.Killed:
                     strState = "снята";
                     break;
-                case OrderState.Active:
+                case OrderState.Complete:
                     strState = "активирована";
                     break;
             }
@@ -313,7 +313,7 @@ namespace IxriLia.Components.TradeLog {
                     msg = $"{msg} ({kill_order_trans.Info}).";
                 }
             }
-            else if (order.State == OrderState.Unknown && order_trans != null && order_trans.Info != string.Empty) {
+            else if (order.State == OrderState.Active && order_trans != null && order_trans.Info != string.Empty) {
                 msg = msg.TrimEnd('.');
                 msg = $"{ msg } ({ order_trans.Info }).";
             }
