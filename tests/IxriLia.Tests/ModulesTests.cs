@@ -236,6 +236,29 @@ namespace IxriLia.Tests
         }
 
         [Fact]
+        public void PaperBuyAtMarketGivesItsFillPriceAsThePositionPriceAndItsResultFromTheLastPrice()
+        {
+            Settings_item S = Item("SBER", "TQBR", Account, s => s.GUI_TradeMode = (byte)TradeMode.Emulator);
+            S.Enabled = true;
+            try
+            {
+                // As the main window's market buy sends it
+                ConnectorHelper.Connector.SendOrder(S, Operation.Buy, TradeHelper.CalculateMarketPrice(S, Operation.Buy), 3, TransOwner.User, string.Empty);
+                ITrade trade = null;
+                QuikStandInFixture.WaitFor(() => (trade = ConnectorHelper.Connector.getTrades(S).FirstOrDefault()) != null);
+
+                QuikStandInFixture.WaitFor(() => S.ModulesManager.Helper.GetEffectivePricePosition() == trade.Price);
+                // 3 lots of 10 valued at the last price against 7500-odd paid
+                Assert.InRange(S.ModulesManager.Helper.GetSecurityFinancialResult(), -10m, 10m);
+            }
+            finally
+            {
+                S.Enabled = false;
+                S.Dispose();
+            }
+        }
+
+        [Fact]
         public void StrategyWithoutPriceChartControlReportsItsFatalError()
         {
             if (!StrategyHelper.Strategy_List.Any(a => a.Name == "NoChart"))

@@ -397,7 +397,8 @@ namespace IxriLia.Connector
 
             if (S.Mode == TradeMode.Emulator)
             {
-                if (e.NewStatus == SecurityStatus.Opened)
+                // Switching the item on moves its status out of Disabled (no code sets Opened)
+                if (e.OldStatus == SecurityStatus.Disabled)
                 {
                     TradeAccounts.AddOrUpdate(new TradeAccountInfo(S.Account), a => a.TrdAccId == S.Account);
                     Commissions_List.AddOrUpdate(new CommissionsInfo(S), a => a.Account == S.Account);
