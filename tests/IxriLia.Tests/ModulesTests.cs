@@ -206,26 +206,28 @@ namespace IxriLia.Tests
         [Fact]
         public void OrderIsLoggedAddedThenExecutedAtItsTradeAndStopOrderAddedThenActivated()
         {
+            // A paper account: the stand-in's own order numbers start again with each stand-in,
+            // while the program's connector, shared by the test classes, remembers the ones it saw
+            const string emuAccount = "EMUACC_902";
             var log = new List<string>();
             EventHandler<LogEventArgs> handler = (s, e) => { lock (log) log.Add(e.Message.Message); };
             Func<string, string[]> rows = start => { lock (log) return log.Where(m => m.StartsWith(start)).ToArray(); };
             LogHelper.OnLogEvent += handler;
             try
             {
-                // The buy rests under the offer until the price comes down to 250.45
+                // The buy rests until the last price comes down to it
                 QuikStandInFixture.WaitFor(() => ConnectorHelper.Connector.getParam<decimal>("TQBR", "SBER", SecurityParams.Last) >= 250.50m);
-                long transId = ConnectorHelper.Connector.SendOrder(Account, Client, "TQBR", "SBER", Operation.Buy, 250.46m, 1, TransOwner.User, string.Empty);
+                ConnectorHelper.Connector.SendOrder(emuAccount, Client, "TQBR", "SBER", Operation.Buy, 250.46m, 1, TransOwner.User, string.Empty);
                 ITrade trade = null;
-                QuikStandInFixture.WaitFor(() => (trade = ConnectorHelper.Connector.getTrades(Client, Account, "TQBR", "SBER")
-                    .FirstOrDefault(t => t.OrderNum == ConnectorHelper.Connector.getTransaction(Account, transId)?.OrderNum)) != null);
+                QuikStandInFixture.WaitFor(() => (trade = ConnectorHelper.Connector.getTrades(Client, emuAccount, "TQBR", "SBER").FirstOrDefault()) != null);
                 string order = $"Заявка* №{trade.OrderNum} Buy ";
                 QuikStandInFixture.WaitFor(() => rows(order).Length == 2);
                 Assert.Equal(new[] { order + "250.46 (1) добавлена.", order + trade.Price + " (1) исполнена." }, rows(order));
 
-                // A sell stop above the last price fires on the next tick
-                long stopTransId = ConnectorHelper.Connector.NewStopOrder(StopOrderType.StopLimit, Operation.Sell, TransOwner.User, string.Empty, Account, Client, "TQBR", "SBER", 240m, 260m, 0, 1, 0, false, 0, false);
+                // A sell stop above the last price fires at once
+                ConnectorHelper.Connector.NewStopOrder(StopOrderType.StopLimit, Operation.Sell, TransOwner.User, string.Empty, emuAccount, Client, "TQBR", "SBER", 240m, 260m, 0, 1, 0, false, 0, false);
                 long stopNum = 0;
-                QuikStandInFixture.WaitFor(() => (stopNum = ConnectorHelper.Connector.getTransaction(Account, stopTransId)?.OrderNum ?? 0) != 0);
+                QuikStandInFixture.WaitFor(() => (stopNum = ConnectorHelper.Connector.getStopOrders(Client, emuAccount, "TQBR", "SBER").Select(o => o.OrderNum).FirstOrDefault()) != 0);
                 QuikStandInFixture.WaitFor(() => rows($"Стоп-заявка* №:{stopNum} ").Length == 2);
                 Assert.Equal(new[] { "добавлена.", "активирована." }, rows($"Стоп-заявка* №:{stopNum} ").Select(m => m.Split(' ')[2]));
             }
