@@ -212,17 +212,18 @@ namespace IxriLia.Tests
             var log = new List<string>();
             EventHandler<LogEventArgs> handler = (s, e) => { lock (log) log.Add(e.Message.Message); };
             Func<string, string[]> rows = start => { lock (log) return log.Where(m => m.StartsWith(start)).ToArray(); };
+            QuikStandInFixture.WaitFor(() => ConnectorHelper.Connector.IsTerminalConnected);
+            Thread.Sleep(1000); // the emulator's worker, which sends its events, starts on its next 500 ms tick
             LogHelper.OnLogEvent += handler;
             try
             {
-                // The buy rests until the last price comes down to it
-                QuikStandInFixture.WaitFor(() => ConnectorHelper.Connector.getParam<decimal>("TQBR", "SBER", SecurityParams.Last) >= 250.50m);
-                ConnectorHelper.Connector.SendOrder(emuAccount, Client, "TQBR", "SBER", Operation.Buy, 250.46m, 1, TransOwner.User, string.Empty);
+                // The order rests until the emulator's next check fills it at the offer
+                ConnectorHelper.Connector.SendOrder(emuAccount, Client, "TQBR", "SBER", Operation.Buy, 260m, 1, TransOwner.User, string.Empty);
                 ITrade trade = null;
                 QuikStandInFixture.WaitFor(() => (trade = ConnectorHelper.Connector.getTrades(Client, emuAccount, "TQBR", "SBER").FirstOrDefault()) != null);
                 string order = $"Заявка* №{trade.OrderNum} Buy ";
                 QuikStandInFixture.WaitFor(() => rows(order).Length == 2);
-                Assert.Equal(new[] { order + "250.46 (1) добавлена.", order + trade.Price + " (1) исполнена." }, rows(order));
+                Assert.Equal(new[] { order + "260.00 (1) добавлена.", order + trade.Price + " (1) исполнена." }, rows(order));
 
                 // A sell stop above the last price fires at once
                 ConnectorHelper.Connector.NewStopOrder(StopOrderType.StopLimit, Operation.Sell, TransOwner.User, string.Empty, emuAccount, Client, "TQBR", "SBER", 240m, 260m, 0, 1, 0, false, 0, false);
