@@ -191,5 +191,35 @@ namespace IxriLia.Tests
                 S.Enabled = false;
             }
         }
+
+        [Fact]
+        public void PaperTradeShowsItsOwnFieldsInTheTradesTable()
+        {
+            Settings_item S = Item("GAZP", "TQBR", Account, s => s.GUI_TradeMode = (byte)TradeMode.Emulator);
+            S.Enabled = true;
+            try
+            {
+                ConnectorHelper.Connector.SendOrder(S, Operation.Buy, 170m, 2, TransOwner.User, string.Empty);
+                ITrade trade = null;
+                QuikStandInFixture.WaitFor(() => (trade = ConnectorHelper.Connector.getTrades(S).FirstOrDefault()) != null);
+
+                TradesForm trades = Show(() => new TradesForm(Source(S)));
+                DataGridView deals = F<DataGridView>(trades, "DealsDGV");
+                QuikStandInFixture.WaitFor(() => w.Run(() => deals.Rows.Count) == 1);
+                w.Run(() =>
+                {
+                    DataGridViewRow deal = deals.Rows[0];
+                    Assert.Equal(trade.DateTime, deal.Cells["dATEDataGridViewTextBoxColumn"].Value);
+                    Assert.Equal(trade.Price, deal.Cells["priceDataGridViewTextBoxColumn"].Value);
+                    Assert.Equal("Покупка", deal.Cells["operationDataGridViewTextBoxColumn"].FormattedValue);
+                    Assert.Equal(2, deal.Cells["quantityDataGridViewTextBoxColumn"].Value);
+                });
+                w.Run(() => trades.Dispose());
+            }
+            finally
+            {
+                S.Enabled = false;
+            }
+        }
     }
 }

@@ -1472,23 +1472,25 @@ namespace IxriLia.Connector
         /// </summary>
         public class Trade : ITrade
         {
+            // In ITrade's order: Mono's trades table reads a column's property by its place in
+            // ITrade from the row's own class.
             public long TradeNum { get; }
             public long OrderNum { get; }
             public long TransID { get; }
-            public decimal Price { get; }
-            public Operation Operation { get; }
-            public int Quantity { get; }
             public DateTime DateTime { get; }
+            public Operation Operation { get; }
+            public decimal Price { get; }
+            public int Quantity { get; }
             public decimal Value { get; }
-            public string ClientCode { get; }
             public string Account { get; }
-            public string SecCode { get; }
+            public string ClientCode { get; }
             public string ClassCode { get; }
+            public string SecCode { get; }
+            public string FirmId { get; }
+            public decimal BrokerCommission { get; }
             public decimal ClearingCommission { get; }
             public decimal ExchangeCommission { get; }
             public decimal TechCenterCommission { get; }
-            public decimal BrokerCommission { get; }
-            public string FirmId { get; }
             //Комиссия ТС
             public decimal TSCommission { get; }
             private static int lastTrdNum;
