@@ -204,6 +204,64 @@ namespace IxriLia.Tests
         }
 
         [Fact]
+        public void OrderIsLoggedAddedThenExecutedAtItsTradeAndStopOrderAddedThenActivated()
+        {
+            // A paper account: the stand-in's own order numbers start again with each stand-in,
+            // while the program's connector, shared by the test classes, remembers the ones it saw
+            const string emuAccount = "EMUACC_902";
+            var log = new List<string>();
+            EventHandler<LogEventArgs> handler = (s, e) => { lock (log) log.Add(e.Message.Message); };
+            Func<string, string[]> rows = start => { lock (log) return log.Where(m => m.StartsWith(start)).ToArray(); };
+            QuikStandInFixture.WaitFor(() => ConnectorHelper.Connector.IsTerminalConnected);
+            Thread.Sleep(1000); // the emulator's worker, which sends its events, starts on its next 500 ms tick
+            LogHelper.OnLogEvent += handler;
+            try
+            {
+                // The order rests until the emulator's next check fills it at the offer
+                ConnectorHelper.Connector.SendOrder(emuAccount, Client, "TQBR", "SBER", Operation.Buy, 260m, 1, TransOwner.User, string.Empty);
+                ITrade trade = null;
+                QuikStandInFixture.WaitFor(() => (trade = ConnectorHelper.Connector.getTrades(Client, emuAccount, "TQBR", "SBER").FirstOrDefault()) != null);
+                string order = $"Заявка* №{trade.OrderNum} Buy ";
+                QuikStandInFixture.WaitFor(() => rows(order).Length == 2);
+                Assert.Equal(new[] { order + "260.00 (1) добавлена.", order + trade.Price + " (1) исполнена." }, rows(order));
+
+                // A sell stop above the last price fires at once
+                ConnectorHelper.Connector.NewStopOrder(StopOrderType.StopLimit, Operation.Sell, TransOwner.User, string.Empty, emuAccount, Client, "TQBR", "SBER", 240m, 260m, 0, 1, 0, false, 0, false);
+                long stopNum = 0;
+                QuikStandInFixture.WaitFor(() => (stopNum = ConnectorHelper.Connector.getStopOrders(Client, emuAccount, "TQBR", "SBER").Select(o => o.OrderNum).FirstOrDefault()) != 0);
+                QuikStandInFixture.WaitFor(() => rows($"Стоп-заявка* №:{stopNum} ").Length == 2);
+                Assert.Equal(new[] { "добавлена.", "активирована." }, rows($"Стоп-заявка* №:{stopNum} ").Select(m => m.Split(' ')[2]));
+            }
+            finally
+            {
+                LogHelper.OnLogEvent -= handler;
+            }
+        }
+
+        [Fact]
+        public void PaperBuyAtMarketGivesItsFillPriceAsThePositionPriceAndItsResultFromTheLastPrice()
+        {
+            Settings_item S = Item("SBER", "TQBR", Account, s => s.GUI_TradeMode = (byte)TradeMode.Emulator);
+            S.Enabled = true;
+            try
+            {
+                // As the main window's market buy sends it
+                ConnectorHelper.Connector.SendOrder(S, Operation.Buy, TradeHelper.CalculateMarketPrice(S, Operation.Buy), 3, TransOwner.User, string.Empty);
+                ITrade trade = null;
+                QuikStandInFixture.WaitFor(() => (trade = ConnectorHelper.Connector.getTrades(S).FirstOrDefault()) != null);
+
+                QuikStandInFixture.WaitFor(() => S.ModulesManager.Helper.GetEffectivePricePosition() == trade.Price);
+                // 3 lots of 10 valued at the last price against 7500-odd paid
+                Assert.InRange(S.ModulesManager.Helper.GetSecurityFinancialResult(), -10m, 10m);
+            }
+            finally
+            {
+                S.Enabled = false;
+                S.Dispose();
+            }
+        }
+
+        [Fact]
         public void StrategyWithoutPriceChartControlReportsItsFatalError()
         {
             if (!StrategyHelper.Strategy_List.Any(a => a.Name == "NoChart"))
