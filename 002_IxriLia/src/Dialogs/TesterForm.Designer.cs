@@ -58,7 +58,7 @@ namespace IxriLia.Dialogs
             foreach (var dtp in new[] { HistoryBeginDateTimePicker, HistoryEndDateTimePicker }) { dtp.Format = DateTimePickerFormat.Custom; dtp.CustomFormat = "dd.MM.yyyy HH:mm"; }
             OpenHistoryFileDialog.Filter = "Файлы истории (*.csv;*.txt)|*.csv;*.txt|Все файлы|*.*";
 
-            Box(MICEXGroupBox, "Фондовый рынок", 8, 60, 220, 60, (object)Row(label10, "Лот:", MICEX_LotSize_NUD, 100));
+            Box(MICEXGroupBox, "Фондовый рынок", 8, 60, 220, 60, (object)Row(label10, "Лот:", MICEX_LotSize_NUD, 80));
             Box(FORTSGroupBox, "Срочный рынок", 236, 60, 230, 90, Row(label11, "ГО:", FORTS_InitialMargin_NUD, 100), Row(label12, "Шаг цены, руб.:", FORTS_StepCost_NUD, 100));
             Box(groupBox7, "Цены исполнения", 8, 156, 458, 150,
                 Row(label19, "Открытие:", OpenPriceTypeCB, 300), Row(label20, "Проскальз. откр.:", OpenPriceSlippage_NUD, 100),
