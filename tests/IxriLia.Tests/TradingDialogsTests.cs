@@ -74,6 +74,19 @@ namespace IxriLia.Tests
         }
 
         [Fact]
+        public void TradeConfigCaptionsItsFieldsRatherThanShowingTheirNames()
+        {
+            BindingSource bs = Source(Item("GAZP", "TQBR", Account));
+            TradeConfigForm form = Show(() => new TradeConfigForm(ref bs, w.Form));
+            w.Run(() =>
+            {
+                IEnumerable<Control> All(Control c) => c.Controls.Cast<Control>().SelectMany(a => new[] { a }.Concat(All(a)));
+                Assert.Empty(All(form).Where(c => (c is Label || c is CheckBox || c is GroupBox || c is Button) && c.Text == c.Name).Select(c => c.Name));
+                form.Dispose();
+            });
+        }
+
+        [Fact]
         public void OrderEditorSendsALimitOrderAndLocksTheQuantityInRealMode()
         {
             Settings_item S = Item("GAZP", "TQBR", Account);

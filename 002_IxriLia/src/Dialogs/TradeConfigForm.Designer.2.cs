@@ -1,6 +1,7 @@
 namespace IxriLia.Dialogs
 {
     using System;
+    using System.Collections.Generic;
     using System.ComponentModel;
     using System.Drawing;
     using System.Linq;
@@ -11,6 +12,76 @@ namespace IxriLia.Dialogs
     public partial class TradeConfigForm : Form
     {
         const BindingFlags FieldFlags = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
+
+        /// <summary>
+        /// Подписи меток, флажков и групп по именам полей: что редактирует элемент рядом (свойство из Bindings())
+        /// </summary>
+        static readonly Dictionary<string, string> Captions = new Dictionary<string, string>
+        {
+            // «Инструмент»
+            ["groupBox6"] = "Инструмент", ["SecCode"] = "Код бумаги:", ["label4"] = "Код класса:",
+            ["groupBox7"] = "Торговый счет", ["ClientCode"] = "Код клиента:", ["Account"] = "Счет:",
+            ["groupBox13"] = "Режим торговли", ["TradeMode_Label"] = "Режим:",
+            ["LimitKind_GroupBox"] = "Фондовый рынок", ["LimitKind_label"] = "Вид лимита (T+):",
+            ["ImitationGroupBox"] = "Имитация", ["EMU_LogDealsCheckBox"] = "Записывать сделки в журнал", ["EMU_SaveStateCheckBox"] = "Сохранять состояние имитации",
+            ["groupBox1"] = "Комиссия", ["СalculateAvPriceCB"] = "Учитывать свою комиссию в цене позиции", ["label7"] = "Биржевая:", ["label23"] = "Брокерская:",
+            ["label24"] = "Слева - за открытие, справа - за закрытие позиции",
+            // «Торговля»
+            ["TradeOptions_gp"] = "Сигналы и сделки", ["TradesOnBarClose_CheckBox"] = "Трейды на закрытии свечи:", ["BarCloseTime_Label"] = "Секунд до закрытия свечи:",
+            ["OneWayDealEnable_CheckBox"] = "Однонаправленных сделок подряд:", ["SkipFirstDeal_CheckBox"] = "Пропуск первого сигнала после старта",
+            ["ReversPosition_CheckBox"] = "Реверс позиции", ["SignalInversion_CheckBox"] = "Инверсия сигналов МТС", ["CloseByOpenSignal_CheckBox"] = "Закрытие по сигналу открытия",
+            ["OneTradeOnBar_CheckBox"] = "Один трейд в течение свечи", ["TradeBlockingDisable_CheckBox"] = "Сброс блокировки сделок без сигнала",
+            ["ExitByHighLow_CheckBox"] = "Выход по пробою High/Low", ["ExitByHighLowSpread_label"] = "Отступ:",
+            ["OpenPositionTimeEnableCheckBox"] = "Время позиции не более:", ["label37"] = "сек.",
+            ["PositionOptions_gp"] = "Позиция", ["PositionType"] = "Тип позиций:", ["QuantityType"] = "Объем в:",
+            ["QuantityLong"] = "Лоты/объем для лонгов:", ["QuantityShort"] = "Лоты/объем для шортов:", ["IncreasePositionBySignal_CheckBox"] = "Увеличение позиции по новому сигналу",
+            ["QuantityIncreaseLong_Label"] = "Макс. объем для лонгов:", ["QuantityIncreaseShort_Label"] = "Макс. объем для шортов:",
+            // «Заявки»: подписи алго-заявок - как в окне новой заявки
+            ["OpenOrder_GroupBox"] = "Заявки на открытие", ["CloseOrder_GroupBox"] = "Заявки на закрытие", ["PriceType"] = "Цена заявки:", ["label10"] = "Цена заявки:",
+            ["OpenPriceСoefficientLabel"] = "Коэффициент:", ["label9"] = "Коэффициент:", ["Delta"] = "Проскальзывание:", ["label27"] = "Проскальзывание:",
+            ["OpenOrderWaitingEnabled_CheckBox"] = "Ожидание исполнения, сек:", ["CloseOrderWaitingEnabled_CheckBox"] = "Ожидание исполнения, сек:",
+            ["OpenOrderСonfirmationCB"] = "Подтверждение сигнала, сек:", ["CloseOrderСonfirmationCB"] = "Подтверждение сигнала, сек:",
+            ["OpenOrderCheckMaxLotsCB"] = "Проверять доступные лоты", ["CloseOrderMinProfitCB"] = "Минимальная прибыль:",
+            ["OpenOrderUseAlgo_CheckBox"] = "Алго-заявка:", ["CloseOrderUseAlgo_CheckBox"] = "Алго-заявка:",
+            ["OpenOrderIcebergVisLabel"] = "Видимое кол-во:", ["CloseOrderIcebergVisLabel"] = "Видимое кол-во:",
+            ["OpenOrderIcebergLotsScatter_Label"] = "Разброс лотов, %:", ["CloseOrderIcebergLotsScatter_Label"] = "Разброс лотов, %:",
+            ["OpenOrderIcebergPricesScatter_Label"] = "Разброс цен, %:", ["CloseOrderIcebergPricesScatter_Label"] = "Разброс цен, %:",
+            ["OpenOrderIcebergDelay_Label"] = "Интервал, сек:", ["CloseOrderIcebergDelay_Label"] = "Интервал, сек:",
+            ["OpenOrderLadderDirection_Label"] = "Направление:", ["CloseOrderLadderDirection_Label"] = "Направление:",
+            ["OpenOrderLadderInstantlyCreateOrders_CB"] = "Сразу создавать заявки против цены", ["CloseOrderLadderInstantlyCreateOrders_CB"] = "Сразу создавать заявки против цены",
+            ["OpenOrderLadderFirstLevel_Label"] = "Лоты первой заявки:", ["CloseOrderLadderFirstLevel_Label"] = "Лоты первой заявки:",
+            ["OpenOrderLadderStep_Label"] = "Шаг сигнальной цены:", ["CloseOrderLadderStep_Label"] = "Шаг сигнальной цены:",
+            ["OpenOrderLadderIndent_Label"] = "Отступ цены заявки:", ["CloseOrderLadderIndent_Label"] = "Отступ цены заявки:",
+            // «МТС»
+            ["LabelStrategy"] = "Стратегия:", ["CustomStrategyLabel"] = "Конфигурация:",
+            // «Стоп-лосс»
+            ["SOParams_gp"] = "Стоп-лосс и тейк-профит", ["UseStops_lb"] = "Стоп-заявки:", ["StopType_lb"] = "Единицы:", ["StopPriceBase_lb"] = "База расчета цен:",
+            ["StopExpire_lb"] = "Срок действия:", ["DeltaStop_lb"] = "Стоп-лосс:", ["StopSpreadT_lb"] = "Спред стоп-лимита:", ["StepStop_Label"] = "Шаг скользящего стопа:",
+            ["TrailingStopNewDelta_CheckBox"] = "Новый отступ скользящего стопа:", ["TakeStop_lb"] = "Тейк-профит:", ["TakeOffsetT_lb"] = "Отступ от min (max):",
+            ["TakeSpreadT_lb"] = "Защитный спред:",
+            ["StopToZero_GroupBox"] = "Перенос стоп-лосса в безубыток", ["UseZeroStop_Label"] = "Безубыток:", ["PriceStop_Label"] = "При прибыли:",
+            ["DealStep_Label"] = "Стоп от цены позиции:", ["UseDeltaStop2СheckBox"] = "Новый отступ стоп-лосса:",
+            ["StopIndicator_GroupBox"] = "Стоп-лосс по индикатору", ["StopIndicatorID_lb"] = "Индикатор:", ["StopIndicator_lb"] = "Идентификатор графика:",
+            ["StopIndicatorIndent_lb"] = "Отступ:", ["StopATRCoefficient_lb"] = "Коэффициент ATR:",
+            ["TakeIndicator_GroupBox"] = "Тейк-профит по индикатору", ["TakeIndicatorID_lb"] = "Индикатор:", ["TakeIndicator_lb"] = "Идентификатор графика:",
+            ["TakeIndicatorIndent_lb"] = "Отступ:", ["TakeATRCoefficient_lb"] = "Коэффициент ATR:",
+            ["StopLossAdditionalParams_GroupBox"] = "Дополнительно", ["KillStopOrdersWithoutQuantityCheckBox"] = "Снимать стоп-заявки без позиции",
+            // «Риск»
+            ["RiskParams_gp"] = "Контроль прибыли и убытков", ["label19"] = "Контроль:",
+            ["RiskSecResult_gp"] = "По инструменту, в валюте", ["ProfitLoss"] = "Макс. убыток:", ["label5"] = "Уровень прибыли:", ["label20"] = "Откат от максимума:", ["label17"] = "Текущий результат:",
+            ["RiskAccResult_gp"] = "По счету", ["label18"] = "Единицы:", ["label15"] = "Макс. убыток:", ["label8"] = "Уровень прибыли:", ["label21"] = "Откат от максимума:", ["label16"] = "Текущий результат:",
+            ["RiskPosition_gp"] = "Ограничение позиции по риску", ["RiskPosStrategy_cb"] = "Риск позиции задает стратегия", ["RiskPosUser_lb"] = "Риск позиции задает пользователь",
+            ["RiskPosBaseEquity_lb"] = "Базовый капитал:", ["RiskPosByMts_cb"] = "По объему позиции", ["RiskPosLimit_lb"] = "Лимит, %:", ["RiskPosTradeValue_lb"] = "Риск, %:",
+            ["RiskRangeStrategy_cb"] = "Диапазон риска задает стратегия", ["RiskRangeUser_lb"] = "Диапазон риска задает пользователь", ["RiskRangeMin_lb"] = "Диапазон риска (от, до):",
+            ["RiskRangeUnits_label"] = "Единицы:", ["RiskIndicator_lb"] = "Индикатор риск цены:", ["RiskIndicatorName_lb"] = "Идентификатор графика:",
+            ["RiskIndicatorKoef_lb"] = "Коэффициент:", ["RiskIndicatorOffset_lb"] = "Отступ:",
+            // «Время»
+            ["OpenPositionTime_GroupBox"] = "Открытие позиции", ["label12"] = "Начало:", ["label25"] = "Конец:",
+            ["ClosePositionTime_GroupBox"] = "Закрытие позиции", ["label35"] = "Начало:", ["label36"] = "Конец:",
+            ["ClearingTime"] = "Закрытие позиции по времени", ["CloseTimer1_СheckBox"] = "Время 1:", ["CloseTimer2_СheckBox"] = "Время 2:", ["CloseTimer3_СheckBox"] = "Время 3:",
+            ["label26"] = "за, сек:", ["label22"] = "за, сек:", ["label6"] = "за, сек:",
+            ["groupBox10"] = "Сервер", ["label2"] = "Время сервера:"
+        };
 
         /// <summary>
         /// Создает объявленные элементы окна, раскладывает их по вкладкам и панелям строками
@@ -35,8 +106,8 @@ namespace IxriLia.Dialogs
                 if (item is Control c)
                 {
                     c.Name = f.Name;
-                    if (c is Label || c is CheckBox || c is GroupBox || c is Button)
-                        c.Text = f.Name;
+                    if (Captions.TryGetValue(f.Name, out string caption))
+                        c.Text = caption;
                     if (c is Label || c is CheckBox)
                         c.AutoSize = true;
                     if (c is ComboBox cb)
