@@ -1,5 +1,8 @@
+using CysaNix;
+using CysaNix.Config;
 using IxriLia.Connector;
 using IxriLia.Dialogs;
+using IxriLia.Strategy;
 using StrategyInterface;
 using System;
 using System.Collections.Generic;
@@ -82,6 +85,25 @@ namespace IxriLia.Tests
             {
                 IEnumerable<Control> All(Control c) => c.Controls.Cast<Control>().SelectMany(a => new[] { a }.Concat(All(a)));
                 Assert.Empty(All(form).Where(c => (c is Label || c is CheckBox || c is GroupBox || c is Button) && c.Text == c.Name).Select(c => c.Name));
+                form.Dispose();
+            });
+        }
+
+        [Fact]
+        public void TradeConfigStrategyTabKeepsChartIdLabelsOffTheirBoxes()
+        {
+            var config = new CustomStrategyConfig { Id = 79, Name = "Подписи" };
+            config.OpenLong.Add(new ConditionID(config, ConditionType.indicator, 1000, 0, 0, new IndParams(IndicatorType.RSI, 0, 0, 0, 0)));
+            CustomStrategyHelper.Save(CustomStrategyHelper.GetConfigList().Where(a => a.Id != 79).Concat(new[] { config }).ToList());
+            BindingSource bs = Source(Item("GAZP", "TQBR", Account, s => { s.StrategyName = "Конструктор"; s.CustomStrategyConfigId = 79; }));
+            TradeConfigForm form = Show(() => new TradeConfigForm(ref bs, w.Form));
+            w.Run(() =>
+            {
+                List<Control> fields = F<Control>(form, "MTC_Panel").Controls.Cast<Control>().SelectMany(p => p.Controls.Cast<Control>()).ToList();
+                Assert.Contains(fields, c => c is Label && c.Text.StartsWith("Идентификатор Relative Strength Index"));
+                foreach (Label label in fields.OfType<Label>())
+                    foreach (TextBox box in fields.OfType<TextBox>().Where(b => b.Parent == label.Parent && b.Top < label.Bottom && label.Top < b.Bottom))
+                        Assert.True(label.Right <= box.Left, $"«{label.Text}» covers {box.Name}");
                 form.Dispose();
             });
         }

@@ -205,8 +205,12 @@ namespace IxriLia.Dialogs
             Place(CloseOrder_GroupBox, "CloseOrderType_Panel | CloseOrdersOptions_Panel");
             Place(OrdersOptions_Panel, "OpenOrder_GroupBox | CloseOrder_GroupBox");
 
-            // Вкладка «МТС»: строки панели выбора задают отступы полей стратегии (AddMTCPanel)
-            Place(StrategySelectPanel, "LabelStrategy StrategyComboBox StrategyHelpButton StrategyVersionLabel | CustomStrategyLabel CustomStrategyConfigComboBox OpenEditorButton");
+            // Вкладка «МТС»: строки панели выбора задают отступы полей стратегии (AddMTCPanel), а ширина подписей
+            // выбора - место подписей этих полей (идентификаторы графиков стоят под списком стратегий);
+            // версии справа от списка места не остается, она - отдельной строкой
+            LabelStrategy.AutoSize = CustomStrategyLabel.AutoSize = false;
+            LabelStrategy.Width = CustomStrategyLabel.Width = 270;
+            Place(StrategySelectPanel, "LabelStrategy StrategyComboBox StrategyHelpButton | CustomStrategyLabel CustomStrategyConfigComboBox OpenEditorButton | StrategyVersionLabel");
 
             // Вкладка «Стоп-лосс»
             Place(SOParams_gp, "UseStops_lb UseStopsBox | StopType_lb StopTypeBox | StopPriceBase_lb StopPriceBase_CB | StopExpire_lb StopExpireBox StopExpireDays_NUD | TradeConfigSOBevel1 " +
