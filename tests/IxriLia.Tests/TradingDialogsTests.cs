@@ -1,3 +1,5 @@
+using CysaNix;
+using CysaNix.Config;
 using IxriLia.Connector;
 using IxriLia.Dialogs;
 using IxriLia.Strategy;
@@ -99,6 +101,38 @@ namespace IxriLia.Tests
             TradeConfigForm form = Show(() => new TradeConfigForm(ref bs, w.Form));
             Assert.Equal(new[] { "Инструмент" }, w.Run(() => form.Options.TabPages.Cast<TabPage>().Where(p => p.Visible).Select(p => p.Text).ToArray()));
             w.Run(() => form.Dispose());
+        }
+
+        [Fact]
+        public void TradeConfigCaptionsItsFieldsRatherThanShowingTheirNames()
+        {
+            BindingSource bs = Source(Item("GAZP", "TQBR", Account));
+            TradeConfigForm form = Show(() => new TradeConfigForm(ref bs, w.Form));
+            w.Run(() =>
+            {
+                IEnumerable<Control> All(Control c) => c.Controls.Cast<Control>().SelectMany(a => new[] { a }.Concat(All(a)));
+                Assert.Empty(All(form).Where(c => (c is Label || c is CheckBox || c is GroupBox || c is Button) && c.Text == c.Name).Select(c => c.Name));
+                form.Dispose();
+            });
+        }
+
+        [Fact]
+        public void TradeConfigStrategyTabKeepsChartIdLabelsOffTheirBoxes()
+        {
+            var config = new CustomStrategyConfig { Id = 80, Name = "Подписи" };
+            config.OpenLong.Add(new ConditionID(config, ConditionType.indicator, 1000, 0, 0, new IndParams(IndicatorType.RSI, 0, 0, 0, 0)));
+            CustomStrategyHelper.Save(CustomStrategyHelper.GetConfigList().Where(a => a.Id != 80).Concat(new[] { config }).ToList());
+            BindingSource bs = Source(Item("GAZP", "TQBR", Account, s => { s.StrategyName = "Конструктор"; s.CustomStrategyConfigId = 80; }));
+            TradeConfigForm form = Show(() => new TradeConfigForm(ref bs, w.Form));
+            w.Run(() =>
+            {
+                List<Control> fields = F<Control>(form, "MTC_Panel").Controls.Cast<Control>().SelectMany(p => p.Controls.Cast<Control>()).ToList();
+                Assert.Contains(fields, c => c is Label && c.Text.StartsWith("Идентификатор Relative Strength Index"));
+                foreach (Label label in fields.OfType<Label>())
+                    foreach (TextBox box in fields.OfType<TextBox>().Where(b => b.Parent == label.Parent && b.Top < label.Bottom && label.Top < b.Bottom))
+                        Assert.True(label.Right <= box.Left, $"«{label.Text}» covers {box.Name}");
+                form.Dispose();
+            });
         }
 
         [Fact]
