@@ -283,5 +283,46 @@ namespace IxriLia.Tests
                 S.Enabled = false;
             }
         }
+
+        [Fact]
+        public void PaperOrderAndStopOrderShowTheirOwnFieldsInTheirTables()
+        {
+            Settings_item S = Item("GAZP", "TQBR", Account, s => s.GUI_TradeMode = (byte)TradeMode.Emulator);
+            S.Enabled = true;
+            try
+            {
+                ConnectorHelper.Connector.SendOrder(S, Operation.Buy, 100.00m, 3, TransOwner.User, string.Empty);
+                AddStopOrderForm editor = Show(() => new AddStopOrderForm(S, Info(S)));
+                w.Run(() =>
+                {
+                    F<RadioButton>(editor, "SellRadioButton").Checked = true;
+                    F<NumericUpDown>(editor, "StopPrice_NUD").Value = 150.00m;
+                    F<NumericUpDown>(editor, "Price_NUD").Value = 149.50m;
+                    F<Button>(editor, "AddButton").PerformClick();
+                });
+
+                OrdersForm orders = Show(() => new OrdersForm(Source(S)));
+                StopOrdersForm stops = Show(() => new StopOrdersForm(Source(S)));
+                DataGridView og = F<DataGridView>(orders, "OrdersDGV"), sg = F<DataGridView>(stops, "StopOrdersDGV");
+                QuikStandInFixture.WaitFor(() => w.Run(() => og.Rows.Count == 1 && sg.Rows.Count == 1));
+                w.Run(() =>
+                {
+                    DataGridViewRow o = og.Rows[0], so = sg.Rows[0];
+                    Assert.Equal(((IOrder)o.DataBoundItem).OrderNum, o.Cells["orderNumDataGridViewTextBoxColumn"].Value);
+                    Assert.Equal(100.00m, o.Cells["priceDataGridViewTextBoxColumn"].Value);
+                    Assert.Equal(3, o.Cells["quantityDataGridViewTextBoxColumn"].Value);
+                    Assert.Equal(Operation.Buy, o.Cells["operationDataGridViewTextBoxColumn"].Value);
+                    Assert.Equal(OrderState.Active, o.Cells["stateDataGridViewTextBoxColumn"].Value);
+                    Assert.Equal(150.00m, so.Cells["StopPriceDataGridViewTextBoxColumn"].Value);
+                    Assert.Equal(149.50m, so.Cells["priceDataGridViewTextBoxColumn"].Value);
+                    Assert.Equal(Operation.Sell, so.Cells["operationDataGridViewTextBoxColumn"].Value);
+                });
+                w.Run(() => { orders.Dispose(); stops.Dispose(); });
+            }
+            finally
+            {
+                S.Enabled = false;
+            }
+        }
     }
 }

@@ -1309,24 +1309,26 @@ namespace IxriLia.Connector
         /// </summary>
         public class Order : IOrder, ICloneable
         {
-            public DateTime Datetime { get; }
+            // In IOrder's order: Mono's orders table reads a column's property by its place in
+            // IOrder from the row's own class.
+            public long OrderNum { get; }
+            public long TransID { get; }
             public Operation Operation { get; }
+            public string Account { get; }
+            public string ClientCode { get; }
+            public string ClassCode { get; }
+            public string SecCode { get; }
+            public decimal Price { get; }
+            public int Quantity { get; }
+            private int _Balance;
+            public int Balance { get { lock (threadLock) { return _Balance; } } set { lock (threadLock) { _Balance = value; } } }
             private OrderState _State;
             /// <summary>
             /// State and Balance change on the worker thread while callers read them, so they go
             /// through the same lock that Clone takes.
             /// </summary>
             public OrderState State { get { lock (threadLock) { return _State; } } set { lock (threadLock) { _State = value; } } }
-            public string Account { get; }
-            public string ClientCode { get; }
-            public string SecCode { get; }
-            public string ClassCode { get; }
-            public long OrderNum { get; }
-            public decimal Price { get; }
-            public int Quantity { get; }
-            private int _Balance;
-            public int Balance { get { lock (threadLock) { return _Balance; } } set { lock (threadLock) { _Balance = value; } } }
-            public long TransID { get; }
+            public DateTime Datetime { get; }
             public bool IsLinkedOrder { get; }
             public bool IsLimitOrder { get; set; }
             private object threadLock = new object();
@@ -1365,40 +1367,41 @@ namespace IxriLia.Connector
         /// </summary>
         public class StopOrder : IStopOrder, ICloneable
         {
-            public long TransId { get; }
+            // In IStopOrder's order, as Order is in IOrder's.
             public long OrderNum { get; }
+            public long TransId { get; }
             public DateTime OrderDateTime { get; }
-            public DateTime Expiry { get; }
+            public Operation Operation { get; }
+            public StopOrderType StopOrderType { get; }
+            private OrderState _State;
+            public OrderState State { get { lock (threadLock) { return _State; } } set { lock (threadLock) { _State = value; } } }
             public string Account { get; }
             public string ClientCode { get; }
-            public string SecCode { get; }
             public string ClassCode { get; }
+            public string SecCode { get; }
             public decimal Price { get; }
-            public decimal TakePrice { get; }
             public decimal StopPrice { get; }
+            public decimal TakePrice { get; }
             public int Quantity { get; }
+            private int _Balance;
+            public int Balance { get { lock (threadLock) { return _Balance; } } set { lock (threadLock) { _Balance = value; } } }
             private long _LinkedOrder;
             public long LinkedOrder { get { lock (threadLock) { return _LinkedOrder; } } set { lock (threadLock) { _LinkedOrder = value; } } }
             public long CoOrderNum { get; private set; }
             public decimal CoOrderPrice { get; private set; }
-            public StopOrderType StopOrderType { get; }
-            public Operation Operation { get; }
             public decimal Offset { get; }
+            public bool OffsetIsPercent { get; }
             public decimal Spread { get; }
-            private int _Balance;
-            public int Balance { get { lock (threadLock) { return _Balance; } } set { lock (threadLock) { _Balance = value; } } }
-            private OrderState _State;
-            public OrderState State { get { lock (threadLock) { return _State; } } set { lock (threadLock) { _State = value; } } }
-            public bool IsWaitingActivation { get; set; }
+            public bool SpreadIsPercent { get; }
+            public DateTime Expiry { get; }
             public bool Rejected { get; }
-            public bool RejectedLimits { get; }
+            public bool IsWaitingActivation { get; set; }
+            public bool MinMaxCalculation { get; set; }
             public bool CanceledBecauseLinkedOrderIsCanceled { get; set; }
             public bool CanceledBecauseLinkedOrderIsExecuted { get; set; }
+            public bool RejectedLimits { get; }
             public bool ExpiryToday { get; }
-            public bool OffsetIsPercent { get; }
-            public bool SpreadIsPercent { get; }
             public bool Kill_if_linked_order_partly_filled { get; }
-            public bool MinMaxCalculation { get; set; }
 
             private decimal _MaxTakePrice;
             public decimal MaxTakePrice { get { lock (threadLock) { return _MaxTakePrice; } } set { lock (threadLock) { _MaxTakePrice = value; } } }
