@@ -117,6 +117,23 @@ namespace IxriLia.Tests
         }
 
         [Fact]
+        public void TradeConfigCommissionListNamesTheUnitTheCommissionIsChargedIn()
+        {
+            Settings_item S = Item("GAZP", "TQBR", Account);
+            BindingSource bs = Source(S);
+            TradeConfigForm form = Show(() => new TradeConfigForm(ref bs, w.Form));
+            ComboBox type = F<ComboBox>(form, "CommissionTypeCB");
+            // A rate of 2 on a trade of 4 lots worth 10000
+            Assert.Equal("В процентах", w.Run(() => type.Text));
+            Assert.Equal(200m, TradeEmulator.CalculateCommission(new TradeEmulator.CommissionsInfo(S), 4, 10000m, 2m));
+
+            w.Run(() => type.SelectedIndex = 1);
+            Assert.Equal("За контракт", w.Run(() => type.Text));
+            Assert.Equal(8m, TradeEmulator.CalculateCommission(new TradeEmulator.CommissionsInfo(S), 4, 10000m, 2m));
+            w.Run(() => form.Dispose());
+        }
+
+        [Fact]
         public void TradeConfigStrategyTabKeepsChartIdLabelsOffTheirBoxes()
         {
             var config = new CustomStrategyConfig { Id = 80, Name = "Подписи" };

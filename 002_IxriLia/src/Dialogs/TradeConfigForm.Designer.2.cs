@@ -143,7 +143,8 @@ namespace IxriLia.Dialogs
             Items(new[] { "x", "+", "-" }, OpenOrderLadderLotsMultiplierType_CB, CloseOrderLadderLotsMultiplierType_CB);
             Items(new[] { "Айсберг", "Лесенка" }, OpenOrderAlgo_CB, CloseOrderAlgo_CB);
             Items(new[] { "Лучшая цена", "Открытие свечи", "Закрытие свечи", "Типичная цена", "Коэффициент", "Последняя цена" }, OpenOrderPriceTypeBox, CloseOrderPriceTypeBox);
-            Items(new[] { "В валюте", "В процентах" }, CloseOrderMinProfitUnitCB, AccLossProfitTypeBox, CommissionTypeCB);
+            Items(new[] { "В валюте", "В процентах" }, CloseOrderMinProfitUnitCB, AccLossProfitTypeBox);
+            Items(new[] { "В процентах", "За контракт" }, CommissionTypeCB);
             Items(new[] { "Реальная торговля", "Имитация" }, TradeMode_ComboBox);
             Items(new[] { "Открытие", "Закрытие", "Открытие и закрытие" }, TradesOnBarCloseType_ComboBox);
             Items(new[] { "Запрет открытия и закрытия", "Только Long", "Только Short", "Long и Short", "Запрет открытия", "Запрет закрытия" }, PositionTypeBox);
@@ -253,6 +254,7 @@ namespace IxriLia.Dialogs
                 p.AutoScroll = true;
             }
             StrategySelectPanel.Dock = DockStyle.Top;
+            TimeOptions.AutoScroll = true;
 
             // Вкладки: порядок добавления задает стыковку (Fill раньше Top)
             Place(SecurityTabPage, "SecurityScrollPanel");
