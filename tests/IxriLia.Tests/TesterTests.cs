@@ -215,6 +215,37 @@ namespace IxriLia.Tests
         }
 
         [Fact]
+        public void MarketGroupFollowsTheChosenInstrument()
+        {
+            // The window opens on a futures row; the user chooses SBER and gets its history
+            Settings_item F = ConstructorItem("SiH7");
+            F.ClassCode = "SPBFUT";
+            Settings_item S = ConstructorItem("SBER", "SBER_M1");
+            var list = (List<Settings_item>)typeof(SettingsHelper).GetField("Settings_list", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+            list.AddRange(new[] { F, S });
+            var form = new TesterForm(F.id);
+            try
+            {
+                form.Show();
+                var combo = Field<ComboBox>(form, "SecurityListComboBox");
+                combo.SelectedIndex = combo.Items.IndexOf(S);
+                // The stand-in's bars end at the current minute, whatever the hour: keep them all
+                Field<CheckBox>(form, "SkipPreAuctionTradingCB").Checked = false;
+                Field<Button>(form, "GetHistoryButton").PerformClick();
+                Pump(() => Field<GroupBox>(form, "TesterSettingsGroupBox").Enabled);
+
+                Assert.True(Field<GroupBox>(form, "MICEXGroupBox").Enabled);
+                Assert.False(Field<GroupBox>(form, "FORTSGroupBox").Enabled);
+            }
+            finally
+            {
+                form.Dispose();
+                list.Remove(F);
+                list.Remove(S);
+            }
+        }
+
+        [Fact]
         public void ExportedHistoryLoadsBackTheSameBars()
         {
             Settings_item S = ConstructorItem();

@@ -288,6 +288,8 @@ namespace IxriLia.Dialogs
                 Settings_item settings = SecurityListComboBox.Items[index] as Settings_item;
 
                 Dconfig.Settings = settings; // сохранить выбранные параметры
+                // The groups bound to isMICEX / isFORTS re-read them (Mono doesn't on its own).
+                TesterDataConfigBS.ResetBindings(false);
             }
         }
 

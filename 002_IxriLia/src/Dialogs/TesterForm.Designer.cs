@@ -60,16 +60,16 @@ namespace IxriLia.Dialogs
 
             Box(MICEXGroupBox, "Фондовый рынок", 8, 60, 220, 60, (object)Row(label10, "Лот:", MICEX_LotSize_NUD, 80));
             Box(FORTSGroupBox, "Срочный рынок", 236, 60, 230, 90, Row(label11, "ГО:", FORTS_InitialMargin_NUD, 100), Row(label12, "Шаг цены, руб.:", FORTS_StepCost_NUD, 100));
-            Box(groupBox7, "Цены исполнения", 8, 156, 458, 150,
+            Box(groupBox7, "Цены исполнения", 8, 156, 458, 180,
                 Row(label19, "Открытие:", OpenPriceTypeCB, 300), Row(label20, "Проскальз. откр.:", OpenPriceSlippage_NUD, 100),
                 Row(label21, "Закрытие:", ClosePriceTypeCB, 300), Row(label22, "Проскальз. закр.:", ClosePriceSlippage_NUD, 100), Row(label1, "Проскальз. стопов:", StopPriceSlippage_NUD, 100));
-            Box(groupBox3, "Варианты расчета", 8, 312, 458, 60,
+            Box(groupBox3, "Варианты расчета", 8, 342, 458, 90,
                 Row(checkBox1, "Лонг и шорт", checkBox2, 110), Row(checkBox3, "Только шорт", checkBox4, 110));
             checkBox2.Text = "Только лонг"; checkBox4.Text = "Купил и держи";
             foreach (var cb in new[] { OpenPriceTypeCB, ClosePriceTypeCB }) cb.DropDownStyle = ComboBoxStyle.DropDownList;
-            Box(TesterSettingsGroupBox, "Тестирование", 496, 8, 480, 420, Row(label5, "Капитал, руб.:", StartUpCapital_NUD, 120),
+            Box(TesterSettingsGroupBox, "Тестирование", 496, 8, 480, 480, Row(label5, "Капитал, руб.:", StartUpCapital_NUD, 120),
                 MICEXGroupBox, FORTSGroupBox, groupBox7, groupBox3, Row(StartButton, "Рассчитать", WorkProgressBar, 300));
-            StartButton.Location = new Point(8, 384); WorkProgressBar.Location = new Point(140, 386);
+            StartButton.Location = new Point(8, 444); WorkProgressBar.Location = new Point(140, 446);
             TesterSettingsGroupBox.Enabled = false;
             foreach (var nud in new[] { StartUpCapital_NUD, MICEX_LotSize_NUD, FORTS_InitialMargin_NUD, FORTS_StepCost_NUD, OpenPriceSlippage_NUD, ClosePriceSlippage_NUD, StopPriceSlippage_NUD })
             {
