@@ -64,7 +64,7 @@ namespace IxriLia.Dialogs
                 Row(label19, "Открытие:", OpenPriceTypeCB, 300), Row(label20, "Проскальз. откр.:", OpenPriceSlippage_NUD, 100),
                 Row(label21, "Закрытие:", ClosePriceTypeCB, 300), Row(label22, "Проскальз. закр.:", ClosePriceSlippage_NUD, 100), Row(label1, "Проскальз. стопов:", StopPriceSlippage_NUD, 100));
             Box(groupBox3, "Варианты расчета", 8, 342, 458, 90,
-                Row(checkBox1, "Лонг и шорт", checkBox2, 110), Row(checkBox3, "Только шорт", checkBox4, 110));
+                Row(checkBox1, "Лонг и шорт", checkBox2, 110), Row(checkBox3, "Только шорт", checkBox4, 130));
             checkBox2.Text = "Только лонг"; checkBox4.Text = "Купил и держи";
             foreach (var cb in new[] { OpenPriceTypeCB, ClosePriceTypeCB }) cb.DropDownStyle = ComboBoxStyle.DropDownList;
             Box(TesterSettingsGroupBox, "Тестирование", 496, 8, 480, 480, Row(label5, "Капитал, руб.:", StartUpCapital_NUD, 120),
