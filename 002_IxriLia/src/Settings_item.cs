@@ -480,9 +480,10 @@ namespace IxriLia
                 this._Status = NewStatus;
                 if (this.Initialized && !this.IsCopy)
                 {
-                    // Settings are pushed to the modules only when the item leaves Disabled, so
-                    // running modules start with the current values.
-                    if ((oldValue == SecurityStatus.Disabled) && (this.ModulesManager != null))
+                    // Settings are pushed to the modules only when the item leaves Disabled (or the
+                    // ConnectionError a loaded item waits in), so running modules start with the
+                    // current values.
+                    if ((oldValue == SecurityStatus.Disabled || oldValue == SecurityStatus.ConnectionError) && (this.ModulesManager != null))
                     {
                         this.ModulesManager.ApplySettings();
                     }

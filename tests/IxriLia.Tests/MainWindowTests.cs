@@ -6,8 +6,10 @@ using IxriLia.Dialogs;
 using IxriLia.Properties;
 using StrategyInterface;
 using System;
+using System.Collections.Generic;
 using System.Diagnostics;
 using System.Drawing;
+using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Threading;
@@ -129,6 +131,56 @@ namespace IxriLia.Tests
             }
             Assert.False(item.Enabled);
             QuikStandInFixture.WaitFor(() => w.Run(() => run.Text) == "Включить" && !panelEnabled());
+        }
+
+        [Fact]
+        public void RowSavedOnRunsAfterARestartWithoutAClickAndARowSavedOffStaysOff()
+        {
+            QuikStandInFixture.WaitFor(() => ConnectorHelper.Connector.IsCompleteAdding);
+            var list = typeof(SettingsHelper).GetField("Settings_list", BindingFlags.NonPublic | BindingFlags.Static);
+            object running = list.GetValue(null);
+            string file = Path.Combine(Program.ConfigPath, "Trade.cfg");
+            byte[] kept = File.Exists(file) ? File.ReadAllBytes(file) : null;
+            // A paper GAZP row that is on and an SBER row that is off, saved with Сохранить
+            var saved = new List<Settings_item>
+            {
+                new Settings_item { SecCode = "GAZP", ClassCode = "TQBR", StrategyName = "Нет", GUI_TradeMode = (byte)TradeMode.Emulator, Enabled = true },
+                new Settings_item { SecCode = "SBER", ClassCode = "TQBR", StrategyName = "Нет" },
+            };
+            saved.ForEach(a => a.InitializeData());
+            list.SetValue(null, saved);
+            w.Call("SaveData_Click", null, EventArgs.Empty);
+            saved.ForEach(a => a.Dispose());
+
+            // The restart: the program loads Trade.cfg, then its connector connects and loads the terminal's data
+            var loaded = (List<Settings_item>)typeof(SettingsHelper).GetMethod("LoadSettings", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, null);
+            list.SetValue(null, loaded);
+            if (kept == null) File.Delete(file); else File.WriteAllBytes(file, kept);
+            var log = new List<string>();
+            EventHandler<LogEventArgs> handler = (s, e) => { if (e.Message.SecID == loaded[0].id) lock (log) log.Add(e.Message.Message); };
+            LogHelper.OnLogEvent += handler;
+            object quik = typeof(EmulatorSupportAdapter).GetField("Connector", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(ConnectorHelper.Connector);
+            try
+            {
+                Assert.Equal(new[] { SecurityStatus.ConnectionError, SecurityStatus.Disabled }, loaded.Select(a => a.Status).ToArray());
+                ConnectorHelper.Connector.Stop();
+                QuikStandInFixture.WaitFor(() => ConnectorHelper.Connector.ConnectorState == global::Connector.ConnectorState.Disconnected);
+                quik.GetType().GetProperty("IsCompleteAdding").SetValue(quik, false);
+                ConnectorHelper.Connector.Start();
+
+                QuikStandInFixture.WaitFor(() => loaded[0].Status == SecurityStatus.Active && log.Contains("Начало работы (имитация)"));
+                Thread.Sleep(1000);
+                Assert.Single(log, "Начало работы (имитация)");
+                Assert.Equal(SecurityStatus.Disabled, loaded[1].Status);
+            }
+            finally
+            {
+                LogHelper.OnLogEvent -= handler;
+                loaded[0].Enabled = false;
+                loaded.ForEach(a => a.Dispose());
+                list.SetValue(null, running);
+                QuikStandInFixture.WaitFor(() => ConnectorHelper.Connector.IsCompleteAdding);
+            }
         }
 
         [Fact]

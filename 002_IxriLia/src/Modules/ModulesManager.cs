@@ -13,6 +13,8 @@ namespace IxriLia.Modules
     /// <summary>
     /// Запускает модули инструмента в реальной торговле и в имитации (в тестере их запускает Tester).
     /// Модули работают, пока инструмент включен: включение вызывает OnStart, выключение - OnStop.
+    /// Инструмент, включенный при загрузке настроек, ждет терминала в ConnectionError и
+    /// включается, когда коннектор загрузил данные.
     /// События терминала по инструменту, таймер и изменения настроек передаются модулям по очереди
     /// в одном потоке, в порядке Schedule, RiskManagement, StopLoss, StrategyModule.
     /// </summary>
@@ -75,6 +77,7 @@ namespace IxriLia.Modules
             ConnectorHelper.Connector.OnPositionChanged += Connector_OnPositionChanged;
             ConnectorHelper.Connector.OnQuote += Connector_OnQuote;
             ConnectorHelper.Connector.OnPrice += Connector_OnPrice;
+            ConnectorHelper.Connector.CompleteAdding += Connector_CompleteAdding;
             AlgoOrdersHelper.OnAlgoOrder += AlgoOrdersHelper_OnAlgoOrder;
         }
 
@@ -225,7 +228,7 @@ namespace IxriLia.Modules
             {
                 Post(Stop);
             }
-            else if (e.OldStatus == SecurityStatus.Disabled)
+            else if (e.OldStatus == SecurityStatus.Disabled || e.OldStatus == SecurityStatus.ConnectionError)
             {
                 Post(Start);
             }
@@ -336,6 +339,15 @@ namespace IxriLia.Modules
             Post(() => Call("OnPrice", m => m.OnPrice(price)));
         }
 
+        private void Connector_CompleteAdding()
+        {
+            // Статус ConnectionError ставит только SettingsHelper.LoadSettings
+            if (SM.Original.Status == SecurityStatus.ConnectionError)
+            {
+                SettingsHelper.ChangeSecurityStatus(SM.Original, SecurityStatus.Active);
+            }
+        }
+
         private void AlgoOrdersHelper_OnAlgoOrder(object sender, AlgoOrderChangedEventArgs e)
         {
             var S = Settings;
@@ -360,6 +372,7 @@ namespace IxriLia.Modules
             ConnectorHelper.Connector.OnPositionChanged -= Connector_OnPositionChanged;
             ConnectorHelper.Connector.OnQuote -= Connector_OnQuote;
             ConnectorHelper.Connector.OnPrice -= Connector_OnPrice;
+            ConnectorHelper.Connector.CompleteAdding -= Connector_CompleteAdding;
             AlgoOrdersHelper.OnAlgoOrder -= AlgoOrdersHelper_OnAlgoOrder;
 
             Post(Stop);
