@@ -140,6 +140,16 @@ namespace IxriLia
 
             TabManager_Initialize();
 
+            // Меню строки. Купить / Продать: команды торговой панели (лимитированная по цене панели и рыночная)
+            BuyMenuItem.DropDownItems.Add("Лимитированная", null, BuyLimit_Click);
+            BuyMenuItem.DropDownItems.Add("Рыночная", null, BuyMarket_Click);
+            SellMenuItem.DropDownItems.Add("Лимитированная", null, SellLimit_Click);
+            SellMenuItem.DropDownItems.Add("Рыночная", null, SellMarket_Click);
+            // Снять заявки: все / на покупку / на продажу (как горячие клавиши 25-27)
+            KillOrderMenuItem.DropDownItems.Add("Все", null, (o, a) => KillAllOrders());
+            KillOrderMenuItem.DropDownItems.Add("На покупку", null, (o, a) => KillBuyOrders());
+            KillOrderMenuItem.DropDownItems.Add("На продажу", null, (o, a) => KillSellOrders());
+
             // The handlers may fire on connector threads. UpdateConnectionState marshals itself
             // onto the UI thread.
             ConnectorHelper.Connector.StateChanged += (s, e) => { UpdateConnectionState(); };

@@ -53,20 +53,6 @@ namespace IxriLia
                 marker.Checked = marker.Tag as string == item.Marker.ToString();
             }
 
-            // Купить / Продать: команды торговой панели (лимитированная по цене панели и рыночная)
-            BuyMenuItem.DropDownItems.Clear();
-            BuyMenuItem.DropDownItems.Add("Лимитированная", null, BuyLimit_Click);
-            BuyMenuItem.DropDownItems.Add("Рыночная", null, BuyMarket_Click);
-            SellMenuItem.DropDownItems.Clear();
-            SellMenuItem.DropDownItems.Add("Лимитированная", null, SellLimit_Click);
-            SellMenuItem.DropDownItems.Add("Рыночная", null, SellMarket_Click);
-
-            // Снять заявки: все / на покупку / на продажу (как горячие клавиши 25-27)
-            KillOrderMenuItem.DropDownItems.Clear();
-            KillOrderMenuItem.DropDownItems.Add("Все", null, (o, a) => KillAllOrders());
-            KillOrderMenuItem.DropDownItems.Add("На покупку", null, (o, a) => KillBuyOrders());
-            KillOrderMenuItem.DropDownItems.Add("На продажу", null, (o, a) => KillSellOrders());
-
             // Активные стоп-заявки инструмента
             ModifyStopMenuItem.DropDownItems.Clear();
             foreach (var order in ConnectorHelper.Connector.getActiveStopOrders(item))
