@@ -33,6 +33,14 @@ namespace IxriLia
         BindingList<LogRow> LogList = new BindingList<LogRow>();
         BindingList<LogRow> MainLogList = new BindingList<LogRow>();
 
+        // Mono, unlike .NET, scales no control's MinimumSize/MaximumSize by the font, so the two floating panels stayed
+        // capped at their unscaled size and cut off the scaled buttons and groups; without the caps it scales them as .NET does
+        protected override void ScaleControl(SizeF factor, BoundsSpecified specified)
+        {
+            ControlFloatingPanel.MinimumSize = ControlFloatingPanel.MaximumSize = TradeFloatingPanel.MinimumSize = TradeFloatingPanel.MaximumSize = Size.Empty;
+            base.ScaleControl(factor, specified);
+        }
+
         public MainForm()
         {
             // The UI thread is named before anything else, presumably so log records from it can

@@ -134,6 +134,18 @@ namespace IxriLia.Tests
         }
 
         [Fact]
+        public void ButtonRowAndTradePanelHoldAllTheirControlsStillCentred()
+        {
+            // Mono scales the buttons and groups by the font; their floating panels must grow with them
+            foreach (Panel panel in new[] { w.Get<Panel>("ControlFloatingPanel"), w.Get<Panel>("TradeFloatingPanel") })
+                w.Run(() =>
+                {
+                    Assert.All(panel.Controls.Cast<Control>(), c => Assert.True(c.Right <= panel.Width && c.Bottom <= panel.Height, c.Name));
+                    Assert.InRange(panel.Left * 2 + panel.Width - panel.Parent.Width, -4, 4);
+                });
+        }
+
+        [Fact]
         public void RowSavedOnRunsAfterARestartWithoutAClickAndARowSavedOffStaysOff()
         {
             QuikStandInFixture.WaitFor(() => ConnectorHelper.Connector.IsCompleteAdding);
