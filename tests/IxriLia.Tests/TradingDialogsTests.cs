@@ -332,6 +332,8 @@ namespace IxriLia.Tests
                     Assert.Equal(OrderState.Active, o.Cells["stateDataGridViewTextBoxColumn"].Value);
                     Assert.Equal(150.00m, so.Cells["StopPriceDataGridViewTextBoxColumn"].Value);
                     Assert.Equal(149.50m, so.Cells["priceDataGridViewTextBoxColumn"].Value);
+                    // A stop-limit carries no take price, or the emulator fires it as a take profit
+                    Assert.Equal(0m, so.Cells["TakePriceDataGridViewTextBoxColumn"].Value);
                     Assert.Equal(Operation.Sell, so.Cells["operationDataGridViewTextBoxColumn"].Value);
                 });
                 w.Run(() => { orders.Dispose(); stops.Dispose(); });

@@ -269,16 +269,19 @@ namespace IxriLia.Dialogs.Model
                 if (price == 0)
                     price = StopPrice;
             }
-            decimal take = StopType == StopOrderType.WithLinkedLimitOrder ? LinkedOrderPrice : TakePrice;
+            // Only the parts the type uses are sent, as the depth of market does: a stop-limit with a take price
+            // fired as a take profit, a take profit with a stop price as a stop
+            decimal take = StopType == StopOrderType.WithLinkedLimitOrder ? LinkedOrderPrice : GUI_Use_TakeProfit ? TakePrice : 0;
+            decimal stop = GUI_Use_StopLimit ? StopPrice : 0;
             decimal spread = MarketSpread ? 0 : TakeSpread;
 
             if (OrderEditMode)
                 ConnectorHelper.Connector.KillStopOrder(S, StopOrder.OrderNum, TransOwner.User, "окно стоп-заявки, замена стоп-заявки");
 
             long TransId = Expire == 2 ?
-                ConnectorHelper.Connector.NewStopOrder(S, StopType, Operation, TransOwner.User, string.Empty, price, StopPrice, take, (int)Quantity,
+                ConnectorHelper.Connector.NewStopOrder(S, StopType, Operation, TransOwner.User, string.Empty, price, stop, take, (int)Quantity,
                     TakePriceOffset, GUI_PriceOffsetType == 1, spread, GUI_SpreadType == 1, ConnectorHelper.Connector.ServerDateTime.Date.AddDays((double)ExpireDays), Kill_if_linked_order_partly_filled) :
-                ConnectorHelper.Connector.NewStopOrder(S, StopType, Operation, TransOwner.User, string.Empty, price, StopPrice, take, (int)Quantity,
+                ConnectorHelper.Connector.NewStopOrder(S, StopType, Operation, TransOwner.User, string.Empty, price, stop, take, (int)Quantity,
                     TakePriceOffset, GUI_PriceOffsetType == 1, spread, GUI_SpreadType == 1, Expire == 1, Kill_if_linked_order_partly_filled);
 
             return TransId != 0;
