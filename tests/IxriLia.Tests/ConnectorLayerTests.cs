@@ -42,9 +42,13 @@ namespace IxriLia.Tests
             var orders = new BlockingCollection<IOrder>();
             var trades = new BlockingCollection<ITrade>();
             Order_Handler onOrder = (o, is_new) => orders.Add(o);
-            Trade_Handler onTrade = t => trades.Add(t);
+            // The position the program holds when it sees the trade: a robot reads it before it sends again
+            int before = Connector.getPosition(Client, Account, "TQBR", "SBER", 0).Quantity, seen = before, atTrade = before;
+            Position_Handler onPosition = p => { if (p.Account == Account && p.SecCode == "SBER") seen = p.Quantity; };
+            Trade_Handler onTrade = t => { atTrade = seen; trades.Add(t); };
             Connector.OnOrder += onOrder;
             Connector.OnTrade += onTrade;
+            Connector.OnPositionChanged += onPosition;
             try
             {
                 long transId = Connector.SendOrder(Account, Client, "TQBR", "SBER", Operation.Buy, 260m, 1, TransOwner.User, "test");
@@ -57,12 +61,14 @@ namespace IxriLia.Tests
                 Assert.Equal(Operation.Buy, trade.Operation);
                 Assert.Equal(1, trade.Quantity);
                 Assert.True(trade.Price <= 260m);
+                Assert.Equal(before + 1, atTrade);
                 Assert.Equal(TransactionStatus.Success, Connector.getTransaction(Account, transId).Status);
             }
             finally
             {
                 Connector.OnOrder -= onOrder;
                 Connector.OnTrade -= onTrade;
+                Connector.OnPositionChanged -= onPosition;
             }
         }
 

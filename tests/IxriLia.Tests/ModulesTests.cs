@@ -104,18 +104,44 @@ namespace IxriLia.Tests
         private static ITransactionReply[] Transactions(string account, string classCode, string secCode) =>
             ConnectorHelper.Connector.getTransactions(Client, account, classCode, secCode);
 
-        [Fact]
-        public void ConstructorStrategyWhoseConditionHoldsSendsItsOpeningOrder()
+        /// <summary>
+        /// GAZP with a constructor strategy whose long signal holds all day.
+        /// </summary>
+        private static Settings_item AllDayLong(TradeMode mode)
         {
             var config = new CustomStrategyConfig { Id = 77, Name = "Весь день" };
             config.OpenLong.Add(new ConditionID(config, ConditionType.datetime, 0, 0, 0, new TimeParams(TimeSpan.Zero, new TimeSpan(23, 59, 59), false, new int[0])));
             CustomStrategyHelper.Save(CustomStrategyHelper.GetConfigList().Where(a => a.Id != 77).Concat(new[] { config }).ToList());
 
-            Settings_item S = Item("GAZP", "TQBR", Account, s => { s.StrategyName = "Конструктор"; s.CustomStrategyConfigId = 77; s.SkipFirstDeal = false; });
+            Settings_item S = Item("GAZP", "TQBR", Account, s => { s.StrategyName = "Конструктор"; s.CustomStrategyConfigId = 77; s.SkipFirstDeal = false; s.GUI_TradeMode = (byte)mode; });
             // The price chart the constructor reads its candles from
             S.StrategyConfig.Tables["controls"].Rows[0]["Price_0"] = "SBER_M1";
+            return S;
+        }
 
-            Run(S, () => Transactions(Account, "TQBR", "GAZP").Any(t => t.Action == "NEW_ORDER" && t.Owner == TransOwner.Strategy && t.Operation == Operation.Buy));
+        [Fact]
+        public void ConstructorStrategyWhoseConditionHoldsSendsItsOpeningOrder()
+        {
+            Run(AllDayLong(TradeMode.Real), () => Transactions(Account, "TQBR", "GAZP").Any(t => t.Action == "NEW_ORDER" && t.Owner == TransOwner.Strategy && t.Operation == Operation.Buy));
+        }
+
+        [Fact]
+        public void PaperRobotSendsOneOpeningOrderForItsSignalAndNoneWhileTheLongIsOpen()
+        {
+            Settings_item S = AllDayLong(TradeMode.Emulator);
+            S.Enabled = true;
+            try
+            {
+                // The emulator leaves its replies unanswered (sent): the order's chain stays open until the order fills
+                QuikStandInFixture.WaitFor(() => ConnectorHelper.Connector.getTrades(S).Any());
+                Thread.Sleep(1500);
+                Assert.Single(Transactions(S.Account, "TQBR", "GAZP"), t => t.Action == "NEW_ORDER" && t.Owner == TransOwner.Strategy);
+            }
+            finally
+            {
+                S.Enabled = false;
+                S.Dispose();
+            }
         }
 
         [Fact]

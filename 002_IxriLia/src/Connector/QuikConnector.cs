@@ -91,7 +91,13 @@ namespace IxriLia.Connector
                 stopOrders[o.OrderNum] = o;
                 OnStopOrder?.Invoke(new StopOrder(o), is_new);
             };
-            api.Events.OnTrade += t => OnTrade?.Invoke(t);
+            // Сделка меняет позицию: она передается до сделки, чтобы модуль, чья заявка исполнена,
+            // уже читал новую позицию (лимит по бумаге приходит позже).
+            api.Events.OnTrade += t =>
+            {
+                PositionChanged(t.ClientCode, t.Account, t.SecCode, 0);
+                OnTrade?.Invoke(t);
+            };
             api.Events.OnTransReply += r =>
             {
                 // Ответы на чужие транзакции (не отправленные этим коннектором) не передаются.
@@ -154,7 +160,7 @@ namespace IxriLia.Connector
         }
 
         /// <summary>
-        /// Позиция по инструменту меняется вместе с лимитом по бумаге или позицией на срочном
+        /// Позиция по инструменту меняется со сделкой, с лимитом по бумаге или позицией на срочном
         /// рынке. Код класса берется из заявок по этому счету и бумаге; без них событие не нужно.
         /// </summary>
         private void PositionChanged(string client_code, string account, string sec_code, int limit_kind)

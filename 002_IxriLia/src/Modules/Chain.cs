@@ -232,9 +232,9 @@ namespace IxriLia.Modules
                     }
                 }
 
-                // Any status other than SUCCESS or TRANSACTION_NOT_SENDED ends the chain as a
-                // failure at once.
-                if (trans_info.Status != TransactionStatus.Success && trans_info.Status != TransactionStatus.ErrorConnection)
+                // Any status other than SUCCESS or TRANSACTION_NOT_SENDED (sent, not yet answered) ends the
+                // chain as a failure at once.
+                if (trans_info.Status != TransactionStatus.Success && trans_info.Status != TransactionStatus.SentToQUIK)
                 {
                     IsSuccess = false;
                     IsComplete = true;
