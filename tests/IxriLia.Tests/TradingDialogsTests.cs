@@ -250,12 +250,13 @@ namespace IxriLia.Tests
 
                 TradesForm trades = Show(() => new TradesForm(bs));
                 DataGridView deals = F<DataGridView>(trades, "DealsDGV");
-                DataGridViewRow deal = null;
-                QuikStandInFixture.WaitFor(() => (deal = w.Run(() => deals.Rows.Cast<DataGridViewRow>().FirstOrDefault(r => (r.DataBoundItem as ITrade)?.Price == price && ((ITrade)r.DataBoundItem).Operation == Operation.Buy))) != null);
-                // The row's cells show the trade's own fields
-                ITrade trade = (ITrade)deal.DataBoundItem;
+                Func<DataGridViewRow> Deal = () => deals.Rows.Cast<DataGridViewRow>().FirstOrDefault(r => (r.DataBoundItem as ITrade)?.Price == price && ((ITrade)r.DataBoundItem).Operation == Operation.Buy);
+                QuikStandInFixture.WaitFor(() => w.Run(Deal) != null);
+                // The row's cells show the trade's own fields; the row is read in the same UI call, as a later trade reloads the table
                 w.Run(() =>
                 {
+                    DataGridViewRow deal = Deal();
+                    ITrade trade = (ITrade)deal.DataBoundItem;
                     Assert.Equal(trade.DateTime, deal.Cells["dATEDataGridViewTextBoxColumn"].Value);
                     Assert.Equal(trade.DateTime, deal.Cells["timeDataGridViewTextBoxColumn"].Value);
                     Assert.Equal(price, deal.Cells["priceDataGridViewTextBoxColumn"].Value);
