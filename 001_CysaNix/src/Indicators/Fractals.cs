@@ -164,7 +164,7 @@ namespace CysaNix.Indicators
                 Name = "Цена меньше последних 2-х фракталов вниз на заданные пункты";
                 TreeNodeName = "{INDICATOR_INDEX}: " + Name;
                 Fields = new string[] { "Fractals_Pips_open", "Fractals_Pips_close" };
-                Description = "CLOSE[ 0 ] < Max(DOWN[ i ], DOWN[ i+1 ]) - пункты для открытия/закрытия";
+                Description = "CLOSE[ 0 ] < Min(DOWN[ i ], DOWN[ i+1 ]) - пункты для открытия/закрытия";
                 CurveSelection = false;
                 CandleSelection = false;
             }
@@ -176,9 +176,9 @@ namespace CysaNix.Indicators
                 IIndicatorValueEx[] fractals = P.IND.Where(a => a.Values[1].Value > 0).Take(2).ToArray();
                 if (fractals.Length == 2)
                 {
-                    // Also uses Max, so the close only has to be below the higher of the two
+                    // Uses Min, so the close has to be below the lower of the two
                     // down-fractals less the offset.
-                    return P.CANDLE[0].Close < fractals.Max(a => a.Values[1].Value) - (P.IsOpenSignal ? pipsOpen : pipsClose);
+                    return P.CANDLE[0].Close < fractals.Min(a => a.Values[1].Value) - (P.IsOpenSignal ? pipsOpen : pipsClose);
                 }
                 return false;
             }
@@ -221,7 +221,7 @@ namespace CysaNix.Indicators
                 Name = "Цена меньше последних 3-х фракталов вниз на заданные пункты";
                 TreeNodeName = "{INDICATOR_INDEX}: " + Name;
                 Fields = new string[] { "Fractals_Pips_open", "Fractals_Pips_close" };
-                Description = "CLOSE[ 0 ] < Max(DOWN[ i ], DOWN[ i+1 ], DOWN[ i+2 ]) - пункты для открытия/закрытия";
+                Description = "CLOSE[ 0 ] < Min(DOWN[ i ], DOWN[ i+1 ], DOWN[ i+2 ]) - пункты для открытия/закрытия";
                 CurveSelection = false;
                 CandleSelection = false;
             }
@@ -233,9 +233,9 @@ namespace CysaNix.Indicators
                 IIndicatorValueEx[] fractals = P.IND.Where(a => a.Values[1].Value > 0).Take(3).ToArray();
                 if (fractals.Length == 3)
                 {
-                    // As in Cond_4, Max picks the highest of the three down-fractals before the
+                    // As in Cond_4, Min picks the lowest of the three down-fractals before the
                     // offset is taken off.
-                    return P.CANDLE[0].Close < fractals.Max(a => a.Values[1].Value) - (P.IsOpenSignal ? pipsOpen : pipsClose);
+                    return P.CANDLE[0].Close < fractals.Min(a => a.Values[1].Value) - (P.IsOpenSignal ? pipsOpen : pipsClose);
                 }
                 return false;
             }
