@@ -1646,6 +1646,9 @@ namespace CysaNix.Indicators
                     last_price_level = last_price_level - Math.Abs(steps_price);
                 }
 
+                if (steps_price <= 0)
+                    last_price_level = level_of_price; // ценовой уровень
+
                 // если цена закрытия бара больше ценового уровня, то сигнал на вход в позицию
                 if (P.CANDLE[CandleIndex].Close > last_price_level)
                 {
@@ -1729,6 +1732,9 @@ namespace CysaNix.Indicators
                 {
                     last_price_level = last_price_level - Math.Abs(steps_price);
                 }
+
+                if (steps_price <= 0)
+                    last_price_level = level_of_price; // ценовой уровень
 
                 // если цена закрытия бара меньше ценового уровня, то сигнал на вход в позицию
                 if (P.CANDLE[CandleIndex].Close < last_price_level)
@@ -1814,6 +1820,9 @@ namespace CysaNix.Indicators
                     last_price_level = last_price_level - Math.Abs(steps_price);
                 }
 
+                if (steps_price <= 0)
+                    last_price_level = level_of_price; // ценовой уровень
+
                 // если цена закрытия бара пересекли ценовой уровень, то сигнал на вход в позицию
                 if (P.CANDLE[CandleIndex].Close > last_price_level)
                 {
@@ -1898,6 +1907,9 @@ namespace CysaNix.Indicators
                 {
                     last_price_level = last_price_level - Math.Abs(steps_price);
                 }
+
+                if (steps_price <= 0)
+                    last_price_level = level_of_price; // ценовой уровень
 
                 // если цена закрытия бара пересекли ценовой уровень, то сигнал на вход в позицию
                 if (P.CANDLE[CandleIndex].Close < last_price_level)
@@ -3026,7 +3038,7 @@ namespace CysaNix.Indicators
             {
                 // A missing book or offer side returns false.
                 var curr_offer = P.Data.getQuoteLevel2(); // стакан котировок
-                if (curr_offer == null || curr_offer.Offer == null)
+                if (curr_offer == null || curr_offer.Offer == null || curr_offer.Offer.Length == 0)
                     return false;
 
                 // The price step is needed to turn DOM_steps into a price distance.
@@ -3066,7 +3078,7 @@ namespace CysaNix.Indicators
             {
                 // A missing book or bid side returns false.
                 var curr_offer = P.Data.getQuoteLevel2(); // стакан котировок
-                if (curr_offer == null || curr_offer.Bid == null)
+                if (curr_offer == null || curr_offer.Bid == null || curr_offer.Bid.Length == 0)
                     return false;
 
                 // The price step turns DOM_steps into a price distance.
