@@ -63,7 +63,7 @@ namespace IxriLia.Components.AlgoOrders
             {
                 // Every active order is killed with Robot as the owner on any state other than
                 // Connected, including intermediate states.
-                foreach (var order in AlgoOrders.Where(a => a.State == OrderState.Active))
+                foreach (var order in AlgoOrders.Where(a => a.State == OrderState.Active).ToArray())
                     order.KillOrder(TransOwner.Strategy, "потеряно соединение с терминалом");
             }
         }
@@ -340,7 +340,7 @@ namespace IxriLia.Components.AlgoOrders
         {
             // Orders match only when instrument, class, account and client code all agree, so
             // orders on other accounts for the same security are left alone.
-            foreach (var order in AlgoOrders.Where(a => a.State == OrderState.Active && a.SecCode == SInfo.SecCode && a.ClassCode == SInfo.ClassCode && a.Account == SInfo.Account && a.ClientCode == SInfo.ClientCode))
+            foreach (var order in AlgoOrders.Where(a => a.State == OrderState.Active && a.SecCode == SInfo.SecCode && a.ClassCode == SInfo.ClassCode && a.Account == SInfo.Account && a.ClientCode == SInfo.ClientCode).ToArray())
                 order.KillOrder(Owner, Reason);
         }
 
@@ -349,7 +349,7 @@ namespace IxriLia.Components.AlgoOrders
         /// </summary>
         public static void KillAlgoOrders(TransOwner Owner, ISecInfo SInfo, AlgoOrderType OrderType, string Reason)
         {
-            foreach (var order in AlgoOrders.Where(a => a.State == OrderState.Active && a.OrderType == OrderType && a.SecCode == SInfo.SecCode && a.ClassCode == SInfo.ClassCode && a.Account == SInfo.Account && a.ClientCode == SInfo.ClientCode))
+            foreach (var order in AlgoOrders.Where(a => a.State == OrderState.Active && a.OrderType == OrderType && a.SecCode == SInfo.SecCode && a.ClassCode == SInfo.ClassCode && a.Account == SInfo.Account && a.ClientCode == SInfo.ClientCode).ToArray())
                 order.KillOrder(Owner, Reason);
         }
 
