@@ -93,11 +93,11 @@ namespace IxriLia.Components.AlgoOrders
                     {
                         _State = value;
 
-                        // Any terminal state resets CompleteTime to DateTime.MaxValue; the raise
+                        // Any terminal state sets CompleteTime to the current server time; the raise
                         // below fires only once per transition because of the inequality check.
                         if (_State == OrderState.Complete || _State == OrderState.Killed)
                         {
-                            CompleteTime = DateTime.MaxValue;
+                            CompleteTime = ConnectorHelper.Connector.ServerDateTime;
                         }
 
                         if (_State == OrderState.Complete)
@@ -355,9 +355,9 @@ namespace IxriLia.Components.AlgoOrders
                             {
                                 if (InstantlyCreateOrders)
                                 {
-                                    // Sends every part in one tick; after this no part has TransID
+                                    // Sends every unsent part in one tick; after this no part has TransID
                                     // 0, so this branch never runs again.
-                                    foreach (AlgoOrderPart part in Parts)
+                                    foreach (AlgoOrderPart part in Parts.Where(p => p.TransID == 0).ToArray())
                                     {
                                         part.TransID = ConnectorHelper.Connector.SendOrder(Account, ClientCode, ClassCode, SecCode, Operation, part.Price, part.Quantity, TransOwner.Connector, string.Empty);
                                         part.SendTime = ConnectorHelper.Connector.ServerDateTime;
