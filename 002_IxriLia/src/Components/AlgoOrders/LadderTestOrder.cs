@@ -46,11 +46,11 @@ namespace IxriLia.Components.AlgoOrders
                 {
                     _State = value;
 
-                    // Any terminal state sets CompleteTime to DateTime.MaxValue, as in the live
+                    // Any terminal state sets CompleteTime to the server time, as in the live
                     // variant.
                     if (_State == OrderState.Complete || _State == OrderState.Killed)
                     {
-                        CompleteTime = DateTime.MaxValue;
+                        CompleteTime = Connector.ServerDateTime;
                     }
 
                     if (_State == OrderState.Complete)
@@ -249,9 +249,9 @@ namespace IxriLia.Components.AlgoOrders
                         {
                             if (InstantlyCreateOrders)
                             {
-                                // Sends all parts in one tick, replaying the stored report after
+                                // Sends all unsent parts in one tick, replaying the stored report after
                                 // each send in case it belongs to that part.
-                                foreach (AlgoOrderPart part in Parts)
+                                foreach (AlgoOrderPart part in Parts.Where(p => p.TransID == 0).ToArray())
                                 {
                                     part.TransID = Connector.SendOrder(Account, ClientCode, ClassCode, SecCode, Operation, part.Price, part.Quantity, TransOwner.Connector, string.Empty);
                                     part.SendTime = Connector.ServerDateTime;
