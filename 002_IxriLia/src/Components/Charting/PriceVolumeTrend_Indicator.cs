@@ -10,8 +10,8 @@ using System.Xml.Serialization;
 namespace IxriLia.Components.Charting
 {
     /// <summary>
-    /// Price volume trend indicator in its own chart area; it uses the same fixed inputs as
-    /// accumulation/distribution.
+    /// Price volume trend indicator in its own chart area; it uses the close price and volume
+    /// as fixed inputs.
     /// </summary>
     [Serializable]
     [Obfuscation(Feature = "all", ApplyToMembers = true)]
@@ -128,9 +128,9 @@ namespace IxriLia.Components.Charting
             FinancialFormula ff = FinancialFormula.PriceVolumeTrend;
 
             string forparams = string.Empty;
-            // Fixed inputs are Y, Y2 and Y4 of the price series plus volume, with no user-chosen
+            // Fixed inputs are Y4 (close) of the price series plus volume, with no user-chosen
             // price field.
-            string formain = string.Format("Price:Y,Price:Y2,Price:Y4,Volume");
+            string formain = string.Format("Price:Y4,Volume");
 
             // ":Y" fills the first Y value of the indicator series.
             string output = string.Format("IND_{0}_PriceVolumeTrend:Y", this.id);
