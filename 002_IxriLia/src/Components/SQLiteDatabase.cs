@@ -204,7 +204,7 @@ namespace IxriLia.Components
                     // Column names, the table name and the where clause are placed into the SQL
                     // verbatim. Only the values are passed as parameters @p0, @p1 and so on.
                     vals += $" {val.Key.ToString()} = @p{n},";
-                    parameters.Add($"@p{n}", val.Value.ToString());
+                    parameters.Add($"@p{n}", val.Value ?? string.Empty);
                     n++;
                 }
                 // This drops the trailing comma left by the loop.
