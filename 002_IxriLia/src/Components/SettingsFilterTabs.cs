@@ -397,7 +397,7 @@ namespace IxriLia.Components
                 {
                     // Sort is only non-empty on marker tabs, because the getter hides it
                     // otherwise. An invalid column or direction clears it.
-                    if (item.Sort != string.Empty)
+                    if (!string.IsNullOrEmpty(item.Sort))
                     {
                         string[] sort = item.Sort.Split(' ');
 
