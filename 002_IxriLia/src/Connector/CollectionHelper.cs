@@ -142,7 +142,7 @@ namespace IxriLia.Connector
 				// InvalidOperationException on two or more matches, and the list is left unchanged
 				// because the throw comes before any write.
 				var oldValue = _innerList.SingleOrDefault(predicate);
-				if (oldValue != null)
+				if (_innerList.Any(predicate))
 				{
 					// IndexOf finds the first element equal to the match by the default equality
 					// comparer, which may be a different element if two elements compare equal.
@@ -174,7 +174,7 @@ namespace IxriLia.Connector
 				// The out value receives the replaced element, or default(T) when nothing matched
 				// and the item was appended.
 				oldValue = _innerList.SingleOrDefault(predicate);
-				if (oldValue != null)
+				if (_innerList.Any(predicate))
 				{
 					int index = _innerList.IndexOf(oldValue);
 					if (index != -1)
