@@ -133,13 +133,18 @@ namespace Custom.Xml.Serialization
         /// </summary>
         private void Validate(object o)
         {
+            if (o == null)
+            {
+                return;
+            }
+
             var c = o.GetType();
             var p = c.GetProperties();
 
             var va = typeof(ValidationAttribute);
-            // This requires the runtime type to have a public parameterless constructor, otherwise
-            // it throws. One instance is built per validated object.
-            var baseObj = Activator.CreateInstance(c);
+            // Built only when a property must be reset. This requires the runtime type to have a
+            // public parameterless constructor, otherwise it throws. At most one instance is built per validated object.
+            object baseObj = null;
 
             foreach (var propertyInfo in p)
             {
@@ -154,6 +159,10 @@ namespace Custom.Xml.Serialization
                         // Read-only properties that fail validation keep their loaded value.
                         if (propertyInfo.CanWrite)
                         {
+                            if (baseObj == null)
+                            {
+                                baseObj = Activator.CreateInstance(c);
+                            }
                             var value = propertyInfo.GetValue(baseObj, BindingFlags.GetProperty, null, null, null);
                             propertyInfo.SetValue(o, value, null);
                         }
