@@ -92,11 +92,13 @@ namespace IxriLia.Dialogs
             }
 
             // Centres the icon: a 40x22 cell with a 16x16 icon draws it at Left+12, Top+3.
-            width = Icon.Width;
-            height = Icon.Height;
+            Bitmap icon = Icon;
+            width = icon.Width;
+            height = icon.Height;
             x = cellBounds.Left + (cellBounds.Width - width) / 2;
             y = cellBounds.Top + (cellBounds.Height - height) / 2;
-            graphics.DrawImage(Icon, new Rectangle(x, y, width, height));
+            graphics.DrawImage(icon, new Rectangle(x, y, width, height));
+            icon.Dispose();
         }
     }
 }
