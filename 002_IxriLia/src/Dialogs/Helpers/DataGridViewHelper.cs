@@ -101,8 +101,8 @@ namespace IxriLia.Dialogs.Helpers
                             if (dataGridViewColumn.Visible &&
                                 dataGridViewColumn.CellType != typeof(DataGridViewImageCell))
                             {
-                                // The separator is a semicolon and values are neither quoted nor
-                                // escaped. A value that contains ";" or a line break will split
+                                // The separator is a semicolon and header texts are neither quoted
+                                // nor escaped. A header that contains ";" or a line break will split
                                 // the row.
                                 headerCsv = headerCsv + dataGridViewColumn.HeaderText + ";";
                             }
@@ -118,7 +118,7 @@ namespace IxriLia.Dialogs.Helpers
                                 if (dataGridViewCell.Visible &&
                                     dataGridViewCell.GetType() != typeof(DataGridViewImageCell))
                                 {
-                                    resultCsv = resultCsv + dataGridViewCell.FormattedValue + ";";
+                                    resultCsv = resultCsv + EscapeCsv(dataGridViewCell.FormattedValue?.ToString()) + ";";
                                 }
                             }
                             // Every line, the last included, ends with a separator followed by a
@@ -170,7 +170,7 @@ namespace IxriLia.Dialogs.Helpers
                                 // A column without a matching public property makes GetProperty
                                 // return null and throws. The exception is logged, leaving a
                                 // partial file. A null property value becomes an empty field.
-                                resultCsv = resultCsv + typeof(T).GetProperty(column).GetValue(item, null)?.ToString() + ";";
+                                resultCsv = resultCsv + EscapeCsv(typeof(T).GetProperty(column).GetValue(item, null)?.ToString()) + ";";
                             }
                             writerCsv.WriteLine(resultCsv);
                         }
@@ -181,6 +181,12 @@ namespace IxriLia.Dialogs.Helpers
                     LogHelper.ErrorException("При экспорте таблицы возникла ошибка ", ex);
                 }
             }
+        }
+        private static string EscapeCsv(string value)
+        {
+            if (string.IsNullOrEmpty(value) || value.IndexOfAny(new[] { ';', '"', '\r', '\n' }) < 0)
+                return value;
+            return "\"" + value.Replace("\"", "\"\"") + "\"";
         }
         #endregion Export to CSV
 
