@@ -783,9 +783,8 @@ namespace IxriLia.Dialogs
         {
             if (StatementBS.Current is TesterStatement s)
             {
-                // Data is dereferenced for the file name even though only the current statement is
-                // checked. This needs loaded history.
-                SaveFileDialog.FileName = $"TO_{DateTime.Now.ToString("yyyy.MM.dd")}_{Data.Settings.SecCode}";
+                // The security code is added to the file name only when history is loaded.
+                SaveFileDialog.FileName = $"TO_{DateTime.Now.ToString("yyyy.MM.dd")}_{Data?.Settings.SecCode}";
                 DataGridViewHelper.ExportPagedListToCSV(s.FTrades, TradeOperationDataGridView, SaveFileDialog);
             }
         }
@@ -805,7 +804,7 @@ namespace IxriLia.Dialogs
         {
             if (StatementBS.Current is TesterStatement s)
             {
-                SaveFileDialog.FileName = $"Trades_{DateTime.Now.ToString("yyyy.MM.dd")}_{Data.Settings.SecCode}";
+                SaveFileDialog.FileName = $"Trades_{DateTime.Now.ToString("yyyy.MM.dd")}_{Data?.Settings.SecCode}";
                 DataGridViewHelper.ExportPagedListToCSV(s.Trades, TradesDataGridView, SaveFileDialog);
             }
         }
@@ -847,7 +846,7 @@ namespace IxriLia.Dialogs
 
             if (s != null)
             {
-                SaveFileDialog.FileName = $"TesterLog_{DateTime.Now:yyyy.MM.dd}_{Data.Settings.SecCode}";
+                SaveFileDialog.FileName = $"TesterLog_{DateTime.Now:yyyy.MM.dd}_{Data?.Settings.SecCode}";
                 DataGridViewHelper.ExportPagedListToCSV(s.Log, SecLogDGV, SaveFileDialog);
             }
         }
