@@ -26,10 +26,19 @@ namespace IxriLia.Dialogs
         {
             Settings_item S = (Settings_item)BSource.Current;
 
-            // With nothing selected or no declared controls, it returns before clearing, so the
-            // old page stays in place.
+            // With nothing selected or no declared controls, the old page is cleared and nothing
+            // new is built.
             if (S == null || S.StrategyControls == null)
             {
+                Control[] oldControls = MTC_Panel.Controls.Cast<Control>().ToArray();
+
+                MTC_Panel.Controls.Clear();
+
+                foreach (var ctrl in oldControls)
+                {
+                    ctrl.Dispose();
+                }
+
                 return;
             }
 
