@@ -129,15 +129,15 @@ namespace IxriLia.Dialogs
                                 foreach (dbTrade item in trades.BaseList)
                                 {
                                     // Fields follow the header order, and every line ends with
-                                    // ';', which import trims. Date and decimal values use the
-                                    // current culture's formatting.
+                                    // ';', which import trims. Decimal values use the current
+                                    // culture's formatting; the date uses the fixed pattern import expects.
                                     string line = string.Format("{0};{1};{2};{3};{4};{5};{6};{7};{8};{9};{10};{11};{12};{13};{14};{15};{16};",
                                         item.Emulator ? "Emulator" : "Real",
                                         item.Account,
                                         item.ClientCode,
                                         item.ClassCode,
                                         item.SecCode,
-                                        item.DateTime,
+                                        item.DateTime.ToString("dd.MM.yyyy H:mm:ss", System.Globalization.CultureInfo.InvariantCulture),
                                         item.TradeNum,
                                         item.OrderNum,
                                         item.Operation,
