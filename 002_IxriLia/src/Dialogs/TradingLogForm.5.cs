@@ -52,7 +52,7 @@ namespace IxriLia.Dialogs
                     return;
 
                 // Example: min 950, max 1230 gives range 280, power 2, step 10, so the view starts
-                // at 940 and its size is ceil((1230 + 950 + 20) / 10) * 10 = 2200.
+                // at 940 and its size is ceil((1230 - 950 + 20) / 10) * 10 = 300.
                 var power10 = Math.Floor(Math.Log10(YmaximumValue - YminimumValue));
                 var stepScale = Math.Pow(10, power10 - 1.00);
 
@@ -61,7 +61,7 @@ namespace IxriLia.Dialogs
                 // Pads the bottom by one step so the lowest point is not drawn on the axis edge.
                 var minvalue = YminimumValue - shift;
 
-                var YmaximumYValue = Math.Ceiling((Math.Abs(YmaximumValue) + Math.Abs(YminimumValue) + shift * 2.0) / stepScale) * stepScale;
+                var YmaximumYValue = Math.Ceiling((YmaximumValue - YminimumValue + shift * 2.0) / stepScale) * stepScale;
 
                 // Both Y axes get the same view so series on either axis stay aligned.
                 Area.AxisY.ScaleView.Position = minvalue;
