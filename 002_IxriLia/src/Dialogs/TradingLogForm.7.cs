@@ -385,7 +385,9 @@ namespace IxriLia.Dialogs
         private void ChangeTimeframeBackgroundWorker_RunWorkerCompleted(object sender, System.ComponentModel.RunWorkerCompletedEventArgs e)
         {
             // Drawing is done only for a completed run that returned a list of frames.
-            if (!e.Cancelled)
+            if (e.Error != null)
+                HideChartLoadingPanel();
+            else if (!e.Cancelled)
                 if (e.Result is List<IHistoryRow>)
                 {
                     List<IHistoryRow> frames = e.Result as List<IHistoryRow>;
