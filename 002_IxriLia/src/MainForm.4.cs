@@ -822,7 +822,7 @@ namespace IxriLia
         {
             for (int i = 0; i < SecTabControl.TabPages.Count; i++)
             {
-                if (!SecTabControl.GetTabRect(i).Contains(PointToClient(Cursor.Position))) continue;
+                if (!SecTabControl.GetTabRect(i).Contains(SecTabControl.PointToClient(Cursor.Position))) continue;
                     return new Tuple<TabGroup, int>(SettingsFilterTabs.GetTab(Convert.ToUInt32(SecTabControl.TabPages[i].Name.Replace("sec_tab_", ""))), i);
             }
 
