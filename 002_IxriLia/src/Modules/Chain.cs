@@ -242,7 +242,7 @@ namespace IxriLia.Modules
 
                 // For stop-order chains the reply alone ends tracking; the stop order and its
                 // trades are not waited for.
-                if (ChainType == ChainType.NewStopOrder || ChainType == ChainType.KillStopOrder)
+                if (!IsComplete && (ChainType == ChainType.NewStopOrder || ChainType == ChainType.KillStopOrder))
                 {
                     IsComplete = true;
                 } 
@@ -285,7 +285,8 @@ namespace IxriLia.Modules
                 if (order.Balance == order.Quantity)
                 {
                     //заявка снята без исполнения, сделок не будет
-                    IsComplete = true;
+                    if (!IsComplete)
+                        IsComplete = true;
                 }
                 else
                 {
