@@ -431,21 +431,21 @@ namespace IxriLia.Modules
 
 			if (e.IsSuccess)
 			{
-				// ReplaceStopOrderParams derives from ReplaceStopOrderParamsShort, so this check
-				// must come before the full one; reversing the order would route full parameters
+				// ReplaceStopOrderParams derives from ReplaceStopOrderParamsShort, so the full check
+				// must come before the short one; reversing the order would route full parameters
 				// into the short overload and drop offset, spread and expiry.
-				if (Chain.Tag is ReplaceStopOrderParamsShort)
-				{
-					var _params = (ReplaceStopOrderParamsShort)Chain.Tag;
-					NewStopOrder(_params.Owner, _params.StopType, _params.Operation, _params.Price, 
-						_params.StopPrice, _params.TakePrice, _params.Quantity, _params.Kill_if_linked_order_partly_filled);
-				}
-				else if (Chain.Tag is ReplaceStopOrderParams)
+				if (Chain.Tag is ReplaceStopOrderParams)
 				{
 					var _params = (ReplaceStopOrderParams)Chain.Tag;
 					NewStopOrder(_params.Owner, _params.StopType, _params.Operation, _params.Price,
 						_params.StopPrice, _params.TakePrice, _params.Quantity, _params.Offset, _params.OffsetIsPercent,
                         _params.Spread, _params.SpreadIsPercent, _params.ExpiryDate, _params.Kill_if_linked_order_partly_filled);
+				}
+				else if (Chain.Tag is ReplaceStopOrderParamsShort)
+				{
+					var _params = (ReplaceStopOrderParamsShort)Chain.Tag;
+					NewStopOrder(_params.Owner, _params.StopType, _params.Operation, _params.Price, 
+						_params.StopPrice, _params.TakePrice, _params.Quantity, _params.Kill_if_linked_order_partly_filled);
 				}
 			}
 		}
