@@ -27,6 +27,7 @@ namespace IxriLia.Modules
         bool SecProfitIsReached;
         bool AccProfitIsReached;
         DateTime StoppedDate;
+        DateTime LastDate;
 
         public RiskManagement(SettingsManager SM, IModuleDataHelper Data, IModuleTradeHelper Trade, IModuleHelper Helper) : base(SM, Data, Trade, Helper)
         {
@@ -34,6 +35,7 @@ namespace IxriLia.Modules
             // Starting on the previous day means a stop carried over from an earlier day clears on
             // the first timer tick.
             StoppedDate = Data.ServerDateTime.Date.AddDays(-1);
+            LastDate = Data.ServerDateTime.Date;
             SetTimerPeriod(1000);
         }
 
@@ -82,6 +84,12 @@ namespace IxriLia.Modules
                     ChangeSecurityStatus(SecurityStatus.Active);
                 }
             }
+            else if (LastDate < Data.ServerDateTime.Date)
+            {
+                //new day without a stop - clear the previous day's peaks
+                Reset();
+            }
+            LastDate = Data.ServerDateTime.Date;
 
             UpdateSecFinancialResult();
             UpdateAccFinancialResults();
