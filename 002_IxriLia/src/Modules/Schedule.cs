@@ -41,12 +41,13 @@ namespace IxriLia.Modules
             // The status change is made only on a transition, so the stop message is logged once.
             // While the session stays down, every tick still returns here without closing
             // anything.
-            if (!is_client_active && Settings.Status != SecurityStatus.NoActiveSession)//Торговая сессия не идет
+            if (!is_client_active)//Торговая сессия не идет
             {
-                ChangeSecurityStatus(SecurityStatus.NoActiveSession);
+                if (Settings.Status != SecurityStatus.NoActiveSession)
+                    ChangeSecurityStatus(SecurityStatus.NoActiveSession);
                 return;
             }
-            else if (is_client_active && Settings.Status == SecurityStatus.NoActiveSession)//Торговля возобновилась
+            else if (Settings.Status == SecurityStatus.NoActiveSession)//Торговля возобновилась
             {
                 ChangeSecurityStatus(SecurityStatus.Active);
                 Message("Возобновление торговли", LogIcon.GreenCircle);
