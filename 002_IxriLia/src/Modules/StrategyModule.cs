@@ -292,15 +292,15 @@ namespace IxriLia.Modules
         }
 
         /// <summary>
-        /// Strategy is null when OnStart failed to create it, so this would throw if the status is
-        /// not Disabled.
+        /// Strategy is null when OnStart failed to create it; the settings are then not passed on.
         /// </summary>
         public override void OnSettingsChanged()
         {
             if (Settings.Status == SecurityStatus.Disabled)
                 return;
 
-            Strategy.Settings = Settings;
+            if (Strategy != null)
+                Strategy.Settings = Settings;
             Message("Параметры торговли обновлены", LogIcon.Tick);
         }
 
@@ -1420,11 +1420,10 @@ namespace IxriLia.Modules
             // Отменяем заявки по схеме Buy Limit стоп заявку
             // и снимаем зависимые от них заявки
             var StopOrders = Data.getActiveStopOrders();
-            // Min over a bool predicate returns true only if every active stop has StopPrice <=
-            // buy price (false sorts below true). Only then, or when lots are short, is everything
-            // cancelled.
+            // Max over a bool predicate returns true if any active stop has StopPrice <= buy
+            // price. In that case, or when lots are short, everything is cancelled.
             if (qty > AvailQty ||
-                (StopOrders.Length > 0 && StopOrders.Min(a => a.StopPrice <= Buy_Price)))
+                (StopOrders.Length > 0 && StopOrders.Max(a => a.StopPrice <= Buy_Price)))
             {
                 Trade.KillAllOrders(StrategyInterface.TransOwner.Strategy, "закрытие позиции");
                 Trade.KillAllStopOrders(StrategyInterface.TransOwner.Strategy, "закрытие позиции");
