@@ -88,7 +88,7 @@ namespace IxriLia
         {
             int prev_id = SettingsHelper._SelectedSecurityID;
             SettingsHelper._SelectedSecurityID = id;
-            SettingsHelper.OnSelectedSecurityChanged(null, new SelectedSecurityChangedEventArgs(id, prev_id));
+            SettingsHelper.OnSelectedSecurityChanged?.Invoke(null, new SelectedSecurityChangedEventArgs(id, prev_id));
         }
         public static event EventHandler<SelectedSecurityChangedEventArgs> OnSelectedSecurityChanged;
         
