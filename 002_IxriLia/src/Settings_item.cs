@@ -284,7 +284,7 @@ namespace IxriLia
             }
             // Only custom strategies use a config id. For any other strategy it is cleared so it
             // cannot pick a custom config.
-            if (!StrategyHelper.GetStrategyByName(this.StrategyName).IsCustomStrategy)
+            if (!this.Is_CustomStrategy())
             {
                 this._CustomStrategyConfigId = 0;
             }
@@ -778,9 +778,15 @@ namespace IxriLia
         /// </summary>
         public void Dispose()
         {
-            this.ModulesManager.Dispose();
-            this.Data.PropertyChanged -= new PropertyChangedEventHandler(this.Data_PropertyChanged);
-            this.Data.Dispose();
+            if (this.ModulesManager != null)
+            {
+                this.ModulesManager.Dispose();
+            }
+            if (this.Data != null)
+            {
+                this.Data.PropertyChanged -= new PropertyChangedEventHandler(this.Data_PropertyChanged);
+                this.Data.Dispose();
+            }
         }
 
         /// <summary>
