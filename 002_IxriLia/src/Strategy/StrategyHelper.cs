@@ -58,7 +58,12 @@ namespace IxriLia.Strategy
                 {
                     // LoadFile loads each file into its own context and keeps it for the life of
                     // the process.
-                    Assembly ASS = Assembly.LoadFile(file);
+                    Assembly ASS = null;
+                    try { ASS = Assembly.LoadFile(file); }
+                    catch (BadImageFormatException)
+                    {
+                        LogHelper.Error(String.Format("При загрузке файла стратегии {0} возникла ошибка. Данный файл не является сборкой .NET.", FI.Name));
+                    }
                     if (ASS != null)
                     {
                         // В одной сборке может быть несколько стратегий. Перебираем все типы
@@ -70,6 +75,7 @@ namespace IxriLia.Strategy
                             LogHelper.Error(String.Format("При загрузке файла стратегии {0} возникла ошибка. Данный файл не совместим с текущей версией программы.", FI.Name));
                         }
                         // When GetTypes fails, types stays empty and that file adds no strategies.
+                        bool firstType = true;
                         foreach (Type t in types)
                         {
                             // Работа с каждым типом
@@ -79,6 +85,9 @@ namespace IxriLia.Strategy
                                 object[] attr = ASS.GetCustomAttributes(typeof(AssemblyProductAttribute), false);
                                 // Получим имя стратегии
                                 string Name = (attr.Length == 0) ? ASS.ManifestModule.Assembly.GetName().Name : ((AssemblyProductAttribute)attr[0]).Product;
+                                // Следующие стратегии той же сборки называются по имени класса
+                                if (!firstType) Name = t.Name;
+                                firstType = false;
                                 // получим номер версии
                                 string Ver = ASS.GetName().Version.ToString();
                                 // кем сделан
