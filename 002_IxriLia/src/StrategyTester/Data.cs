@@ -37,6 +37,7 @@ namespace IxriLia.StrategyTester
             this.ControlName = ControlName;
             this.Id = Id;
             this.Itype = Itype;
+            this.CustomIndicatorID = CustomIndicatorID;
 
             CurvesColors = new Dictionary<int, Color>();
 
