@@ -286,7 +286,12 @@ namespace IxriLia.StrategyTester
           progress?.Invoke(new CalculationProgress(Stype, 0));
         }
 
-        callback.Invoke(this, new StatementEventArgs(a.Result));
+        if (a.IsFaulted)
+        {
+          LogHelper.WarnException($"Тестирование завершилось с ошибкой: {a.Exception.GetBaseException().Message}", a.Exception, Settings);
+        }
+
+        callback.Invoke(this, new StatementEventArgs(a.Status == TaskStatus.RanToCompletion ? a.Result : null));
       });
     }
 
