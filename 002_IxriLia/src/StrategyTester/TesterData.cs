@@ -176,9 +176,9 @@ namespace IxriLia.StrategyTester
                 foreach (var kv in indicatorValues)
                 {
                     // A multi-curve indicator is shown as one cell, with its curve values joined
-                    // by "; ". This throws if an indicator has fewer values on this page than
-                    // there are bars.
-                    newarr.Add(string.Join("; ", kv.Value[i].Values.Select(a => a.Value).ToArray()));
+                    // by "; ". If an indicator has fewer values on this page than there are bars,
+                    // the missing cells stay empty.
+                    newarr.Add(i < kv.Value.Length ? string.Join("; ", kv.Value[i].Values.Select(a => a.Value).ToArray()) : string.Empty);
                 }
                 dt.Rows.Add(newarr.ToArray());
             }
@@ -585,8 +585,12 @@ namespace IxriLia.StrategyTester
                     {
                         Candles = Candles.Where(a => a.DateTime <= Config.EndDate).ToList();
                     }
+                    if (filePath != string.Empty)
+                    {
+                        AlignFileIndicators(Indicators, Candles);
+                    }
                     // Only the last 500 bars are kept. File indicators are cut to their own last
-                    // 500 values, because they are not realigned below.
+                    // 500 values, which match the bars after the alignment above.
                     if (Candles.Count > 500)
                     {
                         Candles = Candles.Skip(Candles.Count - 500).ToList();
@@ -607,6 +611,10 @@ namespace IxriLia.StrategyTester
                     {
                         errors.Add("В заданном интервале не содержится ни одного бара.");
                         return new TesterData(Config, new ICandleInfo[] { }, new List<IndicatorData>(), errors.ToArray());
+                    }
+                    if (filePath != string.Empty)
+                    {
+                        AlignFileIndicators(Indicators, Candles);
                     }
                     //-------------------------------------------------------------
 
@@ -666,17 +674,25 @@ namespace IxriLia.StrategyTester
             }, cToken).ContinueWith(a =>
             {
                 // A.Result is read only when cancellation was not requested. If the task faulted,
-                // reading it rethrows inside this continuation.
+                // the callback gets an empty result carrying the exception message.
                 if (!cToken.IsCancellationRequested)
                 {
                     progress?.Invoke(100);
-                    callback((TesterData)a.Result);
+                    callback(a.IsFaulted ? new TesterData(Config, new ICandleInfo[] { }, new List<IndicatorData>(), new string[] { a.Exception.GetBaseException().Message }) : (TesterData)a.Result);
                 }
                 else
                 {
                     progress?.Invoke(0);
                 }
             });
+        }
+        private static void AlignFileIndicators(List<IndicatorData> indicators, List<ICandleInfo> candles)
+        {
+            HashSet<DateTime> dates = new HashSet<DateTime>(candles.Select(c => c.DateTime));
+            foreach (var ind in indicators)
+            {
+                ind.SetValues(ind.Values.Where(v => dates.Contains(v.DateTime)).ToArray(), 0);
+            }
         }
         public static decimal toDecimal(string str)
         {
