@@ -173,9 +173,9 @@ namespace QuikLuaConnector
             {
                 List<IndicatorValue> all_values = new List<IndicatorValue>();
 
-                // The start index runs up to and including count. With count = 1000 the slices
+                // The start index stays below count. With count = 1000 the slices
                 // start at 0, 360 and 720. Each slice asks for 360 candles even when fewer remain.
-                for (int i = 0; i <= count; i += request_max_count)
+                for (int i = 0; i < count; i += request_max_count)
                 {
                     getCandlesErrors error_tmp = getCandlesErrors.UnknownError;
                     IndicatorValue[] result_tmp = getIndicatorValues(indicator_id, from, to, i, request_max_count, out error_tmp);
@@ -213,7 +213,7 @@ namespace QuikLuaConnector
             // emits rows in chronological order. Any key not on that step grid is left out.
             string lua_script = string.Format(@"local tbl={{error=nil,data=nil}} local lines_count=getLinesCount(""{0}"") if lines_count==nil or lines_count==0 then tbl.error=""ERROR_UNKNOWN_IND_ID"" return tbl end
 local NumCandles=getNumCandles(""{0}"") if NumCandles==0 then tbl.error=""ERROR_IND_IS_EMPTY"" return tbl end local from=os.time({{year={1},month={2},day={3},hour={4},min={5},sec={6}}}) local to=os.time({{year={7},month={8},day={9},hour={10},min={11},sec={12}}}) local tab,is_first_line,first_key,finish_key,last_key,timeframe={{}},true,0,0,0,86400
-for i=1, lines_count+1 do local t,n,l=getCandlesByIndex(""{0}"",i-1,{13},{14}) if t==nil then tbl.error=""ERROR_GET_CANDLES_IS_NULL"" return tbl end
+for i=1, lines_count do local t,n,l=getCandlesByIndex(""{0}"",i-1,{13},{14}) if t==nil then tbl.error=""ERROR_GET_CANDLES_IS_NULL"" return tbl end
 if first_key==0 then first_key=os.time(t[0].datetime)end
 if finish_key==0 then finish_key=os.time(t[n-1].datetime)end
 for k=0, n-1 do local key=os.time(t[k].datetime) if from<=key and key<=to then
