@@ -123,10 +123,10 @@ namespace IxriLia.Components.AlgoOrders
                     {
                         _State = value;                        
 
-                        // Both end states reset CompleteTime to DateTime.MaxValue.
+                        // Both end states set CompleteTime to the current server time.
                         if (_State == OrderState.Complete || _State == OrderState.Killed)
                         {
-                            CompleteTime = DateTime.MaxValue;
+                            CompleteTime = ConnectorHelper.Connector.ServerDateTime;
                         }
 
                         if (_State == OrderState.Complete)
