@@ -153,6 +153,33 @@ namespace IxriLia.Tests
             Assert.True(monday.GetResult(new DateTime(2024, 3, 4, 12, 0, 0)));
         }
 
+        // One candle closing at close; every control reads 0 except those given.
+        private static ConditionIndParam CandleParam(IndicatorType type, decimal close, IIndicatorValueEx[] values, params (string Control, string Value)[] controls) =>
+            new ConditionIndParam(type, 0, 0, type.ToString(), true, null,
+                StrategyEditorTests.Fake<IDataHelper>.Of((n, a) => controls.Where(c => ((string)a[0]).EndsWith("___" + c.Control)).Select(c => c.Value).FirstOrDefault() ?? "0"),
+                new Log(), null, new ICandleInfo[] { new IxriLia.Connector.DataStructures.CandleInfo(DateTime.Today, close, close, close, close, 1) },
+                values, close, DateTime.Now, StrategyEditorTests.Fake<ISecurityInfo>.Of((n, a) => null));
+
+        [Fact]
+        public void DownFractalConditionsNeedTheCloseBelowTheLowestFractal()
+        {
+            // Down-fractals at 95, 105 and 110 (curve 1), newest first; the close 100 lies between them.
+            IIndicatorValueEx[] fractals = { new Value(0, 95), new Value(0, 105), new Value(0, 110) };
+            Assert.False(new Fractals.Cond_4(0, 1).GetResult(CandleParam(IndicatorType.Fractals, 100, fractals)));
+            Assert.False(new Fractals.Cond_6(0, 1).GetResult(CandleParam(IndicatorType.Fractals, 100, fractals)));
+            Assert.True(new Fractals.Cond_4(0, 1).GetResult(CandleParam(IndicatorType.Fractals, 90, fractals)));
+        }
+
+        [Fact]
+        public void PriceLevelWithoutAStepIsThePlainLevel()
+        {
+            // Level 100 with the step left at 0: a close of 90 is below the level, not above it.
+            // The same holds for the crossing conditions 17 (upwards) and 18 (downwards).
+            ConditionIndParam P() => CandleParam(IndicatorType.Price, 90, Values(90), ("Level_of_price", "100"));
+            Assert.Equal(new[] { false, true, false, true },
+                new IndCondition[] { new Price.cond_15(0, 0), new Price.cond_16(0, 0), new Price.cond_17(0, 0), new Price.cond_18(0, 0) }.Select(c => c.GetResult(P())));
+        }
+
         [Fact]
         public void CrossParamsXmlRoundTrip()
         {

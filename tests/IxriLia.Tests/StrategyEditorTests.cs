@@ -19,7 +19,7 @@ namespace IxriLia.Tests
     {
         // Stand-in for a program interface: a property keeps what was set, any other call is
         // answered by the given function (value types default when it gives null).
-        private class Fake<T> : RealProxy
+        internal class Fake<T> : RealProxy
         {
             private readonly Func<string, object[], object> answer;
             private readonly Dictionary<string, object> props = new Dictionary<string, object>();
