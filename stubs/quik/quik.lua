@@ -9,7 +9,7 @@
 -- lua5.4 quik.lua [--cfg QuikLuaConnector.cfg] [--io PORT] [--cb PORT] [--version X.X.X.X]
 --                 [--data data.json] [--tick MS]
 -- Ports default to those of --cfg, else 5000/5001; the bridge version defaults to the
--- <AssemblyVersion> of 005_QuikLuaConnector/QuikLuaConnector.csproj.
+-- <AssemblyVersion> of QuikLuaConnector/QuikLuaConnector.csproj.
 
 local socket = require("socket")
 local cjson = require("cjson")
@@ -35,7 +35,7 @@ if opt.cfg then
     io_port, cb_port = math.tointeger(c.IO_Port), math.tointeger(c.CB_Port)
 end
 io_port, cb_port = tonumber(opt.io) or io_port, tonumber(opt.cb) or cb_port
-local script_version = opt.version or (readfile(dir .. "/../../005_QuikLuaConnector/QuikLuaConnector.csproj") or "")
+local script_version = opt.version or (readfile(dir .. "/../../QuikLuaConnector/QuikLuaConnector.csproj") or "")
     :match("<AssemblyVersion>%s*([%d%.]+)%s*</AssemblyVersion>") or "1.0.0.0"
 local tick = (tonumber(opt.tick) or 1000) / 1000
 
