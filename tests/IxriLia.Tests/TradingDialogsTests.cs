@@ -237,8 +237,8 @@ namespace IxriLia.Tests
                 DataGridView grid = F<DataGridView>(dom, "DOM_DataGridView");
                 BindingList<DepthOfMarketForm.DGV_Row> rows = (BindingList<DepthOfMarketForm.DGV_Row>)((BindingSource)grid.DataSource).DataSource;
                 int row = -1;
-                // The lowest offer is the last selling row above the bids
-                QuikStandInFixture.WaitFor(() => (row = w.Run(() => rows.Select((r, i) => r.ROW_TYPE == DepthOfMarketForm.RowType.Sell && r.PRICE > 0 ? i : -1).Max())) >= 0);
+                // The highest offer is the first selling row: a buy there fills at the best offer even when the book moves up a step meanwhile
+                QuikStandInFixture.WaitFor(() => (row = w.Run(() => rows.Select((r, i) => r.ROW_TYPE == DepthOfMarketForm.RowType.Sell && r.PRICE > 0 ? i : int.MaxValue).Min())) < int.MaxValue);
 
                 decimal price = w.Run(() =>
                 {
@@ -246,11 +246,12 @@ namespace IxriLia.Tests
                     Call(dom, "DOM_DataGridView_CellMouseDown", grid, new DataGridViewCellMouseEventArgs(column, row, 1, 1, new MouseEventArgs(MouseButtons.Left, 1, 1, 1, 0)));
                     return rows[row].PRICE;
                 });
-                QuikStandInFixture.WaitFor(() => ConnectorHelper.Connector.getOrders(S).Any(o => o.Operation == Operation.Buy && o.Price == price));
+                IOrder order = null;
+                QuikStandInFixture.WaitFor(() => (order = ConnectorHelper.Connector.getOrders(S).FirstOrDefault(o => o.Operation == Operation.Buy && o.Price == price)) != null);
 
                 TradesForm trades = Show(() => new TradesForm(bs));
                 DataGridView deals = F<DataGridView>(trades, "DealsDGV");
-                Func<DataGridViewRow> Deal = () => deals.Rows.Cast<DataGridViewRow>().FirstOrDefault(r => (r.DataBoundItem as ITrade)?.Price == price && ((ITrade)r.DataBoundItem).Operation == Operation.Buy);
+                Func<DataGridViewRow> Deal = () => deals.Rows.Cast<DataGridViewRow>().FirstOrDefault(r => (r.DataBoundItem as ITrade)?.OrderNum == order.OrderNum);
                 QuikStandInFixture.WaitFor(() => w.Run(Deal) != null);
                 // The row's cells show the trade's own fields; the row is read in the same UI call, as a later trade reloads the table
                 w.Run(() =>
@@ -259,7 +260,7 @@ namespace IxriLia.Tests
                     ITrade trade = (ITrade)deal.DataBoundItem;
                     Assert.Equal(trade.DateTime, deal.Cells["dATEDataGridViewTextBoxColumn"].Value);
                     Assert.Equal(trade.DateTime, deal.Cells["timeDataGridViewTextBoxColumn"].Value);
-                    Assert.Equal(price, deal.Cells["priceDataGridViewTextBoxColumn"].Value);
+                    Assert.Equal(trade.Price, deal.Cells["priceDataGridViewTextBoxColumn"].Value);
                     Assert.Equal("Покупка", deal.Cells["operationDataGridViewTextBoxColumn"].FormattedValue);
                     Assert.Equal(trade.Quantity, deal.Cells["quantityDataGridViewTextBoxColumn"].Value);
                 });
