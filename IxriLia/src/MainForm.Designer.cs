@@ -225,12 +225,12 @@ namespace IxriLia
 			this.MainFilterStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
 			this.toolStripSeparator16 = new System.Windows.Forms.ToolStripSeparator();
 			this.MainLogExportStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
-			this.MainLogСlipboardStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+			this.MainLogClipboardStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
 			this.DGVSecLogContextMenuStrip = new System.Windows.Forms.ContextMenuStrip(this.components);
 			this.SecFilterStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
 			this.toolStripSeparator17 = new System.Windows.Forms.ToolStripSeparator();
 			this.SecLogExportStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
-			this.SecLogСlipboardStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+			this.SecLogClipboardStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
 			this.dataGridViewImageColumn11 = new System.Windows.Forms.DataGridViewImageColumn();
 			this.dataGridViewImageColumn12 = new System.Windows.Forms.DataGridViewImageColumn();
 			this.dataGridViewImageColumn13 = new System.Windows.Forms.DataGridViewImageColumn();
@@ -2004,7 +2004,7 @@ namespace IxriLia
             this.MainFilterStripMenuItem,
             this.toolStripSeparator16,
             this.MainLogExportStripMenuItem,
-            this.MainLogСlipboardStripMenuItem});
+            this.MainLogClipboardStripMenuItem});
 			this.DGVMainLogContextMenuStrip.Name = "DGVContextMenuStrip";
 			this.DGVMainLogContextMenuStrip.Size = new System.Drawing.Size(232, 76);
 			// 
@@ -2028,13 +2028,13 @@ namespace IxriLia
 			this.MainLogExportStripMenuItem.Text = "Экспорт таблицы";
 			this.MainLogExportStripMenuItem.Click += new System.EventHandler(this.MainLogExportStripMenuItem_Click);
 			// 
-			// MainLogСlipboardStripMenuItem
+			// MainLogClipboardStripMenuItem
 			// 
-			this.MainLogСlipboardStripMenuItem.Image = global::IxriLia.Properties.Resources.clipboard_sign;
-			this.MainLogСlipboardStripMenuItem.Name = "MainLogСlipboardStripMenuItem";
-			this.MainLogСlipboardStripMenuItem.Size = new System.Drawing.Size(231, 22);
-			this.MainLogСlipboardStripMenuItem.Text = "Копировать в буфер обмена";
-			this.MainLogСlipboardStripMenuItem.Click += new System.EventHandler(this.MainLogСlipboardStripMenuItem_Click);
+			this.MainLogClipboardStripMenuItem.Image = global::IxriLia.Properties.Resources.clipboard_sign;
+			this.MainLogClipboardStripMenuItem.Name = "MainLogClipboardStripMenuItem";
+			this.MainLogClipboardStripMenuItem.Size = new System.Drawing.Size(231, 22);
+			this.MainLogClipboardStripMenuItem.Text = "Копировать в буфер обмена";
+			this.MainLogClipboardStripMenuItem.Click += new System.EventHandler(this.MainLogClipboardStripMenuItem_Click);
 			// 
 			// DGVSecLogContextMenuStrip
 			// 
@@ -2042,7 +2042,7 @@ namespace IxriLia
             this.SecFilterStripMenuItem,
             this.toolStripSeparator17,
             this.SecLogExportStripMenuItem,
-            this.SecLogСlipboardStripMenuItem});
+            this.SecLogClipboardStripMenuItem});
 			this.DGVSecLogContextMenuStrip.Name = "DGVContextMenuStrip";
 			this.DGVSecLogContextMenuStrip.Size = new System.Drawing.Size(232, 76);
 			// 
@@ -2066,13 +2066,13 @@ namespace IxriLia
 			this.SecLogExportStripMenuItem.Text = "Экспорт таблицы";
 			this.SecLogExportStripMenuItem.Click += new System.EventHandler(this.SecLogExportStripMenuItem_Click);
 			// 
-			// SecLogСlipboardStripMenuItem
+			// SecLogClipboardStripMenuItem
 			// 
-			this.SecLogСlipboardStripMenuItem.Image = global::IxriLia.Properties.Resources.clipboard_sign;
-			this.SecLogСlipboardStripMenuItem.Name = "SecLogСlipboardStripMenuItem";
-			this.SecLogСlipboardStripMenuItem.Size = new System.Drawing.Size(231, 22);
-			this.SecLogСlipboardStripMenuItem.Text = "Копировать в буфер обмена";
-			this.SecLogСlipboardStripMenuItem.Click += new System.EventHandler(this.SecLogСlipboardStripMenuItem_Click);
+			this.SecLogClipboardStripMenuItem.Image = global::IxriLia.Properties.Resources.clipboard_sign;
+			this.SecLogClipboardStripMenuItem.Name = "SecLogClipboardStripMenuItem";
+			this.SecLogClipboardStripMenuItem.Size = new System.Drawing.Size(231, 22);
+			this.SecLogClipboardStripMenuItem.Text = "Копировать в буфер обмена";
+			this.SecLogClipboardStripMenuItem.Click += new System.EventHandler(this.SecLogClipboardStripMenuItem_Click);
 			// 
 			// dataGridViewImageColumn11
 			// 

@@ -40,9 +40,9 @@ namespace IxriLia
         }
 
         //Копирование лога в буфер обмена
-        private void MainLogСlipboardStripMenuItem_Click(object sender, EventArgs e)
+        private void MainLogClipboardStripMenuItem_Click(object sender, EventArgs e)
         {
-            DataGridViewHelper.CopyToСlipboard(MainLogDGV);
+            DataGridViewHelper.CopyToClipboard(MainLogDGV);
         }
 
         #endregion
@@ -115,9 +115,9 @@ namespace IxriLia
         }
 
         //Копирование лога в буфер обмена
-        private void SecLogСlipboardStripMenuItem_Click(object sender, EventArgs e)
+        private void SecLogClipboardStripMenuItem_Click(object sender, EventArgs e)
         {
-            DataGridViewHelper.CopyToСlipboard(SecLogDGV);
+            DataGridViewHelper.CopyToClipboard(SecLogDGV);
         }
 
         #endregion

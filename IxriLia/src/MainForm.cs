@@ -310,15 +310,15 @@ namespace IxriLia
         private ToolStripSeparator toolStripSeparator16;
         private ToolStripMenuItem MainLogExportStripMenuItem;
         /// <summary>
-        /// The "С" in this name, and in SecLogСlipboardStripMenuItem, is a Cyrillic letter.
+        /// The "С" in this name, and in SecLogClipboardStripMenuItem, is a Cyrillic letter.
         /// Searching with a Latin C will not find these members.
         /// </summary>
-        private ToolStripMenuItem MainLogСlipboardStripMenuItem;
+        private ToolStripMenuItem MainLogClipboardStripMenuItem;
         private ContextMenuStrip DGVSecLogContextMenuStrip;
         private ToolStripMenuItem SecFilterStripMenuItem;
         private ToolStripSeparator toolStripSeparator17;
         private ToolStripMenuItem SecLogExportStripMenuItem;
-        private ToolStripMenuItem SecLogСlipboardStripMenuItem;
+        private ToolStripMenuItem SecLogClipboardStripMenuItem;
         private DataGridViewImageColumn dataGridViewImageColumn11;
         private DataGridViewImageColumn dataGridViewImageColumn12;
         private DataGridViewImageColumn dataGridViewImageColumn13;

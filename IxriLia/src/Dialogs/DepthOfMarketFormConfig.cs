@@ -40,7 +40,7 @@ namespace IxriLia.Dialogs
         private System.Windows.Forms.Button SaveButton;
         private System.Windows.Forms.BindingSource GlobalPropertiesBS;
         private System.Windows.Forms.GroupBox groupBox2;
-        private System.Windows.Forms.ColorDialog DOMСolorDialog;
+        private System.Windows.Forms.ColorDialog DOMColorDialog;
         private System.Windows.Forms.Button BuyBackgroundColorButton;
         private System.Windows.Forms.TextBox BuyBGExample;
         private System.Windows.Forms.Label label2;
@@ -488,7 +488,7 @@ namespace IxriLia.Dialogs
 
             // ColorDialog custom colours are Win32 COLORREF values laid out as 0x00BBGGRR, so the
             // lowest byte is red, not blue.
-            DOMСolorDialog.CustomColors = new int[] { unchecked(0x00DDFFDD), unchecked(0x00D5D5FF), unchecked(0x00CDFAFF) };
+            DOMColorDialog.CustomColors = new int[] { unchecked(0x00DDFFDD), unchecked(0x00D5D5FF), unchecked(0x00CDFAFF) };
 
 
             DOMToolsBSource.DataSource = DOMTools;
@@ -716,77 +716,77 @@ namespace IxriLia.Dialogs
             // Every colour handler follows the same steps. It seeds the dialog with the current
             // colour and writes back only on OK. DOM_Global_Properties raises no change events, so
             // ResetBindings is what refreshes the bound sample boxes (Mono's ResetCurrentItem doesn't).
-            DOMСolorDialog.Color = Global_Properties.BuyBackColor;
+            DOMColorDialog.Color = Global_Properties.BuyBackColor;
 
-            if (DOMСolorDialog.ShowDialog() == DialogResult.OK)
+            if (DOMColorDialog.ShowDialog() == DialogResult.OK)
             {
-                Global_Properties.BuyBackColor = DOMСolorDialog.Color;
+                Global_Properties.BuyBackColor = DOMColorDialog.Color;
                 GlobalPropertiesBS.ResetBindings(false);
             }
         }
 
         private void SellBackgroundColorButton_Click(object sender, EventArgs e)
         {
-            DOMСolorDialog.Color = Global_Properties.SellBackColor;
+            DOMColorDialog.Color = Global_Properties.SellBackColor;
 
-            if (DOMСolorDialog.ShowDialog() == DialogResult.OK)
+            if (DOMColorDialog.ShowDialog() == DialogResult.OK)
             {
-                Global_Properties.SellBackColor = DOMСolorDialog.Color;
+                Global_Properties.SellBackColor = DOMColorDialog.Color;
                 GlobalPropertiesBS.ResetBindings(false);
             }
         }
 
         private void BuyTextColorButton_Click(object sender, EventArgs e)
         {
-            DOMСolorDialog.Color = Global_Properties.BuyTextColor;
+            DOMColorDialog.Color = Global_Properties.BuyTextColor;
 
-            if (DOMСolorDialog.ShowDialog() == DialogResult.OK)
+            if (DOMColorDialog.ShowDialog() == DialogResult.OK)
             {
-                Global_Properties.BuyTextColor = DOMСolorDialog.Color;
+                Global_Properties.BuyTextColor = DOMColorDialog.Color;
                 GlobalPropertiesBS.ResetBindings(false);
             }
         }
 
         private void SellTextColorButton_Click(object sender, EventArgs e)
         {
-            DOMСolorDialog.Color = Global_Properties.SellTextColor;
+            DOMColorDialog.Color = Global_Properties.SellTextColor;
 
-            if (DOMСolorDialog.ShowDialog() == DialogResult.OK)
+            if (DOMColorDialog.ShowDialog() == DialogResult.OK)
             {
-                Global_Properties.SellTextColor = DOMСolorDialog.Color;
+                Global_Properties.SellTextColor = DOMColorDialog.Color;
                 GlobalPropertiesBS.ResetBindings(false);
             }
         }
 
         private void SpreadBackColorButton_Click(object sender, EventArgs e)
         {
-            DOMСolorDialog.Color = Global_Properties.SpreadBackColor;
+            DOMColorDialog.Color = Global_Properties.SpreadBackColor;
 
-            if (DOMСolorDialog.ShowDialog() == DialogResult.OK)
+            if (DOMColorDialog.ShowDialog() == DialogResult.OK)
             {
-                Global_Properties.SpreadBackColor = DOMСolorDialog.Color;
+                Global_Properties.SpreadBackColor = DOMColorDialog.Color;
                 GlobalPropertiesBS.ResetBindings(false);
             }
         }
 
         private void SpreadTextColorButton_Click(object sender, EventArgs e)
         {
-            DOMСolorDialog.Color = Global_Properties.SpreadTextColor;
+            DOMColorDialog.Color = Global_Properties.SpreadTextColor;
 
-            if (DOMСolorDialog.ShowDialog() == DialogResult.OK)
+            if (DOMColorDialog.ShowDialog() == DialogResult.OK)
             {
-                Global_Properties.SpreadTextColor = DOMСolorDialog.Color;
+                Global_Properties.SpreadTextColor = DOMColorDialog.Color;
                 GlobalPropertiesBS.ResetBindings(false);
             }
         }
 
         private void GridColorButton_Click(object sender, EventArgs e)
         {
-            DOMСolorDialog.Color = Global_Properties.GridColor;
+            DOMColorDialog.Color = Global_Properties.GridColor;
 
-            if (DOMСolorDialog.ShowDialog() == DialogResult.OK)
+            if (DOMColorDialog.ShowDialog() == DialogResult.OK)
             {
-                Global_Properties.GridColor = DOMСolorDialog.Color;
+                Global_Properties.GridColor = DOMColorDialog.Color;
                 GlobalPropertiesBS.ResetBindings(false);
             }
         }
@@ -796,88 +796,88 @@ namespace IxriLia.Dialogs
         /// </summary>
         private void LargeOrderBackColorButton_Click(object sender, EventArgs e)
         {
-            DOMСolorDialog.Color = Global_Properties.LargeBuyOrderBackColor;
+            DOMColorDialog.Color = Global_Properties.LargeBuyOrderBackColor;
 
-            if (DOMСolorDialog.ShowDialog() == DialogResult.OK)
+            if (DOMColorDialog.ShowDialog() == DialogResult.OK)
             {
-                Global_Properties.LargeBuyOrderBackColor = DOMСolorDialog.Color;
+                Global_Properties.LargeBuyOrderBackColor = DOMColorDialog.Color;
                 GlobalPropertiesBS.ResetBindings(false);
             }
         }
 
         private void LargeOrderTextColorButton_Click(object sender, EventArgs e)
         {
-            DOMСolorDialog.Color = Global_Properties.LargeBuyOrderTextColor;
+            DOMColorDialog.Color = Global_Properties.LargeBuyOrderTextColor;
 
-            if (DOMСolorDialog.ShowDialog() == DialogResult.OK)
+            if (DOMColorDialog.ShowDialog() == DialogResult.OK)
             {
-                Global_Properties.LargeBuyOrderTextColor = DOMСolorDialog.Color;
+                Global_Properties.LargeBuyOrderTextColor = DOMColorDialog.Color;
                 GlobalPropertiesBS.ResetBindings(false);
             }
         }
 
         private void LargeSellOrderBackColorButton_Click(object sender, EventArgs e)
         {
-            DOMСolorDialog.Color = Global_Properties.LargeSellOrderBackColor;
+            DOMColorDialog.Color = Global_Properties.LargeSellOrderBackColor;
 
-            if (DOMСolorDialog.ShowDialog() == DialogResult.OK)
+            if (DOMColorDialog.ShowDialog() == DialogResult.OK)
             {
-                Global_Properties.LargeSellOrderBackColor = DOMСolorDialog.Color;
+                Global_Properties.LargeSellOrderBackColor = DOMColorDialog.Color;
                 GlobalPropertiesBS.ResetBindings(false);
             }
         }
 
         private void LargeSellOrderTextColorButton_Click(object sender, EventArgs e)
         {
-            DOMСolorDialog.Color = Global_Properties.LargeSellOrderTextColor;
+            DOMColorDialog.Color = Global_Properties.LargeSellOrderTextColor;
 
-            if (DOMСolorDialog.ShowDialog() == DialogResult.OK)
+            if (DOMColorDialog.ShowDialog() == DialogResult.OK)
             {
-                Global_Properties.LargeSellOrderTextColor = DOMСolorDialog.Color;
+                Global_Properties.LargeSellOrderTextColor = DOMColorDialog.Color;
                 GlobalPropertiesBS.ResetBindings(false);
             }
         }
 
         private void AverageWeightedPriceBackColorButton_Click(object sender, EventArgs e)
         {
-            DOMСolorDialog.Color = Global_Properties.AverageWeightedPriceBackColor;
+            DOMColorDialog.Color = Global_Properties.AverageWeightedPriceBackColor;
 
-            if (DOMСolorDialog.ShowDialog() == DialogResult.OK)
+            if (DOMColorDialog.ShowDialog() == DialogResult.OK)
             {
-                Global_Properties.AverageWeightedPriceBackColor = DOMСolorDialog.Color;
+                Global_Properties.AverageWeightedPriceBackColor = DOMColorDialog.Color;
                 GlobalPropertiesBS.ResetBindings(false);
             }
         }
 
         private void AverageWeightedPriceTextColorButton_Click(object sender, EventArgs e)
         {
-            DOMСolorDialog.Color = Global_Properties.AverageWeightedPriceTextColor;
+            DOMColorDialog.Color = Global_Properties.AverageWeightedPriceTextColor;
 
-            if (DOMСolorDialog.ShowDialog() == DialogResult.OK)
+            if (DOMColorDialog.ShowDialog() == DialogResult.OK)
             {
-                Global_Properties.AverageWeightedPriceTextColor = DOMСolorDialog.Color;
+                Global_Properties.AverageWeightedPriceTextColor = DOMColorDialog.Color;
                 GlobalPropertiesBS.ResetBindings(false);
             }
         }
 
         private void AveragePositionPriceBackColorButton_Click(object sender, EventArgs e)
         {
-            DOMСolorDialog.Color = Global_Properties.AveragePositionPriceBackColor;
+            DOMColorDialog.Color = Global_Properties.AveragePositionPriceBackColor;
 
-            if (DOMСolorDialog.ShowDialog() == DialogResult.OK)
+            if (DOMColorDialog.ShowDialog() == DialogResult.OK)
             {
-                Global_Properties.AveragePositionPriceBackColor = DOMСolorDialog.Color;
+                Global_Properties.AveragePositionPriceBackColor = DOMColorDialog.Color;
                 GlobalPropertiesBS.ResetBindings(false);
             }
         }
 
         private void AveragePositionPriceTextColorButton_Click(object sender, EventArgs e)
         {
-            DOMСolorDialog.Color = Global_Properties.AveragePositionPriceTextColor;
+            DOMColorDialog.Color = Global_Properties.AveragePositionPriceTextColor;
 
-            if (DOMСolorDialog.ShowDialog() == DialogResult.OK)
+            if (DOMColorDialog.ShowDialog() == DialogResult.OK)
             {
-                Global_Properties.AveragePositionPriceTextColor = DOMСolorDialog.Color;
+                Global_Properties.AveragePositionPriceTextColor = DOMColorDialog.Color;
                 GlobalPropertiesBS.ResetBindings(false);
             }
         }
@@ -951,7 +951,7 @@ namespace IxriLia.Dialogs
             this.label1 = new System.Windows.Forms.Label();
             this.BuyBackgroundColorButton = new System.Windows.Forms.Button();
             this.BuyBGExample = new System.Windows.Forms.TextBox();
-            this.DOMСolorDialog = new System.Windows.Forms.ColorDialog();
+            this.DOMColorDialog = new System.Windows.Forms.ColorDialog();
             this.ToolsDataGridView = new System.Windows.Forms.DataGridView();
             this.isCheckedDataGridViewCheckBoxColumn = new System.Windows.Forms.DataGridViewCheckBoxColumn();
             this.ButtonImg = new System.Windows.Forms.DataGridViewImageColumn();
@@ -1660,10 +1660,10 @@ namespace IxriLia.Dialogs
             this.BuyBGExample.Text = "1234.56";
             this.BuyBGExample.TextAlign = System.Windows.Forms.HorizontalAlignment.Right;
             // 
-            // DOMСolorDialog
+            // DOMColorDialog
             // 
-            this.DOMСolorDialog.AnyColor = true;
-            this.DOMСolorDialog.ShowHelp = true;
+            this.DOMColorDialog.AnyColor = true;
+            this.DOMColorDialog.ShowHelp = true;
             // 
             // ToolsDataGridView
             // 

@@ -36,7 +36,7 @@ namespace IxriLia.Dialogs
             this.KillOrderMenu = new System.Windows.Forms.ToolStripMenuItem();
             this.toolStripSeparator1 = new System.Windows.Forms.ToolStripSeparator();
             this.ExportStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
-            this.СlipboardStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.ClipboardStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.SaveFileDialog = new System.Windows.Forms.SaveFileDialog();
             ((System.ComponentModel.ISupportInitialize)(this.OrdersDGV)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.iOrderBindingSource)).BeginInit();
@@ -173,7 +173,7 @@ namespace IxriLia.Dialogs
             this.KillOrderMenu,
             this.toolStripSeparator1,
             this.ExportStripMenuItem,
-            this.СlipboardStripMenuItem});
+            this.ClipboardStripMenuItem});
             this.DGVContextMenuStrip.Name = "DGVContextMenuStrip";
             this.DGVContextMenuStrip.Size = new System.Drawing.Size(232, 76);
             // 
@@ -198,13 +198,13 @@ namespace IxriLia.Dialogs
             this.ExportStripMenuItem.Text = "Экспорт таблицы";
             this.ExportStripMenuItem.Click += new System.EventHandler(this.ExportStripMenuItem_Click);
             // 
-            // СlipboardStripMenuItem
+            // ClipboardStripMenuItem
             // 
-            this.СlipboardStripMenuItem.Image = global::IxriLia.Properties.Resources.clipboard_sign;
-            this.СlipboardStripMenuItem.Name = "СlipboardStripMenuItem";
-            this.СlipboardStripMenuItem.Size = new System.Drawing.Size(231, 22);
-            this.СlipboardStripMenuItem.Text = "Копировать в буфер обмена";
-            this.СlipboardStripMenuItem.Click += new System.EventHandler(this.СlipboardStripMenuItem_Click);
+            this.ClipboardStripMenuItem.Image = global::IxriLia.Properties.Resources.clipboard_sign;
+            this.ClipboardStripMenuItem.Name = "ClipboardStripMenuItem";
+            this.ClipboardStripMenuItem.Size = new System.Drawing.Size(231, 22);
+            this.ClipboardStripMenuItem.Text = "Копировать в буфер обмена";
+            this.ClipboardStripMenuItem.Click += new System.EventHandler(this.ClipboardStripMenuItem_Click);
             // 
             // SaveFileDialog
             // 
@@ -253,7 +253,7 @@ namespace IxriLia.Dialogs
         private System.Windows.Forms.ToolStripMenuItem KillOrderMenu;
         private System.Windows.Forms.ToolStripSeparator toolStripSeparator1;
         private System.Windows.Forms.ToolStripMenuItem ExportStripMenuItem;
-        private System.Windows.Forms.ToolStripMenuItem СlipboardStripMenuItem;
+        private System.Windows.Forms.ToolStripMenuItem ClipboardStripMenuItem;
         private System.Windows.Forms.SaveFileDialog SaveFileDialog;
     }
 }

@@ -154,9 +154,9 @@ namespace IxriLia.Dialogs
             DataGridViewHelper.ExportToCSV(OrdersDGV, SaveFileDialog);
         }
 
-        private void СlipboardStripMenuItem_Click(object sender, EventArgs e)
+        private void ClipboardStripMenuItem_Click(object sender, EventArgs e)
         {
-            DataGridViewHelper.CopyToСlipboard(OrdersDGV);
+            DataGridViewHelper.CopyToClipboard(OrdersDGV);
         }
 
         #endregion

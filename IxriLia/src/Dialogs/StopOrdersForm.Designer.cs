@@ -70,7 +70,7 @@ namespace IxriLia.Dialogs
             this.KillOrderMenu = new System.Windows.Forms.ToolStripMenuItem();
             this.toolStripSeparator2 = new System.Windows.Forms.ToolStripSeparator();
             this.ExportStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
-            this.СlipboardStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.ClipboardStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.ModifyStopMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             ((System.ComponentModel.ISupportInitialize)(this.StopOrdersDGV)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.iStopOrderBindingSource)).BeginInit();
@@ -380,7 +380,7 @@ namespace IxriLia.Dialogs
             this.KillOrderMenu,
             this.toolStripSeparator2,
             this.ExportStripMenuItem,
-            this.СlipboardStripMenuItem});
+            this.ClipboardStripMenuItem});
             this.DGVContextMenuStrip.Name = "DGVContextMenuStrip";
             this.DGVContextMenuStrip.Size = new System.Drawing.Size(232, 148);
             // 
@@ -450,13 +450,13 @@ namespace IxriLia.Dialogs
             this.ExportStripMenuItem.Text = "Экспорт таблицы";
             this.ExportStripMenuItem.Click += new System.EventHandler(this.ExportStripMenuItem_Click);
             // 
-            // СlipboardStripMenuItem
+            // ClipboardStripMenuItem
             // 
-            this.СlipboardStripMenuItem.Image = global::IxriLia.Properties.Resources.clipboard_sign;
-            this.СlipboardStripMenuItem.Name = "СlipboardStripMenuItem";
-            this.СlipboardStripMenuItem.Size = new System.Drawing.Size(231, 22);
-            this.СlipboardStripMenuItem.Text = "Копировать в буфер обмена";
-            this.СlipboardStripMenuItem.Click += new System.EventHandler(this.СlipboardStripMenuItem_Click);
+            this.ClipboardStripMenuItem.Image = global::IxriLia.Properties.Resources.clipboard_sign;
+            this.ClipboardStripMenuItem.Name = "ClipboardStripMenuItem";
+            this.ClipboardStripMenuItem.Size = new System.Drawing.Size(231, 22);
+            this.ClipboardStripMenuItem.Text = "Копировать в буфер обмена";
+            this.ClipboardStripMenuItem.Click += new System.EventHandler(this.ClipboardStripMenuItem_Click);
             // 
             // ModifyStopMenuItem
             // 
@@ -503,7 +503,7 @@ namespace IxriLia.Dialogs
         private System.Windows.Forms.ToolStripMenuItem KillOrderMenu;
         private System.Windows.Forms.ToolStripSeparator toolStripSeparator2;
         private System.Windows.Forms.ToolStripMenuItem ExportStripMenuItem;
-        private System.Windows.Forms.ToolStripMenuItem СlipboardStripMenuItem;
+        private System.Windows.Forms.ToolStripMenuItem ClipboardStripMenuItem;
         private System.Windows.Forms.BindingSource iStopOrderBindingSource;
         private System.Windows.Forms.DataGridViewTextBoxColumn orderDateTimeDataGridViewTextBoxColumn;
         private System.Windows.Forms.DataGridViewTextBoxColumn tIMEDataGridViewTextBoxColumn;

@@ -579,9 +579,9 @@ namespace IxriLia.Dialogs
             DataGridViewHelper.ExportToCSV(StopOrdersDGV, SaveFileDialog);
         }
 
-        private void СlipboardStripMenuItem_Click(object sender, EventArgs e)
+        private void ClipboardStripMenuItem_Click(object sender, EventArgs e)
         {
-            DataGridViewHelper.CopyToСlipboard(StopOrdersDGV);
+            DataGridViewHelper.CopyToClipboard(StopOrdersDGV);
         }
 
         /// <summary>

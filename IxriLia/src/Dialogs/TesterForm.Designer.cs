@@ -49,7 +49,7 @@ namespace IxriLia.Dialogs
             FilePathTextBox.ReadOnly = true; SelectFileButton.Text = "...";
             Box(groupBox1, "История котировок", 8, 72, 480, 230,
                 Row(label13, "Источник:", LoadHistoryFromComboBox, 160), Row(FilePathTextBox, null, SelectFileButton, 30),
-                Row(HistoryBeginDate_СheckBox, "Начало:", HistoryBeginDateTimePicker, 160), Row(HistoryEndDate_СheckBox, "Конец:", HistoryEndDateTimePicker, 160),
+                Row(HistoryBeginDate_CheckBox, "Начало:", HistoryBeginDateTimePicker, 160), Row(HistoryEndDate_CheckBox, "Конец:", HistoryEndDateTimePicker, 160),
                 Row(SkipPreAuctionTradingCB, "Без торгов до основной сессии", null, 0), Row(GetHistoryButton, "Получить", LoadDataProgressBar, 300));
             LoadHistoryFromComboBox.DropDownStyle = ComboBoxStyle.DropDownList;
             FilePathTextBox.Width = 400; SelectFileButton.Left = FilePathTextBox.Right + 6;
@@ -89,8 +89,8 @@ namespace IxriLia.Dialogs
             Bind(checkBox3, "Checked", TesterConfigBS, nameof(TesterConfig.CalculateOnlyShort));
             Bind(checkBox4, "Checked", TesterConfigBS, nameof(TesterConfig.CalculateBuyAndHold));
             Bind(SkipPreAuctionTradingCB, "Checked", TesterDataConfigBS, nameof(TesterDataConfig.SkipPreAuctionTrading));
-            Bind(HistoryBeginDate_СheckBox, "Checked", TesterDataConfigBS, nameof(TesterDataConfig.BeginDateFilter));
-            Bind(HistoryEndDate_СheckBox, "Checked", TesterDataConfigBS, nameof(TesterDataConfig.EndDateFilter));
+            Bind(HistoryBeginDate_CheckBox, "Checked", TesterDataConfigBS, nameof(TesterDataConfig.BeginDateFilter));
+            Bind(HistoryEndDate_CheckBox, "Checked", TesterDataConfigBS, nameof(TesterDataConfig.EndDateFilter));
             Bind(HistoryBeginDateTimePicker, "Value", TesterDataConfigBS, nameof(TesterDataConfig.BeginDate));
             Bind(HistoryEndDateTimePicker, "Value", TesterDataConfigBS, nameof(TesterDataConfig.EndDate));
             Bind(FilePathTextBox, "Text", TesterDataConfigBS, nameof(TesterDataConfig.HistoryFilePath));
@@ -155,7 +155,7 @@ namespace IxriLia.Dialogs
             StatementDataGridView.Dock = DockStyle.Fill;
             StatementDataGridView.ContextMenuStrip = StatementContextMenu;
             ReportTabPage.Controls.Add(StatementDataGridView);
-            Menu(StatementContextMenu, ExportStatementContextMenu, "Экспорт в CSV...", СlipboardStatementContextMenu, "Копировать в буфер");
+            Menu(StatementContextMenu, ExportStatementContextMenu, "Экспорт в CSV...", ClipboardStatementContextMenu, "Копировать в буфер");
 
             Strip(TradesStatementTypeToolStrip, TradesStatementTypeCB, null);
             Strip(toolStrip3, toolStripLabel2, "Строк:", TradesPageSizeComboBox, null, toolStripSeparator2, null, TradesStartPageToolStripButton, "|<", TradesPreviosPageToolStripButton, "<",
@@ -169,7 +169,7 @@ namespace IxriLia.Dialogs
                 tSCommissionDataGridViewTextBoxColumn, "TSCommission", "Комиссия ТС", clearingCommissionDataGridViewTextBoxColumn, "ClearingCommission", "Клиринг",
                 exchangeCommissionDataGridViewTextBoxColumn, "ExchangeCommission", "Биржа", techCenterCommissionDataGridViewTextBoxColumn, "TechCenterCommission", "Тех. центр",
                 BrokerCommission, "BrokerCommission", "Брокер");
-            Menu(TradesContextMenu, DealsExportStripMenuItem, "Экспорт в CSV...", DealsСlipboardStripMenuItem, "Копировать в буфер");
+            Menu(TradesContextMenu, DealsExportStripMenuItem, "Экспорт в CSV...", DealsClipboardStripMenuItem, "Копировать в буфер");
 
             Strip(toolStrip5, TOStatementTypeCB, null);
             Strip(toolStrip6, toolStripLabel3, "Строк:", TOPageSizeComboBox, null, toolStripSeparator3, null, TOStartPageToolStripButton, "|<", TOPreviosPageToolStripButton, "<",
@@ -184,7 +184,7 @@ namespace IxriLia.Dialogs
                 sUMTSCOMMISSIONDataGridViewTextBoxColumn, "SUM_TSCOMMISSION", "Комиссия ТС", sUMCLEARINGCOMMISSIONDataGridViewTextBoxColumn, "SUM_CLEARINGCOMMISSION", "Клиринг",
                 sUMEXCHANGECOMMISSIONDataGridViewTextBoxColumn, "SUM_EXCHANGECOMMISSION", "Биржа", sUMTRADINGSYSTEMCOMMISSIONDataGridViewTextBoxColumn, "SUM_TRADINGSYSTEMCOMMISSION", "Торг. система",
                 SUM_BROKERCOMMISSION, "SUM_BROKERCOMMISSION", "Брокер", yIELDDataGridViewTextBoxColumn, "YIELD", "Доход", YIELD_IN_POINTS, "YIELD_IN_POINTS", "Доход в пунктах");
-            Menu(TradesOpContextMenu, ExportStripMenuItem, "Экспорт в CSV...", СlipboardStripMenuItem, "Копировать в буфер");
+            Menu(TradesOpContextMenu, ExportStripMenuItem, "Экспорт в CSV...", ClipboardStripMenuItem, "Копировать в буфер");
 
             Strip(toolStrip4, LogStatementTypeCB, null);
             Strip(toolStrip7, toolStripLabel8, "Строк:", LogPageSizeComboBox, null, toolStripSeparator4, null, LogStartPageToolStripButton, "|<", LogPreviosPageToolStripButton, "<",
@@ -194,7 +194,7 @@ namespace IxriLia.Dialogs
             Grid(SecLogDGV, LogBSource, serverTimeDataGridViewTextBoxColumn, "ServerTime", "Время", secCodeDataGridViewTextBoxColumn2, "SecCode", "Бумага",
                 moduleNameDataGridViewTextBoxColumn, "ModuleName", "Модуль", iconDataGridViewImageColumn1, "Icon", "", messageDataGridViewTextBoxColumn, "Message", "Сообщение");
             messageDataGridViewTextBoxColumn.AutoSizeMode = DataGridViewAutoSizeColumnMode.Fill;
-            Menu(LogContextMenu, LogExportStripMenuItem, "Экспорт в CSV...", LogСlipboardStripMenuItem, "Копировать в буфер");
+            Menu(LogContextMenu, LogExportStripMenuItem, "Экспорт в CSV...", LogClipboardStripMenuItem, "Копировать в буфер");
             foreach (var cb in new[] { GraphStatementTypeCB, TradesStatementTypeCB, TOStatementTypeCB, LogStatementTypeCB }) { cb.DropDownStyle = ComboBoxStyle.DropDownList; cb.Width = 150; }
             #endregion
 
@@ -259,7 +259,7 @@ namespace IxriLia.Dialogs
             THCM_Config_ToolStripMenuItem.Click += HChartConfigToolStripButton_Click;
             StatementDataGridView.CellFormatting += StatementDataGridView_CellFormatting;
             ExportStatementContextMenu.Click += ExportStatementContextMenu_Click;
-            СlipboardStatementContextMenu.Click += СlipboardStatementContextMenu_Click;
+            ClipboardStatementContextMenu.Click += ClipboardStatementContextMenu_Click;
             TradesDataGridView.CellFormatting += TradesDataGridView_CellFormatting;
             TradesDataGridView.MouseDown += TradesDataGridView_MouseDown;
             TradesStartPageToolStripButton.Click += TradesStartPageToolStripButton_Click;
@@ -267,7 +267,7 @@ namespace IxriLia.Dialogs
             TradesNextPageToolStripButton.Click += TradesNextPageToolStripButton_Click;
             TradesEndPageToolStripButton.Click += TradesEndPageToolStripButton_Click;
             DealsExportStripMenuItem.Click += DealsExportStripMenuItem_Click;
-            DealsСlipboardStripMenuItem.Click += DealsСlipboardStripMenuItem_Click;
+            DealsClipboardStripMenuItem.Click += DealsClipboardStripMenuItem_Click;
             TradeOperationDataGridView.CellFormatting += TradeOperationDataGridView_CellFormatting;
             TradeOperationDataGridView.MouseDown += TradeOperationDataGridView_MouseDown;
             TOStartPageToolStripButton.Click += TOStartPageToolStripButton_Click;
@@ -275,14 +275,14 @@ namespace IxriLia.Dialogs
             TONextPageToolStripButton.Click += TONextPageToolStripButton_Click;
             TOEndPageToolStripButton.Click += TOEndPageToolStripButton_Click;
             ExportStripMenuItem.Click += ExportStripMenuItem_Click;
-            СlipboardStripMenuItem.Click += СlipboardStripMenuItem_Click;
+            ClipboardStripMenuItem.Click += ClipboardStripMenuItem_Click;
             SecLogDGV.MouseDown += SecLogDGV_MouseDown;
             LogStartPageToolStripButton.Click += LogStartPageToolStripButton_Click;
             LogPreviosPageToolStripButton.Click += LogPreviosPageToolStripButton_Click;
             LogNextPageToolStripButton.Click += LogNextPageToolStripButton_Click;
             LogEndPageToolStripButton.Click += LogEndPageToolStripButton_Click;
             LogExportStripMenuItem.Click += LogExportStripMenuItem_Click;
-            LogСlipboardStripMenuItem.Click += LogСlipboardStripMenuItem_Click;
+            LogClipboardStripMenuItem.Click += LogClipboardStripMenuItem_Click;
             AccountGraph.AxisViewChanged += AccountGraph_AxisViewChanged;
             CGZoomAll_ToolStripButton.Click += CGZoomAll_ToolStripButton_Click;
             CGZoomIn_ToolStripButton.Click += CGZoomIn_ToolStripButton_Click;

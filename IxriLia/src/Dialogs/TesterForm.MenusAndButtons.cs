@@ -792,9 +792,9 @@ namespace IxriLia.Dialogs
         /// <summary>
         /// Выгрузка данных с разбивкой по страницам в буфер обмена
         /// </summary>
-        private void СlipboardStripMenuItem_Click(object sender, EventArgs e)
+        private void ClipboardStripMenuItem_Click(object sender, EventArgs e)
         {
-            DataGridViewHelper.CopyToСlipboard(TradeOperationDataGridView);
+            DataGridViewHelper.CopyToClipboard(TradeOperationDataGridView);
         }
 
         /// <summary>
@@ -812,9 +812,9 @@ namespace IxriLia.Dialogs
         /// <summary>
         /// Выгрузка журнала сделок с разбивкой по страницам в буфер обмена
         /// </summary>
-        private void DealsСlipboardStripMenuItem_Click(object sender, EventArgs e)
+        private void DealsClipboardStripMenuItem_Click(object sender, EventArgs e)
         {
-            DataGridViewHelper.CopyToСlipboard(TradesDataGridView);
+            DataGridViewHelper.CopyToClipboard(TradesDataGridView);
         }
 
         /// <summary>
@@ -832,9 +832,9 @@ namespace IxriLia.Dialogs
         /// <summary>
         /// Выгрузка отчета между программами в буфер обмена
         /// </summary>
-        private void СlipboardStatementContextMenu_Click(object sender, EventArgs e)
+        private void ClipboardStatementContextMenu_Click(object sender, EventArgs e)
         {
-            DataGridViewHelper.CopyToСlipboard(StatementDataGridView);
+            DataGridViewHelper.CopyToClipboard(StatementDataGridView);
         }
 
         /// <summary>
@@ -854,9 +854,9 @@ namespace IxriLia.Dialogs
         /// <summary>
         /// Выгрузка лога в буфер обмена памяти
         /// </summary>
-        private void LogСlipboardStripMenuItem_Click(object sender, EventArgs e)
+        private void LogClipboardStripMenuItem_Click(object sender, EventArgs e)
         {
-            DataGridViewHelper.CopyToСlipboard(SecLogDGV);
+            DataGridViewHelper.CopyToClipboard(SecLogDGV);
         }
         #endregion
 

@@ -46,10 +46,10 @@ namespace IxriLia.Dialogs
 			((TextBox)BarCloseTime_NumericUpDown.Controls[1]).MaxLength = 5;
 			((TextBox)OneWayDealLimit_UpDown.Controls[1]).MaxLength = 6;
 			((TextBox)OpenOrderWaitingBox.Controls[1]).MaxLength = 5;
-			((TextBox)OpenOrderСonfirmationTimeNUD.Controls[1]).MaxLength = 5;
+			((TextBox)OpenOrderConfirmationTimeNUD.Controls[1]).MaxLength = 5;
 			((TextBox)CloseOrderPriceKoefBox.Controls[1]).MaxLength = 5;
 			((TextBox)CloseOrderWaitingBox.Controls[1]).MaxLength = 5;
-			((TextBox)CloseOrderСonfirmationTimeNUD.Controls[1]).MaxLength = 5;
+			((TextBox)CloseOrderConfirmationTimeNUD.Controls[1]).MaxLength = 5;
 			((TextBox)CloseOrderMinProfitValNUD.Controls[1]).MaxLength = 10;
 			((TextBox)StopExpireDays_NUD.Controls[1]).MaxLength = 3;
 

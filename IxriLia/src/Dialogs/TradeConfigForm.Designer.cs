@@ -77,16 +77,16 @@ namespace IxriLia.Dialogs
             IncreasePositionBySignal_CheckBox.DataBindings.Add("Enabled", BSource, "Is_Imitation", false);
 
             OpenOrderPriceTypeBox.DataBindings.Add("SelectedIndex", BSource, "OpenOrderPriceType", false, DataSourceUpdateMode.OnPropertyChanged);
-            OpenOrderСoefficient_Panel.DataBindings.Add("Visible", BSource, "OpenOrderUseСoefficient", false, DataSourceUpdateMode.Never);
+            OpenOrderCoefficient_Panel.DataBindings.Add("Visible", BSource, "OpenOrderUseСoefficient", false, DataSourceUpdateMode.Never);
             OpenOrderPriceKoefBox.DataBindings.Add("Value", BSource, "OpenOrderPriceKoef", true);
             OpenOrderPriceKoefBox.DataBindings.Add("Enabled", BSource, "OpenOrderUseСoefficient", false);
             OpenOrderSlippageTypeCB.DataBindings.Add("SelectedIndex", BSource, "OpenOrderSlippageType", false, DataSourceUpdateMode.OnPropertyChanged);
             OpenOrderSlippageBox.DataBindings.Add("Text", BSource, "OpenOrderSlippage", true);
             OpenOrderCheckMaxLotsCB.DataBindings.Add("Enabled", BSource, "GUI_CheckMaxLots_Enabled", false);
             OpenOrderCheckMaxLotsCB.DataBindings.Add("Checked", BSource, "OpenOrderCheckMaxLots", false, DataSourceUpdateMode.OnPropertyChanged);
-            OpenOrderСonfirmationCB.DataBindings.Add("Checked", BSource, "OpenOrderСonfirmation", false, DataSourceUpdateMode.OnPropertyChanged);
-            OpenOrderСonfirmationTimeNUD.DataBindings.Add("Value", BSource, "OpenOrderСonfirmationTime", true);
-            OpenOrderСonfirmationTimeNUD.DataBindings.Add("Enabled", BSource, "OpenOrderСonfirmation", false);
+            OpenOrderConfirmationCB.DataBindings.Add("Checked", BSource, "OpenOrderСonfirmation", false, DataSourceUpdateMode.OnPropertyChanged);
+            OpenOrderConfirmationTimeNUD.DataBindings.Add("Value", BSource, "OpenOrderСonfirmationTime", true);
+            OpenOrderConfirmationTimeNUD.DataBindings.Add("Enabled", BSource, "OpenOrderСonfirmation", false);
             OpenOrderWaitingEnabled_CheckBox.DataBindings.Add("Checked", BSource, "OpenOrderWaitingEnabled", false, DataSourceUpdateMode.OnPropertyChanged);
             OpenOrderWaitingBox.DataBindings.Add("Value", BSource, "OpenOrderWaiting", true);
             OpenOrderWaitingBox.DataBindings.Add("Enabled", BSource, "OpenOrderWaitingEnabled", false);
@@ -121,7 +121,7 @@ namespace IxriLia.Dialogs
             OpenOrderLadderIndent_NUD.DataBindings.Add("Value", BSource, "OpenAlgoOrdersSettings.LadderOrdersIndentValue", true);
 
             CloseOrderPriceTypeBox.DataBindings.Add("SelectedIndex", BSource, "CloseOrderPriceType", false, DataSourceUpdateMode.OnPropertyChanged);
-            CloseOrderСoefficient_Panel.DataBindings.Add("Visible", BSource, "CloseOrderUseСoefficient", false, DataSourceUpdateMode.Never);
+            CloseOrderCoefficient_Panel.DataBindings.Add("Visible", BSource, "CloseOrderUseСoefficient", false, DataSourceUpdateMode.Never);
             CloseOrderPriceKoefBox.DataBindings.Add("Value", BSource, "CloseOrderPriceKoef", true);
             CloseOrderPriceKoefBox.DataBindings.Add("Enabled", BSource, "CloseOrderUseСoefficient", false);
             CloseOrderSlippageTypeCB.DataBindings.Add("SelectedIndex", BSource, "CloseOrderSlippageType", false, DataSourceUpdateMode.OnPropertyChanged);
@@ -129,9 +129,9 @@ namespace IxriLia.Dialogs
             CloseOrderWaitingEnabled_CheckBox.DataBindings.Add("Checked", BSource, "CloseOrderWaitingEnabled", false, DataSourceUpdateMode.OnPropertyChanged);
             CloseOrderWaitingBox.DataBindings.Add("Value", BSource, "CloseOrderWaiting", true);
             CloseOrderWaitingBox.DataBindings.Add("Enabled", BSource, "CloseOrderWaitingEnabled", false);
-            CloseOrderСonfirmationCB.DataBindings.Add("Checked", BSource, "CloseOrderСonfirmation", false, DataSourceUpdateMode.OnPropertyChanged);
-            CloseOrderСonfirmationTimeNUD.DataBindings.Add("Value", BSource, "CloseOrderСonfirmationTime", true);
-            CloseOrderСonfirmationTimeNUD.DataBindings.Add("Enabled", BSource, "CloseOrderСonfirmation", false);
+            CloseOrderConfirmationCB.DataBindings.Add("Checked", BSource, "CloseOrderСonfirmation", false, DataSourceUpdateMode.OnPropertyChanged);
+            CloseOrderConfirmationTimeNUD.DataBindings.Add("Value", BSource, "CloseOrderСonfirmationTime", true);
+            CloseOrderConfirmationTimeNUD.DataBindings.Add("Enabled", BSource, "CloseOrderСonfirmation", false);
             CloseOrderMinProfitCB.DataBindings.Add("Checked", BSource, "CloseOrderMinProfit", false, DataSourceUpdateMode.OnPropertyChanged);
             CloseOrderMinProfitUnitCB.DataBindings.Add("SelectedIndex", BSource, "CloseOrderMinProfitUnit", false, DataSourceUpdateMode.OnPropertyChanged);
             CloseOrderMinProfitUnitCB.DataBindings.Add("Enabled", BSource, "CloseOrderMinProfit", false);
@@ -218,7 +218,7 @@ namespace IxriLia.Dialogs
             ZeroStopParams_Panel.DataBindings.Add("Visible", BSource, "GUI_UseZeroStop", false, DataSourceUpdateMode.Never);
             PriceStopBox.DataBindings.Add("Text", BSource, "PriceStop", false);
             DealStepBox.DataBindings.Add("Text", BSource, "DealStep", false);
-            UseDeltaStop2СheckBox.DataBindings.Add("Checked", BSource, "UseDeltaStop2", false, DataSourceUpdateMode.OnPropertyChanged);
+            UseDeltaStop2CheckBox.DataBindings.Add("Checked", BSource, "UseDeltaStop2", false, DataSourceUpdateMode.OnPropertyChanged);
             DeltaStop2TextBox.DataBindings.Add("Text", BSource, "DeltaStop2", false);
             DeltaStop2TextBox.DataBindings.Add("Enabled", BSource, "UseDeltaStop2", false);
 
@@ -280,7 +280,7 @@ namespace IxriLia.Dialogs
             CloseTimeEnd_Min.DataBindings.Add("SelectedIndex", BSource, "CloseTimeEndMinute", false, DataSourceUpdateMode.OnPropertyChanged);
             CloseTimeEnd_Sec.DataBindings.Add("SelectedIndex", BSource, "CloseTimeEndSecond", false, DataSourceUpdateMode.OnPropertyChanged);
 
-            CloseTimer1_СheckBox.DataBindings.Add("Checked", BSource, "CloseTimer1Enabled", true, DataSourceUpdateMode.OnPropertyChanged);
+            CloseTimer1_CheckBox.DataBindings.Add("Checked", BSource, "CloseTimer1Enabled", true, DataSourceUpdateMode.OnPropertyChanged);
             CloseTimer1_Hour.DataBindings.Add("SelectedIndex", BSource, "CloseTimer1Hour", false, DataSourceUpdateMode.OnPropertyChanged);
             CloseTimer1_Hour.DataBindings.Add("Enabled", BSource, "CloseTimer1Enabled", false);
             CloseTimer1_Min.DataBindings.Add("SelectedIndex", BSource, "CloseTimer1Minute", false, DataSourceUpdateMode.OnPropertyChanged);
@@ -289,7 +289,7 @@ namespace IxriLia.Dialogs
             CloseTimer1_Sec.DataBindings.Add("Enabled", BSource, "CloseTimer1Enabled", false);
             CloseTimer1_Period.DataBindings.Add("Enabled", BSource, "CloseTimer1Enabled", false);
             CloseTimer1_Period.DataBindings.Add("Value", BSource, "CloseTimer1Period", true);
-            CloseTimer2_СheckBox.DataBindings.Add("Checked", BSource, "CloseTimer2Enabled", true, DataSourceUpdateMode.OnPropertyChanged);
+            CloseTimer2_CheckBox.DataBindings.Add("Checked", BSource, "CloseTimer2Enabled", true, DataSourceUpdateMode.OnPropertyChanged);
             CloseTimer2_Hour.DataBindings.Add("SelectedIndex", BSource, "CloseTimer2Hour", false, DataSourceUpdateMode.OnPropertyChanged);
             CloseTimer2_Hour.DataBindings.Add("Enabled", BSource, "CloseTimer2Enabled", false);
             CloseTimer2_Min.DataBindings.Add("SelectedIndex", BSource, "CloseTimer2Minute", false, DataSourceUpdateMode.OnPropertyChanged);
@@ -298,7 +298,7 @@ namespace IxriLia.Dialogs
             CloseTimer2_Sec.DataBindings.Add("Enabled", BSource, "CloseTimer2Enabled", false);
             CloseTimer2_Period.DataBindings.Add("Enabled", BSource, "CloseTimer2Enabled", false);
             CloseTimer2_Period.DataBindings.Add("Value", BSource, "CloseTimer2Period", true);
-            CloseTimer3_СheckBox.DataBindings.Add("Checked", BSource, "CloseTimer3Enabled", true, DataSourceUpdateMode.OnPropertyChanged);
+            CloseTimer3_CheckBox.DataBindings.Add("Checked", BSource, "CloseTimer3Enabled", true, DataSourceUpdateMode.OnPropertyChanged);
             CloseTimer3_Hour.DataBindings.Add("SelectedIndex", BSource, "CloseTimer3Hour", false, DataSourceUpdateMode.OnPropertyChanged);
             CloseTimer3_Hour.DataBindings.Add("Enabled", BSource, "CloseTimer3Enabled", false);
             CloseTimer3_Min.DataBindings.Add("SelectedIndex", BSource, "CloseTimer3Minute", false, DataSourceUpdateMode.OnPropertyChanged);
@@ -313,7 +313,7 @@ namespace IxriLia.Dialogs
             ExchangeCommissionCloseTextBox.DataBindings.Add("Text", BSource, "USR_ExchangeCommissionClose", true);
             BrokerCommissionOpenTextBox.DataBindings.Add("Text", BSource, "USR_BrokerCommissionOpen", true);
             BrokerCommissionCloseTextBox.DataBindings.Add("Text", BSource, "USR_BrokerCommissionClose", true);
-            СalculateAvPriceCB.DataBindings.Add("Checked", BSource, "USR_UseUserCommission", true, DataSourceUpdateMode.OnPropertyChanged);
+            CalculateAvPriceCB.DataBindings.Add("Checked", BSource, "USR_UseUserCommission", true, DataSourceUpdateMode.OnPropertyChanged);
 
             RunWorkButton.DataBindings.Add("Image", BSource, "RunButtonImg", true);
             RunWorkButton.DataBindings.Add("Text", BSource, "RunButtonText", true);

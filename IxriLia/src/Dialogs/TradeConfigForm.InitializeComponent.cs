@@ -24,7 +24,7 @@ namespace IxriLia.Dialogs
             ["groupBox13"] = "Режим торговли", ["TradeMode_Label"] = "Режим:",
             ["LimitKind_GroupBox"] = "Фондовый рынок", ["LimitKind_label"] = "Вид лимита (T+):",
             ["ImitationGroupBox"] = "Имитация", ["EMU_LogDealsCheckBox"] = "Записывать сделки в журнал", ["EMU_SaveStateCheckBox"] = "Сохранять состояние имитации",
-            ["groupBox1"] = "Комиссия", ["СalculateAvPriceCB"] = "Учитывать свою комиссию в цене позиции", ["label7"] = "Биржевая:", ["label23"] = "Брокерская:",
+            ["groupBox1"] = "Комиссия", ["CalculateAvPriceCB"] = "Учитывать свою комиссию в цене позиции", ["label7"] = "Биржевая:", ["label23"] = "Брокерская:",
             ["label24"] = "Слева - за открытие, справа - за закрытие позиции",
             // «Торговля»
             ["TradeOptions_gp"] = "Сигналы и сделки", ["TradesOnBarClose_CheckBox"] = "Трейды на закрытии свечи:", ["BarCloseTime_Label"] = "Секунд до закрытия свечи:",
@@ -38,9 +38,9 @@ namespace IxriLia.Dialogs
             ["QuantityIncreaseLong_Label"] = "Макс. объем для лонгов:", ["QuantityIncreaseShort_Label"] = "Макс. объем для шортов:",
             // «Заявки»: подписи алго-заявок - как в окне новой заявки
             ["OpenOrder_GroupBox"] = "Заявки на открытие", ["CloseOrder_GroupBox"] = "Заявки на закрытие", ["PriceType"] = "Цена заявки:", ["label10"] = "Цена заявки:",
-            ["OpenPriceСoefficientLabel"] = "Коэффициент:", ["label9"] = "Коэффициент:", ["Delta"] = "Проскальзывание:", ["label27"] = "Проскальзывание:",
+            ["OpenPriceCoefficientLabel"] = "Коэффициент:", ["label9"] = "Коэффициент:", ["Delta"] = "Проскальзывание:", ["label27"] = "Проскальзывание:",
             ["OpenOrderWaitingEnabled_CheckBox"] = "Ожидание исполнения, сек:", ["CloseOrderWaitingEnabled_CheckBox"] = "Ожидание исполнения, сек:",
-            ["OpenOrderСonfirmationCB"] = "Подтверждение сигнала, сек:", ["CloseOrderСonfirmationCB"] = "Подтверждение сигнала, сек:",
+            ["OpenOrderConfirmationCB"] = "Подтверждение сигнала, сек:", ["CloseOrderConfirmationCB"] = "Подтверждение сигнала, сек:",
             ["OpenOrderCheckMaxLotsCB"] = "Проверять доступные лоты", ["CloseOrderMinProfitCB"] = "Минимальная прибыль:",
             ["OpenOrderUseAlgo_CheckBox"] = "Алго-заявка:", ["CloseOrderUseAlgo_CheckBox"] = "Алго-заявка:",
             ["OpenOrderIcebergVisLabel"] = "Видимое кол-во:", ["CloseOrderIcebergVisLabel"] = "Видимое кол-во:",
@@ -60,7 +60,7 @@ namespace IxriLia.Dialogs
             ["TrailingStopNewDelta_CheckBox"] = "Новый отступ скользящего стопа:", ["TakeStop_lb"] = "Тейк-профит:", ["TakeOffsetT_lb"] = "Отступ от min (max):",
             ["TakeSpreadT_lb"] = "Защитный спред:",
             ["StopToZero_GroupBox"] = "Перенос стоп-лосса в безубыток", ["UseZeroStop_Label"] = "Безубыток:", ["PriceStop_Label"] = "При прибыли:",
-            ["DealStep_Label"] = "Стоп от цены позиции:", ["UseDeltaStop2СheckBox"] = "Новый отступ стоп-лосса:",
+            ["DealStep_Label"] = "Стоп от цены позиции:", ["UseDeltaStop2CheckBox"] = "Новый отступ стоп-лосса:",
             ["StopIndicator_GroupBox"] = "Стоп-лосс по индикатору", ["StopIndicatorID_lb"] = "Индикатор:", ["StopIndicator_lb"] = "Идентификатор графика:",
             ["StopIndicatorIndent_lb"] = "Отступ:", ["StopATRCoefficient_lb"] = "Коэффициент ATR:",
             ["TakeIndicator_GroupBox"] = "Тейк-профит по индикатору", ["TakeIndicatorID_lb"] = "Индикатор:", ["TakeIndicator_lb"] = "Идентификатор графика:",
@@ -78,7 +78,7 @@ namespace IxriLia.Dialogs
             // «Время»
             ["OpenPositionTime_GroupBox"] = "Открытие позиции", ["label12"] = "Начало:", ["label25"] = "Конец:",
             ["ClosePositionTime_GroupBox"] = "Закрытие позиции", ["label35"] = "Начало:", ["label36"] = "Конец:",
-            ["ClearingTime"] = "Закрытие позиции по времени", ["CloseTimer1_СheckBox"] = "Время 1:", ["CloseTimer2_СheckBox"] = "Время 2:", ["CloseTimer3_СheckBox"] = "Время 3:",
+            ["ClearingTime"] = "Закрытие позиции по времени", ["CloseTimer1_CheckBox"] = "Время 1:", ["CloseTimer2_CheckBox"] = "Время 2:", ["CloseTimer3_CheckBox"] = "Время 3:",
             ["label26"] = "за, сек:", ["label22"] = "за, сек:", ["label6"] = "за, сек:",
             ["groupBox10"] = "Сервер", ["label2"] = "Время сервера:"
         };
@@ -170,7 +170,7 @@ namespace IxriLia.Dialogs
             Place(groupBox13, "TradeMode_Label TradeMode_ComboBox");
             Place(LimitKind_GroupBox, "LimitKind_label LimitKind_NumericUpDown");
             Place(ImitationGroupBox, "EMU_AccountTextBox | EMU_LogDealsCheckBox | EMU_SaveStateCheckBox");
-            Place(groupBox1, "СalculateAvPriceCB | CommissionTypeCB | label7 ExchangeCommissionOpenTextBox ExchangeCommissionCloseTextBox | label23 BrokerCommissionOpenTextBox BrokerCommissionCloseTextBox | label24");
+            Place(groupBox1, "CalculateAvPriceCB | CommissionTypeCB | label7 ExchangeCommissionOpenTextBox ExchangeCommissionCloseTextBox | label23 BrokerCommissionOpenTextBox BrokerCommissionCloseTextBox | label24");
             Place(SecurityScrollPanel, "groupBox6 | groupBox7 | groupBox13 | LimitKind_GroupBox | ImitationGroupBox | groupBox1");
 
             // Вкладка «Торговля»
@@ -183,25 +183,25 @@ namespace IxriLia.Dialogs
             Place(TradeOptions_pn, "TradeOptions_gp | PositionOptions_gp");
 
             // Вкладка «Заявки»
-            Place(OpenOrderСoefficient_Panel, "OpenPriceСoefficientLabel OpenOrderPriceKoefBox");
-            Place(OpenOrderType_Panel, "PriceType OpenOrderPriceTypeBox | OpenOrderСoefficient_Panel");
+            Place(OpenOrderCoefficient_Panel, "OpenPriceCoefficientLabel OpenOrderPriceKoefBox");
+            Place(OpenOrderType_Panel, "PriceType OpenOrderPriceTypeBox | OpenOrderCoefficient_Panel");
             Place(OpenOrderIceberg_Panel, "OpenOrderIcebergVisLabel OpenOrderIcebergVisibleQuantity_NUD | OpenOrderIcebergLotsScatter_Label OpenOrderIcebergLotsScatter_NUD " +
                 "| OpenOrderIcebergPricesScatter_Label OpenOrderIcebergPricesScatter_NUD | OpenOrderIcebergDelay_Label OpenOrderIcebergDelay_NUD");
             Place(OpenOrderLadder_Panel, "OpenOrderLadderDirection_Label OpenOrderLadderDirection_CB | OpenOrderLadderInstantlyCreateOrders_CB " +
                 "| OpenOrderLadderFirstLevel_Label OpenOrderLadderFirstLevelQuantity_NUD OpenOrderLadderLotsMultiplierType_CB OpenOrderLadderLotsMultiplier_NUD " +
                 "| OpenOrderLadderStep_Label OpenOrderLadderStepValue_NUD OpenOrderLadderStepUnits_CB | OpenOrderLadderIndent_Label OpenOrderLadderIndent_NUD OpenOrderLadderIndentUnits_CB | bevel2");
             Place(OpenOrdersOptions_Panel, "Delta OpenOrderSlippageBox OpenOrderSlippageTypeCB | OpenOrderWaitingEnabled_CheckBox OpenOrderWaitingBox " +
-                "| OpenOrderСonfirmationCB OpenOrderСonfirmationTimeNUD | OpenOrderCheckMaxLotsCB | bevel1 | OpenOrderUseAlgo_CheckBox OpenOrderAlgo_CB | OpenOrderIceberg_Panel | OpenOrderLadder_Panel");
+                "| OpenOrderConfirmationCB OpenOrderConfirmationTimeNUD | OpenOrderCheckMaxLotsCB | bevel1 | OpenOrderUseAlgo_CheckBox OpenOrderAlgo_CB | OpenOrderIceberg_Panel | OpenOrderLadder_Panel");
             Place(OpenOrder_GroupBox, "OpenOrderType_Panel | OpenOrdersOptions_Panel");
-            Place(CloseOrderСoefficient_Panel, "label9 CloseOrderPriceKoefBox");
-            Place(CloseOrderType_Panel, "label10 CloseOrderPriceTypeBox | CloseOrderСoefficient_Panel");
+            Place(CloseOrderCoefficient_Panel, "label9 CloseOrderPriceKoefBox");
+            Place(CloseOrderType_Panel, "label10 CloseOrderPriceTypeBox | CloseOrderCoefficient_Panel");
             Place(CloseOrderIceberg_Panel, "CloseOrderIcebergVisLabel CloseOrderIcebergVisibleQuantity_NUD | CloseOrderIcebergLotsScatter_Label CloseOrderIcebergLotsScatter_NUD " +
                 "| CloseOrderIcebergPricesScatter_Label CloseOrderIcebergPricesScatter_NUD | CloseOrderIcebergDelay_Label CloseOrderIcebergDelay_NUD");
             Place(CloseOrderLadder_Panel, "CloseOrderLadderDirection_Label CloseOrderLadderDirection_CB | CloseOrderLadderInstantlyCreateOrders_CB " +
                 "| CloseOrderLadderFirstLevel_Label CloseOrderLadderFirstLevelQuantity_NUD CloseOrderLadderLotsMultiplierType_CB CloseOrderLadderLotsMultiplier_NUD " +
                 "| CloseOrderLadderStep_Label CloseOrderLadderStepValue_NUD CloseOrderLadderStepUnits_CB | CloseOrderLadderIndent_Label CloseOrderLadderIndent_NUD CloseOrderLadderIndentUnits_CB | bevel4");
             Place(CloseOrdersOptions_Panel, "label27 CloseOrderSlippageBox CloseOrderSlippageTypeCB | CloseOrderWaitingEnabled_CheckBox CloseOrderWaitingBox " +
-                "| CloseOrderСonfirmationCB CloseOrderСonfirmationTimeNUD | CloseOrderMinProfitCB CloseOrderMinProfitValNUD CloseOrderMinProfitUnitCB | bevel3 " +
+                "| CloseOrderConfirmationCB CloseOrderConfirmationTimeNUD | CloseOrderMinProfitCB CloseOrderMinProfitValNUD CloseOrderMinProfitUnitCB | bevel3 " +
                 "| CloseOrderUseAlgo_CheckBox CloseOrderAlgo_CB | CloseOrderIceberg_Panel | CloseOrderLadder_Panel");
             Place(CloseOrder_GroupBox, "CloseOrderType_Panel | CloseOrdersOptions_Panel");
             Place(OrdersOptions_Panel, "OpenOrder_GroupBox | CloseOrder_GroupBox");
@@ -219,7 +219,7 @@ namespace IxriLia.Dialogs
                 "| TrailingStopNewDelta_CheckBox TrailingStopDelta_TextBox | TradeConfigSOBevel2 | TakeStop_lb TakeSize_TextBox TakeSizeUnits_ComboBox TakeSizeLock_PictureBox " +
                 "| TakeOffsetT_lb TakeOffsetTBox TakeOffsetUnitsCBox | TakeSpreadT_lb TakeSpreadTBox TakeSpreadUnitsCBox");
             Place(UseZeroStop_Panel, "UseZeroStop_Label UseZeroStopBox");
-            Place(ZeroStopParams_Panel, "PriceStop_Label PriceStopBox | DealStep_Label DealStepBox | UseDeltaStop2СheckBox DeltaStop2TextBox");
+            Place(ZeroStopParams_Panel, "PriceStop_Label PriceStopBox | DealStep_Label DealStepBox | UseDeltaStop2CheckBox DeltaStop2TextBox");
             Place(StopToZero_GroupBox, "UseZeroStop_Panel | ZeroStopParams_Panel");
             Place(StopLossIndicator_Panel, "StopIndicatorID_lb StopLossIndicatorIDBox");
             Place(StopLossIndicatorParams_Panel, "StopIndicator_lb StopIndicatorBox | StopIndicatorIndent_lb StopIndicator_Indent_TB | StopATRCoefficient_lb ATR_CoefficientNUD");
@@ -243,9 +243,9 @@ namespace IxriLia.Dialogs
             // Вкладка «Время»
             Place(OpenPositionTime_GroupBox, "label12 OpenTimeBegin_Hour OpenTimeBegin_Min OpenTimeBegin_Sec | label25 OpenTimeEnd_Hour OpenTimeEnd_Min OpenTimeEnd_Sec");
             Place(ClosePositionTime_GroupBox, "label35 CloseTimeBegin_Hour CloseTimeBegin_Min CloseTimeBegin_Sec | label36 CloseTimeEnd_Hour CloseTimeEnd_Min CloseTimeEnd_Sec");
-            Place(ClearingTime, "CloseTimer1_СheckBox CloseTimer1_Hour CloseTimer1_Min CloseTimer1_Sec label26 CloseTimer1_Period " +
-                "| CloseTimer2_СheckBox CloseTimer2_Hour CloseTimer2_Min CloseTimer2_Sec label22 CloseTimer2_Period " +
-                "| CloseTimer3_СheckBox CloseTimer3_Hour CloseTimer3_Min CloseTimer3_Sec label6 CloseTimer3_Period");
+            Place(ClearingTime, "CloseTimer1_CheckBox CloseTimer1_Hour CloseTimer1_Min CloseTimer1_Sec label26 CloseTimer1_Period " +
+                "| CloseTimer2_CheckBox CloseTimer2_Hour CloseTimer2_Min CloseTimer2_Sec label22 CloseTimer2_Period " +
+                "| CloseTimer3_CheckBox CloseTimer3_Hour CloseTimer3_Min CloseTimer3_Sec label6 CloseTimer3_Period");
             Place(groupBox10, "label2 ServerTimeTextBox");
 
             foreach (Panel p in new Panel[] { SecurityScrollPanel, TradeOptions_pn, OrdersOptions_Panel, MTC_Panel, StopOptions_Panel, RiskOptions_pn })

@@ -45,7 +45,7 @@ namespace IxriLia.Dialogs
         /// This identifier's first letter of "Сoefficient" is a Cyrillic С, not a Latin C, so a
         /// reference typed with a Latin C names a different, nonexistent member.
         /// </summary>
-        private Label OpenPriceСoefficientLabel;
+        private Label OpenPriceCoefficientLabel;
         private ComboBox OpenOrderPriceTypeBox;
         private Label PriceType;
         private NumericUpDown OpenOrderWaitingBox;
@@ -117,15 +117,15 @@ namespace IxriLia.Dialogs
         /// The "С" in "СheckBox" is Cyrillic; a reference typed with a Latin C will not resolve to
         /// this field.
         /// </summary>
-        private CheckBox UseDeltaStop2СheckBox;
+        private CheckBox UseDeltaStop2CheckBox;
         /// <summary>
         /// The "С" in "Сonfirmation" is Cyrillic, here and in the next three fields, so the open
         /// and close confirmation members only match when written with that same letter.
         /// </summary>
-        private NumericUpDown OpenOrderСonfirmationTimeNUD;
-        private CheckBox OpenOrderСonfirmationCB;
-        private NumericUpDown CloseOrderСonfirmationTimeNUD;
-        private CheckBox CloseOrderСonfirmationCB;
+        private NumericUpDown OpenOrderConfirmationTimeNUD;
+        private CheckBox OpenOrderConfirmationCB;
+        private NumericUpDown CloseOrderConfirmationTimeNUD;
+        private CheckBox CloseOrderConfirmationCB;
         private NumericUpDown ATR_CoefficientNUD;
         private ComboBox OpenOrderSlippageTypeCB;
         private ComboBox CloseOrderSlippageTypeCB;
@@ -169,9 +169,9 @@ namespace IxriLia.Dialogs
         /// The "С" in "СheckBox" is Cyrillic in all three close-timer checkboxes, unlike the Latin
         /// names of the timer combo boxes and period controls beside them.
         /// </summary>
-        private CheckBox CloseTimer3_СheckBox;
-        private CheckBox CloseTimer2_СheckBox;
-        private CheckBox CloseTimer1_СheckBox;
+        private CheckBox CloseTimer3_CheckBox;
+        private CheckBox CloseTimer2_CheckBox;
+        private CheckBox CloseTimer1_CheckBox;
         private GroupBox PositionOptions_gp;
         private TextBox MaxShortText_TextBox;
         private TextBox MaxLongText_TextBox;
@@ -220,7 +220,7 @@ namespace IxriLia.Dialogs
         /// This name begins with a Cyrillic С, so it sorts and searches apart from the other names
         /// that start with a Latin C.
         /// </summary>
-        private CheckBox СalculateAvPriceCB;
+        private CheckBox CalculateAvPriceCB;
         private TextBox ExchangeCommissionOpenTextBox;
         private Label label7;
         private Label label23;
@@ -346,10 +346,10 @@ namespace IxriLia.Dialogs
         /// <summary>
         /// The "С" in "Сoefficient" is Cyrillic, here and in the matching close-order panel below.
         /// </summary>
-        private Panel OpenOrderСoefficient_Panel;
+        private Panel OpenOrderCoefficient_Panel;
         private Panel OpenOrdersOptions_Panel;
         private Panel CloseOrderType_Panel;
-        private Panel CloseOrderСoefficient_Panel;
+        private Panel CloseOrderCoefficient_Panel;
         private Panel CloseOrdersOptions_Panel;
         private ComboBox OpenOrderAlgo_CB;
         private CheckBox OpenOrderUseAlgo_CheckBox;

@@ -27,7 +27,7 @@ namespace IxriLia.Dialogs
 		private System.Windows.Forms.ContextMenuStrip DGVContextMenuStrip;
 		private System.Windows.Forms.ToolStripMenuItem ExportStripMenuItem;
 		private System.Windows.Forms.SaveFileDialog SaveFileDialog;
-		private System.Windows.Forms.ToolStripMenuItem СlipboardStripMenuItem;
+		private System.Windows.Forms.ToolStripMenuItem ClipboardStripMenuItem;
 		private System.Windows.Forms.BindingSource iTradeBindingSource;
 		private System.Windows.Forms.DataGridViewTextBoxColumn dATEDataGridViewTextBoxColumn;
 		private System.Windows.Forms.DataGridViewTextBoxColumn timeDataGridViewTextBoxColumn;
@@ -250,9 +250,9 @@ namespace IxriLia.Dialogs
 			DataGridViewHelper.ExportToCSV(DealsDGV, SaveFileDialog);
 		}
 		
-		void СlipboardStripMenuItem_Click(object sender, System.EventArgs e)
+		void ClipboardStripMenuItem_Click(object sender, System.EventArgs e)
 		{
-			DataGridViewHelper.CopyToСlipboard(DealsDGV);
+			DataGridViewHelper.CopyToClipboard(DealsDGV);
 		}
 
 		protected override void Dispose(bool disposing)
@@ -284,7 +284,7 @@ namespace IxriLia.Dialogs
             this.iTradeBindingSource = new System.Windows.Forms.BindingSource(this.components);
             this.DGVContextMenuStrip = new System.Windows.Forms.ContextMenuStrip(this.components);
             this.ExportStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
-            this.СlipboardStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.ClipboardStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.SaveFileDialog = new System.Windows.Forms.SaveFileDialog();
             this.dATEDataGridViewTextBoxColumn = new System.Windows.Forms.DataGridViewTextBoxColumn();
             this.timeDataGridViewTextBoxColumn = new System.Windows.Forms.DataGridViewTextBoxColumn();
@@ -377,7 +377,7 @@ namespace IxriLia.Dialogs
             // 
             this.DGVContextMenuStrip.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
             this.ExportStripMenuItem,
-            this.СlipboardStripMenuItem});
+            this.ClipboardStripMenuItem});
             this.DGVContextMenuStrip.Name = "DGVContextMenuStrip";
             this.DGVContextMenuStrip.Size = new System.Drawing.Size(232, 48);
             // 
@@ -389,13 +389,13 @@ namespace IxriLia.Dialogs
             this.ExportStripMenuItem.Text = "Экспорт таблицы";
             this.ExportStripMenuItem.Click += new System.EventHandler(this.ExportStripMenuItem_Click);
             // 
-            // СlipboardStripMenuItem
+            // ClipboardStripMenuItem
             // 
-            this.СlipboardStripMenuItem.Image = global::IxriLia.Properties.Resources.clipboard_sign;
-            this.СlipboardStripMenuItem.Name = "СlipboardStripMenuItem";
-            this.СlipboardStripMenuItem.Size = new System.Drawing.Size(231, 22);
-            this.СlipboardStripMenuItem.Text = "Копировать в буфер обмена";
-            this.СlipboardStripMenuItem.Click += new System.EventHandler(this.СlipboardStripMenuItem_Click);
+            this.ClipboardStripMenuItem.Image = global::IxriLia.Properties.Resources.clipboard_sign;
+            this.ClipboardStripMenuItem.Name = "ClipboardStripMenuItem";
+            this.ClipboardStripMenuItem.Size = new System.Drawing.Size(231, 22);
+            this.ClipboardStripMenuItem.Text = "Копировать в буфер обмена";
+            this.ClipboardStripMenuItem.Click += new System.EventHandler(this.ClipboardStripMenuItem_Click);
             // 
             // SaveFileDialog
             // 

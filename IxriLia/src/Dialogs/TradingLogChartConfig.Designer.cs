@@ -23,7 +23,7 @@ namespace IxriLia.Dialogs
 			this.groupBox1 = new System.Windows.Forms.GroupBox();
 			this.EndIntervalType_ComboBox = new System.Windows.Forms.ComboBox();
 			this.EndIntervalType_Label = new System.Windows.Forms.Label();
-			this.HistoryProvider_СomboBox = new System.Windows.Forms.ComboBox();
+			this.HistoryProvider_ComboBox = new System.Windows.Forms.ComboBox();
 			this.HistoryProviderLabel = new System.Windows.Forms.Label();
 			this.groupBox2 = new System.Windows.Forms.GroupBox();
 			this.AntiAliasing_ComboBox = new System.Windows.Forms.ComboBox();
@@ -98,7 +98,7 @@ namespace IxriLia.Dialogs
 			this.OpenHistoryFileDialog = new System.Windows.Forms.OpenFileDialog();
 			this.label16 = new System.Windows.Forms.Label();
 			this.HistoryDepthNumericUpDown = new System.Windows.Forms.NumericUpDown();
-			this.Сolor_Dialog = new IxriLia.Dialogs.Controls.ColorDialogExtension();
+			this.Color_Dialog = new IxriLia.Dialogs.Controls.ColorDialogExtension();
 			this.groupBox1.SuspendLayout();
 			this.groupBox2.SuspendLayout();
 			((System.ComponentModel.ISupportInitialize)(this.LineThreshold_NumericUpDown)).BeginInit();
@@ -125,7 +125,7 @@ namespace IxriLia.Dialogs
 			this.groupBox1.Controls.Add(this.label16);
 			this.groupBox1.Controls.Add(this.EndIntervalType_ComboBox);
 			this.groupBox1.Controls.Add(this.EndIntervalType_Label);
-			this.groupBox1.Controls.Add(this.HistoryProvider_СomboBox);
+			this.groupBox1.Controls.Add(this.HistoryProvider_ComboBox);
 			this.groupBox1.Controls.Add(this.HistoryProviderLabel);
 			this.groupBox1.Dock = System.Windows.Forms.DockStyle.Top;
 			this.groupBox1.Location = new System.Drawing.Point(3, 3);
@@ -157,15 +157,15 @@ namespace IxriLia.Dialogs
 			this.EndIntervalType_Label.TabIndex = 2;
 			this.EndIntervalType_Label.Text = "Конец интервала:";
 			// 
-			// HistoryProvider_СomboBox
+			// HistoryProvider_ComboBox
 			// 
-			this.HistoryProvider_СomboBox.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
-			this.HistoryProvider_СomboBox.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
-			this.HistoryProvider_СomboBox.FormattingEnabled = true;
-			this.HistoryProvider_СomboBox.Location = new System.Drawing.Point(176, 17);
-			this.HistoryProvider_СomboBox.Name = "HistoryProvider_СomboBox";
-			this.HistoryProvider_СomboBox.Size = new System.Drawing.Size(161, 21);
-			this.HistoryProvider_СomboBox.TabIndex = 1;
+			this.HistoryProvider_ComboBox.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
+			this.HistoryProvider_ComboBox.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
+			this.HistoryProvider_ComboBox.FormattingEnabled = true;
+			this.HistoryProvider_ComboBox.Location = new System.Drawing.Point(176, 17);
+			this.HistoryProvider_ComboBox.Name = "HistoryProvider_ComboBox";
+			this.HistoryProvider_ComboBox.Size = new System.Drawing.Size(161, 21);
+			this.HistoryProvider_ComboBox.TabIndex = 1;
 			// 
 			// HistoryProviderLabel
 			// 
@@ -1020,12 +1020,12 @@ namespace IxriLia.Dialogs
 			0,
 			0});
 			// 
-			// Сolor_Dialog
+			// Color_Dialog
 			// 
-			this.Сolor_Dialog.AnyColor = true;
-			this.Сolor_Dialog.Location = new System.Drawing.Point(0, 0);
-			this.Сolor_Dialog.ShowHelp = true;
-			this.Сolor_Dialog.Title = "";
+			this.Color_Dialog.AnyColor = true;
+			this.Color_Dialog.Location = new System.Drawing.Point(0, 0);
+			this.Color_Dialog.ShowHelp = true;
+			this.Color_Dialog.Title = "";
 			// 
 			// TradingLogChartConfig
 			// 
@@ -1075,7 +1075,7 @@ namespace IxriLia.Dialogs
 		}
 		
 		private System.Windows.Forms.GroupBox groupBox1;
-		private System.Windows.Forms.ComboBox HistoryProvider_СomboBox;
+		private System.Windows.Forms.ComboBox HistoryProvider_ComboBox;
 		private System.Windows.Forms.Label HistoryProviderLabel;
 		private System.Windows.Forms.GroupBox groupBox2;
 		private System.Windows.Forms.Label FramesLimit_Label;
@@ -1118,7 +1118,7 @@ namespace IxriLia.Dialogs
 		private System.Windows.Forms.Label label11;
 		private System.Windows.Forms.Button VolumeColor_ColorSelector;
 		private System.Windows.Forms.TextBox VolumeColor_TB;
-		private IxriLia.Dialogs.Controls.ColorDialogExtension Сolor_Dialog;
+		private IxriLia.Dialogs.Controls.ColorDialogExtension Color_Dialog;
 		private System.Windows.Forms.Button BackColorArea_ColorSelector;
 		private System.Windows.Forms.TextBox BackColorArea_TB;
 		private System.Windows.Forms.Label label7;

@@ -34,9 +34,9 @@ namespace IxriLia.Dialogs
 			
 			this.TLSettings = TLSettings;
 			
-			this.HistoryProvider_СomboBox.DataSource = QuotesHistory.ProviderList;
+			this.HistoryProvider_ComboBox.DataSource = QuotesHistory.ProviderList;
 			
-			this.HistoryProvider_СomboBox.DisplayMember = "name";
+			this.HistoryProvider_ComboBox.DisplayMember = "name";
 			
 			// Snapshot for Cancel. Only readable, writable non-class properties are taken, so
 			// value types such as ints and Color are kept but strings and other reference-type
@@ -54,7 +54,7 @@ namespace IxriLia.Dialogs
 		{	
 			// OnPropertyChanged writes each control change straight into TLSettings, which is why
 			// Cancel must restore the snapshot.
-			this.HistoryProvider_СomboBox.DataBindings.Add("SelectedIndex", this.TLSettings, "HistoryProviderIndex", true, DataSourceUpdateMode.OnPropertyChanged);
+			this.HistoryProvider_ComboBox.DataBindings.Add("SelectedIndex", this.TLSettings, "HistoryProviderIndex", true, DataSourceUpdateMode.OnPropertyChanged);
 			this.FramesLimit_NumericUpDown.DataBindings.Add("Value", this.TLSettings, "FramesLimit", true, DataSourceUpdateMode.OnPropertyChanged);
 			this.LineThreshold_NumericUpDown.DataBindings.Add("Value", this.TLSettings, "LineThreshold", true, DataSourceUpdateMode.OnPropertyChanged);
 			
@@ -132,12 +132,12 @@ namespace IxriLia.Dialogs
 					if (src != null)
 					{
 						// Opens the dialog against the form's right edge.
-						this.Сolor_Dialog.Location = new Point(this.Location.X + this.Width, this.Location.Y);
-						this.Сolor_Dialog.Color = src.BackColor;
+						this.Color_Dialog.Location = new Point(this.Location.X + this.Width, this.Location.Y);
+						this.Color_Dialog.Color = src.BackColor;
 						
-						if (this.Сolor_Dialog.ShowDialog(this) == DialogResult.OK)
+						if (this.Color_Dialog.ShowDialog(this) == DialogResult.OK)
 						{
-							src.BackColor = this.Сolor_Dialog.Color;
+							src.BackColor = this.Color_Dialog.Color;
 						}
 					}
 				}

@@ -375,13 +375,13 @@ namespace IxriLia.Dialogs
         private System.Windows.Forms.ToolStripMenuItem DeleteTradeToolStripMenuItem;
         private System.Windows.Forms.ToolStripSeparator TradesToolStripSeparator1;
         private System.Windows.Forms.ToolStripMenuItem TradesExportStripMenuItem;
-        private System.Windows.Forms.ToolStripMenuItem TradesСlipboardStripMenuItem;
+        private System.Windows.Forms.ToolStripMenuItem TradesClipboardStripMenuItem;
         private System.Windows.Forms.SaveFileDialog SaveFileDialog;
         private System.Windows.Forms.OpenFileDialog OpenTradesFileDialog;
         private System.ComponentModel.BackgroundWorker ImportBackgroundWorker;
         private System.Windows.Forms.ContextMenuStrip DGVContextMenu;
         private System.Windows.Forms.ToolStripMenuItem ExportDGVContextMenu;
-        private System.Windows.Forms.ToolStripMenuItem СlipboardDGVContextMenu;
+        private System.Windows.Forms.ToolStripMenuItem ClipboardDGVContextMenu;
         private System.ComponentModel.BackgroundWorker ChangeTimeframeBackgroundWorker;
         private System.Windows.Forms.Timer LoadingAnimationTimer;
         private System.Windows.Forms.ContextMenuStrip EditIndicatorContextMenu;
@@ -429,6 +429,6 @@ namespace IxriLia.Dialogs
         private System.Windows.Forms.BindingSource HistogramSettingsBS;
         private System.Windows.Forms.ContextMenuStrip TOContextMenuStrip;
         private System.Windows.Forms.ToolStripMenuItem TOExportStripMenuItem;
-        private System.Windows.Forms.ToolStripMenuItem TOСlipboardStripMenuItem;
+        private System.Windows.Forms.ToolStripMenuItem TOClipboardStripMenuItem;
     }
 }

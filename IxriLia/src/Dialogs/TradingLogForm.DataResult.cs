@@ -10,7 +10,7 @@ namespace IxriLia.Dialogs
         public class DataResult
         {
             public List<dbTrade> Trades;
-            public List<dbСommissions> Сommissions;
+            public List<dbСommissions> Commissions;
             public List<TradeOperation> TradeOperationList;
             public List<OpenPositions> OpenPositionsList;
             public List<SummaryInformation> SummaryBySec;

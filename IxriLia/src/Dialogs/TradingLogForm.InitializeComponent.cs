@@ -391,13 +391,13 @@ namespace IxriLia.Dialogs
             this.DeleteTradeToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.TradesToolStripSeparator1 = new System.Windows.Forms.ToolStripSeparator();
             this.TradesExportStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
-            this.TradesСlipboardStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.TradesClipboardStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.SaveFileDialog = new System.Windows.Forms.SaveFileDialog();
             this.OpenTradesFileDialog = new System.Windows.Forms.OpenFileDialog();
             this.ImportBackgroundWorker = new System.ComponentModel.BackgroundWorker();
             this.DGVContextMenu = new System.Windows.Forms.ContextMenuStrip(this.components);
             this.ExportDGVContextMenu = new System.Windows.Forms.ToolStripMenuItem();
-            this.СlipboardDGVContextMenu = new System.Windows.Forms.ToolStripMenuItem();
+            this.ClipboardDGVContextMenu = new System.Windows.Forms.ToolStripMenuItem();
             this.ChangeTimeframeBackgroundWorker = new System.ComponentModel.BackgroundWorker();
             this.LoadingAnimationTimer = new System.Windows.Forms.Timer(this.components);
             this.EditIndicatorContextMenu = new System.Windows.Forms.ContextMenuStrip(this.components);
@@ -445,7 +445,7 @@ namespace IxriLia.Dialogs
             this.HistogramSettingsBS = new System.Windows.Forms.BindingSource(this.components);
             this.TOContextMenuStrip = new System.Windows.Forms.ContextMenuStrip(this.components);
             this.TOExportStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
-            this.TOСlipboardStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.TOClipboardStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.TimeIntervalGroupBox.SuspendLayout();
             ((System.ComponentModel.ISupportInitialize)(this.TradeFilterBS)).BeginInit();
             this.FilterPanel.SuspendLayout();

@@ -150,7 +150,7 @@ namespace IxriLia.Dialogs
             DeleteTradeToolStripMenuItem,
             TradesToolStripSeparator1,
             TradesExportStripMenuItem,
-            TradesСlipboardStripMenuItem
+            TradesClipboardStripMenuItem
             });
             TradesContextMenuStrip.Name = "DGVContextMenuStrip";
             TradesContextMenuStrip.Size = new Size(251, 192);
@@ -195,11 +195,11 @@ namespace IxriLia.Dialogs
             TradesExportStripMenuItem.Size = new Size(250, 22);
             TradesExportStripMenuItem.Text = "Экспорт таблицы";
             TradesExportStripMenuItem.Click += new EventHandler(TradesExportStripMenuItem_Click);
-            TradesСlipboardStripMenuItem.Image = Properties.Resources.clipboard_sign;
-            TradesСlipboardStripMenuItem.Name = "TradesСlipboardStripMenuItem";
-            TradesСlipboardStripMenuItem.Size = new Size(250, 22);
-            TradesСlipboardStripMenuItem.Text = "Копировать в буфер обмена";
-            TradesСlipboardStripMenuItem.Click += new EventHandler(TradesСlipboardStripMenuItem_Click);
+            TradesClipboardStripMenuItem.Image = Properties.Resources.clipboard_sign;
+            TradesClipboardStripMenuItem.Name = "TradesClipboardStripMenuItem";
+            TradesClipboardStripMenuItem.Size = new Size(250, 22);
+            TradesClipboardStripMenuItem.Text = "Копировать в буфер обмена";
+            TradesClipboardStripMenuItem.Click += new EventHandler(TradesClipboardStripMenuItem_Click);
             SaveFileDialog.DefaultExt = "csv";
             SaveFileDialog.Filter = "CSV|*.csv";
             SaveFileDialog.Title = "Экпорт таблицы";
@@ -213,7 +213,7 @@ namespace IxriLia.Dialogs
             DGVContextMenu.Items.AddRange(new ToolStripItem[]
             {
             ExportDGVContextMenu,
-            СlipboardDGVContextMenu
+            ClipboardDGVContextMenu
             });
             DGVContextMenu.Name = "DGVContextMenuStrip";
             DGVContextMenu.Size = new Size(232, 48);
@@ -222,11 +222,11 @@ namespace IxriLia.Dialogs
             ExportDGVContextMenu.Size = new Size(231, 22);
             ExportDGVContextMenu.Text = "Экспорт таблицы";
             ExportDGVContextMenu.Click += new EventHandler(ExportDGVContextMenu_Click);
-            СlipboardDGVContextMenu.Image = Properties.Resources.clipboard_sign;
-            СlipboardDGVContextMenu.Name = "СlipboardDGVContextMenu";
-            СlipboardDGVContextMenu.Size = new Size(231, 22);
-            СlipboardDGVContextMenu.Text = "Копировать в буфер обмена";
-            СlipboardDGVContextMenu.Click += new EventHandler(СlipboardDGVContextMenu_Click);
+            ClipboardDGVContextMenu.Image = Properties.Resources.clipboard_sign;
+            ClipboardDGVContextMenu.Name = "ClipboardDGVContextMenu";
+            ClipboardDGVContextMenu.Size = new Size(231, 22);
+            ClipboardDGVContextMenu.Text = "Копировать в буфер обмена";
+            ClipboardDGVContextMenu.Click += new EventHandler(ClipboardDGVContextMenu_Click);
             ChangeTimeframeBackgroundWorker.WorkerSupportsCancellation = true;
             ChangeTimeframeBackgroundWorker.DoWork += new DoWorkEventHandler(ChangeTimeframeBackgroundWorker_DoWork);
             ChangeTimeframeBackgroundWorker.RunWorkerCompleted += new RunWorkerCompletedEventHandler(ChangeTimeframeBackgroundWorker_RunWorkerCompleted);
@@ -584,7 +584,7 @@ namespace IxriLia.Dialogs
             TOContextMenuStrip.Items.AddRange(new ToolStripItem[]
             {
             TOExportStripMenuItem,
-            TOСlipboardStripMenuItem
+            TOClipboardStripMenuItem
             });
             TOContextMenuStrip.Name = "DGVContextMenuStrip";
             TOContextMenuStrip.Size = new Size(232, 48);
@@ -593,11 +593,11 @@ namespace IxriLia.Dialogs
             TOExportStripMenuItem.Size = new Size(231, 22);
             TOExportStripMenuItem.Text = "Экспорт таблицы";
             TOExportStripMenuItem.Click += new EventHandler(TOExportStripMenuItem_Click);
-            TOСlipboardStripMenuItem.Image = Properties.Resources.clipboard_sign;
-            TOСlipboardStripMenuItem.Name = "TOСlipboardStripMenuItem";
-            TOСlipboardStripMenuItem.Size = new Size(231, 22);
-            TOСlipboardStripMenuItem.Text = "Копировать в буфер обмена";
-            TOСlipboardStripMenuItem.Click += new EventHandler(TOСlipboardStripMenuItem_Click);
+            TOClipboardStripMenuItem.Image = Properties.Resources.clipboard_sign;
+            TOClipboardStripMenuItem.Name = "TOClipboardStripMenuItem";
+            TOClipboardStripMenuItem.Size = new Size(231, 22);
+            TOClipboardStripMenuItem.Text = "Копировать в буфер обмена";
+            TOClipboardStripMenuItem.Click += new EventHandler(TOClipboardStripMenuItem_Click);
             AutoScaleDimensions = new SizeF(6F, 13F);
             AutoScaleMode = AutoScaleMode.Font;
             ClientSize = new Size(1004, 562);

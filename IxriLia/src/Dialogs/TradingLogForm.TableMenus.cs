@@ -283,13 +283,13 @@ namespace IxriLia.Dialogs
             }
         }
 
-        private void TradesСlipboardStripMenuItem_Click(object sender, EventArgs e)
+        private void TradesClipboardStripMenuItem_Click(object sender, EventArgs e)
         {
             // The grid is read from the export item's Tag. ShowTradesContextMenu sets both Tags to
             // the same grid.
             if (TradesExportStripMenuItem.Tag is DataGridView)
             {
-                (TradesExportStripMenuItem.Tag as DataGridView).CopyToСlipboard();
+                (TradesExportStripMenuItem.Tag as DataGridView).CopyToClipboard();
             }
         }
 
@@ -327,7 +327,7 @@ namespace IxriLia.Dialogs
                 DeleteTradeToolStripMenuItem.Visible = false;
             }
             TradesExportStripMenuItem.Tag = dgv;
-            TradesСlipboardStripMenuItem.Tag = dgv;
+            TradesClipboardStripMenuItem.Tag = dgv;
             // The click is outside the data rows. Row actions are disabled and their Tags cleared,
             // so a stale selection from an earlier click cannot be acted on.
             if (hti.RowIndex < 0 || hti.RowIndex > dgv.Rows.Count - 1)
@@ -639,9 +639,9 @@ namespace IxriLia.Dialogs
             }
         }
 
-        private void TOСlipboardStripMenuItem_Click(object sender, EventArgs e)
+        private void TOClipboardStripMenuItem_Click(object sender, EventArgs e)
         {
-            TradeOperationDGV.CopyToСlipboard();
+            TradeOperationDGV.CopyToClipboard();
         }
         #endregion
 
@@ -653,7 +653,7 @@ namespace IxriLia.Dialogs
             // The Tags are set before the button check, so a later menu click acts on the grid
             // that was last pressed.
             ExportDGVContextMenu.Tag = dgv;
-            СlipboardDGVContextMenu.Tag = dgv;
+            ClipboardDGVContextMenu.Tag = dgv;
 
             if (e.Button == MouseButtons.Right && hti.Type != DataGridViewHitTestType.ColumnHeader)
             {
@@ -671,11 +671,11 @@ namespace IxriLia.Dialogs
             }
         }
 
-        private void СlipboardDGVContextMenu_Click(object sender, EventArgs e)
+        private void ClipboardDGVContextMenu_Click(object sender, EventArgs e)
         {
-            if (СlipboardDGVContextMenu.Tag is DataGridView)
+            if (ClipboardDGVContextMenu.Tag is DataGridView)
             {
-                (СlipboardDGVContextMenu.Tag as DataGridView).CopyToСlipboard();
+                (ClipboardDGVContextMenu.Tag as DataGridView).CopyToClipboard();
             }
         }
         #endregion

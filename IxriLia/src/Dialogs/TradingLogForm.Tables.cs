@@ -86,7 +86,7 @@ namespace IxriLia.Dialogs
 
 
                     #region Опознание комиссии для тикера
-                    dbСommissionsBS.DataSource = new SortableBindingList<dbСommissions>(Result.Сommissions);
+                    dbСommissionsBS.DataSource = new SortableBindingList<dbСommissions>(Result.Commissions);
                     dbСommissionsBS.Sort = "Account";
                     #endregion
 

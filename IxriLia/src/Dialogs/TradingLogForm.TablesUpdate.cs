@@ -61,9 +61,9 @@ namespace IxriLia.Dialogs
                 DataResult result = new DataResult();
 
                 List<dbTrade> tradesList = TFilter.GetTrades();
-                List<dbСommissions> comissList = TFilter.GetСommission();
+                List<dbСommissions> comissList = TFilter.GetCommission();
                 result.Trades = tradesList;
-                result.Сommissions = comissList;
+                result.Commissions = comissList;
                 // Cancellation is checked between stages rather than inside the LINQ queries. Once
                 // a stage has started, it runs to the end before the task can stop.
                 if (cToken.IsCancellationRequested) //алгоритм был отменен
@@ -106,8 +106,8 @@ namespace IxriLia.Dialogs
                         // SingleOrDefault throws if two commission rows share account, client code
                         // and security code. When there is no row it returns null, and the open
                         // and close queries below then fail on the first access to
-                        // Сommission.TS_Use.
-                        dbСommissions Сommission = comissList.SingleOrDefault(csn => (csn.Account == Group.Account) && (csn.ClientCode == Group.ClientCode)
+                        // Commission.TS_Use.
+                        dbСommissions Commission = comissList.SingleOrDefault(csn => (csn.Account == Group.Account) && (csn.ClientCode == Group.ClientCode)
                                                                         && (csn.SecCode == Group.SecCode));
 
                         //=============================================================================================================================================================
@@ -228,13 +228,13 @@ namespace IxriLia.Dialogs
                                                                  (grp.Average(a => (a.VOLUME / a.Price / a.Trade_Operation_Quantity)))
                                                                  :
                                                                  decimal.Zero,
-                                            Open_TSCOMMISSION = (Сommission.TS_Use ?
-                                                                (Сommission.IsPercent ? (grp.Sum(x => x.VOLUME) / 100 * Сommission.TS_Open) : (Сommission.TS_Open * grp.Sum(x => x.Trade_Operation_Quantity)))
+                                            Open_TSCOMMISSION = (Commission.TS_Use ?
+                                                                (Commission.IsPercent ? (grp.Sum(x => x.VOLUME) / 100 * Commission.TS_Open) : (Commission.TS_Open * grp.Sum(x => x.Trade_Operation_Quantity)))
                                                                 : grp.Sum(x => x.TSCOMMISSION)),
-                                            Open_CLEARINGCOMMISSION = Сommission.TS_Use ? decimal.Zero : grp.Sum(x => x.CLEARINGCOMMISSION),
-                                            Open_EXCHANGECOMMISSION = Сommission.TS_Use ? decimal.Zero : grp.Sum(x => x.EXCHANGECOMMISSION),
-                                            Open_TRADINGSYSTEMCOMMISSION = Сommission.TS_Use ? decimal.Zero : grp.Sum(x => x.TRADINGSYSTEMCOMMISSION),
-                                            Open_BrockerCommission = Сommission.TS_Use ? (Сommission.IsPercent ? (grp.Sum(x => x.VOLUME) / 100 * Сommission.Brocker_Open) : (Сommission.Brocker_Open * grp.Sum(x => x.Trade_Operation_Quantity))) : (grp.Sum(x => x.BROKER_COMMISSION))
+                                            Open_CLEARINGCOMMISSION = Commission.TS_Use ? decimal.Zero : grp.Sum(x => x.CLEARINGCOMMISSION),
+                                            Open_EXCHANGECOMMISSION = Commission.TS_Use ? decimal.Zero : grp.Sum(x => x.EXCHANGECOMMISSION),
+                                            Open_TRADINGSYSTEMCOMMISSION = Commission.TS_Use ? decimal.Zero : grp.Sum(x => x.TRADINGSYSTEMCOMMISSION),
+                                            Open_BrockerCommission = Commission.TS_Use ? (Commission.IsPercent ? (grp.Sum(x => x.VOLUME) / 100 * Commission.Brocker_Open) : (Commission.Brocker_Open * grp.Sum(x => x.Trade_Operation_Quantity))) : (grp.Sum(x => x.BROKER_COMMISSION))
                                         };
 
                         //расчет по закрывающим операциям
@@ -269,14 +269,14 @@ namespace IxriLia.Dialogs
                                                                   (grp.Average(a => (a.VOLUME / a.Price / a.Trade_Operation_Quantity)))
                                                                   :
                                                                   decimal.Zero,
-                                             Close_TSCOMMISSION = Сommission.TS_Use ?
-                                                        (Сommission.IsPercent ? (grp.Sum(x => x.VOLUME) / 100 * Сommission.TS_Close)
-                                                        :(Сommission.TS_Close * grp.Sum(x => x.Trade_Operation_Quantity)))
+                                             Close_TSCOMMISSION = Commission.TS_Use ?
+                                                        (Commission.IsPercent ? (grp.Sum(x => x.VOLUME) / 100 * Commission.TS_Close)
+                                                        :(Commission.TS_Close * grp.Sum(x => x.Trade_Operation_Quantity)))
                                                         : grp.Sum(x => x.TSCOMMISSION),
-                                             Close_CLEARINGCOMMISSION = Сommission.TS_Use ? decimal.Zero : grp.Sum(x => x.CLEARINGCOMMISSION),
-                                             Close_EXCHANGECOMMISSION = Сommission.TS_Use ? decimal.Zero : grp.Sum(x => x.EXCHANGECOMMISSION),
-                                             Close_TRADINGSYSTEMCOMMISSION = Сommission.TS_Use ? decimal.Zero : grp.Sum(x => x.TRADINGSYSTEMCOMMISSION),
-                                             Close_BrockerCommission = Сommission.TS_Use ? (Сommission.IsPercent ? (grp.Sum(x => x.VOLUME) / 100 * Сommission.Brocker_Close) : (Сommission.Brocker_Close * grp.Sum(x => x.Trade_Operation_Quantity))) : (grp.Sum(x => x.BROKER_COMMISSION))
+                                             Close_CLEARINGCOMMISSION = Commission.TS_Use ? decimal.Zero : grp.Sum(x => x.CLEARINGCOMMISSION),
+                                             Close_EXCHANGECOMMISSION = Commission.TS_Use ? decimal.Zero : grp.Sum(x => x.EXCHANGECOMMISSION),
+                                             Close_TRADINGSYSTEMCOMMISSION = Commission.TS_Use ? decimal.Zero : grp.Sum(x => x.TRADINGSYSTEMCOMMISSION),
+                                             Close_BrockerCommission = Commission.TS_Use ? (Commission.IsPercent ? (grp.Sum(x => x.VOLUME) / 100 * Commission.Brocker_Close) : (Commission.Brocker_Close * grp.Sum(x => x.Trade_Operation_Quantity))) : (grp.Sum(x => x.BROKER_COMMISSION))
                                          };
 
                         //сводная по всем операциям
@@ -392,9 +392,9 @@ namespace IxriLia.Dialogs
                     // This lookup also matches on class code, unlike the one used for closed
                     // trips. Positions without a commission row are skipped entirely and do not
                     // appear in the list.
-                    dbСommissions Сommission = comissList.SingleOrDefault(csr => (csr.Account == opPosQuery.account)
+                    dbСommissions Commission = comissList.SingleOrDefault(csr => (csr.Account == opPosQuery.account)
                                                                     && (csr.ClientCode == opPosQuery.clientcode) && (csr.ClassCode == opPosQuery.classcode) && (csr.SecCode == opPosQuery.seccode));
-                    if (Сommission != null)
+                    if (Commission != null)
                     {
                         string safeAccount = opPosQuery.account?.Replace("'", "''");
                         string safeClientCode = opPosQuery.clientcode?.Replace("'", "''");
@@ -534,11 +534,11 @@ namespace IxriLia.Dialogs
                                              Open_Price = grp.Sum(x => (x.Price * x.Trade_Operation_Quantity)) / grp.Sum(x => x.Trade_Operation_Quantity),
                                              Open_Volume = grp.Sum(x => x.VOLUME),
                                              Open_Yield = grp.Count(),
-                                             Open_TSCOMMISSION = Сommission.TS_Use ? (Сommission.IsPercent ? (grp.Sum(x => x.VOLUME) / 100 * Сommission.TS_Open) : (Сommission.TS_Open * grp.Sum(x => x.Trade_Operation_Quantity))) : grp.Sum(x => x.TSCOMMISSION),
-                                             Open_CLEARINGCOMMISSION = Сommission.TS_Use ? decimal.Zero : grp.Sum(x => x.CLEARINGCOMMISSION),
-                                             Open_EXCHANGECOMMISSION = Сommission.TS_Use ? decimal.Zero : grp.Sum(x => x.EXCHANGECOMMISSION),
-                                             Open_TRADINGSYSTEMCOMMISSION = Сommission.TS_Use ? decimal.Zero : grp.Sum(x => x.TRADINGSYSTEMCOMMISSION),
-                                             Open_BrockerCommission = Сommission.TS_Use ? (Сommission.IsPercent ? (grp.Sum(x => x.VOLUME) / 100 * Сommission.Brocker_Open) : (Сommission.Brocker_Open * grp.Sum(x => x.Trade_Operation_Quantity))) : (grp.Sum(x => x.BROKER_COMMISSION))
+                                             Open_TSCOMMISSION = Commission.TS_Use ? (Commission.IsPercent ? (grp.Sum(x => x.VOLUME) / 100 * Commission.TS_Open) : (Commission.TS_Open * grp.Sum(x => x.Trade_Operation_Quantity))) : grp.Sum(x => x.TSCOMMISSION),
+                                             Open_CLEARINGCOMMISSION = Commission.TS_Use ? decimal.Zero : grp.Sum(x => x.CLEARINGCOMMISSION),
+                                             Open_EXCHANGECOMMISSION = Commission.TS_Use ? decimal.Zero : grp.Sum(x => x.EXCHANGECOMMISSION),
+                                             Open_TRADINGSYSTEMCOMMISSION = Commission.TS_Use ? decimal.Zero : grp.Sum(x => x.TRADINGSYSTEMCOMMISSION),
+                                             Open_BrockerCommission = Commission.TS_Use ? (Commission.IsPercent ? (grp.Sum(x => x.VOLUME) / 100 * Commission.Brocker_Open) : (Commission.Brocker_Open * grp.Sum(x => x.Trade_Operation_Quantity))) : (grp.Sum(x => x.BROKER_COMMISSION))
                                          }).FirstOrDefault();
 
                         //расчет по закрывающим операциям
@@ -563,11 +563,11 @@ namespace IxriLia.Dialogs
                                               Trade_Operation_Id = grp.Key,
                                               Volume = grp.Sum(x => x.VOLUME),
                                               Yield = grp.Count(),
-                                              Close_TSCOMMISSION = Сommission.TS_Use ? (Сommission.IsPercent ? (grp.Sum(x => x.VOLUME) / 100 * Сommission.TS_Close) : (Сommission.TS_Close * grp.Sum(x => x.Trade_Operation_Quantity))) : grp.Sum(x => x.TSCOMMISSION),
-                                              Close_CLEARINGCOMMISSION = Сommission.TS_Use ? decimal.Zero : grp.Sum(x => x.CLEARINGCOMMISSION),
-                                              Close_EXCHANGECOMMISSION = Сommission.TS_Use ? decimal.Zero : grp.Sum(x => x.EXCHANGECOMMISSION),
-                                              Close_TRADINGSYSTEMCOMMISSION = Сommission.TS_Use ? decimal.Zero : grp.Sum(x => x.TRADINGSYSTEMCOMMISSION),
-                                              Close_BrockerCommission = Сommission.TS_Use ? (Сommission.IsPercent ? (grp.Sum(x => x.VOLUME) / 100 * Сommission.Brocker_Close) : (Сommission.Brocker_Close * grp.Sum(x => x.Trade_Operation_Quantity))) : (grp.Sum(x => x.BROKER_COMMISSION))
+                                              Close_TSCOMMISSION = Commission.TS_Use ? (Commission.IsPercent ? (grp.Sum(x => x.VOLUME) / 100 * Commission.TS_Close) : (Commission.TS_Close * grp.Sum(x => x.Trade_Operation_Quantity))) : grp.Sum(x => x.TSCOMMISSION),
+                                              Close_CLEARINGCOMMISSION = Commission.TS_Use ? decimal.Zero : grp.Sum(x => x.CLEARINGCOMMISSION),
+                                              Close_EXCHANGECOMMISSION = Commission.TS_Use ? decimal.Zero : grp.Sum(x => x.EXCHANGECOMMISSION),
+                                              Close_TRADINGSYSTEMCOMMISSION = Commission.TS_Use ? decimal.Zero : grp.Sum(x => x.TRADINGSYSTEMCOMMISSION),
+                                              Close_BrockerCommission = Commission.TS_Use ? (Commission.IsPercent ? (grp.Sum(x => x.VOLUME) / 100 * Commission.Brocker_Close) : (Commission.Brocker_Close * grp.Sum(x => x.Trade_Operation_Quantity))) : (grp.Sum(x => x.BROKER_COMMISSION))
                                           }).FirstOrDefault();
 
                         //сводная по всем операциям (для открывающих позиций будет только одна строка)

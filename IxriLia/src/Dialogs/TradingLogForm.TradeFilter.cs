@@ -180,7 +180,7 @@ namespace IxriLia.Dialogs
             /// Комиссии текущего режима. Для каждого счета, кода клиента и бумаги из журнала без
             /// строки в Commission сначала добавляется строка по умолчанию (замена выключена).
             /// </summary>
-            public List<dbСommissions> GetСommission()
+            public List<dbСommissions> GetCommission()
             {
                 var result = new List<dbСommissions>();
                 try

@@ -70,7 +70,7 @@ namespace IxriLia.Components.AlgoOrders
 
         private static void Connector_OnOrder(IOrder order, bool is_new)
         {
-            // ToArray takes a snapshot, because OnOrder can finish an order, and AlgoOrderСhanged
+            // ToArray takes a snapshot, because OnOrder can finish an order, and AlgoOrderChanged
             // then removes it from the collection during the loop.
             foreach (var AOrder in AlgoOrders.Where(a => a.State == OrderState.Active).ToArray())
                 AOrder.OnOrder(order);
@@ -102,7 +102,7 @@ namespace IxriLia.Components.AlgoOrders
                 return 0;
 
             IcebergOrder order = new IcebergOrder(Settings, sec_info.StepPrice, Owner, Operation, CreateId(), Parts, IcebergDelay, Tag);
-            order.OrderСhanged += AlgoOrderСhanged;
+            order.OrderChanged += AlgoOrderChanged;
             AlgoOrders.Add(order);
             // Subscribers receive a clone, so they cannot change the live order held in
             // AlgoOrders.
@@ -174,13 +174,13 @@ namespace IxriLia.Components.AlgoOrders
         /// <summary>
         /// Изменить параметры Айсберг заявки с сохранением исполненного объема
         /// </summary>
-        public static void СhangeIcebergOrder(long OrderNumber, AlgoOrderPart[] Parts, int IcebergDelay)
+        public static void ChangeIcebergOrder(long OrderNumber, AlgoOrderPart[] Parts, int IcebergDelay)
         {
             // SingleOrDefault throws if two active orders share a number; uniqueness rests on
             // CreateId.
             IAlgoOrderExtended op = AlgoOrders.SingleOrDefault(a => a.OrderNum == OrderNumber && a.OrderType == AlgoOrderType.Iceberg && a.State == OrderState.Active);
             if (op != null)
-                ((IcebergOrder)op).СhangeOrder(Parts, IcebergDelay);
+                ((IcebergOrder)op).ChangeOrder(Parts, IcebergDelay);
         }
 
         /// <summary>
@@ -200,7 +200,7 @@ namespace IxriLia.Components.AlgoOrders
                 return 0;
 
             LadderOrder order = new LadderOrder(Settings, sec_info.StepPrice, Owner, Operation, CreateId(), Parts, Direction, InstantlyCreateOrders, Tag);
-            order.OrderСhanged += AlgoOrderСhanged;
+            order.OrderChanged += AlgoOrderChanged;
             AlgoOrders.Add(order);
             OnAlgoOrderCall((IAlgoOrderExtended)order.Clone(), AlgoOrderChangedType.Created);
             return order.OrderNum;
@@ -296,17 +296,17 @@ namespace IxriLia.Components.AlgoOrders
         /// <summary>
         /// Изменить параметры Лесенка заявки с сохранением исполненного объема
         /// </summary>
-        public static void СhangeLadderOrder(long OrderNumber, AlgoOrderPart[] Parts)
+        public static void ChangeLadderOrder(long OrderNumber, AlgoOrderPart[] Parts)
         {
             IAlgoOrderExtended op = AlgoOrders.SingleOrDefault(a => a.OrderNum == OrderNumber && a.OrderType == AlgoOrderType.Ladder && a.State == OrderState.Active);
             if (op != null)
-                ((LadderOrder)op).СhangeOrder(Parts);
+                ((LadderOrder)op).ChangeOrder(Parts);
         }
 
         /// <summary>
         /// Вызывается при изменении состояния заявки
         /// </summary>
-        static void AlgoOrderСhanged(object sender, AlgoOrderChangedEventArgs e)
+        static void AlgoOrderChanged(object sender, AlgoOrderChangedEventArgs e)
         {
             OnAlgoOrderCall(e.Order, e.ChangedType);
             // Finished and killed orders are unsubscribed and dropped after the event is raised,
@@ -314,7 +314,7 @@ namespace IxriLia.Components.AlgoOrders
             if (e.ChangedType == AlgoOrderChangedType.Complete || e.ChangedType == AlgoOrderChangedType.Killed)
             {
                 IAlgoOrderExtended order = sender as IAlgoOrderExtended;
-                order.OrderСhanged -= AlgoOrderСhanged;
+                order.OrderChanged -= AlgoOrderChanged;
                 AlgoOrders.Remove(order);
             }
         }
@@ -410,7 +410,7 @@ namespace IxriLia.Components.AlgoOrders
         /// <summary>
         /// Рассчитывает заявки иперберга
         /// </summary>
-        public static IAlgoOrderIcebergPart[] CalculateIcebergParts(ISecInfo SInfo, Operation Operation, decimal Price, int Quantity, int IcebergVisibleQuantity, decimal IcebergLotsScatter, decimal IcebergPricesScatter, int СompletedQuantity = 0)
+        public static IAlgoOrderIcebergPart[] CalculateIcebergParts(ISecInfo SInfo, Operation Operation, decimal Price, int Quantity, int IcebergVisibleQuantity, decimal IcebergLotsScatter, decimal IcebergPricesScatter, int CompletedQuantity = 0)
         {
             List<IAlgoOrderIcebergPart> Parts = new List<IAlgoOrderIcebergPart>();
 
@@ -418,7 +418,7 @@ namespace IxriLia.Components.AlgoOrders
             Random rnd = new Random();
 
             //Рассчитывем заявки айсберга с учетом рандома
-            for (int i = СompletedQuantity; i < Quantity;)
+            for (int i = CompletedQuantity; i < Quantity;)
             {
                 //последний лот в случае остатка решеток
                 //или разбивка объема
@@ -458,7 +458,7 @@ namespace IxriLia.Components.AlgoOrders
         /// <summary>
         /// Рассчитывает заявки лесенки
         /// </summary>
-        public static IAlgoOrderLadderPart[] CalculateLadderParts(decimal StepPrice, Operation Operation, decimal Price, int Quantity,int LadderFirstLevelQuantity, decimal LadderLotsMultiplierValue, LadderLotsMultiplierType LadderLotsMultiplierType, decimal LadderStepValue, AlgoOrderUnit LadderStepUnits, decimal LadderOrdersIndentValue, AlgoOrderUnit LadderOrdersIndentUnits, LadderDirection Direction, int СompletedQuantity = 0, int PrevQuantity = 0)
+        public static IAlgoOrderLadderPart[] CalculateLadderParts(decimal StepPrice, Operation Operation, decimal Price, int Quantity,int LadderFirstLevelQuantity, decimal LadderLotsMultiplierValue, LadderLotsMultiplierType LadderLotsMultiplierType, decimal LadderStepValue, AlgoOrderUnit LadderStepUnits, decimal LadderOrdersIndentValue, AlgoOrderUnit LadderOrdersIndentUnits, LadderDirection Direction, int CompletedQuantity = 0, int PrevQuantity = 0)
         {
             List<IAlgoOrderLadderPart> Parts = new List<IAlgoOrderLadderPart>();
 
@@ -476,11 +476,11 @@ namespace IxriLia.Components.AlgoOrders
 
             //Рассчитывемы заявки лесенки с учетом шага и выравнивания
             decimal CalcPrice = Price;
-            for (int i = СompletedQuantity; i < Quantity;)
+            for (int i = CompletedQuantity; i < Quantity;)
             {
                 int qty;
                 // Only the very first level of a fresh order uses LadderFirstLevelQuantity. When
-                // СompletedQuantity is above zero, the first new level is derived from
+                // CompletedQuantity is above zero, the first new level is derived from
                 // PrevQuantity, so callers recalculating a partly filled ladder must pass the last
                 // level size.
                 if (i == 0)

@@ -50,7 +50,7 @@ namespace IxriLia.Components.AlgoOrders
     public void OnOrder(IOrder order,bool is_new)
     {
       // ToArray takes a copy before the loop. A ladder may report Killed or AllOrdersExecuted
-      // while handling the update, and AlgoOrderСhanged then removes it from AlgoOrders. Iterating
+      // while handling the update, and AlgoOrderChanged then removes it from AlgoOrders. Iterating
       // the live list would throw InvalidOperationException.
       foreach (var aorder in AlgoOrders.Where(a => a.State == OrderState.Active).ToArray())
       {
@@ -76,7 +76,7 @@ namespace IxriLia.Components.AlgoOrders
     /// final Killed or AllOrdersExecuted event still reaches OnAlgoOrder before the order
     /// disappears from lookups.
     /// </summary>
-    private void AlgoOrderСhanged(object sender, AlgoOrderChangedEventArgs e)
+    private void AlgoOrderChanged(object sender, AlgoOrderChangedEventArgs e)
     {
       OnAlgoOrderCall(e.Order, e.ChangedType);
 
@@ -87,7 +87,7 @@ namespace IxriLia.Components.AlgoOrders
         var AlgoOrder = sender as IAlgoOrderExtended;
         // Unsubscribing stops the removed order from raising events through this emulator. It also
         // drops the emulator's reference to it.
-        AlgoOrder.OrderСhanged -= AlgoOrderСhanged;
+        AlgoOrder.OrderChanged -= AlgoOrderChanged;
         AlgoOrders.Remove(AlgoOrder);
       }
     }
@@ -168,7 +168,7 @@ namespace IxriLia.Components.AlgoOrders
       IAlgoOrderExtended Ladder = new LadderTestOrder(Connector, Settings, secInfo.StepPrice, Owner, Operation, CreateId(), Parts, Direction, InstantlyCreateOrders, Tag);
       // The emulator subscribes before adding the ladder to the list, so every change the ladder
       // reports from here on is forwarded and handled.
-      Ladder.OrderСhanged += AlgoOrderСhanged;
+      Ladder.OrderChanged += AlgoOrderChanged;
       AlgoOrders.Add(Ladder);
 
       // Subscribers receive a clone, so changing it cannot alter the ladder the emulator tracks.
@@ -265,7 +265,7 @@ namespace IxriLia.Components.AlgoOrders
       // Only active orders match. A finished or unknown number gives false and nothing is killed.
       var order = AlgoOrders.SingleOrDefault(a => a.OrderNum == OrderNumber && a.State == OrderState.Active);
       // The order stays in the list until it reports Killed. The removal then happens in
-      // AlgoOrderСhanged, not here.
+      // AlgoOrderChanged, not here.
       order?.KillOrder(Owner, Reason);
       return order != null;
     }

@@ -9,7 +9,7 @@ namespace IxriLia.Components.AlgoOrders
     /// </summary>
     public interface IAlgoOrderExtended : IAlgoOrder, ICloneable
     {
-        event EventHandler<AlgoOrderChangedEventArgs> OrderСhanged;
+        event EventHandler<AlgoOrderChangedEventArgs> OrderChanged;
 
         AlgoOrderType OrderType { get; }
         decimal Price { get; }

@@ -9,15 +9,15 @@ namespace IxriLia.Components.AlgoOrders
     public sealed class IcebergOrder : IAlgoOrderExtended
     {
         #region events
-        public event EventHandler<AlgoOrderChangedEventArgs> OrderСhanged;
+        public event EventHandler<AlgoOrderChangedEventArgs> OrderChanged;
 
-        private void OrderСhangedCall(AlgoOrderChangedType ChangedType)
+        private void OrderChangedCall(AlgoOrderChangedType ChangedType)
         {
-            if (OrderСhanged != null)
+            if (OrderChanged != null)
             {
                 // Handlers run asynchronously and get a cloned snapshot, so they see the order as
                 // it was when the event was raised, not as later changes leave it.
-                OrderСhanged.BeginInvoke(this, new AlgoOrderChangedEventArgs((IAlgoOrderExtended)Clone(), ChangedType), null, null);
+                OrderChanged.BeginInvoke(this, new AlgoOrderChangedEventArgs((IAlgoOrderExtended)Clone(), ChangedType), null, null);
             }
         }
         #endregion events
@@ -131,12 +131,12 @@ namespace IxriLia.Components.AlgoOrders
 
                         if (_State == OrderState.Complete)
                         {
-                            OrderСhangedCall(AlgoOrderChangedType.Complete);
+                            OrderChangedCall(AlgoOrderChangedType.Complete);
                         }
 
                         if (_State == OrderState.Killed)
                         {
-                            OrderСhangedCall(AlgoOrderChangedType.Killed);
+                            OrderChangedCall(AlgoOrderChangedType.Killed);
                         }
                     }
                 }
@@ -160,7 +160,7 @@ namespace IxriLia.Components.AlgoOrders
                     if (_Balance != value)
                     {
                         _Balance = value;
-                        OrderСhangedCall(AlgoOrderChangedType.Transaction);
+                        OrderChangedCall(AlgoOrderChangedType.Transaction);
                     }
                 }
             }
@@ -367,7 +367,7 @@ namespace IxriLia.Components.AlgoOrders
             }
         }
 
-        public void СhangeOrder(AlgoOrderPart[] Parts, int IcebergDelay)
+        public void ChangeOrder(AlgoOrderPart[] Parts, int IcebergDelay)
         {
             lock (LockObject)
             {
@@ -385,7 +385,7 @@ namespace IxriLia.Components.AlgoOrders
                 this._Balance = Quantity;
             }
             // Raised after the lock is released.
-            OrderСhangedCall(AlgoOrderChangedType.Transaction);
+            OrderChangedCall(AlgoOrderChangedType.Transaction);
         }
 
 

@@ -12,13 +12,13 @@ namespace IxriLia.Components.AlgoOrders
     /// </summary>
     public sealed class LadderOrder : IAlgoOrderExtended
     {
-        public event EventHandler<AlgoOrderChangedEventArgs> OrderСhanged;
+        public event EventHandler<AlgoOrderChangedEventArgs> OrderChanged;
 
-        private void OrderСhangedCall(AlgoOrderChangedType ChangedType)
+        private void OrderChangedCall(AlgoOrderChangedType ChangedType)
         {
             // Handlers run asynchronously via BeginInvoke and receive a clone, so they never see
             // the live Parts list or later changes.
-            OrderСhanged?.BeginInvoke(this, new AlgoOrderChangedEventArgs((IAlgoOrderExtended)Clone(), ChangedType), null, null);
+            OrderChanged?.BeginInvoke(this, new AlgoOrderChangedEventArgs((IAlgoOrderExtended)Clone(), ChangedType), null, null);
         }
 
         public DateTime Datetime { get; }
@@ -105,12 +105,12 @@ namespace IxriLia.Components.AlgoOrders
                             // Raised while LockObject is held; since delivery is asynchronous,
                             // handlers that read properties wait for the lock rather than
                             // deadlock.
-                            OrderСhangedCall(AlgoOrderChangedType.Complete);
+                            OrderChangedCall(AlgoOrderChangedType.Complete);
                         }
 
                         if (_State == OrderState.Killed)
                         {
-                            OrderСhangedCall(AlgoOrderChangedType.Killed);
+                            OrderChangedCall(AlgoOrderChangedType.Killed);
                         }
                     }
                 }
@@ -136,7 +136,7 @@ namespace IxriLia.Components.AlgoOrders
                         _Balance = value;
                         // Each distinct remaining-quantity change is reported as a Transaction
                         // event; setting the same value raises nothing.
-                        OrderСhangedCall(AlgoOrderChangedType.Transaction);
+                        OrderChangedCall(AlgoOrderChangedType.Transaction);
                     }
                 }
             }
@@ -385,7 +385,7 @@ namespace IxriLia.Components.AlgoOrders
         /// Parts not marked AllowEdit are kept as they are; incoming parts whose Id matches a kept
         /// part are dropped, the rest replace the editable ones.
         /// </summary>
-        public void СhangeOrder(AlgoOrderPart[] Parts)
+        public void ChangeOrder(AlgoOrderPart[] Parts)
         {
             lock (LockObject)
             {
@@ -406,7 +406,7 @@ namespace IxriLia.Components.AlgoOrders
                 _Balance = Quantity;
             }
 
-            OrderСhangedCall(AlgoOrderChangedType.Transaction);
+            OrderChangedCall(AlgoOrderChangedType.Transaction);
         }
 
         public AlgoOrderPart[] GetParts()

@@ -12,13 +12,13 @@ namespace IxriLia.Components.AlgoOrders
     /// </summary>
     public class LadderTestOrder : IAlgoOrderExtended
     {
-        public event EventHandler<AlgoOrderChangedEventArgs> OrderСhanged;
+        public event EventHandler<AlgoOrderChangedEventArgs> OrderChanged;
 
-        private void OrderСhangedCall(AlgoOrderChangedType ChangedType)
+        private void OrderChangedCall(AlgoOrderChangedType ChangedType)
         {
             // Synchronous Invoke: handlers run before the state setter returns, and they receive a
             // clone.
-            OrderСhanged?.Invoke(this, new AlgoOrderChangedEventArgs((IAlgoOrderExtended)Clone(), ChangedType));
+            OrderChanged?.Invoke(this, new AlgoOrderChangedEventArgs((IAlgoOrderExtended)Clone(), ChangedType));
         }
 
         public DateTime Datetime { get; }
@@ -55,12 +55,12 @@ namespace IxriLia.Components.AlgoOrders
 
                     if (_State == OrderState.Complete)
                     {
-                        OrderСhangedCall(AlgoOrderChangedType.Complete);
+                        OrderChangedCall(AlgoOrderChangedType.Complete);
                     }
 
                     if (_State == OrderState.Killed)
                     {
-                        OrderСhangedCall(AlgoOrderChangedType.Killed);
+                        OrderChangedCall(AlgoOrderChangedType.Killed);
                     }
                 }
             }
@@ -78,7 +78,7 @@ namespace IxriLia.Components.AlgoOrders
                 if (_Balance != value)
                 {
                     _Balance = value;
-                    OrderСhangedCall(AlgoOrderChangedType.Transaction);
+                    OrderChangedCall(AlgoOrderChangedType.Transaction);
                 }
             }
         }

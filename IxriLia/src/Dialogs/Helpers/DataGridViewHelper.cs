@@ -19,7 +19,7 @@ namespace IxriLia.Dialogs.Helpers
         /// Копирование таблицы в буфер обмена
         /// </summary>
         /// <param name="DGV">Таблица, которую нужно скопировать</param>
-        public static void CopyToСlipboard(this DataGridView DGV)
+        public static void CopyToClipboard(this DataGridView DGV)
         {
             // Any failure, including a busy clipboard, is logged and swallowed, so the caller gets
             // no signal that the copy failed.

@@ -354,9 +354,9 @@ namespace IxriLia.Dialogs.Model
             if (AlgoOrderEditMode)
             {
                 if (Iceberg)
-                    AlgoOrdersHelper.СhangeIcebergOrder(AlgoOrderNumber, parts, Config.IcebergDelay);
+                    AlgoOrdersHelper.ChangeIcebergOrder(AlgoOrderNumber, parts, Config.IcebergDelay);
                 else
-                    AlgoOrdersHelper.СhangeLadderOrder(AlgoOrderNumber, parts);
+                    AlgoOrdersHelper.ChangeLadderOrder(AlgoOrderNumber, parts);
             }
             else if (Iceberg)
                 AlgoOrdersHelper.SendIcebergOrder(S, TransOwner.User, Operation, parts, Config.IcebergDelay);
