@@ -15,8 +15,8 @@ namespace CysaNix {
         /// </summary>
         public RangeInfo(int Index, decimal StepPrice, decimal RangeSize, decimal RangeShift)
             : this(0, 0) {
-            UpLevel = FloorToStepPrice(StepPrice, ((decimal)(Index + 1) * RangeSize) + RangeShift);
-            DownLevel = FloorToStepPrice(StepPrice, ((decimal)Index * RangeSize) + RangeShift);
+            UpLevel = FloorToStepPrice(StepPrice, ((Index + 1) * RangeSize) + RangeShift);
+            DownLevel = FloorToStepPrice(StepPrice, (Index * RangeSize) + RangeShift);
         }
         public decimal FloorToStepPrice(decimal StepPrice, decimal value) {
             // A zero or negative step returns the value unrounded instead of dividing by zero.

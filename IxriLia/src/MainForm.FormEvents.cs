@@ -352,7 +352,7 @@ namespace IxriLia
             // Connector events can arrive off the UI thread, so all control updates are marshalled
             // here. While the form is closing, the wrapper drops the update instead of posting it
             // to a dying handle.
-            Invoke((Action)delegate()
+            Invoke(delegate ()
             {
                 // Состояние подключения коннектора
                 ConnectorState cs = ConnectorHelper.Connector.ConnectorState;

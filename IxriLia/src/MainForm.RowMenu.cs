@@ -115,7 +115,7 @@ namespace IxriLia
             var order = ((ToolStripItem)sender).Tag;
             ISecurityInfo secInfo = ConnectorHelper.Connector.getSecurityInfo(item.ClassCode, item.SecCode);
             if (secInfo != null)
-                using (Form F = order is IStopOrder ? (Form)new AddStopOrderForm(item, secInfo, (IStopOrder)order) : new AddOrderForm(item, secInfo, (IAlgoOrder)order))
+                using (Form F = order is IStopOrder ? new AddStopOrderForm(item, secInfo, (IStopOrder)order) : new AddOrderForm(item, secInfo, (IAlgoOrder)order))
                 {
                     F.Owner = this;
                     F.TopMost = this.TopMost;

@@ -144,7 +144,7 @@ namespace IxriLia
         {
             // Log events can arrive from any thread, so the body runs on the UI thread through a
             // blocking Invoke; the caller waits until both lists are updated.
-            Invoke((Action)(() =>
+            Invoke(() =>
             {
                 var curSec = (Settings_item)SettingsBindingSource.Current;
                 var secFilterIds = SecLogFilter.Filters.Where(a => a.Enabled)
@@ -198,7 +198,7 @@ namespace IxriLia
                     MainLogList.Add(e.Message);
                     MainLogBindingSource.MoveLast();
                 }
-            }));
+            });
         }
 
         private void UpdateMainLog()

@@ -173,16 +173,16 @@ namespace IxriLia
         {
             // Items are changed on the UI thread because their changes drive controls. With no
             // main form the update is skipped, and Invoke blocks the caller until it is done.
-            MainForm.Instance?.Invoke((Action)(() =>
+            MainForm.Instance?.Invoke(() =>
             {
                 Settings_item sec = SettingsHelper.GetSettings(S.id);
                 if (sec != null)
                     sec.Status = Status;
-            }));
+            });
         }
         private static void DataHelper_InfoBoxValueChanged(object sender, InfoBoxValueEventArgs e)
         {
-            MainForm.Instance?.Invoke((Action)(() =>
+            MainForm.Instance?.Invoke(() =>
             {
                 Settings_item sec = GetSettings(e.Id); ;
                 if (sec != null)
@@ -196,23 +196,23 @@ namespace IxriLia
                             IBItem.Value = e.Value;
                     }
                 }
-            }));            
+            });            
         }
         private static void DataHelper_ControlColorChanged(object sender, ControlColorEventArgs e)
         {
-            MainForm.Instance?.Invoke((Action)(() =>
+            MainForm.Instance?.Invoke(() =>
             {
                 Settings_item sec = GetSettings(e.Id);
                 sec?.SetControlColor(e);
-            }));
+            });
         }
         private static void DataHelper_ControlLabelColorChanged(object sender, ControlLabelColorEventArgs e)
         {
-            MainForm.Instance?.Invoke((Action)(() =>
+            MainForm.Instance?.Invoke(() =>
             {
                 Settings_item sec = GetSettings(e.Id);
                 sec?.SetControlLabelColor(e);
-            }));
+            });
         }
         private static void CustomStrategyHelper_ConfigChanged(object sender, CSConfigChangedEventArgs e)
         {

@@ -1237,11 +1237,11 @@ namespace IxriLia
             {
                 if ((((this.Mode != StrategyInterface.TradeMode.Real) && !this._IncreasePositionBySignal) && value) && (this._QuantityIncreaseLong == 0M))
                 {
-                    this._QuantityIncreaseLong = Math.Floor((decimal) (this.QuantityLong * 2M));
+                    this._QuantityIncreaseLong = Math.Floor(this.QuantityLong * 2M);
                 }
                 if ((((this.Mode != StrategyInterface.TradeMode.Real) && !this._IncreasePositionBySignal) && value) && (this._QuantityIncreaseShort == 0M))
                 {
-                    this._QuantityIncreaseShort = Math.Floor((decimal) (this.QuantityShort * 2M));
+                    this._QuantityIncreaseShort = Math.Floor(this.QuantityShort * 2M);
                 }
                 this._IncreasePositionBySignal = (this.Mode == StrategyInterface.TradeMode.Real) ? false : value;
             }

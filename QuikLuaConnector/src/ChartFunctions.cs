@@ -100,7 +100,7 @@ namespace QuikLuaConnector
             {
                 try
                 {
-                    IndicatorValue[] values = ((JToken)response.Data).ToObject<IndicatorValue[]>();
+                    IndicatorValue[] values = response.Data.ToObject<IndicatorValue[]>();
                     if (values != null && values.Length > 0)
                     {
                         // Results are returned newest first, whatever order the terminal used. If
@@ -284,7 +284,7 @@ else tbl.error=""INFO_INTERVAL_IS_EMPTY"" end return tbl",
             {
                 try
                 {
-                    CandleInfo[] values = ((JToken)response.Data).ToObject<CandleInfo[]>();
+                    CandleInfo[] values = response.Data.ToObject<CandleInfo[]>();
                     if (values != null && values.Length > 0)
                     {
                         result = values.OrderByDescending(a => a.DateTime).ToArray();

@@ -292,7 +292,7 @@ namespace QuikLuaConnector
             switch (packet.EventName)
             {
                 case EventNames.OnAllTrade:
-                    var AllTrade = ((JToken)packet.Data).ToObject<AllTrade>(jsonSerializer);
+                    var AllTrade = packet.Data.ToObject<AllTrade>(jsonSerializer);
                     Callbacks.OnAllTradeCall(AllTrade);
                     break;
                 case EventNames.OnCleanUp:
@@ -305,72 +305,72 @@ namespace QuikLuaConnector
                     Callbacks.OnConnectedCall();
                     break;     
                 case EventNames.OnDataSource:
-                    var CandleInfoEx = ((JToken)packet.Data).ToObject<CandleInfoEx>(jsonSerializer);
+                    var CandleInfoEx = packet.Data.ToObject<CandleInfoEx>(jsonSerializer);
                     Callbacks.OnDataSourceCall(CandleInfoEx);
                     break;
                 case EventNames.OnDepoLimit:
-                    var DepoLimit = ((JToken)packet.Data).ToObject<DepoLimit>(jsonSerializer);
+                    var DepoLimit = packet.Data.ToObject<DepoLimit>(jsonSerializer);
                     Callbacks.OnDepoLimitCall(DepoLimit);
                     break;
                 case EventNames.OnDepoLimitDelete:
-                    var DepoLimitDelete = ((JToken)packet.Data).ToObject<DepoLimitDelete>(jsonSerializer);
+                    var DepoLimitDelete = packet.Data.ToObject<DepoLimitDelete>(jsonSerializer);
                     Callbacks.DepoLimitDeleteCall(DepoLimitDelete);
                     break;
                 case EventNames.OnDisconnected:
                     Callbacks.OnDisconnectedCall();
                     break;
                 case EventNames.OnFirm:
-                    var Firm = ((JToken)packet.Data).ToObject<FirmInfo>(jsonSerializer);
+                    var Firm = packet.Data.ToObject<FirmInfo>(jsonSerializer);
                     Callbacks.OnFirmCall(Firm);
                     break;    
                 case EventNames.OnFuturesClientHolding:
-                    var FuturesClientHolding = ((JToken)packet.Data).ToObject<FuturesClientHolding>(jsonSerializer);
+                    var FuturesClientHolding = packet.Data.ToObject<FuturesClientHolding>(jsonSerializer);
                     Callbacks.OnFuturesClientHoldingCall(FuturesClientHolding);
                     break;
                 case EventNames.OnFuturesLimitChange:
-                    var FuturesLimit = ((JToken)packet.Data).ToObject<FuturesLimit>(jsonSerializer);
+                    var FuturesLimit = packet.Data.ToObject<FuturesLimit>(jsonSerializer);
                     Callbacks.OnFuturesLimitChangeCall(FuturesLimit);
                     break;
                 case EventNames.OnFuturesLimitDelete:
-                    var FuturesLimitDelete = ((JToken)packet.Data).ToObject<FuturesLimitDelete>(jsonSerializer);
+                    var FuturesLimitDelete = packet.Data.ToObject<FuturesLimitDelete>(jsonSerializer);
                     Callbacks.OnFuturesLimitDeleteCall(FuturesLimitDelete);
                     break;
                 case EventNames.OnMoneyLimit:
-                    var MoneyLimit = ((JToken)packet.Data).ToObject<MoneyLimit>(jsonSerializer);
+                    var MoneyLimit = packet.Data.ToObject<MoneyLimit>(jsonSerializer);
                     Callbacks.OnMoneyLimitCall(MoneyLimit);
                     break;
                 case EventNames.OnMoneyLimitDelete:
-                    var MoneyLimitDelete = ((JToken)packet.Data).ToObject<MoneyLimitDelete>(jsonSerializer);
+                    var MoneyLimitDelete = packet.Data.ToObject<MoneyLimitDelete>(jsonSerializer);
                     Callbacks.OnMoneyLimitDeleteCall(MoneyLimitDelete);
                     break;
                 case EventNames.OnOrder:
-                    var Order = ((JToken)packet.Data).ToObject<Order>(jsonSerializer);
+                    var Order = packet.Data.ToObject<Order>(jsonSerializer);
                     Callbacks.OnOrderCall(Order);
                     break;
                 case EventNames.OnParam:
-                    OnParamsResult OnParamsResult = ((JToken)packet.Data).ToObject<OnParamsResult>(jsonSerializer);
+                    OnParamsResult OnParamsResult = packet.Data.ToObject<OnParamsResult>(jsonSerializer);
                     Callbacks.OnParamCall(OnParamsResult);
                     break;
                 case EventNames.OnQuote:
-                    QuoteLevel2 Quote = ((JToken)packet.Data).ToObject<QuoteLevel2>(jsonSerializer);
+                    QuoteLevel2 Quote = packet.Data.ToObject<QuoteLevel2>(jsonSerializer);
                     Callbacks.OnQuoteCall(Quote);
                     break;
                 case EventNames.OnStop:
                     // OnStop Data must be an object with an integer "signal" key, and a missing
                     // key throws KeyNotFoundException.
-                    Dictionary<string, int> OnStop = ((JToken)packet.Data).ToObject<Dictionary<string, int>>(jsonSerializer);
+                    Dictionary<string, int> OnStop = packet.Data.ToObject<Dictionary<string, int>>(jsonSerializer);
                     Callbacks.OnStopCall(OnStop["signal"]);
                     break;
                 case EventNames.OnStopOrder:
-                    var StopOrder = ((JToken)packet.Data).ToObject<StopOrder>(jsonSerializer);
+                    var StopOrder = packet.Data.ToObject<StopOrder>(jsonSerializer);
                     Callbacks.OnStopOrderCall(StopOrder);
                     break;
                 case EventNames.OnTrade:
-                    var Trade = ((JToken)packet.Data).ToObject<Trade>(jsonSerializer);
+                    var Trade = packet.Data.ToObject<Trade>(jsonSerializer);
                     Callbacks.OnTradeCall(Trade);
                     break;
                 case EventNames.OnTransReply:
-                    var TransactionReply = ((JToken)packet.Data).ToObject<TransactionReply>(jsonSerializer);
+                    var TransactionReply = packet.Data.ToObject<TransactionReply>(jsonSerializer);
                     Callbacks.OnTransReplyCall(TransactionReply);
                     break;
 

@@ -150,13 +150,13 @@ namespace IxriLia.Tests
             int ends = 0;
             var stop = new Chain(ChainType.NewStopOrder, 1, 0, 0, 1, Operation.Sell);
             stop.ChainComplete += (s, e) => ends++;
-            stop.OnTransReply(StrategyEditorTests.Fake<ITransactionReply>.Of((n, a) => n == "get_Status" ? (object)TransactionStatus.ErrorConnection : null));
+            stop.OnTransReply(StrategyEditorTests.Fake<ITransactionReply>.Of((n, a) => n == "get_Status" ? TransactionStatus.ErrorConnection : null));
             Assert.Equal(1, ends);
 
             // An order cancelled with nothing filled, reported twice
             var order = new Chain(ChainType.NewOrder, 2, 0, 0, 1, Operation.Buy);
             order.ChainComplete += (s, e) => ends++;
-            IOrder killed = StrategyEditorTests.Fake<IOrder>.Of((n, a) => n == "get_State" ? (object)OrderState.Killed : n == "get_Quantity" || n == "get_Balance" ? (object)1 : null);
+            IOrder killed = StrategyEditorTests.Fake<IOrder>.Of((n, a) => n == "get_State" ? OrderState.Killed : n == "get_Quantity" || n == "get_Balance" ? 1 : null);
             order.OnOrder(killed);
             order.OnOrder(killed);
             Assert.Equal(2, ends);

@@ -87,16 +87,16 @@ namespace IxriLia.Tests
             var sent = new List<StrategySignal>();
             var strategy = new CustomStrategy
             {
-                Settings = Fake<ISettingsExtended>.Of((n, a) => n == "get_CustomStrategyConfigId" ? (object)cfg.Id : null),
+                Settings = Fake<ISettingsExtended>.Of((n, a) => n == "get_CustomStrategyConfigId" ? cfg.Id : null),
                 Trade = Fake<ITradeHelper>.Of((n, a) => { if (n == "SetSignal") sent.Add((StrategySignal)a[0]); return null; }),
                 Log = Fake<ILogger>.Of((n, a) => { if (n == "Error") throw new Xunit.Sdk.XunitException((string)a[0]); return null; }),
-                Helper = Fake<IHelper>.Of((n, a) => n == "toDecimal" ? (object)decimal.Parse((string)a[0]) : null),
+                Helper = Fake<IHelper>.Of((n, a) => n == "toDecimal" ? decimal.Parse((string)a[0]) : null),
                 Data = Fake<IDataHelper>.Of((n, a) =>
                 {
                     switch (n)
                     {
                         case "getSecurityInfo": return Fake<ISecurityInfo>.Of((m, b) => null);
-                        case "getPrices": return Fake<IPriceInfo>.Of((m, b) => m == "get_LastPrice" ? (object)100m : null);
+                        case "getPrices": return Fake<IPriceInfo>.Of((m, b) => m == "get_LastPrice" ? 100m : null);
                         case "getServerTime": return new DateTime(2026, 12, 14, 12, 0, 0);
                         case "getControlValue": return (string)a[0] == "Level_ID_1" ? level.ToString() : "CHART";
                         case "getPriceCandles":

@@ -15,15 +15,15 @@ namespace CysaNix.Config
 		public XmlTimeSpan() { }
 		public XmlTimeSpan( TimeSpan source ) { this.m_value = source; }
 
-		public static implicit operator TimeSpan?( XmlTimeSpan o ) { return o != null ? o.m_value : (TimeSpan?)null; }
-		public static implicit operator XmlTimeSpan( TimeSpan? o ) { return o != null ? new XmlTimeSpan( o.Value ) : (XmlTimeSpan)null; }
+		public static implicit operator TimeSpan?( XmlTimeSpan o ) { return o != null ? o.m_value : null; }
+		public static implicit operator XmlTimeSpan( TimeSpan? o ) { return o != null ? new XmlTimeSpan( o.Value ) : null; }
 
 		public static implicit operator TimeSpan( XmlTimeSpan o ) { return o != null ? o.m_value : new TimeSpan(); }
 		/// <summary>
 		/// A zero TimeSpan turns into null, so a zero time is left out of the XML and reads back as
 		/// zero.
 		/// </summary>
-		public static implicit operator XmlTimeSpan( TimeSpan o ) { return o != new TimeSpan() ? new XmlTimeSpan( o ) : (XmlTimeSpan)null; }
+		public static implicit operator XmlTimeSpan( TimeSpan o ) { return o != new TimeSpan() ? new XmlTimeSpan( o ) : null; }
 
 		[XmlText]
 		public long Default

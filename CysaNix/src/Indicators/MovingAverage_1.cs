@@ -60,7 +60,7 @@ namespace CysaNix.Indicators
 
                 decimal price_level_step = Math.Abs(toDecimal(P.getControlValue<string>("Price_level_step")));   // шаг ценового уровня
                 // Half the total count per side: 100 steps in settings gives 50 up and 50 down.
-                decimal number_of_steps = Math.Floor(P.getControlValue<decimal>("Number_of_steps") / (decimal)2);     // запрошенное число шагов для ценового уровня, целая часть
+                decimal number_of_steps = Math.Floor(P.getControlValue<decimal>("Number_of_steps") / 2);     // запрошенное число шагов для ценового уровня, целая часть
 
                 int price_level_calculate = P.getControlValue<int>("Price_level_calculate");   // Запрос данных для расчета: 0 - Текущее значение индикатора; 1 - Предыдущее значение индикатора
                 bool LogMsg = P.getControlValue<bool>("LogMsg");   // Логировать изменения уровней
@@ -76,7 +76,7 @@ namespace CysaNix.Indicators
                     }
 
                     // Обработка первого бара полученных котировок
-                    if( first_bar_close_price == (decimal)0 )
+                    if( first_bar_close_price == 0 )
                     {
                         decimal phour = price_level_opentime.Hours;
                         decimal pminute = price_level_opentime.Minutes;
@@ -100,9 +100,9 @@ namespace CysaNix.Indicators
                         }
 
                         // проверка, что текущий закрытый бар, имеет время запрошенное в настройках, если нет - выход до формирования нужного первого бара
-                        if ((decimal)P.CANDLE[1].DateTime.Hour == phour)
+                        if (P.CANDLE[1].DateTime.Hour == phour)
                         {
-                            if ((decimal)P.CANDLE[1].DateTime.Minute == pminute)
+                            if (P.CANDLE[1].DateTime.Minute == pminute)
                             {
                                 // Сохранение цены
                                 first_bar_close_price = P.CANDLE[1].Close;
@@ -113,13 +113,13 @@ namespace CysaNix.Indicators
                     }
 
                     // Until the first bar closes the condition stays false.
-                    if (first_bar_close_price == (decimal)0)
+                    if (first_bar_close_price == 0)
                         return false;   // Расчет ценового уровня по закрытию первого бара не проводился, цена определена:
 
                     price_level = first_bar_close_price;
                 }
 
-                if (price_level <= (decimal)0)
+                if (price_level <= 0)
                 {
                     // In first-bar mode a non-positive close is returned without an error.
                     if (!price_level_as_firstbar)       // Если это не первый бар, будет сбойное сообщение
@@ -127,11 +127,11 @@ namespace CysaNix.Indicators
                     return false;
                 }
 
-                if (P.SecInfo.StepPrice > (decimal)0)
+                if (P.SecInfo.StepPrice > 0)
                 {
                     // Rounds the step down to a multiple of the minimum price step: 0.37 with step
                     // price 0.1 gives 0.3, and a step below one price step becomes 0.
-                    price_level_step = Math.Floor(price_level_step / (decimal)P.SecInfo.StepPrice) * (decimal)P.SecInfo.StepPrice;  // минимальный шаг цены
+                    price_level_step = Math.Floor(price_level_step / P.SecInfo.StepPrice) * P.SecInfo.StepPrice;  // минимальный шаг цены
                 }
 
                 // Если режим переменных уровней, то анализируется смена ценового уровня в Settings и проведение расчета уровней с нуля при изменении
@@ -141,7 +141,7 @@ namespace CysaNix.Indicators
                     // lands here because the field starts at zero.
                     if (first_level_of_price != price_level)
                     {
-                        if (first_level_of_price > (decimal)0)
+                        if (first_level_of_price > 0)
                         {
                             P.Log.WriteToLog(String.Format(sn + "Ценовой уровень изменен в настройках с {0} на {1}. Лестница уровней будет пересчитана", first_level_of_price, price_level));
 
@@ -174,7 +174,7 @@ namespace CysaNix.Indicators
                 {
                     decimal dif = 0;
 
-                    if (price_level_step > (decimal)0)
+                    if (price_level_step > 0)
                     {
                         // определение целого шага от первого ценового уровня до расчетного
                         dif = Math.Floor(Math.Abs(_ind2 - price_level) / price_level_step) * price_level_step;
@@ -220,17 +220,17 @@ namespace CysaNix.Indicators
 
                 // A non-positive level stops the condition on every later call, since nothing here
                 // sets firts_start again.
-                if (last_price_level <= (decimal)0)
+                if (last_price_level <= 0)
                 {
                     return false;
                 }
 
-                if (number_of_steps > (decimal)0)
+                if (number_of_steps > 0)
                 {
                     decimal pd = last_price_level;
 
                     // определение целого шага в соответствии с расчетным уровнем
-                    decimal dif = (price_level_step > (decimal)0 ? Math.Floor(Math.Abs(_ind2 - last_price_level) / price_level_step) * price_level_step : last_price_level);
+                    decimal dif = (price_level_step > 0 ? Math.Floor(Math.Abs(_ind2 - last_price_level) / price_level_step) * price_level_step : last_price_level);
                     decimal levelUP = last_price_level + dif;
                     decimal levelDn = last_price_level - dif;
 

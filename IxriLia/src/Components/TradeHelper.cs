@@ -145,10 +145,10 @@ namespace IxriLia.Components
             AlgoOrdersHelper.KillAllAlgoOrders (Owner, S, Reason);
 
             foreach (IStopOrder so in ConnectorHelper.Connector.getActiveStopOrders (S))
-                ConnectorHelper.Connector.KillStopOrder (so.Account, so.ClassCode, so.SecCode, so.OrderNum, Owner, Reason, (object)"Is_Close");
+                ConnectorHelper.Connector.KillStopOrder (so.Account, so.ClassCode, so.SecCode, so.OrderNum, Owner, Reason, "Is_Close");
 
             foreach (IOrder lo in ConnectorHelper.Connector.getActiveOrders (S))
-                ConnectorHelper.Connector.KillOrder (lo.Account, lo.ClassCode, lo.SecCode, lo.OrderNum, Owner, Reason, (object)"Is_Close");
+                ConnectorHelper.Connector.KillOrder (lo.Account, lo.ClassCode, lo.SecCode, lo.OrderNum, Owner, Reason, "Is_Close");
 
             int pos = ConnectorHelper.Connector.getPosition (S).Quantity;
             if (pos == 0)
@@ -163,7 +163,7 @@ namespace IxriLia.Components
             if (Owner == TransOwner.Strategy && ConnectorHelper.Connector.getTransactions (S, 1).Any (t => t.Action == "NEW_ORDER" && t.Owner == TransOwner.Strategy && t.Operation == oper))
                 return;
 
-            ConnectorHelper.Connector.SendOrder (S, oper, S.ModulesManager.Helper.CalculateMarketPrice (oper), Math.Abs (pos), Owner, Reason, (object)"Is_Close");
+            ConnectorHelper.Connector.SendOrder (S, oper, S.ModulesManager.Helper.CalculateMarketPrice (oper), Math.Abs (pos), Owner, Reason, "Is_Close");
         }
 
         /// <summary>
@@ -201,12 +201,12 @@ namespace IxriLia.Components
             AlgoOrdersHelper.KillAllAlgoOrders (Owner, S, Reason);
 
             foreach (IStopOrder so in ConnectorHelper.Connector.getActiveStopOrders (S))
-                ConnectorHelper.Connector.KillStopOrder (so.Account, so.ClassCode, so.SecCode, so.OrderNum, Owner, Reason, (object)"Is_Close");
+                ConnectorHelper.Connector.KillStopOrder (so.Account, so.ClassCode, so.SecCode, so.OrderNum, Owner, Reason, "Is_Close");
 
             foreach (IOrder lo in ConnectorHelper.Connector.getActiveOrders (S))
-                ConnectorHelper.Connector.KillOrder (lo.Account, lo.ClassCode, lo.SecCode, lo.OrderNum, Owner, Reason, (object)"Is_Close");
+                ConnectorHelper.Connector.KillOrder (lo.Account, lo.ClassCode, lo.SecCode, lo.OrderNum, Owner, Reason, "Is_Close");
 
-            ConnectorHelper.Connector.SendOrder (S, oper, prcL, qtySend, Owner, string.Empty, (object)"Is_Close");
+            ConnectorHelper.Connector.SendOrder (S, oper, prcL, qtySend, Owner, string.Empty, "Is_Close");
         }
 
         public static decimal GetAverageTransactionPrice (string client_code, string account, long order_id, bool round_price)

@@ -856,9 +856,9 @@ namespace IxriLia.Connector
                 ClassCode = prams["CLASSCODE"];
                 SecCode = prams["SECCODE"];
                 ClientCode = prams.TryGetValue("CLIENT_CODE", out value) ? value : string.Empty;
-                OrderNum = prams.TryGetValue("ORDER_KEY", out value) || prams.TryGetValue("STOP_ORDER_KEY", out value) ? long.Parse(value) : (long?)null;
-                Operation = prams.TryGetValue("OPERATION", out value) ? (value == "B" ? StrategyInterface.Operation.Buy : StrategyInterface.Operation.Sell) : (Operation?)null;
-                Quantity = prams.TryGetValue("QUANTITY", out value) ? int.Parse(value) : (int?)null;
+                OrderNum = prams.TryGetValue("ORDER_KEY", out value) || prams.TryGetValue("STOP_ORDER_KEY", out value) ? long.Parse(value) : null;
+                Operation = prams.TryGetValue("OPERATION", out value) ? (value == "B" ? StrategyInterface.Operation.Buy : StrategyInterface.Operation.Sell) : null;
+                Quantity = prams.TryGetValue("QUANTITY", out value) ? int.Parse(value) : null;
                 Status = TransactionStatus.SentToQUIK;
                 ResultMsg = string.Empty;
                 CreatedTime = DateTime.Now;

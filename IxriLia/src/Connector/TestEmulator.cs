@@ -600,7 +600,7 @@ namespace IxriLia.Connector
             Func<decimal, uint, decimal> floor = (v, units) => units == 0 && Data.StepPrice > 0 ? Math.Floor(Math.Abs(v) / Data.StepPrice) * Data.StepPrice : Math.Abs(v);
             return NewStopOrder(StopType, type, Owner, Info, sec_info.Account, sec_info.ClientCode, sec_info.ClassCode, sec_info.SecCode, price, stopprice, takeprice, quantity,
                 floor(sec_info.TakeOffset, sec_info.TakeOffsetUnits), sec_info.TakeOffsetUnits == 1, floor(sec_info.TakeSpread, sec_info.TakeSpreadUnits), sec_info.TakeSpreadUnits == 1,
-                sec_info.StopExpire == 1, sec_info.StopExpire == 2 ? (DateTime?)Time.Date.AddDays(sec_info.StopExpireDays) : null, kill_if_linked_order_partly_filled);
+                sec_info.StopExpire == 1, sec_info.StopExpire == 2 ? Time.Date.AddDays(sec_info.StopExpireDays) : null, kill_if_linked_order_partly_filled);
         }
 
         public long KillStopOrder(string Account, string ClassCode, string SecCode, long OrderNum) => KillStopOrder(Account, ClassCode, SecCode, OrderNum, TransOwner.User, string.Empty, null);

@@ -1297,7 +1297,7 @@ namespace IxriLia.Connector
 
                 // Only the value B means buy; any other value gives sell, and a missing key gives
                 // null.
-                Operation = trans_prams.ContainsKey("OPERATION") ? trans_prams["OPERATION"] == "B" ? StrategyInterface.Operation.Buy : StrategyInterface.Operation.Sell : (Operation?)null;
+                Operation = trans_prams.ContainsKey("OPERATION") ? trans_prams["OPERATION"] == "B" ? StrategyInterface.Operation.Buy : StrategyInterface.Operation.Sell : null;
             }
             public object Clone()
             {
@@ -2432,7 +2432,7 @@ namespace IxriLia.Connector
             }
             // StopExpire 1 means today and 2 means a set number of days from today's server date;
             // any other value means good till cancelled.
-            return NewStopOrder(StopType, type, Owner, Info, sec_info.Account, sec_info.ClientCode, sec_info.ClassCode, sec_info.SecCode, price, stopprice, takeprice, quantity, offset, sec_info.TakeOffsetUnits == 1, takespread, sec_info.TakeSpreadUnits == 1, sec_info.StopExpire == 1, sec_info.StopExpire == 2 ? (DateTime?)ConnectorHelper.Connector.ServerDateTime.Date.AddDays(sec_info.StopExpireDays) : null, kill_if_linked_order_partly_filled);
+            return NewStopOrder(StopType, type, Owner, Info, sec_info.Account, sec_info.ClientCode, sec_info.ClassCode, sec_info.SecCode, price, stopprice, takeprice, quantity, offset, sec_info.TakeOffsetUnits == 1, takespread, sec_info.TakeSpreadUnits == 1, sec_info.StopExpire == 1, sec_info.StopExpire == 2 ? ConnectorHelper.Connector.ServerDateTime.Date.AddDays(sec_info.StopExpireDays) : null, kill_if_linked_order_partly_filled);
         }
 
         public static long KillStopOrder(string Account, string ClassCode, string SecCode, long OrderNum, TransOwner Owner, string Reason, object Tag)

@@ -29,7 +29,7 @@ namespace IxriLia.Dialogs
 
 			// NumericUpDown defaults to a maximum of 100, which would clamp real prices, so the
 			// range is widened. Step and decimals follow the security's price step and scale.
-			StopPrice_NUD.Increment = (decimal)SecurityInfo.StepPrice;
+			StopPrice_NUD.Increment = SecurityInfo.StepPrice;
 			StopPrice_NUD.DecimalPlaces = SecurityInfo.Scale;
 			StopPrice_NUD.Maximum = 1000000;
 			((TextBox)StopPrice_NUD.Controls[1]).MaxLength = 10;
@@ -39,12 +39,12 @@ namespace IxriLia.Dialogs
 			StopPriceInPercent_NUD.Minimum = -1000;
 			((TextBox)StopPriceInPercent_NUD.Controls[1]).MaxLength = 7;
 
-			Price_NUD.Increment = (decimal)SecurityInfo.StepPrice;
+			Price_NUD.Increment = SecurityInfo.StepPrice;
 			Price_NUD.DecimalPlaces = SecurityInfo.Scale;
 			Price_NUD.Maximum = 1000000;
 			((TextBox)Price_NUD.Controls[1]).MaxLength = 10;
 
-			TakePrice_NUD.Increment = (decimal)SecurityInfo.StepPrice;
+			TakePrice_NUD.Increment = SecurityInfo.StepPrice;
 			TakePrice_NUD.DecimalPlaces = SecurityInfo.Scale;
 			TakePrice_NUD.Maximum = 1000000;
 			((TextBox)TakePrice_NUD.Controls[1]).MaxLength = 10;
@@ -52,7 +52,7 @@ namespace IxriLia.Dialogs
 			TakePriceInPercent_NUD.Minimum = -1000;
 			((TextBox)TakePriceInPercent_NUD.Controls[1]).MaxLength = 7;
 
-			LinkedOrderPrice_NUD.Increment = (decimal)SecurityInfo.StepPrice;
+			LinkedOrderPrice_NUD.Increment = SecurityInfo.StepPrice;
 			LinkedOrderPrice_NUD.DecimalPlaces = SecurityInfo.Scale;
 			LinkedOrderPrice_NUD.Maximum = 1000000;
 			((TextBox)LinkedOrderPrice_NUD.Controls[1]).MaxLength = 10;

@@ -69,7 +69,7 @@ namespace IxriLia.Dialogs
             {
                 // Splits the width into Columns cells with 5px gaps, e.g. width 400 and 3 columns
                 // gives floor((400-5-10)/3)+5 = 133.
-                ColumnWidth = (int)Math.Floor(((decimal)Size.Width - 5M - (Columns - 1) * 5) / Columns) + 5;
+                ColumnWidth = (int)Math.Floor((Size.Width - 5M - (Columns - 1) * 5) / Columns) + 5;
             }
             else
             {

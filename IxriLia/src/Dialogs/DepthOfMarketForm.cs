@@ -1711,7 +1711,7 @@ namespace IxriLia.Dialogs
             DGV_Row MyRow = MyData[e.RowIndex];
             string CellProperty = MyDGV.Columns[e.ColumnIndex].DataPropertyName;
 
-            string format = e.CellStyle.Format as string;
+            string format = e.CellStyle.Format;
             if (CellProperty == "PRICE" && SInfo != null)
             {
                 // Uses the security's number of decimal places. A zero price uses ";;;", where
@@ -2369,11 +2369,11 @@ namespace IxriLia.Dialogs
                 {
                     if (S.StopSpreadUnits == 0)
                     {
-                        StopLimitPrice = stopprice - (decimal)S.StopSpread;
+                        StopLimitPrice = stopprice - S.StopSpread;
                     }
                     else if (S.StopSpreadUnits == 1)
                     {
-                        StopLimitPrice = (1 - (decimal)S.StopSpread / 100) * stopprice;
+                        StopLimitPrice = (1 - S.StopSpread / 100) * stopprice;
                     }
                     else
                     {
@@ -2386,11 +2386,11 @@ namespace IxriLia.Dialogs
                 {
                     if (S.StopSpreadUnits == 0)
                     {
-                        StopLimitPrice = stopprice + (decimal)S.StopSpread;
+                        StopLimitPrice = stopprice + S.StopSpread;
                     }
                     else if (S.StopSpreadUnits == 1)
                     {
-                        StopLimitPrice = (1 + (decimal)S.StopSpread / 100) * stopprice;
+                        StopLimitPrice = (1 + S.StopSpread / 100) * stopprice;
                     }
                     else
                     {

@@ -535,7 +535,7 @@ namespace IxriLia.Dialogs
                     // signal refers to its ID. Otherwise the user is told why and nothing changes.
                     if (!CurConfig.GetAllCondition()
                                 .Any(a => a.CondType == ConditionType.crosslevel && a.CrossLevelParams.LevelId == lvl.ID ||
-                                 a.CondType == ConditionType.gridlevels && ((CrossLevelParams)a.GridLevelsParams).LevelId == lvl.ID))
+                                 a.CondType == ConditionType.gridlevels && a.GridLevelsParams.LevelId == lvl.ID))
                     {
                         CurConfig.Levels.RemoveAll(a => a.ID == lvl.ID);
                         ConditionsTreeView.Nodes.Remove(tn);

@@ -25,7 +25,7 @@ namespace IxriLia.Dialogs
                 {
 
                     // The menu is placed at the click point, given in the grid's own coordinates.
-                    this.TradesOpContextMenu.Show((Control)this.TradeOperationDataGridView, new Point(e.X, e.Y));
+                    this.TradesOpContextMenu.Show(TradeOperationDataGridView, new Point(e.X, e.Y));
                 }
             }
         }
@@ -36,7 +36,7 @@ namespace IxriLia.Dialogs
                 DataGridView.HitTestInfo hitTest = this.TradesDataGridView.HitTest(e.X, e.Y);
                 if (hitTest.Type != DataGridViewHitTestType.ColumnHeader)
                 {
-                    this.TradesContextMenu.Show((Control)this.TradesDataGridView, new Point(e.X, e.Y));
+                    this.TradesContextMenu.Show(TradesDataGridView, new Point(e.X, e.Y));
                 }
             }
         }
@@ -47,7 +47,7 @@ namespace IxriLia.Dialogs
                 DataGridView.HitTestInfo hitTest = SecLogDGV.HitTest(e.X, e.Y);
                 if (hitTest.Type != DataGridViewHitTestType.ColumnHeader)
                 {
-                    this.LogContextMenu.Show((Control)this.SecLogDGV, new Point(e.X, e.Y));
+                    this.LogContextMenu.Show(SecLogDGV, new Point(e.X, e.Y));
                 }
             }
         }

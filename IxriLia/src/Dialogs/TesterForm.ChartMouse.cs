@@ -533,7 +533,7 @@ namespace IxriLia.Dialogs
 
                             // The scale is in the range 0..28, so the cast to int for Math.Round
                             // and the "F" format string stays valid.
-                            decimal _roundTo = (Decimal)(new Decimal[] { _open, _low, _high, _close}).Max((decimal a) =>
+                            decimal _roundTo = (new Decimal[] { _open, _low, _high, _close }).Max((decimal a) =>
                             {
                                 // Byte 2 of the fourth Decimal.GetBits element is the decimal's
                                 // scale, the number of digits after the point. Taking the max over

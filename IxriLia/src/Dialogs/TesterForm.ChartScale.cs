@@ -221,7 +221,7 @@ namespace IxriLia.Dialogs
                             // Takes the largest decimal scale byte among the Open values in the
                             // visible window (byte 2 of the decimal's flags word holds the scale);
                             // an empty window yields scale 0 via DefaultIfEmpty.
-                            int scale = chart1.Series["Price"].Points.Where((x, i) => i >= (int)start && i <= end).Select(a => (decimal)a.YValues[0]).DefaultIfEmpty().Select(a => BitConverter.GetBytes(decimal.GetBits(a)[3])[2]).Max();
+                            int scale = chart1.Series["Price"].Points.Where((x, i) => i >= start && i <= end).Select(a => (decimal)a.YValues[0]).DefaultIfEmpty().Select(a => BitConverter.GetBytes(decimal.GetBits(a)[3])[2]).Max();
                             // YAxisPadding is a percentage of the visible range added above and
                             // below.
                             double dist = ((max - min) / 100) * YAxisPadding;

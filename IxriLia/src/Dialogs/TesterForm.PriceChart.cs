@@ -237,7 +237,7 @@ namespace IxriLia.Dialogs
         ///<summary>Нарисовать данные в таблице графика цены</summary>
         private void DrawChartGraph(TesterData Data)
         {
-            Invoke((Action)(() =>
+            Invoke(() =>
             {
                 chart1.SuspendLayout();
 
@@ -326,7 +326,7 @@ namespace IxriLia.Dialogs
 
                 // With no pages the label shows "0/0" and not the current page number.
                 GraphPageNavigatorToolStripLabel.Text = string.Format("{0}/{1}", cpgs.TotalPages > 0 ? GraphPageNumber : 0, cpgs.TotalPages);
-            }));
+            });
         }
         ///<summary>Нарисовать данные на контрол графика цены</summary>
         private void ReDrawIndicators(TesterData Data)

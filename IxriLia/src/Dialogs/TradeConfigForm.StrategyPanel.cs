@@ -160,7 +160,7 @@ namespace IxriLia.Dialogs
                     {
                         Name = item.Key,
                         Location = new Point(Xoffset + Tbox.XOffset, Yoffset),
-                        Width = Convert.ToInt32(Math.Ceiling((decimal)Tbox.Width * width_dim)),
+                        Width = Convert.ToInt32(Math.Ceiling(Tbox.Width * width_dim)),
                         Height = 21,
                         Anchor = anchors,
                         Tag = Tbox.ValueType
@@ -191,7 +191,7 @@ namespace IxriLia.Dialogs
                         Button btn = new Button()
                         {
                             Name = $"{item.Key}_Button",
-                            Location = new Point(Xoffset + Tbox.XOffset + (int)Tbox.Width + (IsGraphics ? -23 : 0), Yoffset - 2),
+                            Location = new Point(Xoffset + Tbox.XOffset + Tbox.Width + (IsGraphics ? -23 : 0), Yoffset - 2),
                             Width = Convert.ToInt32(Math.Ceiling(24 * width_dim)),
                             Height = Convert.ToInt32(Elementno * 1.15),
                             Anchor = anchors,
@@ -236,7 +236,7 @@ namespace IxriLia.Dialogs
                     {
                         Name = item.Key,
                         Location = new Point(Xoffset + Combox.XOffset, Yoffset),
-                        Width = Convert.ToInt32(Math.Ceiling((decimal)Combox.Width * width_dim)),
+                        Width = Convert.ToInt32(Math.Ceiling(Combox.Width * width_dim)),
                         Height = Elementno,
                         Anchor = anchors
                     };
@@ -290,7 +290,7 @@ namespace IxriLia.Dialogs
                         Minimum = Numerbox.Min,
                         Increment = Numerbox.Increment, // Изменение по кнопкам,
                         Location = new Point(Xoffset + Numerbox.XOffset, Yoffset),
-                        Width = (int)Numerbox.Width,
+                        Width = Numerbox.Width,
                         Anchor = anchors
                     };
 
@@ -340,7 +340,7 @@ namespace IxriLia.Dialogs
                     {
                         Name = item.Key,
                         Location = new Point(Xoffset + Ifobox.XOffset, Yoffset),
-                        Width = Convert.ToInt32(Math.Ceiling((decimal)Ifobox.Width * width_dim)),
+                        Width = Convert.ToInt32(Math.Ceiling(Ifobox.Width * width_dim)),
                         Height = Elementno,
                         ReadOnly = true,
                         Anchor = anchors,
@@ -390,7 +390,7 @@ namespace IxriLia.Dialogs
                     DateTimePicker DTPicker = new DateTimePicker()
                     {
                         Name = item.Key,
-                        Width = Convert.ToInt32(Math.Ceiling((decimal)DTPickerbox.Width * width_dim)),
+                        Width = Convert.ToInt32(Math.Ceiling(DTPickerbox.Width * width_dim)),
                         Location = new Point(Xoffset + DTPickerbox.XOffset, Yoffset),
                         Format = (DateTimePickerFormat)DTPickerbox.Format,
                         CustomFormat = DTPickerbox.CustomFormat,
@@ -463,7 +463,7 @@ namespace IxriLia.Dialogs
                     {
                         Name = item.Key,
                         Location = new Point(Xoffset + Btn_item.XOffset, Yoffset - 2),
-                        Width = (int)Math.Ceiling((decimal)Btn_item.Width * width_dim),
+                        Width = (int)Math.Ceiling(Btn_item.Width * width_dim),
                         Height = Convert.ToInt32(Elementno * 1.15),
                         Anchor = anchors,
                         TextAlign = ContentAlignment.MiddleCenter,

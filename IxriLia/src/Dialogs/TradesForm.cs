@@ -140,7 +140,7 @@ namespace IxriLia.Dialogs
 		{
 			// Runs on the UI thread because it is raised from connector events, binding source
 			// events and the load handler alike.
-			Invoke((Action)(() => {
+			Invoke(() => {
 						
 				Settings_item current_item = (Settings_item)BSource.Current;
 					
@@ -162,12 +162,12 @@ namespace IxriLia.Dialogs
 				{
 					iTradeBindingSource.DataSource = null;
 				}
-			}));
+			});
 		}
 		
 		void Connector_OnTrade(ITrade trd)
 		{
-			Invoke((Action)(() => {
+			Invoke(() => {
 						
 				Settings_item current_item = (Settings_item)BSource.Current;
 					
@@ -183,7 +183,7 @@ namespace IxriLia.Dialogs
 						}
 					}
 				}
-			}));
+			});
 		}
 		
 		void Settings_item_StatusChanged(object sender, StatusChangedEventArgs e)

@@ -364,7 +364,7 @@ namespace IxriLia.Dialogs
                                         currentGraphics.DrawPolygon(areePen, labelPoints);
                                     }
 
-                                    currentGraphics.DrawString(yValue, font, Brushes.Black, (float)(stringLeftPosition + 1), (float)(stringTopPosition + 1));
+                                    currentGraphics.DrawString(yValue, font, Brushes.Black, stringLeftPosition + 1, stringTopPosition + 1);
                                 }
 
                                 if (TLSettings.YAxis == VisibleYAxis.Right || TLSettings.YAxis == VisibleYAxis.Both)
@@ -393,7 +393,7 @@ namespace IxriLia.Dialogs
                                         currentGraphics.DrawPolygon(areePen, labelPoints);
                                     }
 
-                                    currentGraphics.DrawString(yValue, font, Brushes.Black, (float)(stringLeftPosition + 1), (float)(stringTopPosition + 1));
+                                    currentGraphics.DrawString(yValue, font, Brushes.Black, stringLeftPosition + 1, stringTopPosition + 1);
                                 }
 
                                 using (Pen crosshairPen = new Pen(Brushes.DimGray))
@@ -437,7 +437,7 @@ namespace IxriLia.Dialogs
                                     currentGraphics.DrawRectangle(rectanglePen, new Rectangle(xStringTopPosition, yStringTopPosition, xAxisStringWidth, xAxisStringHeight));
                                 }
 
-                                currentGraphics.DrawString(xValue, xAxisfont, Brushes.Black, (float)(xStringTopPosition + 1), (float)(yStringTopPosition));
+                                currentGraphics.DrawString(xValue, xAxisfont, Brushes.Black, xStringTopPosition + 1, yStringTopPosition);
 
                                 using (Pen crosshairPen = new Pen(Brushes.DimGray))
                                 {
@@ -477,7 +477,7 @@ namespace IxriLia.Dialogs
                                     currentGraphics.DrawRectangle(rectanglePen, new Rectangle(tooltipStringLeftTopPosition, tooltipStringRightTopPosition, tooltipStringWidth, tooltipStringHeight));
                                 }
 
-                                currentGraphics.DrawString(tooltipString, tooltipFont, Brushes.Black, (float)(tooltipStringLeftTopPosition + 1 + tooltipPadding), (float)(tooltipStringRightTopPosition + tooltipPadding));
+                                currentGraphics.DrawString(tooltipString, tooltipFont, Brushes.Black, tooltipStringLeftTopPosition + 1 + tooltipPadding, tooltipStringRightTopPosition + tooltipPadding);
                             }
                         }
                     }
@@ -798,7 +798,7 @@ namespace IxriLia.Dialogs
                     {
                         // Redraw is called with the id after removal, which leaves that indicator
                         // no longer in the settings.
-                        this.TLSettings.Indicators.Remove((ChartIndicator)indicators);
+                        this.TLSettings.Indicators.Remove(indicators);
 
                         ReDrawIndicator(((IChartIndicator)indicators).id);
                     }

@@ -61,15 +61,15 @@ namespace IxriLia.Dialogs
                         SecGroup.Min(a => a.PROFIT));
                 // A new sortable list is built on each selection change, so a sort picked earlier
                 // by the user is replaced by the Date sort below.
-                this.HistoryInfoByDateBS.DataSource = (object)new SortableBindingList<TradingLogForm.HistoryInformation>(history);
+                this.HistoryInfoByDateBS.DataSource = new SortableBindingList<TradingLogForm.HistoryInformation>(history);
                 this.HistoryInfoByDateBS.Sort = "Date";
             }
             else
             {
                 // The sort is cleared before the source is dropped so the binding source does not
                 // try to sort a null list.
-                this.HistoryInfoByDateBS.Sort = (string)null;
-                this.HistoryInfoByDateBS.DataSource = (object)null;
+                this.HistoryInfoByDateBS.Sort = null;
+                this.HistoryInfoByDateBS.DataSource = null;
             }
         }
 
@@ -80,13 +80,13 @@ namespace IxriLia.Dialogs
             {
                 // Trades of the picked position are copied into a new list, so sorting the grid
                 // does not reorder the position's own list.
-                this.dbTradeBS2.DataSource = (object)new SortableBindingList<TradingLogForm.dbTrade>((IEnumerable<TradingLogForm.dbTrade>)current.Trades);
+                this.dbTradeBS2.DataSource = new SortableBindingList<TradingLogForm.dbTrade>(current.Trades);
                 this.dbTradeBS2.Sort = "DateTime";
             }
             else
             {
-                this.dbTradeBS2.Sort = (string)null;
-                this.dbTradeBS2.DataSource = (object)null;
+                this.dbTradeBS2.Sort = null;
+                this.dbTradeBS2.DataSource = null;
             }
         }
 

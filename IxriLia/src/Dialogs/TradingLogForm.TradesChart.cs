@@ -156,13 +156,13 @@ namespace IxriLia.Dialogs
             area.AxisX.MajorGrid.LineDashStyle = ChartDashStyle.Dash;
             area.AxisX.ScrollBar.Enabled = false;
             area.AxisY.IntervalAutoMode = IntervalAutoMode.VariableCount;
-            area.AxisY.LabelStyle.Font = new Font("Microsoft Sans Serif", 8F, FontStyle.Regular, GraphicsUnit.Point, ((byte)(204)));
+            area.AxisY.LabelStyle.Font = new Font("Microsoft Sans Serif", 8F, FontStyle.Regular, GraphicsUnit.Point, 204);
             area.AxisY.MajorGrid.LineColor = Color.Silver;
             area.AxisY.MajorGrid.LineDashStyle = ChartDashStyle.Dash;
             area.AxisY.ScrollBar.Enabled = false;
             area.AxisY2.Enabled = AxisEnabled.True;
             area.AxisY2.IntervalAutoMode = IntervalAutoMode.VariableCount;
-            area.AxisY2.LabelStyle.Font = new Font("Microsoft Sans Serif", 8F, FontStyle.Regular, GraphicsUnit.Point, ((byte)(204)));
+            area.AxisY2.LabelStyle.Font = new Font("Microsoft Sans Serif", 8F, FontStyle.Regular, GraphicsUnit.Point, 204);
             area.AxisY2.MajorGrid.Enabled = false;
             area.AxisY2.ScrollBar.Enabled = false;
             area.BorderDashStyle = ChartDashStyle.Solid;
@@ -212,7 +212,7 @@ namespace IxriLia.Dialogs
             {
                 Alignment = ContentAlignment.TopLeft,
                 BackColor = Color.Transparent,
-                Font = new Font("Microsoft Sans Serif", 8F, FontStyle.Regular, GraphicsUnit.Point, ((byte)(204))),
+                Font = new Font("Microsoft Sans Serif", 8F, FontStyle.Regular, GraphicsUnit.Point, 204),
                 DockedToChartArea = area.Name,
                 Name = string.Format("Indicator_ChartArea_{0}_Title", indicator.id),
                 Text = indicator.ToString()

@@ -437,7 +437,7 @@ namespace IxriLia.Modules
                     {
                         bool checkPrices = array.All(t => t.Price > 0);
                         if (checkPrices)
-                            return array.Sum(a => a.Value / (decimal)a.Price) / array.Sum(a => a.Quantity);
+                            return array.Sum(a => a.Value / a.Price) / array.Sum(a => a.Quantity);
                     }
                 }
             }
@@ -482,7 +482,7 @@ namespace IxriLia.Modules
                     int quantity = trade.Quantity - Math.Abs(qty);
                     // The value and each commission are scaled by the kept share. With 10 of 15
                     // lots kept, kq is 0.6667.
-                    decimal kq = (decimal)quantity / (decimal)trade.Quantity;
+                    decimal kq = quantity / (decimal)trade.Quantity;
                     vTrade newtrade = new vTrade(trade.TradeNum, trade.OrderNum, trade.TransID, trade.Price, trade.Operation, quantity,
                         trade.DateTime, Math.Round(trade.Value * kq, 2), Settings.Account, Settings.ClientCode, Settings.ClassCode, Settings.SecCode,
                         trade.ClearingCommission * kq, trade.ExchangeCommission * kq, trade.TechCenterCommission * kq, trade.BrokerCommission * kq, trade.FirmId);
@@ -807,7 +807,7 @@ namespace IxriLia.Modules
             // Value divided by price for each trade assumes no trade has a zero price, because
             // that would throw a division by zero.
             decimal S1 = Trades.Sum(a => a.Value / a.Price);
-            decimal S2 = (decimal)Trades.Sum(a => a.Quantity);
+            decimal S2 = Trades.Sum(a => a.Quantity);
             ISecurityInfo SInfo = Data.getSecurityInfo();
             if (SInfo == null)
                 return 0;

@@ -1500,7 +1500,7 @@ namespace IxriLia.Modules
         {
             if (Settings.OpenOrderUseAlgo && !IsClose || Settings.CloseOrderUseAlgo && IsClose)
             {
-                if (((IChainsSupport)Trade).HaveActiveChain(StrategyInterface.ChainType.NewOrder, Operation))
+                if (Trade.HaveActiveChain(StrategyInterface.ChainType.NewOrder, Operation))
                     return true;
                 else
                     return Data.getActiveAlgoOrders().Where(a =>
@@ -1508,7 +1508,7 @@ namespace IxriLia.Modules
             }
             else
             {
-                return ((IChainsSupport)Trade).HaveActiveChain(StrategyInterface.ChainType.NewOrder, Operation);
+                return Trade.HaveActiveChain(StrategyInterface.ChainType.NewOrder, Operation);
             }
         }
 

@@ -178,7 +178,7 @@ namespace IxriLia.Strategy
                                 // Controls narrower than 112 are shifted right so their right edge
                                 // lines up at 112. Width 60 gives XOffset 52, the same as the
                                 // level boxes below. Graph ID boxes keep their own offset.
-                                if (kvp.Value.Width < 112 && !(kvp.Value is StrategyInterface.S_GraphID_TextBox)) kvp.Value.XOffset = 112 - (int)kvp.Value.Width;
+                                if (kvp.Value.Width < 112 && !(kvp.Value is StrategyInterface.S_GraphID_TextBox)) kvp.Value.XOffset = 112 - kvp.Value.Width;
                                 result.Add(ControlID, kvp.Value);
                             }
                         }

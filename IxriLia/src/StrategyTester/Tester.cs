@@ -555,7 +555,7 @@ namespace IxriLia.StrategyTester
       {
         new TimeSpan(0, 0, Convert.ToInt32(Math.Floor(Data.TimeFrame *60/(float)divider ))),
         new TimeSpan(0, 0, Convert.ToInt32(Math.Floor(Data.TimeFrame *60/(float)divider *2))),
-        new TimeSpan(0, 0, Data.TimeFrame * 60 - (int)(1)),
+        new TimeSpan(0, 0, Data.TimeFrame * 60 - 1),
       };
 
       _priceQueue.Enqueue(new QueueItem(CallbackName.OnStart, null));

@@ -531,7 +531,7 @@ namespace IxriLia.StrategyTester
                         // Progress is the share of indicators processed, rounded down. For
                         // example, 2 of 3 gives 66. The value 100 is sent only by the
                         // continuation.
-                        int percent = Convert.ToInt32(Math.Floor((double)indicatorCount / (double)Indicators.Count * 100));
+                        int percent = Convert.ToInt32(Math.Floor(indicatorCount / (double)Indicators.Count * 100));
                         progress?.Invoke(percent);
                     }
                     // Shifts are stored relative to the price series, so an indicator with the
@@ -678,7 +678,7 @@ namespace IxriLia.StrategyTester
                 if (!cToken.IsCancellationRequested)
                 {
                     progress?.Invoke(100);
-                    callback(a.IsFaulted ? new TesterData(Config, new ICandleInfo[] { }, new List<IndicatorData>(), new string[] { a.Exception.GetBaseException().Message }) : (TesterData)a.Result);
+                    callback(a.IsFaulted ? new TesterData(Config, new ICandleInfo[] { }, new List<IndicatorData>(), new string[] { a.Exception.GetBaseException().Message }) : a.Result);
                 }
                 else
                 {

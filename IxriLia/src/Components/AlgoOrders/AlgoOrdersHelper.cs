@@ -404,7 +404,7 @@ namespace IxriLia.Components.AlgoOrders
             // Example: step 0.5, parts (100.3 × 2) and (101.1 × 1) give 301.7 / 3 = 100.5666…,
             // which is floored to 201 steps, so 100.5. The average is rounded down onto the price
             // grid, never up.
-            return Math.Floor(Parts.Sum(a => a.Price * (decimal)a.Quantity) / (decimal)Quantity / StepPrice) * StepPrice;
+            return Math.Floor(Parts.Sum(a => a.Price * a.Quantity) / Quantity / StepPrice) * StepPrice;
         }
 
         /// <summary>
@@ -425,7 +425,7 @@ namespace IxriLia.Components.AlgoOrders
                 //или фиксированный объем
                 int PartQuantity = i + IcebergVisibleQuantity >= Quantity ? Quantity - i :
                         IcebergLotsScatter == 0 ? IcebergVisibleQuantity :
-                        Math.Max(1, IcebergVisibleQuantity - Convert.ToInt32(Math.Round((decimal)IcebergVisibleQuantity * (decimal)rnd.Next(0, Convert.ToInt32(IcebergLotsScatter * (decimal)100)) / (decimal)100) / (decimal)100));
+                        Math.Max(1, IcebergVisibleQuantity - Convert.ToInt32(Math.Round(IcebergVisibleQuantity * (decimal)rnd.Next(0, Convert.ToInt32(IcebergLotsScatter * 100)) / 100) / 100));
 
                 //Проскальзывание цены на % от цены
                 decimal CalculatedPrice = CalculateIcebergPrice(SInfo, rnd, Operation, Price, IcebergPricesScatter);
@@ -452,7 +452,7 @@ namespace IxriLia.Components.AlgoOrders
             // 200, scatter 1, draw 50 gives 200 / 100 × 0.5 = 1; at step 0.25 the buy price
             // becomes 199. Rnd.Next excludes its upper bound, so the full scatter is never
             // reached.
-            return IcebergPricesScatter == 0 ? Price : Price - (Operation == Operation.Buy ? (decimal)1 : (decimal)-1) * Math.Floor(Price / (decimal)100 * ((decimal)Rnd.Next(0, Convert.ToInt32(IcebergPricesScatter * (decimal)100)) / (decimal)100) / secInfo.StepPrice) * secInfo.StepPrice;
+            return IcebergPricesScatter == 0 ? Price : Price - (Operation == Operation.Buy ? 1 : -1) * Math.Floor(Price / 100 * (Rnd.Next(0, Convert.ToInt32(IcebergPricesScatter * 100)) / (decimal)100) / secInfo.StepPrice) * secInfo.StepPrice;
         }
 
         /// <summary>
@@ -529,7 +529,7 @@ namespace IxriLia.Components.AlgoOrders
                 // Levels step away in the buy direction for Increasing and in the opposite
                 // direction otherwise; for a sell the signs flip. Each level moves from the
                 // unindented price, so indents never build up from level to level.
-                CalcPrice = CalcPrice + Step * (Operation == Operation.Buy ? (decimal)1 : (decimal)-1) * (Direction == LadderDirection.Increasing ? (decimal)1 : (decimal)-1);
+                CalcPrice = CalcPrice + Step * (Operation == Operation.Buy ? 1 : -1) * (Direction == LadderDirection.Increasing ? 1 : -1);
                 i += qty;
             }
 
@@ -550,7 +550,7 @@ namespace IxriLia.Components.AlgoOrders
             // The floor of one price step keeps a buy level from reaching zero or going negative
             // when the indent is larger than the level. A sell adds the indent, so this floor only
             // matters for buys.
-            return Math.Max(StepPrice, level - Indent * (Operation == Operation.Buy ? (decimal)1 : (decimal)-1));
+            return Math.Max(StepPrice, level - Indent * (Operation == Operation.Buy ? 1 : -1));
         }
     }
 }

@@ -102,7 +102,7 @@ namespace IxriLia.Components.Charting
             sres.ChartArea = AreaName;
             sres.ChartType = sct;
             // Alpha comes from a 0..100 percentage rounded up, e.g. 50 gives 128.
-            sres.Color = System.Drawing.Color.FromArgb((int)Math.Ceiling((decimal)(0.01m * ColorAlpha * 255)), LineColor);
+            sres.Color = System.Drawing.Color.FromArgb((int)Math.Ceiling(0.01m * ColorAlpha * 255), LineColor);
             sres.Palette = ChartColorPalette.None;
 
             sres.BorderWidth = LineWidth;

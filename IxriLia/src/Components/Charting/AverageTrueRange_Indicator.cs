@@ -101,7 +101,7 @@ namespace IxriLia.Components.Charting
             // Maps the 0..100 percentage to a 0..255 alpha, rounded up: 50 gives 128, 100 gives
             // 255, 0 gives 0. Values outside 0..100 give an alpha outside 0..255, which
             // Color.FromArgb rejects.
-            ser.Color = Color.FromArgb((int)Math.Ceiling((decimal)255 * (decimal)0.01 * (decimal)this.ColorAlpha), this.LineColor);
+            ser.Color = Color.FromArgb((int)Math.Ceiling(255 * (decimal)0.01 * ColorAlpha), this.LineColor);
             ser.Palette = ChartColorPalette.None;
             ser.BorderWidth = this.LineWidth;
             ser.IsVisibleInLegend = true;
@@ -153,9 +153,9 @@ namespace IxriLia.Components.Charting
                 Name = "Period",
                 Tag = "Group=params",
                 DecimalPlaces = 0,
-                Increment = (decimal)1,
-                Minimum = (decimal)2,
-                Maximum = (decimal)50000,
+                Increment = 1,
+                Minimum = 2,
+                Maximum = 50000,
                 Width = 60
             };
             // With formatting enabled, the control's decimal Value converts to and from the int
@@ -203,9 +203,9 @@ namespace IxriLia.Components.Charting
                 Name = "LineWidth",
                 Tag = "Group=style",
                 DecimalPlaces = 0,
-                Increment = (decimal)1,
-                Minimum = (decimal)1,
-                Maximum = (decimal)10,
+                Increment = 1,
+                Minimum = 1,
+                Maximum = 10,
                 Width = 60
             };
             _LineWidth.DataBindings.Add("Value", this, "LineWidth", true);
@@ -216,9 +216,9 @@ namespace IxriLia.Components.Charting
                 Name = "ColorAlpha",
                 Tag = "Group=style",
                 DecimalPlaces = 0,
-                Increment = (decimal)1,
-                Minimum = (decimal)0,
-                Maximum = (decimal)100,
+                Increment = 1,
+                Minimum = 0,
+                Maximum = 100,
                 Width = 60
             };
             _ColorAlpha.DataBindings.Add("Value", this, "ColorAlpha", true);

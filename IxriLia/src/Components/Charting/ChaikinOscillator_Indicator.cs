@@ -75,7 +75,7 @@ namespace IxriLia.Components.Charting
             serie.ChartType = type;
             // Percentage opacity to alpha with rounding up: 50 gives 128, 100 gives 255, 0 gives
             // fully transparent.
-            serie.Color = Color.FromArgb((int)Math.Ceiling((decimal)0.01 * (decimal)this.ColorAlpha * 255), this.LineColor);
+            serie.Color = Color.FromArgb((int)Math.Ceiling((decimal)0.01 * ColorAlpha * 255), this.LineColor);
             serie.Palette = ChartColorPalette.None;
             serie.BorderWidth = this.LineWidth;
             serie.IsVisibleInLegend = true;

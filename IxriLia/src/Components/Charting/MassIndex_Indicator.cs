@@ -99,7 +99,7 @@ namespace IxriLia.Components.Charting
             ser.ChartType = ctype;
             // Maps a 0..100 percentage to a 0..255 alpha, rounded up: 50 gives 128. ColorAlpha
             // outside 0..100 makes Color.FromArgb throw.
-            ser.Color = Color.FromArgb((int)Math.Ceiling((decimal)255 * (decimal)0.01 * (decimal)this.ColorAlpha), this.LineColor);
+            ser.Color = Color.FromArgb((int)Math.Ceiling(255 * (decimal)0.01 * ColorAlpha), this.LineColor);
             ser.Palette = ChartColorPalette.None;
             ser.BorderWidth = this.LineWidth;
             ser.IsVisibleInLegend = true;
@@ -147,9 +147,9 @@ namespace IxriLia.Components.Charting
                 Name = "PeriodA",
                 Tag = "Group=params",
                 DecimalPlaces = 0,
-                Increment = (decimal)1,
-                Minimum = (decimal)2,
-                Maximum = (decimal)50000,
+                Increment = 1,
+                Minimum = 2,
+                Maximum = 50000,
                 Width = 60
             };
             // Formatting converts between the decimal Value and the int property.
@@ -161,9 +161,9 @@ namespace IxriLia.Components.Charting
                 Name = "PeriodA",
                 Tag = "Group=params",
                 DecimalPlaces = 0,
-                Increment = (decimal)1,
-                Minimum = (decimal)2,
-                Maximum = (decimal)50000,
+                Increment = 1,
+                Minimum = 2,
+                Maximum = 50000,
                 Width = 60
             };
             _PeriodEMA.DataBindings.Add("Value", this, "PeriodEMA", true);
@@ -206,9 +206,9 @@ namespace IxriLia.Components.Charting
                 Name = "LineWidth",
                 Tag = "Group=style",
                 DecimalPlaces = 0,
-                Increment = (decimal)1,
-                Minimum = (decimal)1,
-                Maximum = (decimal)10,
+                Increment = 1,
+                Minimum = 1,
+                Maximum = 10,
                 Width = 60
             };
             _LineWidth.DataBindings.Add("Value", this, "LineWidth", true);
@@ -219,9 +219,9 @@ namespace IxriLia.Components.Charting
                 Name = "ColorAlpha",
                 Tag = "Group=style",
                 DecimalPlaces = 0,
-                Increment = (decimal)1,
-                Minimum = (decimal)0,
-                Maximum = (decimal)100,
+                Increment = 1,
+                Minimum = 0,
+                Maximum = 100,
                 Width = 60
             };
             _ColorAlpha.DataBindings.Add("Value", this, "ColorAlpha", true);

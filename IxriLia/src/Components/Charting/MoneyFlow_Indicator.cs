@@ -75,7 +75,7 @@ namespace IxriLia.Components.Charting
             serie.ChartType = type;
             // ColorAlpha is a percentage from 0 to 100 mapped to alpha 0 to 255, rounded up: 50
             // gives ceil(127.5) = 128, 100 gives 255.
-            serie.Color = Color.FromArgb((int)Math.Ceiling((decimal)0.01 * (decimal)this.ColorAlpha * 255), this.LineColor);
+            serie.Color = Color.FromArgb((int)Math.Ceiling((decimal)0.01 * ColorAlpha * 255), this.LineColor);
             serie.Palette = ChartColorPalette.None;
             serie.BorderWidth = this.LineWidth;
             serie.IsVisibleInLegend = true;

@@ -106,7 +106,7 @@ namespace IxriLia.Components.Charting
 			List<FormulaInfo> formulaInfoList = new List<FormulaInfo>();
 			FinancialFormula formula = this.GetFormula();
 			// The chart formula takes the period as a string parameter, e.g. "20".
-			string period = string.Format("{0}", (object)this.Period);
+			string period = string.Format("{0}", this.Period);
 			string priceField = "Price:Y";
 			// The Price series is read as High, Low, Open, Close in Y1..Y4, so Open is Y3 and
 			// Close is Y4, not the combo order. A PriceField outside 0..5 keeps "Price:Y", the
@@ -156,42 +156,42 @@ namespace IxriLia.Components.Charting
 			ctrl1.Maximum = 50000;
 			ctrl1.Width = 60;
 			// Formatting is enabled so the control's decimal Value converts to the int Period.
-			ctrl1.DataBindings.Add("Value", (object)this, "Period", true);
-			dictionary.Add("Кол-во периодов:", (Control)ctrl1);
+			ctrl1.DataBindings.Add("Value", this, "Period", true);
+			dictionary.Add("Кол-во периодов:", ctrl1);
 			ComboBox ctrl2 = new ComboBox();
 			ctrl2.Name = "Method";
 			ctrl2.Tag = "Group=params";
 			ctrl2.DropDownStyle = ComboBoxStyle.DropDownList;
 			ctrl2.Items.AddRange(new object[4]
 			{
-				(object) "Simple",
-				(object) "Exponential",
-				(object) "Triangular",
-				(object) "Weighted"
+				"Simple",
+				"Exponential",
+				"Triangular",
+				"Weighted"
 			});
 			ctrl2.Width = 112;
 			// The items are bound by SelectedIndex, so their order must match the Method numbering
 			// 0..3 used in GetFormula.
-			ctrl2.DataBindings.Add("SelectedIndex", (object)this, "Method", false, DataSourceUpdateMode.OnPropertyChanged);
-			dictionary.Add("Метод:", (Control)ctrl2);
+			ctrl2.DataBindings.Add("SelectedIndex", this, "Method", false, DataSourceUpdateMode.OnPropertyChanged);
+			dictionary.Add("Метод:", ctrl2);
 			ComboBox comboBox = new ComboBox();
 			comboBox.Name = "PriceField";
 			comboBox.Tag = "Group=params";
 			comboBox.DropDownStyle = ComboBoxStyle.DropDownList;
 			comboBox.Items.AddRange(new object[6]
 			{
-				(object) "Open",
-				(object) "High",
-				(object) "Low",
-				(object) "Close",
-				(object) "Typical",
-				(object) "Median"
+				"Open",
+				"High",
+				"Low",
+				"Close",
+				"Typical",
+				"Median"
 			});
 			comboBox.Width = 112;
 			// The items are bound by SelectedIndex, so their order must match the PriceField
 			// numbering 0..5 in the switch of GetFormulas.
-			comboBox.DataBindings.Add("SelectedIndex", (object)this, "PriceField", false, DataSourceUpdateMode.OnPropertyChanged);
-			dictionary.Add("Поле цены:", (Control)comboBox);
+			comboBox.DataBindings.Add("SelectedIndex", this, "PriceField", false, DataSourceUpdateMode.OnPropertyChanged);
+			dictionary.Add("Поле цены:", comboBox);
 			TextBox ctrl3 = new TextBox();
 			ctrl3.Name = "LineColor";
 			ctrl3.Tag = "Group=style, ColorSelector=1";
@@ -202,8 +202,8 @@ namespace IxriLia.Components.Charting
 			ctrl3.BackColor = Color.White;
 			// The read-only box shows the colour only through its BackColor. Picking a colour is
 			// handled by whatever reads "ColorSelector=1" from the Tag.
-			ctrl3.DataBindings.Add("BackColor", (object)this, "LineColor", false, DataSourceUpdateMode.OnPropertyChanged);
-			dictionary.Add("Цвет линии:", (Control)ctrl3);
+			ctrl3.DataBindings.Add("BackColor", this, "LineColor", false, DataSourceUpdateMode.OnPropertyChanged);
+			dictionary.Add("Цвет линии:", ctrl3);
 			NumericUpDown ctrl4 = new NumericUpDown();
 			ctrl4.Name = "LineWidth";
 			ctrl4.Tag = "Group=style";
@@ -212,8 +212,8 @@ namespace IxriLia.Components.Charting
 			ctrl4.Minimum = Decimal.One;
 			ctrl4.Maximum = 10M;
 			ctrl4.Width = 60;
-			ctrl4.DataBindings.Add("Value", (object)this, "LineWidth", true);
-			dictionary.Add("Толщина линии:", (Control)ctrl4);
+			ctrl4.DataBindings.Add("Value", this, "LineWidth", true);
+			dictionary.Add("Толщина линии:", ctrl4);
 			return dictionary;
 		}
 

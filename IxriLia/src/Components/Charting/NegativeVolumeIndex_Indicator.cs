@@ -74,7 +74,7 @@ namespace IxriLia.Components.Charting
             serie.ChartArea = this.AreaName;
             serie.ChartType = type;
             // Opacity percentage to alpha, rounded up: 50 gives 128, 100 gives 255.
-            serie.Color = Color.FromArgb((int)Math.Ceiling((decimal)0.01 * (decimal)this.ColorAlpha * 255), this.LineColor);
+            serie.Color = Color.FromArgb((int)Math.Ceiling((decimal)0.01 * ColorAlpha * 255), this.LineColor);
             serie.Palette = ChartColorPalette.None;
             serie.BorderWidth = this.LineWidth;
             serie.IsVisibleInLegend = true;

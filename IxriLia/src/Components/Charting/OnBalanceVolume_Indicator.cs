@@ -106,7 +106,7 @@ namespace IxriLia.Components.Charting
             sres.ChartArea = AreaName;
             sres.ChartType = sct;
             // Turns the 0..100 percentage into an alpha rounded up, e.g. 100 to 255 and 50 to 128.
-            sres.Color = System.Drawing.Color.FromArgb((int)Math.Ceiling((decimal)(0.01m * ColorAlpha * 255)), LineColor);
+            sres.Color = System.Drawing.Color.FromArgb((int)Math.Ceiling(0.01m * ColorAlpha * 255), LineColor);
             sres.Palette = ChartColorPalette.None;
 
             sres.BorderWidth = LineWidth;

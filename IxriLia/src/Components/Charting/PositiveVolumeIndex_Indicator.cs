@@ -114,7 +114,7 @@ namespace IxriLia.Components.Charting
             sres.ChartType = sct;
             // ColorAlpha is a 0..100 percentage scaled to a 0..255 alpha and rounded up, so 100
             // gives 255 and 50 gives 127.5, which becomes 128.
-            sres.Color = System.Drawing.Color.FromArgb((int)Math.Ceiling((decimal)(0.01m * ColorAlpha * 255)), LineColor);
+            sres.Color = System.Drawing.Color.FromArgb((int)Math.Ceiling(0.01m * ColorAlpha * 255), LineColor);
             sres.Palette = ChartColorPalette.None;
 
             sres.BorderWidth = LineWidth;

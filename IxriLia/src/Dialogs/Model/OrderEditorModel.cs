@@ -278,7 +278,7 @@ namespace IxriLia.Dialogs.Model
                 decimal OPrice = OrderPrice;
 
                 IAlgoOrderPart[] New = Iceberg ?
-                    (IAlgoOrderPart[])AlgoOrdersHelper.CalculateIcebergParts(S, Operation, OPrice, (int)Quantity, Config.IcebergVisibleQuantity,
+                    AlgoOrdersHelper.CalculateIcebergParts(S, Operation, OPrice, (int)Quantity, Config.IcebergVisibleQuantity,
                         Config.IcebergLotsScatter, Config.IcebergPricesScatter, Done) :
                     AlgoOrdersHelper.CalculateLadderParts(SI.StepPrice, Operation, OPrice, (int)Quantity, Config.LadderFirstLevelQuantity,
                         Config.LadderLotsMultiplier, Config.LadderLotsMultiplierType, Config.LadderStepValue, Config.LadderStepUnits,
