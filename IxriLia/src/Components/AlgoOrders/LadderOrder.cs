@@ -355,8 +355,8 @@ namespace IxriLia.Components.AlgoOrders
                             {
                                 if (InstantlyCreateOrders)
                                 {
-                                    // Sends every unsent part in one tick; after this no part has TransID
-                                    // 0, so this branch never runs again.
+                                    // Sends every unsent part in one tick; a part whose send returned 0 is
+                                    // sent again on a later tick, and the parts already sent are not.
                                     foreach (AlgoOrderPart part in Parts.Where(p => p.TransID == 0).ToArray())
                                     {
                                         part.TransID = ConnectorHelper.Connector.SendOrder(Account, ClientCode, ClassCode, SecCode, Operation, part.Price, part.Quantity, TransOwner.Connector, string.Empty);
