@@ -26,12 +26,13 @@ namespace IxriLia.Modules
             { 
                 return _IsComplete;
             } 
-            // ChainComplete is raised on every assignment of true, not only the first. Any path
-            // that sets true again raises the event again.
+            // ChainComplete is raised once, when the chain first becomes complete; a path that
+            // sets true again changes nothing.
             private set
             {
+                bool completes = value && !_IsComplete;
                 _IsComplete = value;
-                if (value)
+                if (completes)
                 {
                     // CompleteTime is stamped before the event is raised, so handlers see the
                     // final time.
@@ -242,7 +243,7 @@ namespace IxriLia.Modules
 
                 // For stop-order chains the reply alone ends tracking; the stop order and its
                 // trades are not waited for.
-                if (!IsComplete && (ChainType == ChainType.NewStopOrder || ChainType == ChainType.KillStopOrder))
+                if (ChainType == ChainType.NewStopOrder || ChainType == ChainType.KillStopOrder)
                 {
                     IsComplete = true;
                 } 
@@ -285,8 +286,7 @@ namespace IxriLia.Modules
                 if (order.Balance == order.Quantity)
                 {
                     //заявка снята без исполнения, сделок не будет
-                    if (!IsComplete)
-                        IsComplete = true;
+                    IsComplete = true;
                 }
                 else
                 {
