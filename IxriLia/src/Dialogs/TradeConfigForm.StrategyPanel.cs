@@ -26,19 +26,22 @@ namespace IxriLia.Dialogs
         {
             Settings_item S = (Settings_item)BSource.Current;
 
-            // With nothing selected or no declared controls, the old page is cleared and nothing
+            // The controls are copied to an array first because Clear empties the collection. They
+            // are disposed afterwards because Clear only detaches them, and without the loop every
+            // rebuild would keep the old window handles alive.
+            Control[] controls = MTC_Panel.Controls.Cast<Control>().ToArray();
+
+            MTC_Panel.Controls.Clear();
+
+            foreach (var ctrl in controls)
+            {
+                ctrl.Dispose();
+            }
+
+            // With nothing selected or no declared controls, the old page stays cleared and nothing
             // new is built.
             if (S == null || S.StrategyControls == null)
             {
-                Control[] oldControls = MTC_Panel.Controls.Cast<Control>().ToArray();
-
-                MTC_Panel.Controls.Clear();
-
-                foreach (var ctrl in oldControls)
-                {
-                    ctrl.Dispose();
-                }
-
                 return;
             }
 
@@ -60,18 +63,6 @@ namespace IxriLia.Dialogs
             // Layout is held until ResumeLayout at the end, so the panel is not laid out again for
             // every control added.
             MTC_Panel.SuspendLayout();
-
-            // The controls are copied to an array first because Clear empties the collection. They
-            // are disposed afterwards because Clear only detaches them, and without the loop every
-            // rebuild would keep the old window handles alive.
-            Control[] controls = MTC_Panel.Controls.Cast<Control>().ToArray();
-
-            MTC_Panel.Controls.Clear();
-
-            foreach (var ctrl in controls)
-            {
-                ctrl.Dispose();
-            }
 
             // The scroll position is reset so the rebuilt page starts at the top.
             MTC_Panel.AutoScrollPosition = new Point();
