@@ -80,6 +80,10 @@ namespace IxriLia.Tests
             var replies = new BlockingCollection<ITransactionReply>();
             Trade_Handler onTrade = t => trades.Add(t);
             TransReply_Handler onReply = r => replies.Add(r);
+            // A subscriber that fails on the order's reply costs the emulator that message only.
+            bool failed = false;
+            TransReply_Handler failing = r => { if (r.Account == emuAccount && !failed) { failed = true; throw new InvalidOperationException("subscriber"); } };
+            Connector.OnTransReply += failing;
             Connector.OnTrade += onTrade;
             Connector.OnTransReply += onReply;
             try
@@ -98,6 +102,7 @@ namespace IxriLia.Tests
             }
             finally
             {
+                Connector.OnTransReply -= failing;
                 Connector.OnTrade -= onTrade;
                 Connector.OnTransReply -= onReply;
             }

@@ -290,7 +290,10 @@ namespace IxriLia.Connector
 
                     if (_callbackQueue.TryDequeue(out nextMessage))
                     {
-                        ProcessCallbackMessage(nextMessage);
+                        // A subscriber or order check that throws loses its own message only; the
+                        // worker goes on with the rest.
+                        try { ProcessCallbackMessage(nextMessage); }
+                        catch (Exception e) { CallbackWorker_Error(e); }
                     }
                 }
             }
@@ -1575,7 +1578,7 @@ namespace IxriLia.Connector
             public int Quantity { get { lock (threadLock) { return _Quantity; } } }
             private object threadLock = new object();
             public long LastTradeNum { get; private set; }
-            public List<ITrade> Trades { get; }
+            public List<ITrade> Trades { get; private set; }
 
             public PositionInfo()
             {
@@ -1623,7 +1626,11 @@ namespace IxriLia.Connector
             {
                 lock (threadLock)
                 {
-                    return this.MemberwiseClone();
+                    // The copy gets its own list of trades, so a reader of it does not race with
+                    // OnTradeUpdate on the stored position.
+                    var clone = (PositionInfo)this.MemberwiseClone();
+                    clone.Trades = new List<ITrade>(Trades);
+                    return clone;
                 }
             }
         }
