@@ -207,7 +207,10 @@ namespace QuikLuaConnector
                 {
                     string S = _Encoding.GetString(msg);
                     if (S[S.Length - 1] != '\n') { msg_part += S; }
-                    else { result = msg_part + S; complete.Set(); }
+                    // A late reply to an earlier request that timed out is dropped; only this
+                    // request's own reply ends the wait.
+                    else if (ReplyId(msg_part + S) == message.Id) { result = msg_part + S; complete.Set(); }
+                    else { msg_part = string.Empty; }
                 };
                 IO_Client.BytesReceived += Receiver;
                 try
@@ -233,6 +236,15 @@ namespace QuikLuaConnector
                 if (resp != null && ResponseMessage != null) { ResponseMessage(this, new ResponseMessageEventArgs(resp)); }
             }
             
+        }
+
+        /// <summary>
+        /// Id of the last reply line in the received text, or null when it cannot be read.
+        /// </summary>
+        private static int? ReplyId(string lines)
+        {
+            try { return lines.TrimEnd('\n').Split('\n').Last().FromJson<ResponseMessage>()?.Id; }
+            catch (JsonException) { return null; }
         }
 
         /// <summary>

@@ -10,6 +10,7 @@ using System.Threading;
 using Connector;
 using Newtonsoft.Json.Linq;
 using QuikLuaConnector;
+using QuikLuaConnector.DataStructures;
 using Xunit;
 
 namespace IxriLia.Tests
@@ -51,6 +52,31 @@ namespace IxriLia.Tests
                     Assert.Contains("getClassSecurities(\"КЛАСС\")", (string)json["args"]["code"]);
                     Assert.Contains(bridge.Requests, r => Cp1251.GetString(r).Contains("getScriptVersion()"));
                     Assert.Equal(ConnectorState.Connected, api.State);
+                    // a bond's coupon and accrued interest have kopecks
+                    SecurityInfo bond = api.Securities.getSecurityInfo("КЛАСС", "ОФЗ");
+                    Assert.Equal(3.25m, bond.AccruedInterest);
+                    Assert.Equal(36.9m, bond.CouponValue);
+                }
+                finally { api.Stop(); }
+            }
+        }
+
+        [Fact]
+        public void AReplyThatComesAfterItsRequestTimedOutIsNotTakenForTheNextOne()
+        {
+            using (var bridge = new LoopbackBridge(AssemblyVersion))
+            {
+                var api = new QLuaAPI();
+                QuikStandInFixture.WriteConfig(QuikStandInFixture.ProgramPorts);
+                var connected = new ManualResetEventSlim();
+                api.StateChanged += (s, e) => { if (e.NewState == ConnectorState.Connected) connected.Set(); };
+                api.Start();
+                try
+                {
+                    Assert.True(connected.Wait(5000));
+                    Assert.Null(api.RunScript<JObject>("return slow()", 500));
+
+                    Assert.Equal(new[] { "СБЕР", "GAZP" }, api.Securities.getClassSecurities("КЛАСС"));
                 }
                 finally { api.Stop(); }
             }
@@ -121,8 +147,12 @@ namespace IxriLia.Tests
                         Requests.Enqueue(line.ToArray());
                         JObject request = JObject.Parse(Cp1251.GetString(line.ToArray()));
                         line.Clear();
-                        byte[] reply = Cp1251.GetBytes(string.Format("{{\"id\":{0},\"status\":1,\"data\":{1}}}\n", (int)request["id"], Answer((string)request["args"]["code"])));
+                        string code = (string)request["args"]["code"];
+                        // slow() answers after its caller's timeout, and alone on the line
+                        if (code.Contains("slow()")) Thread.Sleep(1500);
+                        byte[] reply = Cp1251.GetBytes(string.Format("{{\"id\":{0},\"status\":1,\"data\":{1}}}\n", (int)request["id"], Answer(code)));
                         stream.Write(reply, 0, reply.Length);
+                        if (code.Contains("slow()")) Thread.Sleep(300);
                     }
                     Closed.Set();
                     io.AcceptTcpClient();
@@ -136,6 +166,10 @@ namespace IxriLia.Tests
                 if (code.Contains("getScriptVersion()")) return "{\"version\":\"" + scriptVersion + "\"}";
                 if (code.Contains("getInfoParam(\"VERSION\")")) return "{\"value\":\"8.13.1.6\"}";
                 if (code.Contains("getClassSecurities(\"КЛАСС\")")) return "{\"list\":\"СБЕР,GAZP,\"}";
+                if (code.Contains("getSecurityInfo(\"КЛАСС\",\"ОФЗ\")"))
+                    return "{\"code\":\"ОФЗ\",\"name\":\"ОФЗ\",\"short_name\":\"ОФЗ\",\"class_code\":\"КЛАСС\",\"class_name\":\"\",\"face_value\":1000,\"face_unit\":\"SUR\",\"scale\":2," +
+                        "\"mat_date\":20300515,\"lot_size\":1,\"isin_code\":\"\",\"regnumber\":\"\",\"min_price_step\":0.01,\"base_active_classcode\":\"\",\"base_active_seccode\":\"\"," +
+                        "\"nextcoupon\":20270115,\"couponperiod\":182,\"couponvalue\":36.9,\"accruedint\":3.25,\"buybackdate\":0,\"buybackprice\":0,\"trade_currency\":\"SUR\",\"list_level\":1,\"qty_scale\":0}";
                 return "null";
             }
 

@@ -35,8 +35,8 @@ namespace QuikLuaConnector.DataStructures
         [JsonProperty("base_active_seccode")] public string BaseActiveSecCode { get; protected set; }
         [JsonProperty("nextcoupon")][JsonConverter(typeof(QuikIntDateConverter))] public DateTime NextCouponDate { get; protected set; }
         [JsonProperty("couponperiod")] public int CouponPeriod { get; protected set; }
-        [JsonProperty("couponvalue")] public int CouponValue { get; protected set; }
-        [JsonProperty("accruedint")] public int AccruedInterest { get; protected set; }
+        [JsonProperty("couponvalue")] public decimal CouponValue { get; protected set; }
+        [JsonProperty("accruedint")] public decimal AccruedInterest { get; protected set; }
         [JsonProperty("buybackdate")][JsonConverter(typeof(QuikIntDateConverter))] public DateTime BuyBackDate { get; protected set; }
         [JsonProperty("buybackprice")] public decimal BuyBackPrice { get; protected set; }
         [JsonProperty("trade_currency")] public string TradeCurrency { get; protected set; }
