@@ -175,6 +175,24 @@ namespace IxriLia.Tests
         }
 
         [Fact]
+        public void OpenPositionStartsAtItsOwnTradeWhenAnEarlierFillSharesItsSecond()
+        {
+            // short, flat, then long again, all within one second
+            AddTrade("JTSEC2", 4, Operation.Sell, 100m, 1, 13);
+            AddTrade("JTSEC2", 5, Operation.Buy, 101m, 1, 13);
+            AddTrade("JTSEC2", 6, Operation.Buy, 102m, 1, 13);
+
+            var form = OpenJournal();
+            try
+            {
+                var open = Assert.Single((IEnumerable<OpenPositions>)Field<BindingSource>(form, "OpenPositionsBS").DataSource, a => a.Account == Account);
+                Assert.True(open.IsLong);
+                Assert.Equal(102m, open.OpenPrice);
+            }
+            finally { form.Close(); form.Dispose(); }
+        }
+
+        [Fact]
         public void JournalShowsOnlyTheSelectedTabPage()
         {
             var form = OpenJournal();
@@ -340,6 +358,16 @@ namespace IxriLia.Tests
             Assert.Equal(10, points.Count);
             Assert.True(points[1].IsEmpty);
             Assert.Equal(new[] { 11d, 12, 13, 14, 15, 16, 17, 18 }, points.Skip(2).Select(p => p.YValues[0]));
+        }
+
+        [Fact]
+        public void LevelsChangedInACancelledIndicatorDialogLeaveTheChartsStripLine()
+        {
+            var stochastic = new Stochastic_Indicator();
+            using (var dialog = new ChartIndicatorConfig(stochastic, false))
+                ((Stochastic_Indicator)dialog.Indicator).stripLine_UP = 90;
+
+            Assert.Equal("80;20", stochastic.AreaParams["StripLine"]);
         }
 
         [Fact]

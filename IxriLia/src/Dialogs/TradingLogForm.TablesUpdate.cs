@@ -47,8 +47,9 @@ namespace IxriLia.Dialogs
             TablesUpdateCancellation = new CancellationTokenSource();
             CancellationToken cToken = TablesUpdateCancellation.Token;
             // The tabs stay disabled and the loading panel stays visible until
-            // TablesUpdateCallBack runs. That callback is the only place that can restore them,
-            // and it is reached on cancellation too, with a null result.
+            // TablesUpdateCallBack runs, or until a run that failed restores them below. A
+            // cancelled run reaches the callback with a null result and leaves them to the run
+            // that replaced it.
             TradingLogTabControl.Enabled = false;
             
             ShowLoadingPanel();
@@ -104,11 +105,11 @@ namespace IxriLia.Dialogs
                     if (tr_array.Count != 0)
                     {
                         // SingleOrDefault throws if two commission rows share account, client code
-                        // and security code. When there is no row it returns null, and the open
-                        // and close queries below then fail on the first access to
-                        // Commission.TS_Use.
+                        // and security code. With no row the trades' own commissions are used, as
+                        // with a row whose TS_Use is off.
                         dbСommissions Commission = comissList.SingleOrDefault(csn => (csn.Account == Group.Account) && (csn.ClientCode == Group.ClientCode)
-                                                                        && (csn.SecCode == Group.SecCode));
+                                                                        && (csn.SecCode == Group.SecCode))
+                                                   ?? new dbСommissions(0, Group.Account, Group.ClientCode, Group.SecCode, string.Empty, false, 0, 0, 0, 0, false);
 
                         //=============================================================================================================================================================
                         //определение количество лотов до первой сделки периода на остатке
@@ -403,7 +404,8 @@ namespace IxriLia.Dialogs
                         // 1000000 + id) order. A row is flagged zero when the balance after it and
                         // the balance before it have opposite signs or one of them is zero. The
                         // latest flagged row marks where the current position began. The outer
-                        // query takes that trade and every trade from that time on. Because AND
+                        // query takes that trade and every later one, by time and then id, so a
+                        // fill earlier in the same second stays out. Because AND
                         // binds tighter than OR, "OR Trades.id = zt.id" adds that row without the
                         // other filters.
                         string query = $@"
@@ -420,7 +422,7 @@ namespace IxriLia.Dialogs
                                     ORDER BY f1.date_time DESC, f1.id DESC
                                 ) 
                                 WHERE zero = 1 LIMIT 1
-                            ) AS zt WHERE use_calculation = 1 AND account = '{safeAccount}' AND clientcode = '{safeClientCode}' AND seccode = '{safeSecCode}' AND emulator = {(TFilter.IsReal ? "0" : "1")} AND Trades.date_time >= zt.date_time OR Trades.id = zt.id
+                            ) AS zt WHERE use_calculation = 1 AND account = '{safeAccount}' AND clientcode = '{safeClientCode}' AND seccode = '{safeSecCode}' AND emulator = {(TFilter.IsReal ? "0" : "1")} AND (Trades.date_time > zt.date_time OR Trades.date_time = zt.date_time AND Trades.id >= zt.id) OR Trades.id = zt.id
                         ";
                         DataTable result2 = IxriLia.Components.SQLiteDB.db.GetDataTable(query);
 
@@ -591,8 +593,15 @@ namespace IxriLia.Dialogs
                 else
                     return result;
             }, cToken).ContinueWith(a =>
-                TablesUpdateCallBack(a.Result)
-            );
+            {
+                if (a.IsFaulted)
+                {
+                    IxriLia.Components.Log.LogHelper.ErrorException(a.Exception.InnerException.Message, a.Exception.InnerException);
+                    Invoke(new Action(() => { TradingLogTabControl.Enabled = true; HideLoadingPanel(); }));
+                }
+                else
+                    TablesUpdateCallBack(a.IsCanceled ? null : a.Result);
+            });
         }
         #endregion
     }
