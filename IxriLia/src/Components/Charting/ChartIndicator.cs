@@ -50,7 +50,7 @@ namespace IxriLia.Components.Charting
         /// Параметры отдельной области: AxisY_Minimum, AxisY_Maximum, StripLine ("верх;низ")
         /// </summary>
         [XmlIgnore]
-        public Dictionary<string, string> AreaParams { get; } = new Dictionary<string, string>();
+        public Dictionary<string, string> AreaParams { get; protected set; } = new Dictionary<string, string>();
 
         /// <summary>
         /// Инструмент, на графике которого показан индикатор

@@ -345,12 +345,14 @@ namespace IxriLia.Components.Charting
         }
 
         /// <summary>
-        /// A shallow copy, so the clone shares the AreaParams collection and other inherited
-        /// reference members with the original.
+        /// A shallow copy with its own AreaParams, so changing the clone's levels leaves the
+        /// original's strip line as it is.
         /// </summary>
         public IChartIndicator Clone()
         {
-            return (IChartIndicator)this.MemberwiseClone();
+            var clone = (RelativeStrengthIndex_Indicator)this.MemberwiseClone();
+            clone.AreaParams = new Dictionary<string, string>(AreaParams);
+            return clone;
         }
     }
 }

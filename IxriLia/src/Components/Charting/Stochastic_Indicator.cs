@@ -307,9 +307,11 @@ namespace IxriLia.Components.Charting
 
         public IChartIndicator Clone()
         {
-            // This is a shallow copy: AreaParams and other reference members stay shared with the
-            // source instance.
-            return this.MemberwiseClone() as IChartIndicator;
+            // The copy gets its own AreaParams, so changing its levels leaves the source's strip
+            // line as it is.
+            var clone = (Stochastic_Indicator)this.MemberwiseClone();
+            clone.AreaParams = new System.Collections.Generic.Dictionary<string, string>(AreaParams);
+            return clone;
         }
     }
 }
