@@ -167,7 +167,8 @@ namespace IxriLia.Tests
         [Fact]
         public void ReportTabShowsTheCalculatedStatement()
         {
-            TesterData data = Load(ConstructorItem(), WriteHistory(60));
+            // Into the second day, whose long opens at 10:00 and closes at 12:00
+            TesterData data = Load(ConstructorItem(), WriteHistory(320));
             var form = new TesterForm(0);
             form.Show();
             try
@@ -185,6 +186,13 @@ namespace IxriLia.Tests
                 DataGridViewRow row = Field<DataGridView>(form, "StatementDataGridView").Rows[report.IndexOf(report.Single(r => r.Name == "Прибыль в руб."))];
                 Assert.Equal("Прибыль в руб.", row.Cells["Name"].FormattedValue);
                 Assert.Equal(net.ToString("N2"), row.Cells["LongAndShort"].FormattedValue);
+
+                // Shown from 11:00 of the second day, the chart starts inside that day's long
+                Field<StatementFilter>(form, "filter").BeginDate = new DateTime(2024, 1, 16, 11, 0, 0);
+                var chart = Field<System.Windows.Forms.DataVisualization.Charting.Chart>(form, "chart1");
+                Pump(() => chart.Series["Price"].Points[0].XValue == new DateTime(2024, 1, 16, 11, 0, 0).ToOADate());
+                Assert.True(chart.Series["Position_long"].Points[0].YValues[0] > 0);
+                Assert.All(chart.Series["Position_short"].Points, p => Assert.Equal(0, p.YValues[0]));
             }
             finally { form.Close(); form.Dispose(); }
         }

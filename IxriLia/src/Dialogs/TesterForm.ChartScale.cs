@@ -53,9 +53,9 @@ namespace IxriLia.Dialogs
                 var tradesList = (StatementBS.Current as TesterStatement)?.Trades.BaseList.Where(x => x.DateTime > min && x.DateTime < max).ToList() ?? new List<ITrade>();
                 if (tradesList.Count > 0)
                 {
-                    // Seeds the running position with trades that straddle the first visible bar,
-                    // since those opened before the range and are missing from tradesList.
-                    int opened_pos = ((TesterStatement)StatementBS.Current).Trades.BaseList.Where(x => x.DateTime <= min && x.DateTime > min).Sum(x => x.Operation == Operation.Buy ? x.Quantity : -x.Quantity);
+                    // Seeds the running position with the trades made up to the first visible bar,
+                    // since those are missing from tradesList.
+                    int opened_pos = ((TesterStatement)StatementBS.Current).Trades.BaseList.Where(x => x.DateTime <= min).Sum(x => x.Operation == Operation.Buy ? x.Quantity : -x.Quantity);
                     foreach (var F in bars)
                     {
                         // Net position at bar start is the position held before the visible range
