@@ -306,6 +306,35 @@ namespace IxriLia.Tests
         }
 
         [Fact]
+        public void PaperShortWithPercentCommissionsLosesTheOpeningAndTheClosingCommission()
+        {
+            Settings_item S = Item("SBER", "TQBR", Account, s =>
+            {
+                s.GUI_TradeMode = (byte)TradeMode.Emulator;
+                s.USR_UseUserCommission = true;
+                s.USR_CommissionType = 0;
+                s.USR_BrokerCommissionOpen = 1;
+                s.USR_BrokerCommissionClose = 1;
+            });
+            S.Enabled = true;
+            try
+            {
+                ConnectorHelper.Connector.SendOrder(S, Operation.Sell, TradeHelper.CalculateMarketPrice(S, Operation.Sell), 3, TransOwner.User, string.Empty);
+                ITrade trade = null;
+                QuikStandInFixture.WaitFor(() => (trade = ConnectorHelper.Connector.getTrades(S).FirstOrDefault()) != null);
+
+                QuikStandInFixture.WaitFor(() => S.ModulesManager.Helper.GetEffectivePricePosition() == trade.Price);
+                // 1% of the 7500-odd sold, once for the sale and once for the buy that would close it
+                Assert.InRange(S.ModulesManager.Helper.GetSecurityFinancialResult(), -2 * trade.Value / 100 - 10m, -2 * trade.Value / 100 + 10m);
+            }
+            finally
+            {
+                S.Enabled = false;
+                S.Dispose();
+            }
+        }
+
+        [Fact]
         public void StrategyWithoutPriceChartControlReportsItsFatalError()
         {
             if (!StrategyHelper.Strategy_List.Any(a => a.Name == "NoChart"))

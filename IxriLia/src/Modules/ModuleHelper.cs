@@ -1829,7 +1829,7 @@ namespace IxriLia.Modules
             switch (Settings.USR_CommissionType)
             {
                 case 0:
-                    Commission = Volume * Value / 100;
+                    Commission = Math.Abs(Volume) * Value / 100;
                     break;
                 case 1:
                     Commission = Math.Abs(Quantity) * Value;
@@ -1849,7 +1849,7 @@ namespace IxriLia.Modules
             switch (Settings.USR_CommissionType)
             {
                 case 0:
-                    Commission = Volume * Value / 100;
+                    Commission = Math.Abs(Volume) * Value / 100;
                     break;
                 case 1:
                     Commission = Math.Abs(Quantity) * Value;
