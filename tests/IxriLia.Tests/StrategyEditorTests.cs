@@ -7,6 +7,7 @@ using System.Runtime.Remoting.Messaging;
 using System.Runtime.Remoting.Proxies;
 using System.Windows.Forms;
 using CysaNix;
+using CysaNix.Config;
 using IxriLia.Connector.DataStructures;
 using IxriLia.Dialogs;
 using IxriLia.Strategy;
@@ -117,6 +118,20 @@ namespace IxriLia.Tests
             strategy.OnTimer();
 
             Assert.Equal(new[] { new StrategySignal(OpenSignal.Buy), new StrategySignal(OpenSignal.Empty) }, sent);
+        }
+
+        [Fact]
+        public void RemovingACustomIndicatorTakesItsGridLevelConditionsWithIt()
+        {
+            var cfg = new CustomStrategyConfig { Id = 5 };
+            cfg.Indicators.Add(new CustomIndicatorConfig { ID = 1, Name = "Свой", Prefix = "S", Curves = new[] { "Линия" } });
+            cfg.OpenLong.Add(new ConditionID(cfg, ConditionType.gridlevels, CustomStrategyHelper.GridLevelsConditionList[0].ID, 0, 0,
+                new GridLevelsParams(IndicatorType.CustomIndicator, 1, 0, 0, 0, 1)));
+
+            Assert.True(cfg.RemoveCustomIndicator(1));
+
+            Assert.Empty(cfg.OpenLong);
+            cfg.GetControls();
         }
 
         [Fact]

@@ -422,13 +422,14 @@ namespace IxriLia.Strategy
                 {
                     // Only the four signal lists are filtered; Groups and Levels are left as they
                     // are. Matching is done on the condition's parameters, so every condition that
-                    // references this custom ID is removed.
+                    // references this custom ID, grid-level ones included, is removed.
                     foreach (var list in new List<ConditionID>[] { OpenLong, OpenShort, CloseLong, CloseShort })
                     {
                         list.RemoveAll(a =>
                         {
                             if (a.CondType == CysaNix.ConditionType.indicator && a.IndParams != null && a.IndParams.Indicator == StrategyInterface.IndicatorType.CustomIndicator && a.IndParams.CustomIndicatorID == IndID) return true;
                             if (a.CondType == CysaNix.ConditionType.crosslevel && a.CrossLevelParams != null && a.CrossLevelParams.Indicator == StrategyInterface.IndicatorType.CustomIndicator && a.CrossLevelParams.CustomIndicatorID == IndID) return true;
+                            if (a.CondType == CysaNix.ConditionType.gridlevels && a.GridLevelsParams != null && a.GridLevelsParams.Indicator == StrategyInterface.IndicatorType.CustomIndicator && a.GridLevelsParams.CustomIndicatorID == IndID) return true;
                             if (a.CondType == CysaNix.ConditionType.cross && a.CrossParams != null && (
                             (a.CrossParams.Indicator1 == StrategyInterface.IndicatorType.CustomIndicator && a.CrossParams.CustomIndicator1ID == IndID) ||
                             (a.CrossParams.Indicator2 == StrategyInterface.IndicatorType.CustomIndicator && a.CrossParams.CustomIndicator2ID == IndID))) return true;
