@@ -292,15 +292,18 @@ namespace IxriLia
 
         private void SaveWindowState()
         {
-            // Everything in this block, including Settings.Default.Save and the tab ordering, is
-            // skipped when the window is minimised or maximised at exit.
-            if (WindowState == FormWindowState.Normal && Visible)
+            // Only the size, position and splitter are skipped when the window is minimised or
+            // maximised at exit; the rest is saved in every state.
+            if (Visible)
             {
                 //Запоминание положения окон
-                Settings.Default.WinHeight = Height;
-                Settings.Default.WinWidth = Width;
-                Settings.Default.WinStartPosition = this.Location;
-                Settings.Default.PanelSplitterDistance = SecAndLogSplitContainer.SplitterDistance;
+                if (WindowState == FormWindowState.Normal)
+                {
+                    Settings.Default.WinHeight = Height;
+                    Settings.Default.WinWidth = Width;
+                    Settings.Default.WinStartPosition = this.Location;
+                    Settings.Default.PanelSplitterDistance = SecAndLogSplitContainer.SplitterDistance;
+                }
 
                 // Запоминание состояния окон
                 Settings.Default.WinTradeConfigVisible = TradeConfig.Visible;
@@ -435,16 +438,13 @@ namespace IxriLia
                 _TradeConfig.Owner = this;
                 _TradeConfig.Height = Settings.Default.WinTradeConfigHeight;
                 _TradeConfig.TopMost = TopMost;
+
+                _TradeConfig.KeyUp += MainForm_KeyUp;
+                _TradeConfig.KeyDown += MainForm_KeyDown;
+
+                // Обработка события отображения / скрытия формы
+                _TradeConfig.VisibleChanged += (o, e) => { TradePanelMenuItem.Checked = ((TradeConfigForm)o).Visible; };
             }
-
-            // These handlers are attached on every call, outside the null check, so each access to
-            // TradeConfig adds another KeyUp, KeyDown and VisibleChanged subscription to the same
-            // form.
-            _TradeConfig.KeyUp += MainForm_KeyUp;
-            _TradeConfig.KeyDown += MainForm_KeyDown;
-
-            // Обработка события отображения / скрытия формы
-            _TradeConfig.VisibleChanged += (o, e) => { TradePanelMenuItem.Checked = ((TradeConfigForm)o).Visible; };
 
             return _TradeConfig;
         }

@@ -354,6 +354,22 @@ namespace IxriLia.Tests
         }
 
         [Fact]
+        public void ClosingWhileMaximisedSavesTheWindowSettingsButTheSize()
+        {
+            int width = Settings.Default.WinWidth;
+            bool onTop = w.Run(() => w.Form.TopMost);
+            Settings.Default.WinOnTop = !onTop;
+            w.Run(() => w.Form.WindowState = FormWindowState.Maximized);
+            try
+            {
+                w.Call("SaveWindowState");
+                Assert.Equal(onTop, Settings.Default.WinOnTop);
+                Assert.Equal(width, Settings.Default.WinWidth);
+            }
+            finally { w.Run(() => w.Form.WindowState = FormWindowState.Normal); }
+        }
+
+        [Fact]
         public void HotKeysRunTheirActionsOnlyWhenAllowed()
         {
             var split = w.Get<SplitContainer>("SecAndLogSplitContainer");
