@@ -73,8 +73,9 @@ namespace QuikLuaConnector
         /// <param name="on_server">Отменить подписку в QUIK</param>
         public bool UnSubscribeAll(bool on_server)
         {
-            // The result is read from the key "res" of a table.
-            string procudere_call = string.Format(@"local tbl = {{ res=UnSubscribeAllOnQuote() }} return tbl");
+            // The result is read from the key "res" of a table; the flag goes to the bridge, which
+            // then drops the terminal's order-book subscriptions too.
+            string procudere_call = string.Format(@"local tbl = {{ res=UnSubscribeAllOnQuote({0}) }} return tbl", on_server ? "true" : "false");
             Dictionary<string, bool> res = qLua_api.RunScript<Dictionary<string, bool>>(procudere_call);
             if (res != null && res.ContainsKey("res"))
             {

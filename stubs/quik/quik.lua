@@ -697,7 +697,7 @@ end
 api.UnSubscribeOnParam = function(c, s) return unsub(subs.param)(c, s) end
 api.SubscribeOnQuote = function(c, s) return sub(subs.quote)(c, s) end
 api.UnSubscribeOnQuote = function(c, s) return unsub(subs.quote)(c, s) end
-function api.UnSubscribeAllOnQuote() subs.quote = {} return true end
+function api.UnSubscribeAllOnQuote(on_server) subs.quote = {} if on_server then subs.l2 = {} end return true end
 function api.IsSubscribedOnQuote(c, s) return subs.quote[c .. "|" .. s] ~= nil end
 api.Subscribe_Level_II_Quotes = function(c, s) return sub(subs.l2)(c, s) end
 function api.IsSubscribed_Level_II_Quotes(c, s) return subs.l2[c .. "|" .. s] ~= nil end

@@ -225,6 +225,11 @@ namespace IxriLia.Tests
                 Assert.True(Api.DepthOfMarket.IsSubscribed("TQBR", "SBER"));
                 Assert.Equal(5, Take(pushed, q => q.SecCode == "SBER").Offer.Length);
                 Assert.True(Api.DepthOfMarket.UnSubscribe("TQBR", "SBER"));
+
+                // dropping all with the server flag drops the terminal's own subscription too
+                Api.DepthOfMarket.ServerSubscribe("TQBR", "GAZP");
+                Assert.True(Api.DepthOfMarket.UnSubscribeAll(true));
+                Assert.True(Api.DepthOfMarket.ServerSubscribe("TQBR", "GAZP"));
             }
             finally { Api.Events.OnQuote -= handler; }
         }
