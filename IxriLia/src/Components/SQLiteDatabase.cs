@@ -29,9 +29,8 @@ namespace IxriLia.Components
         /// <param name="dbFileName">Название файла базы данных</param>
         public SQLiteDatabase(string dbPath, string dbFileName)
         {
-            // The file always lives under Program.ConfigPath, and the connection string is built
-            // from that full path.
-            DBFile = Path.Combine(Program.ConfigPath, dbFileName);
+            // The connection string is built from the file's full path in the given directory.
+            DBFile = Path.Combine(dbPath, dbFileName);
             this.connectionString = $"Data Source={DBFile};Version=3;New=true;Compress=false;";
         }
 
